@@ -1,0 +1,14 @@
+using System.Web;
+using System.Web.Http;
+using System.Data.SqlClient;
+using WebServiceSRCM.Areas.ApiFacturacion.Models;
+using CadConexion;
+using baseConv;
+using WebServiceSRCM.Security;
+
+namespace WebServiceSRCM.Areas.ApiFacturacion.Models
+{
+    public class CuentasFacturar
+    {
+    }
+}

@@ -1,0 +1,23 @@
+namespace TaldaRia.Domain.Models.Shared
+{
+    /// <summary>
+    /// Defines the <see cref="Response" />
+    /// </summary>
+    public class Response
+    {
+        /// <summary>
+        /// Gets or sets the Status
+        /// </summary>
+        public CodeResponse Status { get; set; }
+
+        /// <summary>
+        /// Gets or sets the Message
+        /// </summary>
+        public string Message { get; set; }
+
+        /// <summary>
+        /// Gets or sets the Object
+        /// </summary>
+        public object Object { get; set; }
+    }
+}
