@@ -1,0 +1,32 @@
+using Xunit;
+
+namespace Enterprise.Tests
+{
+    public class SmallLibrariesTests
+    {
+        [Fact]
+        public void Information_data_gives_ip_name_and_port_of_a_url_with_a_port()
+        {
+            var data = new ManagerPC.Information().data("http://localhost:8085/Servicio/Version");
+            Assert.Equal("8085", data["port"]);
+            Assert.Equal(System.Net.Dns.GetHostName().ToUpper(), data["name"]);
+            Assert.True(data.ContainsKey("ip"));
+        }
+
+        [Fact]
+        public void Encryptor_dataDecrypt_opens_what_dataEncrypt_made_with_the_same_key()
+        {
+            string key = "0123456789abcdef0123456789abcdef";
+            string cipher = encryptor.encryptor.dataEncrypt("mesero 7", key);
+            Assert.NotEqual("mesero 7", cipher);
+            Assert.Equal("mesero 7", encryptor.encryptor.dataDecrypt(cipher, key));
+        }
+
+        [Fact]
+        public void BaseConv_Desencripta_reverses_Encripta()
+        {
+            var accion = new baseConv.Accion();
+            Assert.Equal("Mesa 12", accion.Desencripta(accion.Encripta("Mesa 12")));
+        }
+    }
+}
