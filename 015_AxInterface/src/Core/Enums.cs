@@ -59,7 +59,8 @@ namespace AxInterface.Core
         /// </summary>
         Development = 0,
         Sandbox = 1,
-        Production = 2
+        Production = 2,
+        QA = 3
     }
 
     public enum EPaymentType

@@ -1,6 +1,6 @@
 /*
  * Header of one sale: station, warehouse, sale date, order number, customer and user ids, a
- * decimal total and an integer ID; saleventasPaymentModelERP has the same fields without the ID.
+ * decimal total and an integer ID; saleventasPaymentModel has the same fields without the ID.
  */
 using System;
 namespace AxInterface.Models

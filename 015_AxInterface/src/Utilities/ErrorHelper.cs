@@ -78,7 +78,7 @@ namespace AxInterface.Utilities
         /// Expects a non-null exception and follows InnerException recursively; an exception with
         /// no inner exception is returned as itself.
         /// </summary>
-        public static Exception GetInnermost(Exception exception)
+        public static Exception GetInnermost(this Exception exception)
         {
             if (exception.InnerException != null)
             {

@@ -146,14 +146,14 @@ namespace AxInterface.Domain.Services
                                 response.Message = nse.Message;
                                 // Logged without an id argument, so SaveError writes a plain AxLog
                                 // row and creates no AxPendientes entry.
-                                log.SaveError(EServiceTypeerp.SaleOrder, nse.Message, nse, 0, Convert.ToString(Folio), orderId, 4);
+                                log.SaveError(EServiceTypeerp.CancelOrder, nse.Message, nse, 0, Convert.ToString(Folio), orderId, 4);
                             }
                             catch (Exception ex)
                             {
                                 response.Message = ex.Message;
                                 // Passing orderId as id makes SaveError find or create the
                                 // AxPendientes entry for this order.
-                                log.SaveError(EServiceTypeerp.SaleOrder, "Se detectó un problema en el envío de cancelacion de ventas.", ex, idturno, Convert.ToString(Folio), orderId, 4, orderId, EApplication.SoftRestaurant);
+                                log.SaveError(EServiceTypeerp.CancelOrder, "Se detectó un problema en el envío de cancelacion de ventas.", ex, idturno, Convert.ToString(Folio), orderId, 4, orderId, EApplication.SoftRestaurant);
                             }
                         }
                     }
@@ -274,12 +274,12 @@ namespace AxInterface.Domain.Services
                                     {
                                         response_content = ProcessRequest(erpConnection, requestbody, _settings._resource, requestbody.Ventas.FirstOrDefault().NumeroOrden);
                                         UpdateSaleOrder(order.Id, application, idturno);
-                                        log.SaveEvent(EServiceTypeerp.SaleOrder, $"Orden de venta con id {order.Id} procesada correctamente.", 0, idturno, true, 0, orderId, request, response_content);
+                                        log.SaveEvent(EServiceTypeerp.SaleOrder, $"Orden de venta con id {order.Id} procesada correctamente.", 0, idturno, true, 0, order.Id, request, response_content);
                                     }
                                 }
                                 catch (Exception ex)
                                 {
-                                    log.SaveError(EServiceTypeerp.SaleOrder, "Se detectó un problema en el envío de ventas.", ex, idturno, response_content, orderId, 4, order.Id, application);
+                                    log.SaveError(EServiceTypeerp.SaleOrder, "Se detectó un problema en el envío de ventas.", ex, idturno, response_content, order.Id, 4, order.Id, application);
                                     count++;
                                 }
                             }
@@ -426,7 +426,7 @@ namespace AxInterface.Domain.Services
             if (application == EApplication.SoftRestaurant) { _saleRepository.UpdatecancelSaleOrderSoftRestaurant(orderId, idturno); }
         }
         /// <summary>
-        /// Posts the body to the cancellation resource using the sales settings' Content_Type. A
+        /// Posts the body to the cancellation resource using the cancellation settings' Content_Type. A
         /// non-successful HTTP result, or a reply whose error field is set, becomes an
         /// InvalidOperationException. With empty content, Trim turns the message "[response error]
         /// " into "[response error]".
@@ -436,7 +436,7 @@ namespace AxInterface.Domain.Services
 
             try
             {
-                var result = httpServiceAgenterp.Post(_resource, body, _settings.Content_Type);
+                var result = httpServiceAgenterp.Post(_resource, body, _settingscancel.Content_Type);
                 if (result.Successful == false)
                 {
 

@@ -1,11 +1,12 @@
 /*
  * Header of one sale: station, warehouse, date, order number, customer and user ids and a decimal
- * total; PAventasRequestItem adds an integer ID.
+ * total, with its payments and product lines; PAventasRequestItem adds an integer ID.
  */
 using System;
+using System.Collections.Generic;
 namespace AxInterface.Models
 {
-    public class saleventasPaymentModelERP
+    public class saleventasPaymentModel
     {
         public string Estacion { get; set; }
         public string Almacen { get; set; }
@@ -14,5 +15,7 @@ namespace AxInterface.Models
         public string IdCliente { get; set; }
         public string IdUsuario { get; set; }
         public decimal Total { get; set; }
+        public IEnumerable<SalePaymentModelERP> Pagos { get; set; }
+        public IEnumerable<saleConceptosModel> Conceptos { get; set; }
     }
 }
