@@ -1,0 +1,157 @@
+// Does the calling program's part for 015 AxInterface, as the hotel system, the POS or the ERP
+// link program would: it writes the INI file whose [DBSERVIDOR] / [DBSOFTRESTAURANT] sections
+// name the database, calls SetInitConfiguration(application, iniPath) and hands the proxy back for
+// a job. Around it, each test gets its own database on the SQL Server stand-in, loaded with the
+// AxConfig / ERPConfig / ERP_settings rows that point at the AX/ERP stand-in
+// (stubs/AxErpServices), which runs in-process on a free port.
+using System;
+using System.Data.SqlClient;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using AxErpServices;
+using AxInterface;
+using Newtonsoft.Json.Linq;
+
+namespace Enterprise.Tests
+{
+    public abstract class AxHost : IDisposable
+    {
+        public const int NSHoteles = 1, SoftRestaurant = 2;
+
+        // What the AX side knows: the company, the ERP access key, customers and products with
+        // the date each was last changed.
+        private const string ServicesData = @"{ 'compannia': 'ACME', 'erpApiKey': 'k1',
+          'clientes': [
+            { 'cuenta': 'C1', 'tipoCliente': 'Person', 'nombre': 'Ana', 'segundoNombre': '', 'apellidos': 'Ruiz Paz', 'rfc': 'RUPA800101AAA',
+              'pais': 'MX', 'estado': 'Yucatan', 'ciudad': 'Merida', 'calle': 'Calle 60', 'numeroCalle': '12', 'correoE': 'ana@example.com',
+              'foto': 'iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNk+M9QDwADhgGAWjR9awAAAABJRU5ErkJggg==',
+              'limiteCredito': '5000', 'modificado': '2024-03-01T10:00:00Z' },
+            { 'cuenta': 'C2', 'tipoCliente': 'Organization', 'nombre': 'Hoteles SA', 'segundoNombre': '', 'apellidos': '', 'rfc': 'HSA010101AAA',
+              'pais': 'MX', 'estado': 'Yucatan', 'ciudad': 'Merida', 'limiteCredito': '0', 'modificado': '2024-03-05T10:00:00Z' } ],
+          'productos': [
+            { 'codigo': 'P9', 'nombre': 'Te verde', 'unidad': 'PZA', 'grupoImpuesto': 'IVA16', 'modificado': '2024-03-01T10:00:00Z' } ] }";
+
+        protected const string HotelData = @"
+INSERT INTO usuarios(idusuario, login) VALUES ('U1', 'recepcion');
+INSERT INTO huespedes(idhuesped, nombres, apellidopaterno, idcliente) VALUES ('H1', 'ANA', 'RUIZ', 'C1');
+INSERT INTO reservaciones(idreservacion, idhuesped) VALUES (50, 'H1');
+INSERT INTO foliohuespedes(idfoliohuespedes, folio, idhuesped, usuario, checkin, idturno, idreservacion) VALUES (100, 1520, 'H1', 'U1', '2024-03-01T12:00:00', 7, 50);
+INSERT INTO configuracion(ctapropina) VALUES ('PROP');
+INSERT INTO servicios(idservicio, descripcion, unidad, clavearticulo) VALUES ('S1', 'DESAYUNO', 'PZA', 'ART1');
+INSERT INTO AxClaves(AxId, NsId, Tipo, GrupoImpuestos) VALUES ('AX-S1', 'S1', 2, 'IVA16');
+INSERT INTO unidadesmedida(clave, descripcion) VALUES ('PZA', 'Pieza');
+INSERT INTO stockinsumos(idarticulo, idalmacen) VALUES ('ART1', 'SYV');
+INSERT INTO nacionalidades(idnacionalidad, descripcion) VALUES ('MX', 'MEXICANA');
+INSERT INTO cuentascontables(idcuentacontable, descripcion, tipoforma, impuesto1, impuesto2, impuesto3) VALUES ('EF', 'EFECTIVO', 1, 0, 0, 0);
+INSERT INTO cuentascontables(idcuentacontable, descripcion, tipoforma, impuesto1, impuesto2, impuesto3) VALUES ('CXC', 'CREDITO', 4, 0, 0, 0);
+INSERT INTO movtoshotel(idfoliohuespedes, cantidad, precio, tipocuentacontable, idservicio, estatus, abonoreservacion, Enviado) VALUES (100, 2, 100, 1, 'S1', 1, 0, 0);
+INSERT INTO movtoshotel(idfoliohuespedes, cantidad, precio, tipocuentacontable, idservicio, estatus, abonoreservacion, Enviado) VALUES (100, 1, 20, 1, 'PROP', 1, 0, 0);";
+
+        protected const string RestaurantData = @"
+INSERT INTO turnos(idturno, apertura, cierre) VALUES (9, '2024-03-01T08:00:00', '2024-03-01T16:00:00');
+INSERT INTO tempcheques(folio, numcheque, idcliente, usuariopago, estacion, pagado, cancelado, idturno, cierre, total, idarearestaurant, descuento) VALUES (500, 77, 'C1', 'CAJ', 'CAJA1', 1, 0, 9, '2024-03-01T14:00:00', 232, '1', 0);
+INSERT INTO tempchequespagos(folio, idformadepago, importe, propina) VALUES (500, 'EF', 232, 10);
+INSERT INTO tempcheqdet(foliodet, movimiento, idproducto, cantidad, precio, preciosinimpuestos, impuesto1, impuesto2, impuesto3, descuento) VALUES (500, 1, 'P1', 2, 116, 100, 16, 0, 0, 0);
+INSERT INTO formasdepago(idformadepago, descripcion, equivalencia, tipo, subtipo) VALUES ('EF', 'EFECTIVO', '01', 1, 0);
+INSERT INTO productos(idproducto, descripcion) VALUES ('P1', 'CAFE');
+INSERT INTO productosdetalle(idproducto, idunidad) VALUES ('P1', 'PZA');
+INSERT INTO AxClaves(AxId, NsId, Tipo, GrupoImpuestos) VALUES ('AX-P1', 'P1', 2, 'IVA16');
+INSERT INTO estacionesalmacen(idestacion, idalmacen) VALUES ('CAJA1', 'BERMV');
+INSERT INTO estaciones(idestacion, idalmacen) VALUES ('CAJA1', 'ALM1');
+INSERT INTO areasrestaurant(idarearestaurant, descripcion) VALUES ('1', 'TERRAZA');
+INSERT INTO parametros(nombreimpuesto1, impuesto1, nombreimpuesto2, impuesto2, nombreimpuesto3, impuesto3) VALUES ('IVA:', 16, 'IEPS:', 0, 'OTRO:', 0);";
+
+        private readonly SqlServerFixture _db;
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "t015-" + Guid.NewGuid().ToString("N"));
+        private string _database;
+        protected readonly AxErpServer Services;
+        protected readonly int ServicesPort;
+
+        protected AxHost(SqlServerFixture db)
+        {
+            _db = db;
+            Directory.CreateDirectory(_dir);
+            File.WriteAllText(Path.Combine(_dir, "ax.json"), ServicesData.Replace('\'', '"'));
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            ServicesPort = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            Services = new AxErpServer(ServicesPort, Path.Combine(_dir, "ax.json"));
+            Services.Start();
+        }
+
+        /// <summary>Opens a fresh database for one test, loads the settings rows and the given data.</summary>
+        protected void Database(string name, string data)
+        {
+            _database = name;
+            string ax = $"http://127.0.0.1:{ServicesPort}/ax/", erp = $"http://127.0.0.1:{ServicesPort}/erp/";
+            for (int id = 1; id <= 6; id++)
+                Sql("INSERT INTO AxConfig(Id, BaseUri, Token, ApiVersion, Compannia, IntervaloDescarga, Activo) VALUES (@p0, @p1, @p2, '2016-06-01', 'ACME', 60, 1)", id, ax, "tk" + id);
+            Sql("INSERT INTO ERPConfig(id, Baseuri, Compania, Tiposervicio, _resource, Content_Type) VALUES (3, @p0, 'ACME', 3, 'ventas', 'application/json')", erp);
+            Sql("INSERT INTO ERPConfig(id, Baseuri, Compania, Tiposervicio, _resource, Content_Type) VALUES (9, @p0, 'ACME', 9, 'cancelaciones', 'text/json')", erp);
+            Sql(@"INSERT INTO ERP_settings(Idcatalogo, descripcion, keyconfig, valueconfig, tipoconfiguracion) VALUES (3, 'Acceso', 'ApiKey', 'k1', 2);
+INSERT INTO ERP_settings(Idcatalogo, descripcion, keyconfig, valueconfig, tipoconfiguracion) VALUES (9, 'Acceso', 'ApiKey', 'k1', 2);
+INSERT INTO ERP_settings(Idcatalogo, descripcion, keyconfig, valueconfig, tipoconfiguracion) VALUES (9, 'Orden', 'NumeroOrden', '0', 1);" + data);
+        }
+
+        /// <summary>The calling program's part: the INI file, then SetInitConfiguration.</summary>
+        protected string Ini()
+        {
+            string path = Path.Combine(_dir, _database + ".ini"), section = "\r\nDataSource=127.0.0.1," + _db.Port + "\r\nCatalog=" + _database
+                + "\r\nUser=sa\r\nPwd=" + Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("sa")) + "\r\nautenticacion=0\r\n";
+            File.WriteAllText(path, "[DBSERVIDOR]" + section + "[DBSOFTRESTAURANT]" + section);
+            return path;
+        }
+
+        protected AxProxy Ax(int application)
+        {
+            var proxy = new AxProxy();
+            proxy.SetInitConfiguration(application, Ini());
+            return proxy;
+        }
+
+        protected AxProxyERP Erp()
+        {
+            var proxy = new AxProxyERP();
+            proxy.SetInitConfiguration(SoftRestaurant, Ini());
+            return proxy;
+        }
+
+        protected int Sql(string sql, params object[] values)
+        {
+            using (var connection = new SqlConnection(_db.ConnectionString(_database)))
+            using (var command = Command(connection, sql, values))
+                return command.ExecuteNonQuery();
+        }
+
+        protected object Scalar(string sql, params object[] values)
+        {
+            using (var connection = new SqlConnection(_db.ConnectionString(_database)))
+            using (var command = Command(connection, sql, values))
+                return command.ExecuteScalar();
+        }
+
+        private static SqlCommand Command(SqlConnection connection, string sql, object[] values)
+        {
+            connection.Open();
+            var command = new SqlCommand(sql, connection);
+            for (int i = 0; i < values.Length; i++)
+                command.Parameters.AddWithValue("@p" + i, values[i]);
+            return command;
+        }
+
+        /// <summary>What the AX/ERP stand-in received, oldest first.</summary>
+        protected JArray Received()
+        {
+            using (var web = new WebClient())
+                return JArray.Parse(web.DownloadString($"http://127.0.0.1:{ServicesPort}/_requests"));
+        }
+
+        public void Dispose()
+        {
+            Services.Dispose();
+            Directory.Delete(_dir, true);
+        }
+    }
+}
