@@ -9,7 +9,7 @@ namespace AxErpServices
         public static void Main(string[] args)
         {
             int port = 8090;
-            string data = "data.json";
+            string data = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AxErpServices.data.json");
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
                 if (args[i] == "--port") port = int.Parse(args[i + 1]);

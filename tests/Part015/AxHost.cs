@@ -19,19 +19,6 @@ namespace Enterprise.Tests
     {
         public const int NSHoteles = 1, SoftRestaurant = 2;
 
-        // What the AX side knows: the company, the ERP access key, customers and products with
-        // the date each was last changed.
-        private const string ServicesData = @"{ 'compannia': 'ACME', 'erpApiKey': 'k1',
-          'clientes': [
-            { 'cuenta': 'C1', 'tipoCliente': 'Person', 'nombre': 'Ana', 'segundoNombre': '', 'apellidos': 'Ruiz Paz', 'rfc': 'RUPA800101AAA',
-              'pais': 'MX', 'estado': 'Yucatan', 'ciudad': 'Merida', 'calle': 'Calle 60', 'numeroCalle': '12', 'correoE': 'ana@example.com',
-              'foto': 'iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNk+M9QDwADhgGAWjR9awAAAABJRU5ErkJggg==',
-              'limiteCredito': '5000', 'modificado': '2024-03-01T10:00:00Z' },
-            { 'cuenta': 'C2', 'tipoCliente': 'Organization', 'nombre': 'Hoteles SA', 'segundoNombre': '', 'apellidos': '', 'rfc': 'HSA010101AAA',
-              'pais': 'MX', 'estado': 'Yucatan', 'ciudad': 'Merida', 'limiteCredito': '0', 'modificado': '2024-03-05T10:00:00Z' } ],
-          'productos': [
-            { 'codigo': 'P9', 'nombre': 'Te verde', 'unidad': 'PZA', 'grupoImpuesto': 'IVA16', 'modificado': '2024-03-01T10:00:00Z' } ] }";
-
         protected const string HotelData = @"
 INSERT INTO usuarios(idusuario, login) VALUES ('U1', 'recepcion');
 INSERT INTO huespedes(idhuesped, nombres, apellidopaterno, idcliente) VALUES ('H1', 'ANA', 'RUIZ', 'C1');
@@ -72,12 +59,13 @@ INSERT INTO parametros(nombreimpuesto1, impuesto1, nombreimpuesto2, impuesto2, n
         {
             _db = db;
             Directory.CreateDirectory(_dir);
-            File.WriteAllText(Path.Combine(_dir, "ax.json"), ServicesData.Replace('\'', '"'));
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             ServicesPort = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
-            Services = new AxErpServer(ServicesPort, Path.Combine(_dir, "ax.json"));
+            // What the AX side knows: company ACME, ERP key k1, customers C1 (changed 2024-03-01, credit
+            // limit 5000) and C2 (changed 2024-03-05), product P9 (changed 2024-03-01).
+            Services = new AxErpServer(ServicesPort, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AxErpServices.data.json"));
             Services.Start();
         }
 
