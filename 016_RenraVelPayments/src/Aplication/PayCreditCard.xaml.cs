@@ -75,6 +75,11 @@ namespace RenraVel.Payments.Aplication
         public List<Transaction> Transactions { get => _Transactions; set => _Transactions = value; }
 
         /// <summary>
+        /// Amount still outstanding; zero once the approved charges cover the sale.
+        /// </summary>
+        public decimal Balance { get => _AmountSale; }
+
+        /// <summary>
         /// Controls must exist before setValues writes to them, so InitializeComponent runs first;
         /// the window binds to the transaction list and starts with the whole amount outstanding.
         /// </summary>

@@ -50,7 +50,9 @@ namespace RenraVel.Payments.MIT
             set { _URL_PublicKey = value; }
         }
         /// <summary>
-        /// Result and Balance are reset to false and zero at the start of showForm.
+        /// Result and Balance are reset to false and zero at the start of showForm, and set from the
+        /// payment window when it closes: Balance is what is still outstanding, and Result is true
+        /// when nothing is.
         /// </summary>
         public bool Result { get; set; }
         public decimal Balance { get; set; }
@@ -175,6 +177,8 @@ namespace RenraVel.Payments.MIT
                     // The Wait window is closed as soon as login returns, in both branches, before
                     // the key fetch or error handling.
                     OW.closeWait();
+                    // The settings are filled now, so validateConfiguration's message no longer applies.
+                    ErrorLogin = "";
                     CPConfiguration.CpIntegracionEMV.dbgSetUrlIpKeyWeb(URL_PublicKey);
                     CPConfiguration.CpIntegracionEMV.ObtieneLlavePublicaRSA();
                     // ToUpper makes the check case-insensitive, so "false", "False" and "FALSE"
@@ -366,6 +370,9 @@ namespace RenraVel.Payments.MIT
             // Transactions.Clear or clearComponent also empties that list; the separate copy t is
             // what gets serialized.
             this._Transactions = frm.Transactions;
+            // Paid when the approved charges left nothing outstanding.
+            this.Balance = frm.Balance;
+            this.Result = frm.Balance == 0;
             var t = new System.Collections.Generic.List<Transaction>();
             foreach (var item in frm.Transactions)
             {
@@ -556,7 +563,19 @@ namespace RenraVel.Payments.MIT.Models
         public string Card_Number
         {
             get { return _Card_Number; }
-            set { _Card_Number = value; }
+            set
+            {
+                _Card_Number = value;
+                // American Express card numbers start with 3.
+                if (value.Substring(0, 1) == "3")
+                {
+                    this._Type = "AMEX";
+                }
+                else
+                {
+                    this._Type = "V/MC";
+                }
+            }
         }
         public string Name
         {
@@ -571,22 +590,11 @@ namespace RenraVel.Payments.MIT.Models
         public string ExpirationYear
         {
             get { return _ExpirationYear; }
-            set
-            {
-                this._ExpirationYear = value;
-                if (value.Substring(0, 1) == "3")
-                {
-                    this._Type = "AMEX";
-                }
-                else
-                {
-                    this._Type = "V/MC";
-                }
-            }
+            set { this._ExpirationYear = value; }
         }
         /// <summary>
-        /// Has no setter: its value comes only from the ExpirationYear setter, so it stays null
-        /// until ExpirationYear is assigned.
+        /// Has no setter: its value comes only from the Card_Number setter, so it stays null
+        /// until Card_Number is assigned.
         /// </summary>
         public string Type
         {
@@ -673,7 +681,8 @@ namespace RenraVel.Payments.MIT.Pinpad
             CardInformation c = new CardInformation();
             if (CPConfiguration.Bussines.Company != "")
             {
-
+                // Kept for the sale that follows the read, which sends Pinpad.CurrencyType.
+                this.CurrencyType = CurrencyType;
                 CPConfiguration.CpIntegracionEMV.dbgSetCurrencyType(CurrencyType);
                 // Sent as the decimal's current-culture text; for example, 150.5m becomes "150.5"
                 // under a culture that uses a period as decimal separator.
@@ -685,11 +694,11 @@ namespace RenraVel.Payments.MIT.Pinpad
                 this.Error = CPConfiguration.CpIntegracionEMV.chkPp_CdError;
                 if (this.Error == "")
                 {
+                    // Assigning Card_Number also sets Type, and an empty or null number makes
+                    // that setter throw, which ends Read with an exception.
                     c.Card_Number = CPConfiguration.CpIntegracionEMV.chkCc_Number;
                     c.Name = CPConfiguration.CpIntegracionEMV.chkCc_Name;
                     c.ExpirationMonth = CPConfiguration.CpIntegracionEMV.chkCc_ExpMonth;
-                    // Assigning ExpirationYear also sets Type, and an empty or null year makes
-                    // that setter throw, which ends Read with an exception.
                     c.ExpirationYear = CPConfiguration.CpIntegracionEMV.chkCc_ExpYear;
                     c.ARQC = CPConfiguration.CpIntegracionEMV.chkCc_ARQC;
                     c.AID = CPConfiguration.CpIntegracionEMV.chkCc_AID;
