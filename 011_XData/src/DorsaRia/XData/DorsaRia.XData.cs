@@ -455,11 +455,109 @@ namespace DorsaRia.XData
 			path = INIPath;
 		}
 
-        [DllImport("kernel32", CharSet = CharSet.None, EntryPoint = "WritePrivateProfileString", ExactSpelling = false, PreserveSig = true, SetLastError = false)]
-        private static extern long WriteProfileString(string section, string key, string val, string filePath);
+		// Managed replacements of kernel32 Write/GetPrivateProfileString: [section] headers and key=value lines,
+		// names matched without case, values trimmed and taken out of one pair of quotes.
+		private static long WriteProfileString(string section, string key, string val, string filePath)
+		{
+			List<string> lines = File.Exists(filePath) ? new List<string>(File.ReadAllLines(filePath, Encoding.Default)) : new List<string>();
+			int first, end, at;
+			FindSection(lines, section, out first, out end);
+			if (first < 0)
+			{
+				if (key != null && val != null)
+				{
+					lines.Add("[" + section + "]");
+					lines.Add(key + "=" + val);
+				}
+			}
+			else if (key == null)
+			{
+				lines.RemoveRange(first - 1, end - first + 1);
+			}
+			else if ((at = FindKey(lines, first, end, key)) >= 0)
+			{
+				if (val == null)
+				{
+					lines.RemoveAt(at);
+				}
+				else
+				{
+					lines[at] = key + "=" + val;
+				}
+			}
+			else if (val != null)
+			{
+				while (end > first && lines[end - 1].Trim().Length == 0)
+				{
+					end--;
+				}
+				lines.Insert(end, key + "=" + val);
+			}
+			File.WriteAllLines(filePath, lines, Encoding.Default);
+			return 1;
+		}
 
-        [DllImport("kernel32", CharSet = CharSet.None, EntryPoint = "GetPrivateProfileString", ExactSpelling = false, PreserveSig = true, SetLastError = false)]
-        private static extern int ReadProfileString(string section, string key, string def, StringBuilder retVal, int size, string filePath);
+		private static int ReadProfileString(string section, string key, string def, StringBuilder retVal, int size, string filePath)
+		{
+			string value = def ?? string.Empty;
+			if (File.Exists(filePath))
+			{
+				List<string> lines = new List<string>(File.ReadAllLines(filePath, Encoding.Default));
+				int first, end;
+				FindSection(lines, section, out first, out end);
+				int at = first < 0 ? -1 : FindKey(lines, first, end, key);
+				if (at >= 0)
+				{
+					value = lines[at].Substring(lines[at].IndexOf('=') + 1).Trim();
+					if (value.Length > 1 && (value[0] == '"' || value[0] == '\'') && value[value.Length - 1] == value[0])
+					{
+						value = value.Substring(1, value.Length - 2);
+					}
+				}
+			}
+			if (value.Length > size - 1)
+			{
+				value = value.Substring(0, Math.Max(size - 1, 0));
+			}
+			retVal.Clear().Append(value);
+			return value.Length;
+		}
+
+		// first: the line after the section header (-1 when absent); end: the next header or the end of the file.
+		private static void FindSection(List<string> lines, string section, out int first, out int end)
+		{
+			first = -1;
+			end = lines.Count;
+			for (int i = 0; i < lines.Count; i++)
+			{
+				string line = lines[i].Trim();
+				if (line.StartsWith("[") && line.EndsWith("]"))
+				{
+					if (first >= 0)
+					{
+						end = i;
+						return;
+					}
+					if (string.Equals(line.Substring(1, line.Length - 2).Trim(), section, StringComparison.OrdinalIgnoreCase))
+					{
+						first = i + 1;
+					}
+				}
+			}
+		}
+
+		private static int FindKey(List<string> lines, int first, int end, string key)
+		{
+			for (int i = first; i < end; i++)
+			{
+				int equals = lines[i].IndexOf('=');
+				if (equals > 0 && string.Equals(lines[i].Substring(0, equals).Trim(), key, StringComparison.OrdinalIgnoreCase))
+				{
+					return i;
+				}
+			}
+			return -1;
+		}
 
 		public void IniWriteValue(string Section, string Key, string Value)
 		{
