@@ -128,7 +128,8 @@ namespace cpIntegracionEMV
             _card = null;
             chkCc_Number = chkCc_Name = chkCc_ExpMonth = chkCc_ExpYear = chkCc_ARQC = chkCc_AID = chkCc_AIDLabel = chkCc_IsPin = "";
             if (CardAtReader == null) { chkPp_CdError = "TO"; chkPp_DsError = "Proceso cancelado por timeout."; return; }
-            if (!decimal.TryParse(amount, NumberStyles.Number, Inv, out _amount) || _amount <= 0)
+            // The caller formats the amount in the current culture (016 Pinpad.Read).
+            if (!decimal.TryParse(amount, NumberStyles.Number, CultureInfo.CurrentCulture, out _amount) || _amount <= 0)
             { chkPp_CdError = "IM"; chkPp_DsError = "Importe no válido."; return; }
             _card = CardAtReader;
             chkPp_CdError = chkPp_DsError = "";
