@@ -15,16 +15,11 @@ using System.Net.Mail;
 using System.Drawing.Imaging;
 
 using ThoughtWorks.QRCode.Codec;
-using ThoughtWorks.QRCode.Codec.Data;
 
-using SgfeLibNs;
 using ConexionDB;
-using ConvertidorNumeros;
 using Telerik.Reporting;
 using Telerik.Reporting.Processing;
-using Telerik.Reporting.XmlSerialization;
 using System.Net.Mime;
-using Telerik.Reporting.Drawing;
 
 using iTextSharp.text;
 using iTextSharp.text.pdf;

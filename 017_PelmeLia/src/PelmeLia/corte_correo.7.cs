@@ -290,7 +290,7 @@ namespace PelmeLia
         /// </summary>
         private void HTMLtoPDF(string htmlText, string PATH)
         {
-            Document document = new Document(PageSize.LETTER, 10f, 10f, 10f, 10f);
+            Document document = new Document(PageSize.Letter, 10f, 10f, 10f, 10f);
             // The stylesheet sets a small normal font and makes every TABLE 90% wide and centred
             // with 10px spacing, whatever widths the HTML itself asks for.
             StyleSheet style = new StyleSheet();
@@ -303,9 +303,9 @@ namespace PelmeLia
             // elements are written to the file stream.
             iTextSharp.text.pdf.PdfWriter.GetInstance(document, new FileStream(PATH, FileMode.Create));
             document.Open();
-            // HTMLWorker parses the markup into iTextSharp elements with the stylesheet applied,
+            // HtmlWorker parses the markup into iTextSharp elements with the stylesheet applied,
             // and each element is added in order.
-            var parsedHtmlElements = HTMLWorker.ParseToList(new StringReader(htmlText), style);
+            var parsedHtmlElements = HtmlWorker.ParseToList(new StringReader(htmlText), style);
             foreach (var htmlElement in parsedHtmlElements)
             {
                 document.Add(htmlElement);

@@ -19,7 +19,6 @@ using ThoughtWorks.QRCode.Codec;
 using System.Drawing.Imaging;
 using Telerik.Reporting;
 using Telerik.Reporting.Processing;
-using Telerik.Reporting.XmlSerialization;
 
 namespace PelmeLia
 {

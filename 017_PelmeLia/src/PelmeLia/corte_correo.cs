@@ -4,12 +4,6 @@
  * decimalespdv or the tax values, can be relied on, because until then those fields keep their
  * defaults. getError and getInnerError just hand back the stored error strings.
  */
-using Gestion_Api.Controles.Cxc;
-using Gestion_Api.Controles.Reportes;
-using Gestion_Api.Entidades;
-using Gestion_Api.FacturacionElectronica;
-using Gestion_Api.Modelo_Datos;
-using Gestion_Api.Reportes;
 using Restaurante;
 using System;
 using System.Data;

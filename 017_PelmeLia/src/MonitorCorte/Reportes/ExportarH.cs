@@ -9,7 +9,6 @@ using System.IO;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 using ThoughtWorks.QRCode.Codec;
-using ThoughtWorks.QRCode.Codec.Data;
 using ThoughtWorks.QRCode;
 using System.Drawing.Imaging;
 
