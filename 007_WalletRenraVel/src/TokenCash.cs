@@ -384,7 +384,7 @@ namespace WalletRenraVel
                     Status = ECodeResponse.Ok,
                     ErrorMessage = string.Empty,
                     Coupon = responsedata.Coupon,
-                    ExpirationDate = string.IsNullOrEmpty(responsedata.ExpirationDate) ? string.Empty : Convert.ToDateTime(responsedata.ExpirationDate).ToString("dd/MM/yyyy hh:mm:ss"),
+                    ExpirationDate = string.IsNullOrEmpty(responsedata.ExpirationDate) ? string.Empty : Convert.ToDateTime(responsedata.ExpirationDate).ToString("dd/MM/yyyy HH:mm:ss"),
                 });
             }
             catch (WebException webException)

@@ -11,6 +11,11 @@ namespace TaldaRia.Domain.Models.Shared
         Ok = 1,
 
         /// <summary>
+        /// Otro nombre de <see cref="Ok"/>, el que usan los clientes de lealtad
+        /// </summary>
+        OK = Ok,
+
+        /// <summary>
         /// Posible error dento de la funcion pero se deja flujo continuar
         /// </summary>
         Warning = 2,

@@ -2,8 +2,9 @@
  * Wraps calls to one base URL. Callers may add query parameters and headers, call Get or Post,
  * then read the body from GetResponse and the status from StatusResponse. Get uses HttpWebRequest
  * with query parameters and optional basic authorization. Post uses a fresh HttpClient and sends
- * the entity as JSON. Both block until the reply arrives and wrap any failure in a new Exception
- * that keeps the original as its inner exception.
+ * the entity as JSON. Both block until the reply arrives. A WebException (an HTTP error status on
+ * Get, a failed connection on either) reaches the caller as it is, so it can read the status; any
+ * other failure is wrapped in a new Exception that keeps the original as its inner exception.
  */
 using System;
 using System.Collections;
@@ -93,6 +94,11 @@ namespace WalletRenraVel.Helper
                 StatusResponse = (int)postTask.Result.StatusCode;
                 return true;
             }
+            catch (AggregateException ex) when (ex.InnerException?.InnerException is WebException)
+            {
+                // HttpClient reports a failed connection as HttpRequestException over WebException.
+                throw ex.InnerException.InnerException;
+            }
             catch (Exception ex)
             {
                 throw new Exception("Exception", ex);
@@ -109,7 +115,7 @@ namespace WalletRenraVel.Helper
                 {
                     foreach (DictionaryEntry item in Parameters)
                     {
-                        querys = querys + string.Format("&{0}={1}", item.Key, item.Value);
+                        querys = querys + string.Format("&{0}={1}", item.Key, WebUtility.UrlEncode(item.Value as string));
                     }
                 }
                 // Each pair is appended as &key=value after a question mark, so a=1 gives URL plus
@@ -138,6 +144,10 @@ namespace WalletRenraVel.Helper
 
                 Response = JsonInfo;
                 return true;
+            }
+            catch (WebException)
+            {
+                throw;
             }
             catch (Exception ex)
             {
