@@ -2,9 +2,9 @@
  * Wraps calls to one base URL. Callers may add query parameters and headers, call Get or Post,
  * then read the body from GetResponse and the status from StatusResponse. Get uses HttpWebRequest
  * with query parameters and optional basic authorization. Post uses a fresh HttpClient and sends
- * the entity as JSON. Both block until the reply arrives. A WebException (an HTTP error status on
- * Get, a failed connection on either) reaches the caller as it is, so it can read the status; any
- * other failure is wrapped in a new Exception that keeps the original as its inner exception.
+ * the entity as JSON. Both block until the reply arrives. A WebException from Get (an HTTP error
+ * status or a failed connection) reaches the caller as it is, so it can read the status; any other
+ * failure is wrapped in a new Exception that keeps the original as its inner exception.
  */
 using System;
 using System.Collections;
@@ -93,11 +93,6 @@ namespace WalletRenraVel.Helper
                 Response = postTask.Result.Content.ReadAsStringAsync().Result.ToString();
                 StatusResponse = (int)postTask.Result.StatusCode;
                 return true;
-            }
-            catch (AggregateException ex) when (ex.InnerException?.InnerException is WebException)
-            {
-                // HttpClient reports a failed connection as HttpRequestException over WebException.
-                throw ex.InnerException.InnerException;
             }
             catch (Exception ex)
             {
