@@ -5,8 +5,7 @@
  * them pickable again, so the two selection handlers drive each other through the combo boxes.
  * Account rows are added and removed in grid pairs of a spacer row and a content row, and each
  * row's text box binds by position into Contabilidad, so grid rows and list slots must stay in
- * step. Render is a separate static helper that turns a report into PDF or XPS bytes and writes
- * bytes to a file.
+ * step. (Render, the helper that turns a report into PDF or XPS bytes, is in Render.cs.)
  */
 using LibraryResources;
 using LibraryResources.Catalogos;
@@ -22,8 +21,6 @@ using System.Windows.Data;
 using System.Windows.Media;
 using System.Windows.Shapes;
 using DorsaRia.XInvoice.Utilities;
-using Telerik.Reporting;
-using Telerik.Reporting.Processing;
 using Image = System.Drawing.Image;
 using RenderingResult = Telerik.Reporting.Processing.RenderingResult;
 
@@ -324,49 +321,6 @@ namespace DorsaRia.XInvoice
                 }
             }
             
-        }
-    }
-
-    /// <summary>
-    /// Static helpers with no state; both generators render a report instance held in memory and
-    /// return the rendered bytes.
-    /// </summary>
-    public class Render
-    {
-        public static byte[] GeneratePDF(Report report)
-        {
-            Telerik.Reporting.Processing.ReportProcessor reportProcessor = new ReportProcessor();
-            System.Collections.Hashtable deviceInfo = new System.Collections.Hashtable();
-            // Asks the PDF renderer not to embed fonts.
-            deviceInfo.Add("FontEmbedding", "None");
-            Telerik.Reporting.ReportSource reportSource = new Telerik.Reporting.InstanceReportSource { ReportDocument = report };
-            // The format name comes from the enum member's name, so that name must match a format
-            // the report processor knows.
-            Telerik.Reporting.Processing.RenderingResult result = reportProcessor.RenderReport(ERenderingFormat.PDF.ToString(), reportSource, deviceInfo);
-            return result.DocumentBytes;
-        }
-
-        public static byte[] GenerateXPS(Report report)
-        {
-            Telerik.Reporting.Processing.ReportProcessor reportProcessor = new ReportProcessor();
-            System.Collections.Hashtable deviceInfo = new System.Collections.Hashtable();
-            Telerik.Reporting.ReportSource reportSource = new Telerik.Reporting.InstanceReportSource { ReportDocument = report };
-            // Empty device info leaves XPS rendering on its defaults.
-            Telerik.Reporting.Processing.RenderingResult result = reportProcessor.RenderReport(ERenderingFormat.XPS.ToString(), reportSource, deviceInfo);
-            return result.DocumentBytes;
-        }
-
-        /// <summary>
-        /// FileMode.Create makes a new file or truncates an existing one, and the whole array is
-        /// then written.
-        /// </summary>
-        public static void Save(byte[] reportBytes, string filePath)
-        {
-            using (var fs = new System.IO.FileStream(filePath, System.IO.FileMode.Create))
-            {
-                fs.Write(reportBytes, 0, reportBytes.Length);
-                fs.Close();
-            }
         }
     }
 }

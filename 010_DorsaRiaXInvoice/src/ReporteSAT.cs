@@ -180,9 +180,9 @@ namespace DorsaRia.XInvoice
 			// The fraction times 100 is rounded to two places before conversion. For 1234.56 the
 			// product is about 56.000000000000227, and this step turns it into 56.
 			decimales = System.Convert.ToInt32(System.Math.Round((numero - entero) * 100, 2));
-			// Cents are written as digits over 100, with 00 when there are none.
+			// Cents are written as two digits over 100 (5 cents as 05/100), with 00 when there are none.
 			if (decimales > 0)
-				parteDecimal = ", " + decimales.ToString() + "/100 " + claveMoneda;
+				parteDecimal = ", " + decimales.ToString("00") + "/100 " + claveMoneda;
 			else
 				parteDecimal = ", 00/100 " + claveMoneda;
 
