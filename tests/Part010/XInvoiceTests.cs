@@ -1,0 +1,140 @@
+using System;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using DorsaRia.XInvoice.Example;
+using iTextSharp.text.pdf;
+using Xunit;
+
+namespace Enterprise.Tests
+{
+    /// <summary>
+    /// 010 DorsaRia.XInvoice through its example caller (the point-of-sale program's part) with a
+    /// made-up stamped CFDI 3.3 invoice (Part010/cfdi33.xml), rendered by the Telerik stand-in.
+    /// </summary>
+    public class XInvoiceTests
+    {
+        static readonly string Xml = Path.Combine(Path.GetDirectoryName(new Uri(typeof(XInvoiceTests).Assembly.CodeBase).LocalPath), "Part010", "cfdi33.xml");
+        static readonly object display = new object();
+        static Process xvfb;
+
+        /// <summary>Windows Forms under Mono needs an X display: when none is set, an Xvfb is started that ends with its last client.</summary>
+        static void EnsureDisplay()
+        {
+            lock (display)
+            {
+                if (!string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DISPLAY")))
+                    return;
+                int n = 90;
+                while (File.Exists("/tmp/.X11-unix/X" + n) || File.Exists("/tmp/.X" + n + "-lock"))
+                    n++;
+                xvfb = Process.Start(new ProcessStartInfo("Xvfb", ":" + n + " -screen 0 1024x768x24 -nolisten tcp -terminate") { UseShellExecute = false });
+                for (int i = 0; i < 100 && !File.Exists("/tmp/.X11-unix/X" + n); i++)
+                    Thread.Sleep(100);
+                Environment.SetEnvironmentVariable("DISPLAY", ":" + n);
+                AppDomain.CurrentDomain.ProcessExit += (s, e) => { try { xvfb.Kill(); } catch (Exception) { } };
+            }
+        }
+
+        /// <summary>The text the pages of a PDF show (the strings of their content streams).</summary>
+        static string PdfText(PdfReader pdf)
+        {
+            StringBuilder sb = new StringBuilder();
+            for (int p = 1; p <= pdf.NumberOfPages; p++)
+                sb.Append(Encoding.GetEncoding(1252).GetString(pdf.GetPageContent(p)));
+            return sb.ToString();
+        }
+
+        [Fact]
+        public void Reads_a_stamped_invoice_with_the_original_string_of_its_stamp()
+        {
+            var cfdi = PuntoDeVenta.Leer(Xml);
+            Assert.Equal("TAC010101AB1", cfdi.Emisor.Rfc);
+            Assert.Equal("G03", cfdi.Receptor.UsoCFDI);
+            Assert.Equal(1000.04m, cfdi.Subtotal);
+            Assert.Equal(new[] { "ORDEN DE TACOS AL PASTOR", "JARRA DE AGUA DE HORCHATA" }, cfdi.Conceptos.Select(c => c.Descripcion));
+            Assert.Equal(80.01m, cfdi.Conceptos[1].Impuestos.Traslados.Traslado.Single().Importe);
+            Assert.Equal(160.01m, cfdi.Impuestos.TotalImpuestosTrasladados);
+            Assert.Equal("||1.1|5f8a2c1e-7b3d-4e9a-a1c2-0d4e6f8b9a10|2024-03-15T14:31:05|PRV070707AA1|" + cfdi.TimbreFiscalDigital.SelloCFD + "|20001000000300022323||",
+                cfdi.TFDCadenaOriginal);
+        }
+
+        [Fact]
+        public void Saves_the_invoice_as_PDF_in_the_letter_and_the_receipt_layout()
+        {
+            foreach (bool mini in new[] { false, true })
+            {
+                string pdf = Path.Combine(Path.GetTempPath(), "t010_" + Guid.NewGuid().ToString("N") + ".pdf");
+                Assert.Equal("", PuntoDeVenta.GuardarPdf(Xml, pdf, mini, observaciones: "MESA 4"));
+                var reader = new PdfReader(pdf);
+                string text = PdfText(reader);
+                // Letter: 8.5 in wide; receipt: 8 cm.
+                Assert.Equal(mini ? 226.8 : 612, reader.GetPageSize(1).Width, 0);
+                Assert.Contains("(JARRA DE AGUA DE HORCHATA)", text);
+                Assert.Contains("5F8A2C1E-7B3D-4E9A-A1C2-0D4E6F8B9A10", text);
+                Assert.Contains("(MESA 4)", text);
+                Assert.Contains("SON: UN MIL CIENTO SESENTA PESOS, 05/100 MXN", text);
+                Assert.Contains("002 - IVA Tasa 16.00", text);
+                Assert.DoesNotContain("#ERROR#", text);
+                reader.Close();
+                File.Delete(pdf);
+            }
+        }
+
+        [Fact]
+        public void Prints_through_the_report_processor_on_the_chosen_printer()
+        {
+            foreach (bool mini in new[] { false, true })
+            {
+                var cfdi = new DorsaRia.XInvoice.CFDIControl { UriXml = Xml };
+                bool printed = mini ? cfdi.ImprimirMiniprinter(false, 2, "") : cfdi.Imprimir(false, 2, "");
+                // This machine has no printer: the laid-out report reaches System.Drawing.Printing,
+                // which refuses it; with a printer the job is printed.
+                if (!printed)
+                {
+                    Assert.Equal("No printers are installed.", cfdi.MensajeError);
+                    Assert.Contains("Telerik.Reporting.Processing.ReportProcessor.PrintReport", cfdi.DetalleError);
+                }
+            }
+        }
+
+        [Fact]
+        public void Previews_the_invoice_in_a_window_with_the_report_viewer()
+        {
+            EnsureDisplay();
+            Assert.Equal("", PuntoDeVenta.Previsualizar(Xml));
+            Form visor = Application.OpenForms.Cast<Form>().Single(f => f.Name == "VisorInformes");
+            try
+            {
+                var viewer = visor.Controls.OfType<Telerik.ReportViewer.WinForms.ReportViewer>().Single();
+                var pages = viewer.Controls[0].Controls.OfType<PictureBox>().ToList();
+                Assert.NotEmpty(pages);
+                Assert.All(pages, p => Assert.Equal(816, p.Image.Width));
+            }
+            finally
+            {
+                visor.Close();
+                visor.Dispose();
+            }
+        }
+
+        [Theory]
+        [InlineData("Ordinario", "Ejecutivo Nacional", 123, new string[0], true)]
+        [InlineData("Ordinario", "Ejecutivo Nacional", 0, new[] { "JAL|Local|1" }, false)]
+        [InlineData("Ordinario", "", 0, new[] { "JAL||1" }, false)]
+        [InlineData("Ordinario", "Ejecutivo Estatal", 0, new[] { "JAL||1", "COL||2" }, true)]
+        [InlineData("Ordinario", "Ejecutivo Estatal", 0, new[] { "JAL||1", "JAL||2" }, false)]
+        [InlineData("Campaña", "", 0, new[] { "JAL|Local|1", "JAL|Federal|2" }, true)]
+        [InlineData("Campaña", "", 0, new[] { "JAL|SELECCIONE|1" }, false)]
+        [InlineData("Precampaña", "", 0, new[] { "JALI|Local|1" }, false)]
+        [InlineData("Precampaña", "", 0, new string[0], false)]
+        public void Validates_the_INE_complement_data(string proceso, string comite, int contabilidad, string[] entidades, bool valido)
+        {
+            Assert.Equal(valido, PuntoDeVenta.ValidarINE(proceso, comite, contabilidad, entidades));
+        }
+    }
+}
