@@ -78,7 +78,7 @@ namespace Enterprise.Tests
                 Assert.Contains("5F8A2C1E-7B3D-4E9A-A1C2-0D4E6F8B9A10", text);
                 Assert.Contains("(MESA 4)", text);
                 Assert.Contains("SON: UN MIL CIENTO SESENTA PESOS, 05/100 MXN", text);
-                Assert.Contains("002 - IVA Tasa 16.00", text);
+                Assert.Contains(mini ? "002-IVA Tasa 16.00" : "002 - IVA Tasa 16.00", text);
                 Assert.DoesNotContain("#ERROR#", text);
                 reader.Close();
                 File.Delete(pdf);
