@@ -254,8 +254,17 @@ namespace SqlServerStandIn
             int n = 0;
             foreach (var row in rs.Rows)
             {
-                io.B(0xD1);
-                for (int i = 0; i < rs.Columns.Count; i++) TdsTypes.WriteValue(io, rs.Columns[i], i < row.Length ? row[i] : null);
+                int start = io.Length;
+                try
+                {
+                    io.B(0xD1);
+                    for (int i = 0; i < rs.Columns.Count; i++) TdsTypes.WriteValue(io, rs.Columns[i], i < row.Length ? row[i] : null);
+                }
+                catch (Exception)
+                {
+                    io.Truncate(start);
+                    throw;
+                }
                 if (++n % 64 == 0)
                 {
                     io.Pump();

@@ -32,6 +32,8 @@ namespace SqlServerStandIn
         public void UsVarchar(string s) { s ??= ""; U16(s.Length); Str(s); }
         public byte[] ToArray() => ms.ToArray();
         public int Length => (int)ms.Length;
+        /// <summary>Drops what was written after the given length (a row that failed half-way).</summary>
+        public void Truncate(int length) => ms.SetLength(length);
 
         /// <summary>A token with a 2-byte length before its body.</summary>
         public void Token(byte token, Action<TdsBuffer> body)
