@@ -1,3 +1,19 @@
+-- Tables that the parts' working jobs read and write (T-SQL, batches split by GO).
+-- 002 MonitorAndroid
+CREATE TABLE cuentas (
+    fecha datetime NULL,
+    enviadosr bit NULL
+)
+GO
+CREATE TABLE detallescuentas (
+    hora datetime NULL,
+    enviadosr bit NULL
+)
+GO
+CREATE TABLE registro_enlacesrm (
+    activo bit NULL
+)
+GO
 -- 015 AxInterface
 -- Tables the AX/ERP integration library reads and writes. The library's own tables (AxConfig,
 -- ERPConfig, ERP_settings, AxLog, AxPendientes, AxClaves) stand in both databases; the hotel
