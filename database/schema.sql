@@ -25,17 +25,17 @@ CREATE TABLE ERPConfig (id int NOT NULL PRIMARY KEY, Baseuri nvarchar(250) NULL,
 GO
 CREATE TABLE ERP_settings (Id int IDENTITY(1,1) NOT NULL PRIMARY KEY, Idcatalogo int NULL, descripcion nvarchar(100) NULL, keyconfig nvarchar(100) NULL, valueconfig nvarchar(250) NULL, tipoconfiguracion int NULL)
 GO
-CREATE TABLE AxLog (Id int IDENTITY(1,1) NOT NULL PRIMARY KEY, Fecha datetime NULL, TipoEvento int NULL, Servicio int NULL, Descripcion nvarchar(200) NULL, Detalles nvarchar(max) NULL, Folio nvarchar(50) NULL, Idturno int NULL, enviado bit NULL, status int NULL, foliointerno int NULL, body nvarchar(max) NULL)
+CREATE TABLE AxLog (Id int IDENTITY(1,1) NOT NULL PRIMARY KEY, Fecha datetime NULL, TipoEvento int NULL, Servicio int NULL, Descripcion nvarchar(200) NULL, Detalles nvarchar(3500) NULL, Folio nvarchar(50) NULL, Idturno int NULL, enviado bit NULL, status int NULL, foliointerno int NULL, body ntext NULL)
 GO
 CREATE TABLE AxPendientes (NsId varchar(20) NOT NULL, IdLog int NOT NULL, Intento int NOT NULL DEFAULT 0, idturno int NULL)
 GO
 CREATE TABLE AxClaves (AxId varchar(30) NULL, NsId varchar(30) NULL, Tipo int NULL, GrupoImpuestos varchar(30) NULL)
 GO
-CREATE TABLE clientes (idcliente varchar(15) NOT NULL PRIMARY KEY, tipocliente int NULL, idtipocliente varchar(10) NULL, nombre nvarchar(250) NULL, segundonombre nvarchar(80) NULL, apellidopaterno nvarchar(50) NULL, apellidomaterno nvarchar(50) NULL, codigopostal nvarchar(10) NULL, callecruzamientos nvarchar(200) NULL, colonia nvarchar(100) NULL, delegacionomunicipio nvarchar(100) NULL, direccion nvarchar(160) NULL, poblacion nvarchar(60) NULL, estado nvarchar(50) NULL, pais nvarchar(50) NULL, idpais_SAT varchar(3) NULL, femextipocliente int NULL, registrofiscal nvarchar(20) NULL, rfc nvarchar(20) NULL, razonsocial nvarchar(250) NULL, nombrecomercial nvarchar(250) NULL, email nvarchar(250) NULL, contacto nvarchar(250) NULL, telefono nvarchar(30) NULL, telefono1 nvarchar(15) NULL, fax nvarchar(30) NULL, curp nvarchar(20) NULL, foto varchar(max) NULL, fotografia varchar(max) NULL, giro nvarchar(50) NULL, cumpleaños datetime NULL, notas nvarchar(254) NULL, fechaalta datetime NULL, tipofacturacion int NULL, procesadoweb bit NULL, nocobrarimpuestos bit NULL, tratamientopersonal nvarchar(30) NULL)
+CREATE TABLE clientes (idcliente varchar(15) NOT NULL PRIMARY KEY, tipocliente int NULL, idtipocliente varchar(10) NULL, nombre nvarchar(250) NULL, segundonombre nvarchar(80) NULL, apellidopaterno nvarchar(50) NULL, apellidomaterno nvarchar(50) NULL, codigopostal nvarchar(10) NULL, callecruzamientos nvarchar(200) NULL, colonia nvarchar(100) NULL, delegacionomunicipio nvarchar(100) NULL, direccion nvarchar(160) NULL, poblacion nvarchar(60) NULL, estado nvarchar(50) NULL, pais nvarchar(50) NULL, idpais_SAT varchar(3) NULL, femextipocliente int NULL, registrofiscal nvarchar(20) NULL, rfc nvarchar(20) NULL, razonsocial nvarchar(250) NULL, nombrecomercial nvarchar(250) NULL, email nvarchar(250) NULL, contacto nvarchar(250) NULL, telefono nvarchar(30) NULL, telefono1 nvarchar(15) NULL, fax nvarchar(30) NULL, curp nvarchar(20) NULL, foto text NULL, fotografia text NULL, giro nvarchar(50) NULL, cumpleaños datetime NULL, notas nvarchar(254) NULL, fechaalta datetime NULL, tipofacturacion int NULL, procesadoweb bit NULL, nocobrarimpuestos bit NULL, tratamientopersonal nvarchar(30) NULL)
 GO
 CREATE TABLE huespedes (idhuesped varchar(15) NOT NULL PRIMARY KEY, apellidopaterno nvarchar(50) NULL, apellidomaterno nvarchar(50) NULL, nombres nvarchar(60) NULL, direccion nvarchar(200) NULL, ciudad nvarchar(30) NULL, estado nvarchar(50) NULL, idnacionalidad varchar(10) NULL, fechadenacimiento datetime NULL, sexo char(1) NULL, email nvarchar(80) NULL, telefono nvarchar(30) NULL, fax nvarchar(30) NULL, idcliente varchar(15) NULL, numerodoctoidentidad nvarchar(30) NULL, tratamientopersonal nvarchar(30) NULL)
 GO
-CREATE TABLE fotos (idfoto varchar(15) NOT NULL, foto varchar(max) NULL)
+CREATE TABLE fotos (idfoto varchar(15) NOT NULL, foto text NULL)
 GO
 CREATE TABLE nacionalidades (idnacionalidad varchar(10) NOT NULL, descripcion nvarchar(50) NULL)
 GO
