@@ -4,6 +4,7 @@
  */
 using System;
 using System.Web;
+using TaldaRia.Domain.Models.Shared;
 
 namespace WebServiceSRCM.Models
 {

@@ -1,5 +1,4 @@
 using System.Web;
-using System.Web.Http;
 using System.Data.SqlClient;
 using WebServiceSRCM.Areas.ApiFacturacion.Models;
 using CadConexion;

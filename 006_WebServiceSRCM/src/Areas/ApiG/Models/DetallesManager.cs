@@ -380,8 +380,8 @@ namespace WebServiceSRCM.Areas.ApiG.Models
                                             // a.Desencripta(idproducto) value through l.GuardaLog,
                                             // so no error is returned for it.
                                             guardado = 2;
-                                            string descrip = a.Desencripta(item.idproducto);
-                                            l.GuardaLog("NO SE GUARDO 1 MOD", "NO SE GUARDO POR QUE YA EXISTE,IDPRODUCTO: " + descrip);
+                                            string idproductoDup = a.Desencripta(item.idproducto);
+                                            l.GuardaLog("NO SE GUARDO 1 MOD", "NO SE GUARDO POR QUE YA EXISTE,IDPRODUCTO: " + idproductoDup);
                                         }
                                     }
                                 }

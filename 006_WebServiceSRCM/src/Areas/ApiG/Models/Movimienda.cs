@@ -11,7 +11,6 @@ using WebServiceSRCM.Controllers;
 using System;
 using System.Security.Authentication;
 using System.Net.Mail;
-using ManagerPc;
 using System.Net.Http;
 using System.Net.Http.Headers;
 

@@ -9,7 +9,6 @@ using System.Configuration;
 using System.Drawing;
 using System.Drawing.Imaging;
 using WebServiceSRCM.Areas.ApiEmpresa.Models;
-using WebServiceSRCM.Areas.ApiEmpresa.Controllers;
 using System.IO;
 using System.Text;
 using Ionic.Zip;

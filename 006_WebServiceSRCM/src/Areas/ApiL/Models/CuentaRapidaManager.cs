@@ -11,7 +11,6 @@
  */
 using CadConexion;
 using Newtonsoft.Json;
-using Soporte;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -12,6 +12,7 @@ using System.Configuration;
 using System.Net;
 using System.Text;
 using encryptor;
+using CodeResponse = TaldaRia.Domain.Models.Shared.CodeResponse;
 
 namespace WebServiceSRCM.Areas.ApiW.Models
 {

@@ -1,0 +1,1 @@
+<%@ Application Codebehind="Global.asax.cs" Inherits="WebServiceSRCM.MvcApplication" Language="C#" %>
