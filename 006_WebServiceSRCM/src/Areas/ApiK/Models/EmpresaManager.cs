@@ -171,7 +171,7 @@ namespace WebServiceSRCM.Areas.ApiK.Models
                 command.ExecuteNonQuery();
 
                 SqlDataReader read = command.ExecuteReader();
-                string ruta = AppDomain.CurrentDomain.BaseDirectory + @"logos\";
+                string ruta = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "logos") + System.IO.Path.DirectorySeparatorChar;
                 if (Directory.Exists(ruta))
                 {
                     Directory.Delete(ruta, true);
@@ -201,7 +201,7 @@ namespace WebServiceSRCM.Areas.ApiK.Models
                         /*Escribir Logo y pie en archivo*/
                         if (!string.IsNullOrEmpty(logo))
                         {
-                            System.Drawing.Imaging.ImageFormat formato = devuelveFormato((System.IO.Path.GetExtension(read.GetString(2).ToUpper())));
+                            System.Drawing.Imaging.ImageFormat formato = devuelveFormato(System.IO.Path.GetExtension(read.GetString(2).ToUpper()).TrimStart('.'));
 
                             byte[] picData = StringToByteArray(logo);
                             generaImagen(picData, ruta + d.nombrelogo, formato);
@@ -210,7 +210,7 @@ namespace WebServiceSRCM.Areas.ApiK.Models
                         string pie = read.GetString(4);
                         if (!string.IsNullOrEmpty(pie))
                         {
-                            System.Drawing.Imaging.ImageFormat formato = devuelveFormato((System.IO.Path.GetExtension(read.GetString(5).ToUpper())));
+                            System.Drawing.Imaging.ImageFormat formato = devuelveFormato(System.IO.Path.GetExtension(read.GetString(5).ToUpper()).TrimStart('.'));
 
                             byte[] picData = StringToByteArray(pie);
                             generaImagen(picData, ruta + d.nombrepie, formato);
