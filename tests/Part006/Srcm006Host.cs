@@ -2,15 +2,12 @@
 // (006_WebServiceSRCM/serve.sh: fastcgi-mono-server4 behind nginx) against a SQL Server stand-in
 // with database t006, and registers devices the way the program stores them.
 using System;
-using System.Collections.Specialized;
-using System.Configuration;
 using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Text;
 using System.Threading.Tasks;
 using Xunit;
@@ -28,6 +25,8 @@ namespace Enterprise.Tests
         public readonly SqlServerFixture Db = new SqlServerFixture();
         public readonly int Port;
         readonly Process server;
+        readonly string siteConfig;
+        string rowKey;
         readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromMinutes(3) };
 
         public Srcm006Host()
@@ -47,12 +46,14 @@ namespace Enterprise.Tests
             var started = Task.Run(() => server.StandardOutput.ReadLine());
             if (!started.Wait(TimeSpan.FromSeconds(60)) || started.Result == null)
                 throw new InvalidOperationException("006_WebServiceSRCM/serve.sh did not start");
+            // The FastCGI server takes a moment to listen, and the first request compiles the site.
+            for (var until = DateTime.Now.AddMinutes(2); ; System.Threading.Thread.Sleep(500))
+            {
+                try { Get("/Inicio/Index"); break; }
+                catch (AggregateException) when (DateTime.Now < until) { }
+            }
 
-            // The test process builds RowKey and SeguridadNS from 006 itself; RowKey reads these settings.
-            var settings = ConfigurationManager.AppSettings;
-            typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(settings, false);
-            settings["ruta"] = Path.Combine(Path.GetTempPath(), "srcm006-" + Port, "SoftRestaurant.ini");
-            settings["softrestaurant"] = Version;
+            siteConfig = Path.Combine(root, "006_WebServiceSRCM", "src", "Web.config");
         }
 
         public string Get(string path) => http.GetStringAsync($"http://127.0.0.1:{Port}{path}").Result;
@@ -75,10 +76,18 @@ namespace Enterprise.Tests
         /// SeguridadNS under the key RowKey builds from the licence row.</summary>
         public void RegisterDevice(string id)
         {
-            string key = new WebServiceSRCM.Security.RowKey().key();
+            if (rowKey == null)
+            {
+                // RowKey reads the site's settings ("ruta", "softrestaurant"): it runs in a domain configured by Web.config.
+                var domain = AppDomain.CreateDomain("srcm006-rowkey", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = siteConfig });
+                try { domain.DoCallBack(KeyInDomain); rowKey = (string)domain.GetData("key"); }
+                finally { AppDomain.Unload(domain); }
+            }
             Sql("INSERT INTO registro_dispositivos (fecha, id_dispositivo, sistema_registro, habilitado) VALUES (GETDATE(), @id, 1, 1)",
-                "@id", new EncriptadoNS.SeguridadNS().Encriptar(id, key));
+                "@id", new EncriptadoNS.SeguridadNS().Encriptar(id, rowKey));
         }
+
+        static void KeyInDomain() => AppDomain.CurrentDomain.SetData("key", new WebServiceSRCM.Security.RowKey().key());
 
         public void Dispose()
         {
