@@ -26,6 +26,7 @@ namespace SqlServerStandIn
             // Every text comparison (=, IN, DISTINCT, GROUP BY, ORDER BY, unique keys) goes through the default collation.
             c.CreateCollation("BINARY", Compare);
             c.CreateCollation("NOCASE", Compare);
+            c.CreateCollation("TSQL", Compare);
             c.CreateFunction("like", (string p, string v) => Like(p, v, null));
             c.CreateFunction("like", (string p, string v, string e) => Like(p, v, e));
             c.CreateFunction("replace", (string s, string f, string r) =>

@@ -31,6 +31,8 @@ namespace SqlServerStandIn
         readonly Dictionary<string, List<OutCol>> ctes = new Dictionary<string, List<OutCol>>(StringComparer.OrdinalIgnoreCase);
         bool bareColumns;
 
+        /// <summary>SQLite compares texts that come from no column byte by byte; this gives them SQL Server's collation.</summary>
+        const string Collate = " COLLATE TSQL";
         const string GetDate = "strftime('%Y-%m-%d %H:%M:%f','now','localtime')";
         const string NewId = "(hex(randomblob(4))||'-'||hex(randomblob(2))||'-4'||substr(hex(randomblob(2)),2)||'-'||hex(randomblob(2))||'-'||hex(randomblob(6)))";
 
@@ -425,7 +427,7 @@ namespace SqlServerStandIn
         static string Decl(TypeDesc t)
         {
             if (t.IsString && t.Type != SqlType.Text && t.Type != SqlType.NText || t.Type == SqlType.Binary || t.Type == SqlType.VarBinary)
-                return t.Name + "(" + (t.Length < 0 ? "max" : t.Length.ToString()) + ")";
+                return t.Name + "(" + (t.Length < 0 ? "-1" : t.Length.ToString()) + ")"; // SQLite takes no "max" in a type name
             if (t.Type == SqlType.Decimal || t.Type == SqlType.Numeric) return t.Name + "(" + t.Precision + "," + t.Scale + ")";
             return t.Name;
         }
@@ -518,7 +520,7 @@ namespace SqlServerStandIn
                         }
                         var lt = TypeOf(c.FirstExpression);
                         var rt = TypeOf(c.SecondExpression);
-                        return "(" + Operand(c.FirstExpression, rt) + " " + op + " " + Operand(c.SecondExpression, lt) + ")";
+                        return "(" + Operand(c.FirstExpression, rt) + " " + op + " (" + Operand(c.SecondExpression, lt) + ")" + Collate + ")";
                     }
                 case BooleanBinaryExpression bb:
                     return "(" + Pred(bb.FirstExpression) + (bb.BinaryExpressionType == BooleanBinaryExpressionType.And ? " AND " : " OR ") + Pred(bb.SecondExpression) + ")";
@@ -535,14 +537,14 @@ namespace SqlServerStandIn
                     {
                         var t = TypeOf(ip.Expression);
                         string list = ip.Subquery != null ? Query(ip.Subquery.QueryExpression, out _) : string.Join(", ", ip.Values.Select(v => Operand(v, t)));
-                        return "(" + Expr(ip.Expression) + (ip.NotDefined ? " NOT IN (" : " IN (") + list + "))";
+                        return "((" + Expr(ip.Expression) + ")" + Collate + (ip.NotDefined ? " NOT IN (" : " IN (") + list + "))";
                     }
                 case ExistsPredicate ex:
                     return "EXISTS (" + Query(ex.Subquery.QueryExpression, out _) + ")";
                 case BooleanTernaryExpression te:
                     {
                         var t = TypeOf(te.FirstExpression);
-                        return "(" + Expr(te.FirstExpression) + (te.TernaryExpressionType == BooleanTernaryExpressionType.NotBetween ? " NOT BETWEEN " : " BETWEEN ")
+                        return "((" + Expr(te.FirstExpression) + ")" + Collate + (te.TernaryExpressionType == BooleanTernaryExpressionType.NotBetween ? " NOT BETWEEN " : " BETWEEN ")
                             + Operand(te.SecondExpression, t) + " AND " + Operand(te.ThirdExpression, t) + ")";
                     }
                 default:
@@ -640,7 +642,7 @@ namespace SqlServerStandIn
                     return "CASE" + string.Concat(sc.WhenClauses.Select(w => " WHEN " + Pred(w.WhenExpression) + " THEN " + Expr(w.ThenExpression)))
                         + (sc.ElseExpression != null ? " ELSE " + Expr(sc.ElseExpression) : "") + " END";
                 case SimpleCaseExpression sc:
-                    return "CASE " + Expr(sc.InputExpression) + string.Concat(sc.WhenClauses.Select(w => " WHEN " + Expr(w.WhenExpression) + " THEN " + Expr(w.ThenExpression)))
+                    return "CASE (" + Expr(sc.InputExpression) + ")" + Collate + string.Concat(sc.WhenClauses.Select(w => " WHEN " + Expr(w.WhenExpression) + " THEN " + Expr(w.ThenExpression)))
                         + (sc.ElseExpression != null ? " ELSE " + Expr(sc.ElseExpression) : "") + " END";
                 case CoalesceExpression co: return "coalesce(" + string.Join(", ", co.Expressions.Select(Expr)) + (co.Expressions.Count == 1 ? ", NULL" : "") + ")";
                 case NullIfExpression ni: return "nullif(" + Expr(ni.FirstExpression) + ", " + Expr(ni.SecondExpression) + ")";

@@ -89,7 +89,7 @@ namespace SqlServerStandIn
             return c;
         }
 
-        static readonly Regex DeclRx = new Regex(@"^\s*(?:\[?(?:dbo|sys)\]?\.)?\[?([a-z0-9_ ]+?)\]?\s*(?:\(\s*(max|\d+)\s*(?:,\s*(\d+)\s*)?\))?\s*$", RegexOptions.IgnoreCase);
+        static readonly Regex DeclRx = new Regex(@"^\s*(?:\[?(?:dbo|sys)\]?\.)?\[?([a-z0-9_ ]+?)\]?\s*(?:\(\s*(max|-?\d+)\s*(?:,\s*(\d+)\s*)?\))?\s*$", RegexOptions.IgnoreCase);
 
         /// <summary>Parses a declared T-SQL type such as "nvarchar(50)", "decimal(18,2)", "varchar(max)"; null if unknown.</summary>
         public static TypeDesc Parse(string decl)
@@ -98,7 +98,7 @@ namespace SqlServerStandIn
             var m = DeclRx.Match(decl);
             if (!m.Success) return null;
             string name = m.Groups[1].Value.Trim().ToLowerInvariant();
-            int a = m.Groups[2].Success ? (m.Groups[2].Value.Equals("max", StringComparison.OrdinalIgnoreCase) ? -1 : int.Parse(m.Groups[2].Value)) : 0;
+            int a = m.Groups[2].Success ? (m.Groups[2].Value.Equals("max", StringComparison.OrdinalIgnoreCase) ? -1 : Math.Max(-1, int.Parse(m.Groups[2].Value))) : 0;
             byte b = m.Groups[3].Success ? byte.Parse(m.Groups[3].Value) : (byte)0;
             return FromName(name, a, b, m.Groups[2].Success);
         }
