@@ -103,7 +103,7 @@ namespace SqlServerStandIn
         bool fmtOnly;
         long schemaVersion = -1;
         readonly Dictionary<string, TableSchema> schemas = new Dictionary<string, TableSchema>(StringComparer.OrdinalIgnoreCase);
-        static readonly TSql170Parser Parser = new TSql170Parser(true);
+        readonly TSql170Parser Parser = new TSql170Parser(true);
 
         public EngineSession(string database, string file, bool wal)
         {
@@ -263,7 +263,7 @@ namespace SqlServerStandIn
         static readonly (string pattern, int number, string text)[] Errors =
         {
             (@"no such table: (?:\w+\.)?(.*)", 208, "Invalid object name '{0}'."),
-            (@"no such column: ([^\s""]+)", 207, "Invalid column name '{0}'."),
+            (@"no such column: ""?([^\s""]+)", 207, "Invalid column name '{0}'."),
             (@"UNIQUE constraint failed: (\w+)\.(.*)", 2627, "Violation of PRIMARY KEY constraint 'PK_{0}'. Cannot insert duplicate key in object 'dbo.{0}'."),
             (@"NOT NULL constraint failed: (\w+)\.(.*)", 515, "Cannot insert the value NULL into column '{1}', table '{0}'; column does not allow nulls. INSERT fails."),
             (@"(?:table|view) ""?(.*?)""? already exists", 2714, "There is already an object named '{0}' in the database."),
@@ -421,7 +421,21 @@ namespace SqlServerStandIn
                     return null;
                 case ExecuteStatement ex:
                     {
-                        var name = (ex.ExecuteSpecification.ExecutableEntity as ExecutableProcedureReference)?.ProcedureReference?.ProcedureReference?.Name?.BaseIdentifier?.Value ?? "?";
+                        var proc = ex.ExecuteSpecification.ExecutableEntity as ExecutableProcedureReference;
+                        var name = proc?.ProcedureReference?.ProcedureReference?.Name?.BaseIdentifier?.Value ?? "?";
+                        if (Eq(name, "sp_columns_managed") || Eq(name, "sp_indexes_managed"))
+                        {
+                            // SqlClient's GetSchema("Columns"/"Indexes"): catalog, owner, table, column|index
+                            var args = proc.Parameters.Select(p => p.ParameterValue).ToList();
+                            string a2 = args.Count > 2 ? tr.Expr(args[2]) : "NULL", a3 = args.Count > 3 ? tr.Expr(args[3]) : "NULL";
+                            string sql = Eq(name, "sp_columns_managed")
+                                ? $"SELECT * FROM information_schema_columns WHERE ({a2} IS NULL OR TABLE_NAME = {a2}) AND ({a3} IS NULL OR COLUMN_NAME = {a3}) ORDER BY TABLE_NAME, ORDINAL_POSITION"
+                                : "SELECT NULL AS constraint_catalog, NULL AS constraint_schema, NULL AS constraint_name, NULL AS table_catalog, NULL AS table_schema, NULL AS table_name, " +
+                                  "NULL AS index_name, NULL AS column_name, NULL AS ordinal_position, NULL AS KeyType WHERE 0";
+                            var rs = Query(sql, tr, null);
+                            RowCount = rs.Rows.Count;
+                            return new StatementResult { Rows = rs, RowCount = rs.Rows.Count };
+                        }
                         throw new SqlServerError(2812, $"Could not find stored procedure '{name}'.");
                     }
                 default:

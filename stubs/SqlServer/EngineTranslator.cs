@@ -142,7 +142,7 @@ namespace SqlServerStandIn
             {
                 bool old = bareColumns;
                 bareColumns = bare;
-                sql += " ORDER BY " + string.Join(", ", order.OrderByElements.Select(o => Expr(o.Expression) + (o.SortOrder == SortOrder.Descending ? " DESC" : "")));
+                sql += " ORDER BY " + string.Join(", ", order.OrderByElements.Select(o => Expr(o.Expression) + Collate + (o.SortOrder == SortOrder.Descending ? " DESC" : "")));
                 bareColumns = old;
             }
             if (offset != null) sql += " LIMIT " + (offset.FetchExpression != null ? Expr(offset.FetchExpression) : "-1") + " OFFSET " + Expr(offset.OffsetExpression);
@@ -196,7 +196,7 @@ namespace SqlServerStandIn
                 if (qs.WhereClause != null) sql += " WHERE " + Pred(qs.WhereClause.SearchCondition);
                 if (qs.GroupByClause != null)
                     sql += " GROUP BY " + string.Join(", ", qs.GroupByClause.GroupingSpecifications.Select(g =>
-                        g is ExpressionGroupingSpecification eg ? Expr(eg.Expression) : throw Unsupported(g)));
+                        g is ExpressionGroupingSpecification eg ? Expr(eg.Expression) + Collate : throw Unsupported(g)));
                 if (qs.HavingClause != null) sql += " HAVING " + Pred(qs.HavingClause.SearchCondition);
                 return sql + OrderLimit(qs.OrderByClause, qs.TopRowFilter, qs.OffsetClause, false);
             }
@@ -460,7 +460,7 @@ namespace SqlServerStandIn
             }
             if (alter && notNull && def == null) notNull = false;
             if (alter) pk = unique = false;
-            return Q(c.ColumnIdentifier.Value) + " " + Decl(t) + (notNull ? " NOT NULL" : "") + (def != null ? " DEFAULT " + def : "") + (pk ? " PRIMARY KEY" : "") + (unique ? " UNIQUE" : "");
+            return Q(c.ColumnIdentifier.Value) + " " + Decl(t) + (t.IsString || t.Type == SqlType.UniqueIdentifier ? Collate : "") + (notNull ? " NOT NULL" : "") + (def != null ? " DEFAULT " + def : "") + (pk ? " PRIMARY KEY" : "") + (unique ? " UNIQUE" : "");
         }
 
         static IEnumerable<string> IdentitySql(string table, string col, long seed, long incr)
@@ -537,14 +537,14 @@ namespace SqlServerStandIn
                     {
                         var t = TypeOf(ip.Expression);
                         string list = ip.Subquery != null ? Query(ip.Subquery.QueryExpression, out _) : string.Join(", ", ip.Values.Select(v => Operand(v, t)));
-                        return "((" + Expr(ip.Expression) + ")" + Collate + (ip.NotDefined ? " NOT IN (" : " IN (") + list + "))";
+                        return "((" + Operand(ip.Expression, ip.Values.Count > 0 ? TypeOf(ip.Values[0]) : null) + ")" + Collate + (ip.NotDefined ? " NOT IN (" : " IN (") + list + "))";
                     }
                 case ExistsPredicate ex:
                     return "EXISTS (" + Query(ex.Subquery.QueryExpression, out _) + ")";
                 case BooleanTernaryExpression te:
                     {
                         var t = TypeOf(te.FirstExpression);
-                        return "((" + Expr(te.FirstExpression) + ")" + Collate + (te.TernaryExpressionType == BooleanTernaryExpressionType.NotBetween ? " NOT BETWEEN " : " BETWEEN ")
+                        return "((" + Operand(te.FirstExpression, TypeOf(te.SecondExpression)) + ")" + Collate + (te.TernaryExpressionType == BooleanTernaryExpressionType.NotBetween ? " NOT BETWEEN " : " BETWEEN ")
                             + Operand(te.SecondExpression, t) + " AND " + Operand(te.ThirdExpression, t) + ")";
                     }
                 default:
@@ -552,11 +552,15 @@ namespace SqlServerStandIn
             }
         }
 
-        /// <summary>A string literal compared with a date is read as a date, as SQL Server converts it.</summary>
+        /// <summary>A side of a comparison with a date: a string is read as a date, and a date meets a datetime as a datetime,
+        /// as SQL Server converts them.</summary>
         string Operand(ScalarExpression e, TypeDesc other)
         {
             string sql = Expr(e);
-            if (other != null && other.IsDate && e is StringLiteral) return other.Type == SqlType.Date ? "tdate(" + sql + ")" : "tdt(" + sql + ")";
+            if (other == null || !other.IsDate) return sql;
+            var t = TypeOf(e);
+            if (t == null || t.IsString) return other.Type == SqlType.Date ? "tdate(" + sql + ")" : "tdt(" + sql + ")";
+            if (t.Type == SqlType.Date && other.Type != SqlType.Date) return "tdt(" + sql + ")";
             return sql;
         }
 
