@@ -108,7 +108,7 @@ namespace SqlServerStandIn
         public EngineSession(string database, string file, bool wal)
         {
             Database = database;
-            Conn = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = file, Pooling = false, DefaultTimeout = 30 }.ToString());
+            Conn = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = file, Pooling = false, DefaultTimeout = 10 }.ToString());
             Conn.Open();
             EngineFunctions.Register(Conn, database);
             Raw(wal ? "PRAGMA journal_mode=WAL" : "PRAGMA journal_mode=DELETE");
@@ -124,22 +124,27 @@ namespace SqlServerStandIn
 
         public void Dispose()
         {
-            try { if (depth > 0) Raw("ROLLBACK"); } catch (SqliteException) { }
+            try { if (sqliteTxn) Raw("ROLLBACK"); } catch (SqliteException) { }
             Conn.Dispose();
         }
 
         // ---- transactions ----
+        // SQLite's transaction starts at the first write of the client's transaction: reads before it see what others
+        // committed (as READ COMMITTED does), and a later write never meets a stale snapshot.
 
-        public void BeginTransaction(string name)
+        bool sqliteTxn;
+
+        public void BeginTransaction(string name) => depth++;
+
+        void BeforeWrite()
         {
-            if (depth == 0) Run(() => Raw("BEGIN"));
-            depth++;
+            if (depth > 0 && !sqliteTxn) { Run(() => Raw("BEGIN IMMEDIATE")); sqliteTxn = true; }
         }
 
         public void CommitTransaction(string name)
         {
             if (depth == 0) throw new SqlServerError(3902, "The COMMIT TRANSACTION request has no corresponding BEGIN TRANSACTION.");
-            if (depth == 1) Run(() => Raw("COMMIT"));
+            if (depth == 1 && sqliteTxn) { Run(() => Raw("COMMIT")); sqliteTxn = false; }
             depth--;
         }
 
@@ -147,7 +152,7 @@ namespace SqlServerStandIn
         {
             if (depth == 0) throw new SqlServerError(3903, "The ROLLBACK TRANSACTION request has no corresponding BEGIN TRANSACTION.");
             depth = 0;
-            try { Raw("ROLLBACK"); } catch (SqliteException) { }
+            if (sqliteTxn) { sqliteTxn = false; try { Raw("ROLLBACK"); } catch (SqliteException) { } }
         }
 
         // ---- schema ----
@@ -298,6 +303,9 @@ namespace SqlServerStandIn
         StatementResult Exec(TSqlStatement st, Dictionary<string, Variable> vars)
         {
             var tr = new Translator(this, vars);
+            if (st is InsertStatement || st is UpdateStatement || st is DeleteStatement || st is CreateTableStatement || st is AlterTableStatement
+                || st is DropTableStatement || st is CreateIndexStatement || st is CreateViewStatement || st is DropViewStatement)
+                BeforeWrite();
             switch (st)
             {
                 case SelectStatement sel:
