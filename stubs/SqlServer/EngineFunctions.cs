@@ -41,7 +41,8 @@ namespace SqlServerStandIn
                 : v is string t && t.Trim().Equals("true", StringComparison.OrdinalIgnoreCase) ? 1L : TypeDesc.ToDouble(v) != 0 ? 1L : 0L), true);
             c.CreateFunction("tbin", (object v, long unicode) => IsNull(v) ? DBNull.Value : v is byte[] ? v
                 : v is string s ? (unicode != 0 ? Encoding.Unicode.GetBytes(s) : Encoding.UTF8.GetBytes(s)) : new TypeDesc(SqlType.VarBinary).FromStorage(v), true);
-            c.CreateFunction("tnum", (object v) => IsNull(v) ? DBNull.Value : v is string s ? (long.TryParse(s.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out var l) ? l : (object)Num(s)) : v, true);
+            c.CreateFunction("tnum", (object v) => IsNull(v) ? DBNull.Value : v is string s ? (long.TryParse(s.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out var l) ? l
+                : s.Trim().Equals("true", StringComparison.OrdinalIgnoreCase) ? 1L : s.Trim().Equals("false", StringComparison.OrdinalIgnoreCase) ? 0L : (object)Num(s)) : v, true);
             c.CreateFunction("getdate", () => DateTime.Now.ToString(TypeDesc.DateFormat, CultureInfo.InvariantCulture));
             c.CreateFunction("getutcdate", () => DateTime.UtcNow.ToString(TypeDesc.DateFormat, CultureInfo.InvariantCulture));
             c.CreateFunction("dateadd", (string part, object n, object d) => IsNull(n) || IsNull(d) ? DBNull.Value : (object)DateAdd(part, TypeDesc.ToDouble(n), Date(d)).ToString(TypeDesc.DateFormat, CultureInfo.InvariantCulture), true);

@@ -552,13 +552,15 @@ namespace SqlServerStandIn
             }
         }
 
-        /// <summary>A side of a comparison with a date: a string is read as a date, and a date meets a datetime as a datetime,
-        /// as SQL Server converts them.</summary>
+        /// <summary>A side of a comparison: a string meeting a number is read as a number, a string meeting a date as a date,
+        /// and a date meets a datetime as a datetime, as SQL Server converts them.</summary>
         string Operand(ScalarExpression e, TypeDesc other)
         {
             string sql = Expr(e);
-            if (other == null || !other.IsDate) return sql;
+            if (other == null) return sql;
             var t = TypeOf(e);
+            if (other.IsNumber && t != null && t.IsString) return "tnum(" + sql + ")";
+            if (!other.IsDate) return sql;
             if (t == null || t.IsString) return other.Type == SqlType.Date ? "tdate(" + sql + ")" : "tdt(" + sql + ")";
             if (t.Type == SqlType.Date && other.Type != SqlType.Date) return "tdt(" + sql + ")";
             return sql;

@@ -146,8 +146,9 @@ namespace SqlServerStandIn
 
         static readonly string[] DateFormats =
         {
-            "yyyy-MM-dd HH:mm:ss.FFFFFFF", "yyyy-MM-ddTHH:mm:ss.FFFFFFF", "yyyy-MM-dd HH:mm", "yyyy-MM-dd", "yyyyMMdd", "yyyyMMdd HH:mm:ss.FFF",
-            "yyyy-MM-ddTHH:mm:ss.FFFFFFFK", "yyyy/MM/dd HH:mm:ss.FFF", "yyyy/MM/dd", "dd/MM/yyyy HH:mm:ss.FFF", "dd/MM/yyyy", "HH:mm:ss.FFFFFFF", "HH:mm"
+            "yyyy-MM-dd HH:mm:ss.FFFFFFF", "yyyy-MM-ddTHH:mm:ss.FFFFFFF", "yyyy-MM-dd HH:mm", "yyyy-MM-ddTHH:mm", "yyyy-MM-dd", "yyyyMMdd",
+            "yyyyMMdd HH:mm:ss.FFFFFFF", "yyyyMMdd HH:mm", "yyyyMMddTHH:mm:ss.FFFFFFF", "yyyy-MM-ddTHH:mm:ss.FFFFFFFK", "yyyy/MM/dd HH:mm:ss.FFF",
+            "yyyy/MM/dd", "MM/dd/yyyy HH:mm:ss.FFF", "MM/dd/yyyy HH:mm", "MM/dd/yyyy", "HH:mm:ss.FFFFFFF", "HH:mm"
         };
 
         public static bool TryDate(object v, out System.DateTime d)
