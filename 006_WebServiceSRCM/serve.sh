@@ -66,7 +66,7 @@ EOF
 fastcgi-mono-server4 /applications=/:"$SITE" /socket=tcp:127.0.0.1:"$FCGI_PORT" \
   > "$RUN/logs/fastcgi.log" 2>&1 &
 pids+=($!)
-nginx -c "$RUN/nginx.conf" -p "$RUN" &
+"$(command -v nginx || echo /usr/sbin/nginx)" -c "$RUN/nginx.conf" -p "$RUN" &
 pids+=($!)
 echo "006 WebServiceSRCM: http://127.0.0.1:$HTTP_PORT/  (database 127.0.0.1,$DB_PORT $CATALOG; logs in $RUN/logs)"
 wait
