@@ -29,4 +29,27 @@ namespace Enterprise.Tests
             Assert.False(b.IntegratedSecurity);
         }
     }
+
+    [Collection("SqlServer")]
+    public class CadenaServerTests
+    {
+        readonly SqlServerFixture db;
+
+        public CadenaServerTests(SqlServerFixture db)
+        {
+            this.db = db;
+        }
+
+        [Fact]
+        public void Cadena_connection_string_opens_the_database_on_the_SQL_Server_stand_in()
+        {
+            string ini = CadenaTests.WriteIni("127.0.0.1," + db.Port, "t017_cadena");
+            using (var cn = new SqlConnection(new CadConexion.Cadena("DBSOFTRESTAURANT", ini).getConnectionString()))
+            {
+                cn.Open();
+                Assert.Equal("t017_cadena", cn.Database);
+                Assert.Equal(1, System.Convert.ToInt32(new SqlCommand("select 1", cn).ExecuteScalar()));
+            }
+        }
+    }
 }
