@@ -20,7 +20,7 @@ namespace Enterprise.Tests
         public const int NSHoteles = 1, SoftRestaurant = 2;
 
         protected const string HotelData = @"
-INSERT INTO usuarios(idusuario, login) VALUES ('U1', 'recepcion');
+INSERT INTO usuarios(usuario, idusuario, login) VALUES ('U1', 'U1', 'recepcion');
 INSERT INTO huespedes(idhuesped, nombres, apellidopaterno, idcliente) VALUES ('H1', 'ANA', 'RUIZ', 'C1');
 INSERT INTO reservaciones(idreservacion, idhuesped) VALUES (50, 'H1');
 INSERT INTO foliohuespedes(idfoliohuespedes, folio, idhuesped, usuario, checkin, idturno, idreservacion) VALUES (100, 1520, 'H1', 'U1', '2024-03-01T12:00:00', 7, 50);

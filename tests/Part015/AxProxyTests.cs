@@ -116,7 +116,7 @@ INSERT INTO servicios(idservicio, descripcion) VALUES ('CRGAX', 'CARGO AX');
 INSERT INTO tarifas(idservicio, idtemporada, idcuentacontable) VALUES ('CRGAX', 'T1', 'CRG');
 INSERT INTO cuentascontables(idcuentacontable, descripcion, tipoforma, impuesto1, impuesto2, impuesto3) VALUES ('CRG', 'CARGO', 1, 0.16, 0, 0);
 INSERT INTO turnos(idturno, usuario, idestacion, apertura, cierre) VALUES (7, 'U1', 'E1', '2024-03-01T08:00:00', '2024-03-01T08:00:00');");
-            Sql("INSERT INTO estaciones(serie, estacion) VALUES ('E1', @p0)", Environment.MachineName);
+            Sql("INSERT INTO estaciones(idestacion, serie, estacion) VALUES ('E1', 'E1', @p0)", Environment.MachineName);
             Sql("INSERT INTO diastemporada(idtemporada, mes, dia) VALUES ('T1', @p0, @p1)", today.Month, today.Day.ToString());
             var proxy = Ax(NSHoteles);
 
