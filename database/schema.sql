@@ -132,7 +132,9 @@ CREATE TABLE reservaciones (idreservacion int NOT NULL PRIMARY KEY, idhuesped va
 GO
 ALTER TABLE turnos ADD usuario varchar(10) NULL
 GO
-ALTER TABLE estaciones ADD serie nvarchar(25) NULL, estacion varchar(30) NULL, idalmacen varchar(10) NULL
+ALTER TABLE estaciones ADD estacion varchar(30) NULL, idalmacen varchar(10) NULL
+GO
+ALTER TABLE estaciones ADD serie nvarchar(25) NULL
 GO
 CREATE TABLE habitacionesasignadas (idhabitacion varchar(10) NOT NULL, idfoliohuespedes int NULL, status int NULL, checkin datetime NULL)
 GO
@@ -164,5 +166,7 @@ CREATE TABLE estacionesalmacen (idestacion varchar(20) NOT NULL, idalmacen varch
 GO
 CREATE TABLE areasrestaurant (idarearestaurant varchar(10) NOT NULL, descripcion nvarchar(50) NULL)
 GO
-ALTER TABLE parametros ADD nombreimpuesto1 nvarchar(20) NULL, impuesto1 decimal(10,4) NULL, nombreimpuesto2 nvarchar(20) NULL, impuesto2 decimal(10,4) NULL, nombreimpuesto3 nvarchar(20) NULL, impuesto3 decimal(10,4) NULL
+ALTER TABLE parametros ADD nombreimpuesto1 nvarchar(20) NULL, nombreimpuesto2 nvarchar(20) NULL, nombreimpuesto3 nvarchar(20) NULL
+GO
+ALTER TABLE parametros ADD impuesto1 decimal(10,4) NULL, impuesto2 decimal(10,4) NULL, impuesto3 decimal(10,4) NULL
 GO
