@@ -82,3 +82,96 @@ CREATE TABLE idiomas_menu (id_idioma int NOT NULL, nombre nvarchar(50) NULL, tra
 GO
 CREATE TABLE idiomas_etiquetas (id int NOT NULL, id_etiqueta varchar(50) NULL, id_idioma int NULL, tipo int NULL, traduccion nvarchar(250) NULL)
 GO
+-- 006 licences and configuration
+-- Device licences (ApiLicencia), verification (ApiM), device configuration (ApiW). Columns that other
+-- 006 blocks may also add to a shared table stand one ALTER a batch, so a duplicate fails alone.
+ALTER TABLE registro_licencias ADD tipolicencia decimal(10,2) NULL, licencia varchar(100) NULL
+GO
+CREATE TABLE log_registro_dispositivos (id_dispositivo varchar(250) NULL, numerocontrol varchar(250) NULL, fecha datetime NULL, vigencia_old varchar(500) NULL, vigencia_new varchar(500) NULL)
+GO
+CREATE TABLE DeviceLicenseStore (LicenseId uniqueidentifier NOT NULL, StartDate varchar(500) NULL, EndDate varchar(500) NULL, LicenseCode uniqueidentifier NULL, Application uniqueidentifier NULL, CompanyId uniqueidentifier NULL, ExpirationLicenseDate varchar(500) NULL, Days int NULL, FolioRegistro int NULL)
+GO
+ALTER TABLE parametros3 ADD companyid varchar(50) NULL
+GO
+ALTER TABLE parametros3 ADD workspace_user varchar(250) NULL
+GO
+ALTER TABLE parametros3 ADD service_palace bit NULL
+GO
+ALTER TABLE parametros3 ADD srpago bit NULL
+GO
+ALTER TABLE parametros3 ADD emailsrpago varchar(100) NULL
+GO
+ALTER TABLE parametros3 ADD idformadepagosrpago varchar(10) NULL
+GO
+ALTER TABLE parametros3 ADD dev_brazalete_solicitahuesped bit NULL
+GO
+ALTER TABLE parametros3 ADD master_account varchar(50) NULL
+GO
+ALTER TABLE parametros3 ADD dev_brazalete bit NULL
+GO
+ALTER TABLE estaciones ADD rev varchar(10) NULL
+GO
+CREATE TABLE mp_propiedades (idpropiedad bigint NOT NULL, descripcion nvarchar(100) NULL, status bit NULL, predeterminado bit NULL)
+GO
+CREATE TABLE configuracion (reabrir bit NULL, descuentos bit NULL, incluirpropina bit NULL, reimprimir bit NULL, comanderoimprimir bit NULL, comanderopagar bit NULL, pagarsinimprimir bit NULL, porcentajepropina decimal(10,2) NULL, comanderoverventa bit NULL, cambiovales bit NULL, forzarmotivocancela bit NULL, simbolomoneda varchar(5) NULL, usarcomandas bit NULL, solicitarcomanda bit NULL, seguridadprecioabierto bit NULL, juntarmesas bit NULL, seguridaddividircuentas bit NULL, cambiodemesa bit NULL, autorizacioncambiarmesero bit NULL, mitadesusarpreciomasalto bit NULL, nombrepropina varchar(30) NULL, vercambiomonex bit NULL, vercambioclavemonex varchar(10) NULL, solicitarnotadeconsumo bit NULL, autocapturarformadepago bit NULL, autocapturaridformadepago varchar(10) NULL, comanderopuedevermesas bit NULL, nocantidaddecimalventa bit NULL, MonedaNacional varchar(10) NULL, fondofijocaja money NULL)
+GO
+ALTER TABLE parametros ADD reimpresionemaximas int NULL
+GO
+ALTER TABLE parametros ADD cencelacionprodmax int NULL
+GO
+ALTER TABLE parametros ADD reaperturactamax int NULL
+GO
+ALTER TABLE parametros ADD descuentomax decimal(10,2) NULL
+GO
+ALTER TABLE parametros ADD descuentoprodmax decimal(10,2) NULL
+GO
+ALTER TABLE parametros ADD juntarmesasmismomesero bit NULL
+GO
+CREATE TABLE parametros2 (autorizacioncancelarproductos bit NULL, abrircuentamapamesas bit NULL, tipomanejoturno int NULL)
+GO
+CREATE TABLE app_settings (app_id int NOT NULL, field varchar(100) NOT NULL, field_value varchar(500) NULL)
+GO
+CREATE TABLE MercadoPagoSettings (idempresa varchar(20) NULL, UseMercadoPagoQRKiosco bit NULL, UseMercadoPagoQRComandero bit NULL, MercadoPagoStoreId varchar(50) NULL, DefaultSRPaymentMethod varchar(10) NULL)
+GO
+ALTER TABLE ConfiguracionKiosco ADD UsarComerAqui bit NULL, UsarParaLlevar bit NULL, UsarNumeroMesa bit NULL, UsarPagarEnCaja bit NULL, UsarPagarAqui bit NULL, SegundosTransicionInicio int NULL, SegundosTransicionPromocional int NULL, TipoFondoPantalla int NULL, ColorFondo varchar(10) NULL, ColorTexto varchar(10) NULL, DesglosarProductosTicketPagarCaja bit NULL, UsarNumeroOrden bit NULL, TipoTecladoNumeroMesa int NULL, TipoTecladoNumeroOrden int NULL, idempresa varchar(20) NULL, UsarFoodCourt bit NULL, FoodCourtTipoFondoPantalla int NULL, FoodCourtColorFondo varchar(10) NULL, FoodCourtColorTexto varchar(10) NULL
+GO
+CREATE TABLE ImagenesKiosco (AccionImagen int NULL, PriorityOrder int NULL, AccionIdRelacionado varchar(50) NULL, TipoImagen int NULL, TipoVisibilidad int NULL, AplicaLunes bit NULL, AplicaMartes bit NULL, AplicaMiercoles bit NULL, AplicaJueves bit NULL, AplicaViernes bit NULL, AplicaSabado bit NULL, AplicaDomingo bit NULL, LunesInicio varchar(5) NULL, LunesFin varchar(5) NULL, MartesInicio varchar(5) NULL, MartesFin varchar(5) NULL, MiercolesInicio varchar(5) NULL, MiercolesFin varchar(5) NULL, JuevesInicio varchar(5) NULL, JuevesFin varchar(5) NULL, ViernesInicio varchar(5) NULL, ViernesFin varchar(5) NULL, SabadoInicio varchar(5) NULL, SabadoFin varchar(5) NULL, DomingoInicio varchar(5) NULL, DomingoFin varchar(5) NULL)
+GO
+CREATE TABLE ConexionKiosko (IdConexion uniqueidentifier NOT NULL, PriorityOrder int NULL, Nombre nvarchar(50) NULL, Servidor varchar(100) NULL, Puerto varchar(10) NULL, AplicaLunes bit NULL, AplicaMartes bit NULL, AplicaMiercoles bit NULL, AplicaJueves bit NULL, AplicaViernes bit NULL, AplicaSabado bit NULL, AplicaDomingo bit NULL, LunesInicio varchar(5) NULL, LunesFin varchar(5) NULL, MartesInicio varchar(5) NULL, MartesFin varchar(5) NULL, MiercolesInicio varchar(5) NULL, MiercolesFin varchar(5) NULL, JuevesInicio varchar(5) NULL, JuevesFin varchar(5) NULL, ViernesInicio varchar(5) NULL, ViernesFin varchar(5) NULL, SabadoInicio varchar(5) NULL, SabadoFin varchar(5) NULL, DomingoInicio varchar(5) NULL, DomingoFin varchar(5) NULL)
+GO
+CREATE TABLE formasdepago (idformadepago varchar(10) NOT NULL, descripcion nvarchar(50) NULL, prioridadboton decimal(5,0) NULL, visible bit NULL, visible_kiosco bit NULL)
+GO
+ALTER TABLE turnos ADD idturnointerno bigint NULL
+GO
+ALTER TABLE turnos ADD fondo money NULL
+GO
+ALTER TABLE turnos ADD cajero varchar(10) NULL
+GO
+ALTER TABLE turnos ADD efectivo money NULL
+GO
+ALTER TABLE turnos ADD tarjeta money NULL
+GO
+ALTER TABLE turnos ADD vales money NULL
+GO
+ALTER TABLE turnos ADD credito money NULL
+GO
+ALTER TABLE turnos ADD procesadoweb bit NULL
+GO
+ALTER TABLE turnos ADD enviadoacentral bit NULL
+GO
+ALTER TABLE turnos ADD fechaenviado datetime NULL
+GO
+ALTER TABLE turnos ADD usuarioenvio varchar(10) NULL
+GO
+ALTER TABLE turnos ADD offline bit NULL
+GO
+ALTER TABLE turnos ADD enviadoaf bit NULL
+GO
+ALTER TABLE turnos ADD corte_enviado bit NULL
+GO
+ALTER TABLE turnos ADD eliminartemporalesencierre bit NULL
+GO
+ALTER TABLE turnos ADD idmesero varchar(10) NULL
+GO
+ALTER TABLE cuentas ADD idturno bigint NULL
+GO

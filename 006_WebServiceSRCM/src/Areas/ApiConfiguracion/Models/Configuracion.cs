@@ -60,6 +60,7 @@ namespace WebServiceSRCM.Areas.ApiConfiguracion.Models
         public bool formasdepago_area_app { get; set; }
         public int reimpresionesmax { get; set; }
         public int cancelacionprodmax { get; set; }
+        public int reaperturactamax { get; set; }
         public int tipomanejoturno { get; set; }
         public decimal descuentogralmax { get; set; }
         public decimal descuentoprodmax { get; set; }

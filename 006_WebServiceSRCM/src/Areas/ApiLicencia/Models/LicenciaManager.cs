@@ -23,9 +23,9 @@ namespace WebServiceSRCM.Areas.ApiLicencia.Models
         private static string URL_NATIONAL = "http://registro.example/webservice/servidor/control/index.php/equipomovil/registrar";
         private static string URL_NATIONAL2 = "http://www.registro-mx.example/webservice/servidor/controlMX/index.php/equipomovil/registrar";
 
-        private static string URL_DEMOS = "http://192.168.1.71:81/webservice/servidor/control/index.php/equipomovil/registrar";
+        private static string URL_DEMOS = System.Configuration.ConfigurationManager.AppSettings["licencia_url"];
 
-        public static string NS_DEMO_DRARAREN_C = "http://192.168.1.71:81/webservice/servidor/control/index.php/equipomovil/registrar";
+        public static string NS_DEMO_DRARAREN_C = System.Configuration.ConfigurationManager.AppSettings["licencia_url"];
 
         private string ver = System.Configuration.ConfigurationManager.AppSettings["softrestaurant"];
 
@@ -675,13 +675,13 @@ namespace WebServiceSRCM.Areas.ApiLicencia.Models
 
             req.ContentLength = postBytes.Length;
 
-            using (System.IO.Stream stream = req.GetRequestStream())
-            {
-                stream.Write(postBytes, 0, postBytes.Length);
-            }
-
             try
             {
+                using (System.IO.Stream stream = req.GetRequestStream())
+                {
+                    stream.Write(postBytes, 0, postBytes.Length);
+                }
+
                 using (var stream = req.GetResponse().GetResponseStream())
                 {
                     if (stream != null)
@@ -967,13 +967,13 @@ namespace WebServiceSRCM.Areas.ApiLicencia.Models
 
             req.ContentLength = postBytes.Length;
 
-            using (System.IO.Stream stream = req.GetRequestStream())
-            {
-                stream.Write(postBytes, 0, postBytes.Length);
-            }
-
             try
             {
+                using (System.IO.Stream stream = req.GetRequestStream())
+                {
+                    stream.Write(postBytes, 0, postBytes.Length);
+                }
+
                 using (var stream = req.GetResponse().GetResponseStream())
                 {
                     if (stream != null)

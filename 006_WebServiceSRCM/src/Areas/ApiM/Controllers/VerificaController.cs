@@ -85,10 +85,10 @@ namespace WebServiceSRCM.Areas.ApiM.Controllers
         }
 
         [HttpGet]
-        public String[] obtenerVersionApp()
+        public JsonResult obtenerVersionApp()
         {
             string[] version = { ConfigurationManager.AppSettings["VersionApp"] };
-            return version;
+            return Json(version, JsonRequestBehavior.AllowGet);
         }
 
         [HttpGet]
@@ -98,9 +98,9 @@ namespace WebServiceSRCM.Areas.ApiM.Controllers
         }
 
         [HttpGet]
-        public string imprimir(string text)
+        public string imprimir(string texto)
         {
-            return verificaManager.sndToPrint(text);
+            return verificaManager.sndToPrint(texto);
         }
 
         [HttpGet]

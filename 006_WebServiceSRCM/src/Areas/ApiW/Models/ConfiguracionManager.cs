@@ -999,7 +999,7 @@ namespace WebServiceSRCM.Areas.ApiW.Models
                         items.pagarsinimprimir = reader.GetBoolean(7);
                         items.reimpresionesmax = reader.GetInt32(8);
                         items.cancelacionprodmax = reader.GetInt32(9);
-                        items.reimpresionesmax = reader.GetInt32(10);
+                        items.reaperturactamax = reader.GetInt32(10);
                         items.descuentogralmax = reader.GetDecimal(11);
                         items.descuentoprodmax = reader.GetDecimal(12);
                         items.porcentajepropina = reader.GetDecimal(13);
@@ -1048,7 +1048,6 @@ namespace WebServiceSRCM.Areas.ApiW.Models
                         {
                             items.monitortablets = reader.GetBoolean(43);
                         }
-                        items.monitortablets = reader.GetBoolean(36);
                         if (o4 == 1)
                         {
                             items.dev_bloquearcaptura = reader.GetBoolean(44);
