@@ -103,12 +103,12 @@ namespace SqlServerStandIn
         bool fmtOnly;
         long schemaVersion = -1;
         readonly Dictionary<string, TableSchema> schemas = new Dictionary<string, TableSchema>(StringComparer.OrdinalIgnoreCase);
-        static readonly TSql170Parser Parser = new TSql170Parser(true);
+        readonly TSql170Parser Parser = new TSql170Parser(true);
 
         public EngineSession(string database, string file, bool wal)
         {
             Database = database;
-            Conn = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = file, Pooling = false, DefaultTimeout = 30 }.ToString());
+            Conn = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = file, Pooling = false, DefaultTimeout = 10 }.ToString());
             Conn.Open();
             EngineFunctions.Register(Conn, database);
             Raw(wal ? "PRAGMA journal_mode=WAL" : "PRAGMA journal_mode=DELETE");
@@ -124,22 +124,27 @@ namespace SqlServerStandIn
 
         public void Dispose()
         {
-            try { if (depth > 0) Raw("ROLLBACK"); } catch (SqliteException) { }
+            try { if (sqliteTxn) Raw("ROLLBACK"); } catch (SqliteException) { }
             Conn.Dispose();
         }
 
         // ---- transactions ----
+        // SQLite's transaction starts at the first write of the client's transaction: reads before it see what others
+        // committed (as READ COMMITTED does), and a later write never meets a stale snapshot.
 
-        public void BeginTransaction(string name)
+        bool sqliteTxn;
+
+        public void BeginTransaction(string name) => depth++;
+
+        void BeforeWrite()
         {
-            if (depth == 0) Run(() => Raw("BEGIN"));
-            depth++;
+            if (depth > 0 && !sqliteTxn) { Run(() => Raw("BEGIN IMMEDIATE")); sqliteTxn = true; }
         }
 
         public void CommitTransaction(string name)
         {
             if (depth == 0) throw new SqlServerError(3902, "The COMMIT TRANSACTION request has no corresponding BEGIN TRANSACTION.");
-            if (depth == 1) Run(() => Raw("COMMIT"));
+            if (depth == 1 && sqliteTxn) { Run(() => Raw("COMMIT")); sqliteTxn = false; }
             depth--;
         }
 
@@ -147,7 +152,7 @@ namespace SqlServerStandIn
         {
             if (depth == 0) throw new SqlServerError(3903, "The ROLLBACK TRANSACTION request has no corresponding BEGIN TRANSACTION.");
             depth = 0;
-            try { Raw("ROLLBACK"); } catch (SqliteException) { }
+            if (sqliteTxn) { sqliteTxn = false; try { Raw("ROLLBACK"); } catch (SqliteException) { } }
         }
 
         // ---- schema ----
@@ -263,7 +268,7 @@ namespace SqlServerStandIn
         static readonly (string pattern, int number, string text)[] Errors =
         {
             (@"no such table: (?:\w+\.)?(.*)", 208, "Invalid object name '{0}'."),
-            (@"no such column: ([^\s""]+)", 207, "Invalid column name '{0}'."),
+            (@"no such column: ""?([^\s""]+)", 207, "Invalid column name '{0}'."),
             (@"UNIQUE constraint failed: (\w+)\.(.*)", 2627, "Violation of PRIMARY KEY constraint 'PK_{0}'. Cannot insert duplicate key in object 'dbo.{0}'."),
             (@"NOT NULL constraint failed: (\w+)\.(.*)", 515, "Cannot insert the value NULL into column '{1}', table '{0}'; column does not allow nulls. INSERT fails."),
             (@"(?:table|view) ""?(.*?)""? already exists", 2714, "There is already an object named '{0}' in the database."),
@@ -298,6 +303,9 @@ namespace SqlServerStandIn
         StatementResult Exec(TSqlStatement st, Dictionary<string, Variable> vars)
         {
             var tr = new Translator(this, vars);
+            if (st is InsertStatement || st is UpdateStatement || st is DeleteStatement || st is CreateTableStatement || st is AlterTableStatement
+                || st is DropTableStatement || st is CreateIndexStatement || st is CreateViewStatement || st is DropViewStatement)
+                BeforeWrite();
             switch (st)
             {
                 case SelectStatement sel:
@@ -421,7 +429,21 @@ namespace SqlServerStandIn
                     return null;
                 case ExecuteStatement ex:
                     {
-                        var name = (ex.ExecuteSpecification.ExecutableEntity as ExecutableProcedureReference)?.ProcedureReference?.ProcedureReference?.Name?.BaseIdentifier?.Value ?? "?";
+                        var proc = ex.ExecuteSpecification.ExecutableEntity as ExecutableProcedureReference;
+                        var name = proc?.ProcedureReference?.ProcedureReference?.Name?.BaseIdentifier?.Value ?? "?";
+                        if (Eq(name, "sp_columns_managed") || Eq(name, "sp_indexes_managed"))
+                        {
+                            // SqlClient's GetSchema("Columns"/"Indexes"): catalog, owner, table, column|index
+                            var args = proc.Parameters.Select(p => p.ParameterValue).ToList();
+                            string a2 = args.Count > 2 ? tr.Expr(args[2]) : "NULL", a3 = args.Count > 3 ? tr.Expr(args[3]) : "NULL";
+                            string sql = Eq(name, "sp_columns_managed")
+                                ? $"SELECT * FROM information_schema_columns WHERE ({a2} IS NULL OR TABLE_NAME = {a2}) AND ({a3} IS NULL OR COLUMN_NAME = {a3}) ORDER BY TABLE_NAME, ORDINAL_POSITION"
+                                : "SELECT NULL AS constraint_catalog, NULL AS constraint_schema, NULL AS constraint_name, NULL AS table_catalog, NULL AS table_schema, NULL AS table_name, " +
+                                  "NULL AS index_name, NULL AS column_name, NULL AS ordinal_position, NULL AS KeyType WHERE 0";
+                            var rs = Query(sql, tr, null);
+                            RowCount = rs.Rows.Count;
+                            return new StatementResult { Rows = rs, RowCount = rs.Rows.Count };
+                        }
                         throw new SqlServerError(2812, $"Could not find stored procedure '{name}'.");
                     }
                 default:
