@@ -89,7 +89,7 @@ namespace Srcm006Services
         {
             string method = HttpUtility.ParseQueryString(body)["ws_metodo"];
             Calls.Add(request.HttpMethod + " " + path + " " + method);
-            string reason = "Servidor de licencias de prueba: no se registra ni consulta ningún dispositivo (" + method + ")";
+            string reason = "Servidor de licencias de prueba: no se registra ni consulta ningun dispositivo (" + method + ")";
             Write(response, 200, new { estado = "error", mensaje = Convert.ToBase64String(Encoding.ASCII.GetBytes(reason)), fecha_ultima_validacion = "", datos = (string)null });
         }
     }

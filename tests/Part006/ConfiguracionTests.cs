@@ -2,15 +2,17 @@
 // sets, cash payment methods, food court, and shifts; a MercadoPago point of sale is registered at the
 // payment broker's stand-in.
 using System;
+using System.Collections.Generic;
 using Xunit;
 
 namespace Enterprise.Tests
 {
     [Collection("Srcm006")]
-    public class ConfiguracionTests : IClassFixture<OutsideServices006>
+    public class ConfiguracionTests : IClassFixture<OutsideServices006>, IDisposable
     {
         readonly Srcm006Host site;
         readonly OutsideServices006 outside;
+        readonly List<string> added = new List<string>();
 
         public ConfiguracionTests(Srcm006Host site, OutsideServices006 outside)
         {
@@ -18,8 +20,13 @@ namespace Enterprise.Tests
             this.outside = outside;
             site.RegisterDevice("DEV8-C1");
             foreach (var table in new[] { "configuracion", "parametros", "parametros2", "MercadoPagoSettings", "ConfiguracionKiosco" })
-                site.Sql($"IF NOT EXISTS (SELECT * FROM {table}) INSERT INTO {table} DEFAULT VALUES");
+                if (OutsideServices006.EnsureRow(site, table)) added.Add(table);
             site.Sql("UPDATE MercadoPagoSettings SET idempresa = 'E8', UseMercadoPagoQRComandero = 1, UseMercadoPagoQRKiosco = 1, MercadoPagoStoreId = 'ST8', DefaultSRPaymentMethod = 'MP8'");
+        }
+
+        public void Dispose()
+        {
+            foreach (var table in added) site.Sql("DELETE FROM " + table);
         }
 
         [Fact]
@@ -82,7 +89,7 @@ namespace Enterprise.Tests
         [Fact]
         public void Turnos_ListsOpenShiftsWithTheirCashier_AndAssignsAShiftToAnAccount()
         {
-            site.Sql("INSERT INTO usuarios (usuario, nombre) VALUES ('U8', 'Cajero ocho')");
+            site.Sql("INSERT INTO usuarios (usuario, nombre, contraseña, administrador, perfil) VALUES ('U8', 'Cajero ocho', @pwd, 0, 'P8')", "@pwd", CryptoWx.Cifrado.Encripta("ocho", "CLAVE_DE_CIFRADO"));
             site.Sql("INSERT INTO turnos (idturno, apertura, idestacion, cajero, fondo, idempresa) VALUES (8001, GETDATE(), 'T8', 'U8', 500, 'E8')");
             site.Sql("INSERT INTO cuentas (clavemesa, estacion) VALUES ('C8', 'T8')");
             string turnos = site.GetDecoded("/Servicio/ConfigTurnoActivoUsuario/");

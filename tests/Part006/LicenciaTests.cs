@@ -9,17 +9,23 @@ using Xunit;
 namespace Enterprise.Tests
 {
     [Collection("Srcm006")]
-    public class LicenciaTests : IClassFixture<OutsideServices006>
+    public class LicenciaTests : IClassFixture<OutsideServices006>, IDisposable
     {
         readonly Srcm006Host site;
         readonly OutsideServices006 outside;
         readonly ClassCript crip = new ClassCript();
+        bool addedParametros3;
 
         public LicenciaTests(Srcm006Host site, OutsideServices006 outside)
         {
             this.site = site;
             this.outside = outside;
             site.Sql("UPDATE registro_licencias SET tipolicencia = 3, licencia = 'LIC-006'");
+        }
+
+        public void Dispose()
+        {
+            if (addedParametros3) site.Sql("DELETE FROM parametros3");
         }
 
         /// <summary>The device id as the handheld sends it: Base64 twice (ClassCript.Decripted(x, 2) reads it).</summary>
@@ -65,7 +71,7 @@ namespace Enterprise.Tests
         public void ControlKiosco_GetsNoLicenceUnlessTheStoreHasOne_AndTheLicenceServerRefusesIt()
         {
             var company = Guid.NewGuid();
-            site.Sql("IF NOT EXISTS (SELECT * FROM parametros3) INSERT INTO parametros3 (turnoxmesero) VALUES (0)");
+            addedParametros3 = OutsideServices006.EnsureRow(site, "parametros3");
             site.Sql("UPDATE parametros3 SET companyid = @c, workspace_user = ''", "@c", company.ToString());
             string[] kiosk = { "id_dispositivo", "DEV8-K1", "uuid", "uuid-8", "direccionmac", "00:11:22:33:44:88", "modelo", "K8", "marca", "Kiosco", "versionandroid", "9" };
 

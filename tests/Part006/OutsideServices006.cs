@@ -39,6 +39,15 @@ namespace Enterprise.Tests
             }
         }
 
+        /// <summary>Gives an empty table one row of defaults, so that an UPDATE can set the columns a job reads;
+        /// true when it did (the caller deletes it again, since other tests read the first row of these tables).</summary>
+        public static bool EnsureRow(Srcm006Host site, string table)
+        {
+            if (Convert.ToInt32(Scalar(site, "SELECT COUNT(*) FROM " + table)) > 0) return false;
+            site.Sql("INSERT INTO " + table + " DEFAULT VALUES");
+            return true;
+        }
+
         public static string Post(Srcm006Host site, string path, params string[] nameValues)
         {
             var form = Enumerable.Range(0, nameValues.Length / 2).ToDictionary(i => nameValues[2 * i], i => nameValues[2 * i + 1]);
