@@ -37,6 +37,9 @@ namespace Enterprise.Tests
             {
                 try
                 {
+                    // until the child has exec'd, it still runs under the test host's name
+                    for (int i = 0; i < 100 && !new ValidaProceso().verificarProceso("softrestpocketandroid"); i++)
+                        System.Threading.Thread.Sleep(100);
                     Exec(cs, "INSERT INTO registro_enlacesrm (activo) VALUES (@v)", false);
                     Assert.NotEqual("OK", new ValidaProceso().VerificaMonitor(cs, 9));
                     Exec(cs, "INSERT INTO registro_enlacesrm (activo) VALUES (@v)", true);
