@@ -81,7 +81,11 @@ namespace MonitorAndroid
                 // ProcessName has no ".exe" extension and the comparison is exact and
                 // case-sensitive. The loop keeps scanning after a match, and one match is enough
                 // to return true.
-                if (ProcesoSoftresComandero.ProcessName == nombreproceso)
+                // A process that exits during the scan has no name left to read: it is skipped.
+                string nombre;
+                try { nombre = ProcesoSoftresComandero.ProcessName; }
+                catch (InvalidOperationException) { continue; }
+                if (nombre == nombreproceso)
                 {
                    
                     encontrado = true;
