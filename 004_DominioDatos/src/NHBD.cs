@@ -50,7 +50,7 @@ namespace DominioDatos
             catch (Exception e) { throw new Exception("NHBD.cfg", e); }
         }
 
-        private static void BuildSchema(Configuration config)
+        private static void BuildSchema(NHibernate.Cfg.Configuration config)
         {
             // Execute(false, true) does not echo the DDL to the console but does run it against
             // the database; SchemaUpdate adds missing tables and columns and never drops existing
@@ -101,7 +101,7 @@ namespace DominioDatos
             catch (Exception e) { throw new Exception("NHBD.BorrarYCrearBD", e); }
         }
 
-        private static void DroopCreateSchema(Configuration cfg)
+        private static void DroopCreateSchema(NHibernate.Cfg.Configuration cfg)
         {
             try
             {

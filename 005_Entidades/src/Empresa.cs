@@ -12,6 +12,7 @@ namespace Entidades
         public virtual string nombre { get; set; }
         public virtual string imagen_logo_menu { get; set; }
         public virtual string imagen_portada_menu { get; set; }
+        public virtual string reportes_grafica_kpi { get; set; }
         /// <summary>
         /// An empty entry stays an empty string on binding rather than null, and {0} becomes the
         /// display name, so more than 300 characters yields " El campo Eslogan admite hasta 300

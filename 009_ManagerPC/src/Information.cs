@@ -44,7 +44,9 @@ namespace ManagerPC
 			if (RxPort.Match(CurrentURL).Success){
 				Console.WriteLine(RxPort.Match(CurrentURL).Result("${port}"));
 			}
-			return RxPort.Match(CurrentURL).Result("${port}").Split(':')[1];
+			// A URL without an explicit port uses its scheme's default port.
+			string port = RxPort.Match(CurrentURL).Result("${port}");
+			return port.Length > 0 ? port.Split(':')[1] : new Uri(CurrentURL).Port.ToString();
 		}
 		public string equipo(){
 			return Dns.GetHostName ().ToUpper ();

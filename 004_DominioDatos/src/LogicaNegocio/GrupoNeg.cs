@@ -90,11 +90,14 @@ namespace DominioDatos.LogicaNegocio
         }
         private static string getImage(byte[] imagenMenuElectronico) {
             // The bytes are read as text in the system's default code page. Text that starts with
-            // the prefix is returned as is; otherwise the raw bytes are Base64-encoded, so bytes
-            // 1, 2, 3 become AQID.
+            // one of the prefixes (Base64 of a JPEG, PNG, BMP or GIF) is returned as is; otherwise
+            // the raw bytes are Base64-encoded, so bytes 1, 2, 3 become AQID.
             string strImageBase64 = System.Text.Encoding.Default.GetString(imagenMenuElectronico);
             string rutaJpg = "/9j/";
-            if(strImageBase64.StartsWith(rutaJpg)) {
+            string rutaPng = "iVBOR";
+            string rutaBmp = "Qk";
+            string rutaGIF = "R0l";
+            if(strImageBase64.StartsWith(rutaJpg) || strImageBase64.StartsWith(rutaPng) || strImageBase64.StartsWith(rutaBmp) || strImageBase64.StartsWith(rutaGIF)) {
                 return strImageBase64;
             } else {
             	return Convert.ToBase64String(imagenMenuElectronico);

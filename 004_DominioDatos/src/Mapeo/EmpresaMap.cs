@@ -25,6 +25,7 @@ namespace DominioDatos.Mapeo
             Map(x => x.reportes_grafica_kpi);
             Map(x => x.nombre_menu);
             Map(x => x.eslogan);
+            Map(x => x.a86ed5f9d02ec5b3).Not.Insert().Not.Update();
         }
     }
 }

@@ -1,5 +1,4 @@
 using CadConexion;
-using DominioDatos.AccesoDatos.EmpresaDAL;
 using DominioDatos.LogicaNegocio;
 using encryptor;
 using Entidades;
@@ -19,7 +18,7 @@ namespace MenuElectronico.Controllers
 
         public ActionResult Index()
         {
-            Cadena cad = new Cadena("DBSOFTRESTAURANT", @"C:\renravel\Softrestaurant10.0");
+            Cadena cad = new Cadena("DBSOFTRESTAURANT", System.Configuration.ConfigurationManager.AppSettings["ruta"]);
             cad.getConnectionString();
             Information info = new Information();
             Dictionary<string, string> vals = new Dictionary<string, string>();

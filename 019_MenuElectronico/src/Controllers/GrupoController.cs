@@ -10,8 +10,6 @@ using System.Text;
 using System.Web;
 using System.Web.Mvc;
 using DominioDatos.LogicaNegocio;
-using DominioDatos.AccesoDatos.GrupoDAL;
-using DominioDatos.AccesoDatos.ProductoDAL;
 using System.Drawing;
 
 namespace MenuElectronico.Controllers

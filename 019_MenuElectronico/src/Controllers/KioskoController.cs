@@ -60,16 +60,16 @@ namespace MenuElectronico.Controllers
             }
             if (imagenes != null)
             {
-                if(imagenes.Any(x => x.TipoImagen == ETipoImagen.KIOSCO))
+                if(imagenes.Any(x => x.TipoImagen == ETipoImagen.Fondo))
                 {
-                    returnModel.ImagenFondo = new ImagenesViewModel(imagenes.FirstOrDefault(x => x.TipoImagen == ETipoImagen.KIOSCO));
+                    returnModel.ImagenFondo = new ImagenesViewModel(imagenes.FirstOrDefault(x => x.TipoImagen == ETipoImagen.Fondo));
                 }
             }
             if (imagenes != null)
             {
-                if (imagenes.Any(x => x.TipoImagen == ETipoImagen.KIOSCO_FOOD_COURT))
+                if (imagenes.Any(x => x.TipoImagen == ETipoImagen.FondoFoodCourt))
                 {
-                    returnModel.FoodCourtImagenFondo = new ImagenesViewModel(imagenes.FirstOrDefault(x => x.TipoImagen == ETipoImagen.KIOSCO_FOOD_COURT));
+                    returnModel.FoodCourtImagenFondo = new ImagenesViewModel(imagenes.FirstOrDefault(x => x.TipoImagen == ETipoImagen.FondoFoodCourt));
                 }
             }
 
@@ -120,7 +120,7 @@ namespace MenuElectronico.Controllers
 
             if (imagenesPromocional != null && imagenesPromocional.Any())
             {
-                foreach (var iProm in imagenesPromocional.Where(x => x.TipoImagen == ETipoImagen.PROMOCIONAL))
+                foreach (var iProm in imagenesPromocional.Where(x => x.TipoImagen == ETipoImagen.Promocional))
                 {
                     returnModel.Imagenes.Add(new ImagenesViewModel(iProm));
                 }
@@ -165,12 +165,12 @@ namespace MenuElectronico.Controllers
             ConfiguracionKiosco config = null;
             try
             {
-                if (!ValidaImagenFondo(Request, TipoFondo, string.IsNullOrWhiteSpace(IdEmpresa) ? EmpresaNeg.Obtener().FirstOrDefault().idempresa : IdEmpresa, ETipoImagen.KIOSCO))
+                if (!ValidaImagenFondo(Request, TipoFondo, string.IsNullOrWhiteSpace(IdEmpresa) ? EmpresaNeg.Obtener().FirstOrDefault().idempresa : IdEmpresa, ETipoImagen.Fondo))
                 {
                     throw new Exception("Es necesario especificar una imagen de fondo para la pantalla del kiosko");
                 }
 
-                if (!ValidaImagenFondo(Request, FoodCourtTipoFondo, string.IsNullOrWhiteSpace(IdEmpresa) ? EmpresaNeg.Obtener().FirstOrDefault().idempresa : IdEmpresa, ETipoImagen.KIOSCO_FOOD_COURT))
+                if (!ValidaImagenFondo(Request, FoodCourtTipoFondo, string.IsNullOrWhiteSpace(IdEmpresa) ? EmpresaNeg.Obtener().FirstOrDefault().idempresa : IdEmpresa, ETipoImagen.FondoFoodCourt))
                 {
                     throw new Exception("Es necesario especificar una imagen de fondo para la pantalla de Food Court");
                 }
@@ -310,7 +310,7 @@ namespace MenuElectronico.Controllers
                 ConfiguracionKioscoNeg.Guardar(config);
 
                 GuardaImagenes(Request, config.IdEmpresa, ImagenesNoEliminar, DetalleImagenes, VisibilidadImagenes,
-                    config.TipoFondoPantalla, ETipoImagen.PROMOCIONAL);
+                    config.TipoFondoPantalla, ETipoImagen.Promocional);
 
                 SyncUtil.RequireSync();
                 result.Status = true;
@@ -572,7 +572,7 @@ namespace MenuElectronico.Controllers
         public PartialViewResult NuevaImagenPromocional(string uuid)
         {
             ImagenesViewModel nuevaImagen = new ImagenesViewModel(
-                new ImagenKiosco() { IdImagen = Guid.Parse(uuid), AccionImagen = EAccionImagen.Nada, TipoVisibilidad = ETipoVisibilidad.SIMPRE });
+                new ImagenKiosco() { IdImagen = Guid.Parse(uuid), AccionImagen = EAccionImagen.Ninguna, TipoVisibilidad = ETipoVisibilidad.SiempreVisible });
             return PartialView("_ItemImagenPromocional", nuevaImagen);
         }
 
@@ -581,8 +581,8 @@ namespace MenuElectronico.Controllers
             ImagenesViewModel nuevaImagen = new ImagenesViewModel(new ImagenKiosco()
             {
                 IdImagen = Guid.Parse(uuid),
-                AccionImagen = EAccionImagen.Nada,
-                TipoVisibilidad = ETipoVisibilidad.SIMPRE
+                AccionImagen = EAccionImagen.Ninguna,
+                TipoVisibilidad = ETipoVisibilidad.SiempreVisible
             });
             return PartialView("_ItemImagenInicial", nuevaImagen);
         }
@@ -665,7 +665,7 @@ namespace MenuElectronico.Controllers
                         TipoImagen = (ETipoImagen)detaFile[1],
                         IdEmpresa = idEmpresa,
                         IdImagen = detaFile.ContainsKey(3) ? (Guid?)detaFile[3] : null,
-                        TipoVisibilidad = visibilidadItem != null ? visibilidadItem.TipoVisibilidad : ETipoVisibilidad.SIMPRE,
+                        TipoVisibilidad = visibilidadItem != null ? visibilidadItem.TipoVisibilidad : ETipoVisibilidad.SiempreVisible,
                         AplicaLunes = visibilidadItem != null ? visibilidadItem.AplicaLunes : false,
                         AplicaMartes = visibilidadItem != null ? visibilidadItem.AplicaMartes : false,
                         AplicaMiercoles = visibilidadItem != null ? visibilidadItem.AplicaMiercoles : false,
@@ -689,7 +689,7 @@ namespace MenuElectronico.Controllers
                         DomingoFin = visibilidadItem != null ? visibilidadItem.DomingoFin : null
                     };
 
-                    if (image.TipoImagen == ETipoImagen.PROMOCIONAL)
+                    if (image.TipoImagen == ETipoImagen.Promocional)
                     {
                         image.AccionIdRelacionado = detalle[(int)detaFile[2]].Id;
                         image.AccionImagen = detalle[(int)detaFile[2]].Action;
@@ -736,7 +736,7 @@ namespace MenuElectronico.Controllers
                 {
                     HttpPostedFileBase httpFileBase = request.Files[file];
                     //se obtienen parametros necesarios para el guardado
-                    var detaFile = GetPictureData(file, ETipoImagen.KIOSCO);
+                    var detaFile = GetPictureData(file, ETipoImagen.Fondo);
 
                     visibilidadItem = visibilidad != null ? visibilidad[(int)detaFile[2]] : null;
 
@@ -747,7 +747,7 @@ namespace MenuElectronico.Controllers
                         TipoImagen = (ETipoImagen)detaFile[1],
                         IdEmpresa = idEmpresa,
                         IdImagen = detaFile.ContainsKey(3) ? (Guid?)detaFile[3] : null,
-                        TipoVisibilidad = visibilidadItem != null ? visibilidadItem.TipoVisibilidad : ETipoVisibilidad.SIMPRE,
+                        TipoVisibilidad = visibilidadItem != null ? visibilidadItem.TipoVisibilidad : ETipoVisibilidad.SiempreVisible,
                         AplicaLunes = visibilidadItem != null ? visibilidadItem.AplicaLunes : false,
                         AplicaMartes = visibilidadItem != null ? visibilidadItem.AplicaMartes : false,
                         AplicaMiercoles = visibilidadItem != null ? visibilidadItem.AplicaMiercoles : false,
@@ -771,7 +771,7 @@ namespace MenuElectronico.Controllers
                         DomingoFin = visibilidadItem != null ? visibilidadItem.DomingoFin : null
                     };
 
-                    if (image.TipoImagen == ETipoImagen.PROMOCIONAL)
+                    if (image.TipoImagen == ETipoImagen.Promocional)
                     {
                         image.AccionIdRelacionado = detalle[(int)detaFile[2]].Id;
                         image.AccionImagen = detalle[(int)detaFile[2]].Action;
@@ -782,8 +782,8 @@ namespace MenuElectronico.Controllers
                     noEliminar += image.Order + "-" + image.IdImagen + ",";
                 }
             }
-            DeletePictures(idEmpresa, noEliminar, tipoFondo, detalleImagenes, visibilidadImagenes, ETipoImagen.KIOSCO);
-            DeletePictures(idEmpresa, noEliminar, tipoFondoFoodCourt, detalleImagenes, visibilidadImagenes, ETipoImagen.KIOSCO_FOOD_COURT);
+            DeletePictures(idEmpresa, noEliminar, tipoFondo, detalleImagenes, visibilidadImagenes, ETipoImagen.Fondo);
+            DeletePictures(idEmpresa, noEliminar, tipoFondoFoodCourt, detalleImagenes, visibilidadImagenes, ETipoImagen.FondoFoodCourt);
         }
 
         /// <summary>
@@ -842,7 +842,7 @@ namespace MenuElectronico.Controllers
             {
                 {
                     1, fileName.Contains("uploadFile") ? tipoImagenInicial : fileName.Contains("promotionalFile") ? 
-                    ETipoImagen.PROMOCIONAL : fileName.Contains("backgroundFoodCourtFile") ? ETipoImagen.KIOSCO_FOOD_COURT : ETipoImagen.KIOSCO
+                    ETipoImagen.Promocional : fileName.Contains("backgroundFoodCourtFile") ? ETipoImagen.FondoFoodCourt : ETipoImagen.Fondo
                 }
             };
             fileName = fileName.Replace("uploadFile", string.Empty).Replace("promotionalFile", string.Empty)
@@ -916,7 +916,7 @@ namespace MenuElectronico.Controllers
             {
                 foreach (var imagen in imagenesActuales)
                 {
-                    if (imagen.TipoImagen == ETipoImagen.KIOSCO || imagen.TipoImagen == ETipoImagen.KIOSCO_FOOD_COURT)
+                    if (imagen.TipoImagen == ETipoImagen.Fondo || imagen.TipoImagen == ETipoImagen.FondoFoodCourt)
                     {
                         if (tipoFondo == 1)
                         {
@@ -935,10 +935,10 @@ namespace MenuElectronico.Controllers
                     {
                         imagen.Order = imagenesNoBorrar.FirstOrDefault(x => x.IdImagen == imagen.IdImagen).Order;
 
-                        if (imagen.TipoImagen == ETipoImagen.PROMOCIONAL)
+                        if (imagen.TipoImagen == ETipoImagen.Promocional)
                         {
                             imagen.AccionImagen = acciones[imagen.Order].Action;
-                            if (imagen.AccionImagen == EAccionImagen.Nada)
+                            if (imagen.AccionImagen == EAccionImagen.Ninguna)
                             {
                                 imagen.AccionIdRelacionado = null;
                             }
@@ -949,7 +949,7 @@ namespace MenuElectronico.Controllers
 
                         }
                         visiVM = visibilidadList != null ? visibilidadList[imagen.Order] : null;
-                        imagen.TipoVisibilidad = visiVM != null ? visiVM.TipoVisibilidad : ETipoVisibilidad.SIMPRE;
+                        imagen.TipoVisibilidad = visiVM != null ? visiVM.TipoVisibilidad : ETipoVisibilidad.SiempreVisible;
                         imagen.AplicaLunes = visiVM != null ? visiVM.AplicaLunes : false;
                         imagen.AplicaMartes = visiVM != null ? visiVM.AplicaMartes : false;
                         imagen.AplicaMiercoles = visiVM != null ? visiVM.AplicaMiercoles : false;
@@ -1039,7 +1039,7 @@ namespace MenuElectronico.Controllers
                     bool may = false;
                     foreach (string file in request.Files)
                     {
-                        if (file.Contains(tipoImagen == ETipoImagen.KIOSCO ? "backgroundFile" : "backgroundFoodCourtFile")
+                        if (file.Contains(tipoImagen == ETipoImagen.Fondo ? "backgroundFile" : "backgroundFoodCourtFile")
                         )
                         {
                             may = true;
