@@ -82,3 +82,31 @@ CREATE TABLE idiomas_menu (id_idioma int NOT NULL, nombre nvarchar(50) NULL, tra
 GO
 CREATE TABLE idiomas_etiquetas (id int NOT NULL, id_etiqueta varchar(50) NULL, id_idioma int NULL, tipo int NULL, traduccion nvarchar(250) NULL)
 GO
+-- 019 MenuElectronico (004 DominioDatos maps these; NHibernate's SchemaUpdate may add what it misses)
+-- Company menu data (Empresa), menu groups and products (Grupo, Producto)
+ALTER TABLE empresas ADD nombre nvarchar(max) NULL, imagen_logo_menu nvarchar(max) NULL, imagen_portada_menu nvarchar(max) NULL, reportes_grafica_kpi nvarchar(255) NULL
+GO
+ALTER TABLE grupos ADD imagen_menu nvarchar(max) NULL, imagenmenuelectronico varbinary(max) NULL
+GO
+ALTER TABLE productos ADD imagen_menu nvarchar(max) NULL, capturar_pendientes bit NULL, imagenmenuelectronico varbinary(max) NULL
+GO
+-- Kiosk options, payment methods, settings (Kiosko/Configuracion); app 19 also holds require_sync (SyncUtil)
+CREATE TABLE formasdepago (idformadepago varchar(10) NOT NULL PRIMARY KEY, descripcion nvarchar(50) NULL, tipo int NULL, visible_kiosco bit NOT NULL DEFAULT 0)
+GO
+ALTER TABLE ConfiguracionKiosco ADD IdEmpresa nvarchar(255) NULL, UsarComerAqui bit NULL, UsarParaLlevar bit NULL, UsarNumeroMesa bit NULL, TipoTecladoNumeroMesa int NOT NULL DEFAULT 1, UsarNumeroOrden bit NULL, TipoTecladoNumeroOrden int NOT NULL DEFAULT 1, UsarPagarEnCaja bit NULL, UsarPagarAqui bit NULL, DesglosarProductosTicketPagarCaja bit NULL, ImprimirComandaPagarCaja bit NULL, SegundosTransicionInicio int NOT NULL DEFAULT 5, SegundosTransicionPromocional int NOT NULL DEFAULT 5, TipoFondoPantalla int NOT NULL DEFAULT 1, ColorFondo nvarchar(255) NULL, ColorTexto nvarchar(255) NULL, UsarFoodCourt bit NULL, FoodCourtTipoFondoPantalla int NOT NULL DEFAULT 1, FoodCourtColorFondo nvarchar(255) NULL, FoodCourtColorTexto nvarchar(255) NULL
+GO
+ALTER TABLE parametros3 ADD companyid nvarchar(255) NULL, accountid nvarchar(255) NULL
+GO
+CREATE TABLE app_settings (id bigint NOT NULL PRIMARY KEY, app_id smallint NULL, field nvarchar(255) NULL, field_value nvarchar(255) NULL)
+GO
+-- Kiosk images (start, promotional, backgrounds) and food-court connections
+CREATE TABLE ImagenesKiosco (IdImagen uniqueidentifier NOT NULL PRIMARY KEY, IdEmpresa nvarchar(255) NULL, Imagen nvarchar(max) NULL, TipoImagen int NULL, AccionImagen int NULL, AccionIdRelacionado nvarchar(255) NULL, PriorityOrder int NULL, TipoVisibilidad int NULL,
+ AplicaLunes bit NULL DEFAULT 0, AplicaMartes bit NULL DEFAULT 0, AplicaMiercoles bit NULL DEFAULT 0, AplicaJueves bit NULL DEFAULT 0, AplicaViernes bit NULL DEFAULT 0, AplicaSabado bit NULL DEFAULT 0, AplicaDomingo bit NULL DEFAULT 0,
+ LunesInicio nvarchar(255) NULL, LunesFin nvarchar(255) NULL, MartesInicio nvarchar(255) NULL, MartesFin nvarchar(255) NULL, MiercolesInicio nvarchar(255) NULL, MiercolesFin nvarchar(255) NULL, JuevesInicio nvarchar(255) NULL, JuevesFin nvarchar(255) NULL,
+ ViernesInicio nvarchar(255) NULL, ViernesFin nvarchar(255) NULL, SabadoInicio nvarchar(255) NULL, SabadoFin nvarchar(255) NULL, DomingoInicio nvarchar(255) NULL, DomingoFin nvarchar(255) NULL)
+GO
+CREATE TABLE ConexionKiosko (IdConexion uniqueidentifier NOT NULL PRIMARY KEY, PriorityOrder int NULL, Nombre nvarchar(255) NULL, Servidor nvarchar(255) NULL, Puerto nvarchar(255) NULL, Imagen nvarchar(max) NULL,
+ AplicaLunes bit NULL DEFAULT 0, AplicaMartes bit NULL DEFAULT 0, AplicaMiercoles bit NULL DEFAULT 0, AplicaJueves bit NULL DEFAULT 0, AplicaViernes bit NULL DEFAULT 0, AplicaSabado bit NULL DEFAULT 0, AplicaDomingo bit NULL DEFAULT 0,
+ LunesInicio nvarchar(255) NULL, LunesFin nvarchar(255) NULL, MartesInicio nvarchar(255) NULL, MartesFin nvarchar(255) NULL, MiercolesInicio nvarchar(255) NULL, MiercolesFin nvarchar(255) NULL, JuevesInicio nvarchar(255) NULL, JuevesFin nvarchar(255) NULL,
+ ViernesInicio nvarchar(255) NULL, ViernesFin nvarchar(255) NULL, SabadoInicio nvarchar(255) NULL, SabadoFin nvarchar(255) NULL, DomingoInicio nvarchar(255) NULL, DomingoFin nvarchar(255) NULL)
+GO
