@@ -274,6 +274,9 @@ namespace SqlServerStandIn
             (@"(?:table|view) ""?(.*?)""? already exists", 2714, "There is already an object named '{0}' in the database."),
             (@"duplicate column name: (.*)", 2705, "Column names in each table must be unique. Column name '{0}' in table is specified more than once."),
             (@"no such function: (.*)", 195, "'{0}' is not a recognized built-in function name."),
+            (@"(Conversion failed when converting date.*)", 241, "{0}"),
+            (@"(Conversion failed when converting.*)", 245, "{0}"),
+            (@"('.*' is not a recognized datepart option.*)", 155, "{0}"),
             (@"database is locked", 1205, "Transaction was deadlocked on lock resources with another process and has been chosen as the deadlock victim. Rerun the transaction."),
             (@"ambiguous column name: (.*)", 209, "Ambiguous column name '{0}'."),
         };
@@ -511,14 +514,40 @@ namespace SqlServerStandIn
             for (int i = 0; i < n; i++)
             {
                 decl[i] ??= TypeDesc.FromValues(raw, i);
-                rs.Columns.Add(decl[i].ToColumn(names[i]));
+                var known = cols != null && cols.Count == n ? cols[i] : null;
+                rs.Columns.Add(decl[i].ToColumn(names[i], known?.NotNull != true, known?.Identity == true));
             }
             foreach (var row in raw)
             {
                 for (int i = 0; i < n; i++) row[i] = decl[i].FromStorage(row[i]);
                 rs.Rows.Add(row);
             }
+            foreach (var c in rs.Columns) Widen(c, rs.Rows, rs.Columns.IndexOf(c));
             return rs;
+        }
+
+        /// <summary>A column whose values outgrow the size its expression was given (a UNION, a CASE) is declared wide enough.</summary>
+        static void Widen(ColumnInfo c, List<object[]> rows, int i)
+        {
+            foreach (var row in rows)
+            {
+                switch (row[i])
+                {
+                    case string s when c.Length >= 0 && s.Length > c.Length:
+                        c.Length = s.Length > (c.Type == SqlType.NVarChar || c.Type == SqlType.NChar ? 4000 : 8000) ? -1 : s.Length;
+                        if (c.Type == SqlType.Char) c.Type = SqlType.VarChar;
+                        if (c.Type == SqlType.NChar) c.Type = SqlType.NVarChar;
+                        break;
+                    case byte[] b when c.Length >= 0 && b.Length > c.Length:
+                        c.Length = b.Length > 8000 ? -1 : b.Length;
+                        if (c.Type == SqlType.Binary) c.Type = SqlType.VarBinary;
+                        break;
+                    case decimal m:
+                        int digits = decimal.Truncate(Math.Abs(m)).ToString(System.Globalization.CultureInfo.InvariantCulture).Length;
+                        if (digits + c.Scale > c.Precision) c.Precision = 38;
+                        break;
+                }
+            }
         }
 
         /// <summary>SQLite names a value's storage class where a column has no declared type.</summary>

@@ -11,6 +11,7 @@ namespace SqlServerStandIn
     {
         public string Name;
         public TypeDesc Type;
+        public bool NotNull, Identity;
     }
 
     /// <summary>A table, view, CTE or derived table in a FROM clause.</summary>
@@ -75,7 +76,8 @@ namespace SqlServerStandIn
         TableSchema Table(SchemaObjectName so) =>
             s.GetTable(MapName(so)) ?? throw new SqlServerError(208, $"Invalid object name '{string.Join(".", so.Identifiers.Select(i => i.Value))}'.");
 
-        static List<OutCol> Cols(TableSchema t) => t.Columns.Select(c => new OutCol { Name = c.Name, Type = c.Type }).ToList();
+        static List<OutCol> Cols(TableSchema t) =>
+            t.Columns.Select(c => new OutCol { Name = c.Name, Type = c.Type, NotNull = c.NotNull, Identity = Eq(c.Name, t.Identity) }).ToList();
 
         // ---- queries ----
 
@@ -180,7 +182,8 @@ namespace SqlServerStandIn
                             {
                                 string name = se.ColumnName?.Value ?? (se.Expression is ColumnReferenceExpression cr && cr.ColumnType == ColumnType.Regular ? cr.MultiPartIdentifier.Identifiers.Last().Value : "");
                                 items.Add(Expr(se.Expression) + (name.Length > 0 ? " AS " + Q(name) : ""));
-                                cols?.Add(new OutCol { Name = name, Type = TypeOf(se.Expression) });
+                                var direct = se.Expression is ColumnReferenceExpression dc ? Resolve(dc) : null;
+                                cols?.Add(new OutCol { Name = name, Type = TypeOf(se.Expression), NotNull = direct?.NotNull == true, Identity = direct?.Identity == true });
                                 break;
                             }
                         case SelectSetVariable sv:
