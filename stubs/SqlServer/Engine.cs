@@ -308,7 +308,10 @@ namespace SqlServerStandIn
             var tr = new Translator(this, vars);
             if (st is InsertStatement || st is UpdateStatement || st is DeleteStatement || st is CreateTableStatement || st is AlterTableStatement
                 || st is DropTableStatement || st is CreateIndexStatement || st is CreateViewStatement || st is DropViewStatement)
+            {
+                if (fmtOnly) return Count(0); // SET FMTONLY ON: metadata only, nothing is changed
                 BeforeWrite();
+            }
             switch (st)
             {
                 case SelectStatement sel:

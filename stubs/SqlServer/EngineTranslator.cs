@@ -148,7 +148,7 @@ namespace SqlServerStandIn
                 bareColumns = old;
             }
             if (offset != null) sql += " LIMIT " + (offset.FetchExpression != null ? Expr(offset.FetchExpression) : "-1") + " OFFSET " + Expr(offset.OffsetExpression);
-            else if (top != null) sql += " LIMIT " + Expr(top.Expression);
+            else if (top != null && !top.Percent) sql += " LIMIT " + Expr(top.Expression);
             return sql;
         }
 
