@@ -103,12 +103,12 @@ namespace SqlServerStandIn
         bool fmtOnly;
         long schemaVersion = -1;
         readonly Dictionary<string, TableSchema> schemas = new Dictionary<string, TableSchema>(StringComparer.OrdinalIgnoreCase);
-        static readonly TSql170Parser Parser = new TSql170Parser(true);
+        readonly TSql170Parser Parser = new TSql170Parser(true);
 
         public EngineSession(string database, string file, bool wal)
         {
             Database = database;
-            Conn = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = file, Pooling = false, DefaultTimeout = 30 }.ToString());
+            Conn = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = file, Pooling = false, DefaultTimeout = 10 }.ToString());
             Conn.Open();
             EngineFunctions.Register(Conn, database);
             Raw(wal ? "PRAGMA journal_mode=WAL" : "PRAGMA journal_mode=DELETE");
@@ -124,22 +124,27 @@ namespace SqlServerStandIn
 
         public void Dispose()
         {
-            try { if (depth > 0) Raw("ROLLBACK"); } catch (SqliteException) { }
+            try { if (sqliteTxn) Raw("ROLLBACK"); } catch (SqliteException) { }
             Conn.Dispose();
         }
 
         // ---- transactions ----
+        // SQLite's transaction starts at the first write of the client's transaction: reads before it see what others
+        // committed (as READ COMMITTED does), and a later write never meets a stale snapshot.
 
-        public void BeginTransaction(string name)
+        bool sqliteTxn;
+
+        public void BeginTransaction(string name) => depth++;
+
+        void BeforeWrite()
         {
-            if (depth == 0) Run(() => Raw("BEGIN"));
-            depth++;
+            if (depth > 0 && !sqliteTxn) { Run(() => Raw("BEGIN IMMEDIATE")); sqliteTxn = true; }
         }
 
         public void CommitTransaction(string name)
         {
             if (depth == 0) throw new SqlServerError(3902, "The COMMIT TRANSACTION request has no corresponding BEGIN TRANSACTION.");
-            if (depth == 1) Run(() => Raw("COMMIT"));
+            if (depth == 1 && sqliteTxn) { Run(() => Raw("COMMIT")); sqliteTxn = false; }
             depth--;
         }
 
@@ -147,7 +152,7 @@ namespace SqlServerStandIn
         {
             if (depth == 0) throw new SqlServerError(3903, "The ROLLBACK TRANSACTION request has no corresponding BEGIN TRANSACTION.");
             depth = 0;
-            try { Raw("ROLLBACK"); } catch (SqliteException) { }
+            if (sqliteTxn) { sqliteTxn = false; try { Raw("ROLLBACK"); } catch (SqliteException) { } }
         }
 
         // ---- schema ----
@@ -263,12 +268,15 @@ namespace SqlServerStandIn
         static readonly (string pattern, int number, string text)[] Errors =
         {
             (@"no such table: (?:\w+\.)?(.*)", 208, "Invalid object name '{0}'."),
-            (@"no such column: ([^\s""]+)", 207, "Invalid column name '{0}'."),
+            (@"no such column: ""?([^\s""]+)", 207, "Invalid column name '{0}'."),
             (@"UNIQUE constraint failed: (\w+)\.(.*)", 2627, "Violation of PRIMARY KEY constraint 'PK_{0}'. Cannot insert duplicate key in object 'dbo.{0}'."),
             (@"NOT NULL constraint failed: (\w+)\.(.*)", 515, "Cannot insert the value NULL into column '{1}', table '{0}'; column does not allow nulls. INSERT fails."),
             (@"(?:table|view) ""?(.*?)""? already exists", 2714, "There is already an object named '{0}' in the database."),
             (@"duplicate column name: (.*)", 2705, "Column names in each table must be unique. Column name '{0}' in table is specified more than once."),
             (@"no such function: (.*)", 195, "'{0}' is not a recognized built-in function name."),
+            (@"(Conversion failed when converting date.*)", 241, "{0}"),
+            (@"(Conversion failed when converting.*)", 245, "{0}"),
+            (@"('.*' is not a recognized datepart option.*)", 155, "{0}"),
             (@"database is locked", 1205, "Transaction was deadlocked on lock resources with another process and has been chosen as the deadlock victim. Rerun the transaction."),
             (@"ambiguous column name: (.*)", 209, "Ambiguous column name '{0}'."),
         };
@@ -298,6 +306,12 @@ namespace SqlServerStandIn
         StatementResult Exec(TSqlStatement st, Dictionary<string, Variable> vars)
         {
             var tr = new Translator(this, vars);
+            if (st is InsertStatement || st is UpdateStatement || st is DeleteStatement || st is CreateTableStatement || st is AlterTableStatement
+                || st is DropTableStatement || st is CreateIndexStatement || st is CreateViewStatement || st is DropViewStatement)
+            {
+                if (fmtOnly) return Count(0); // SET FMTONLY ON: metadata only, nothing is changed
+                BeforeWrite();
+            }
             switch (st)
             {
                 case SelectStatement sel:
@@ -421,7 +435,21 @@ namespace SqlServerStandIn
                     return null;
                 case ExecuteStatement ex:
                     {
-                        var name = (ex.ExecuteSpecification.ExecutableEntity as ExecutableProcedureReference)?.ProcedureReference?.ProcedureReference?.Name?.BaseIdentifier?.Value ?? "?";
+                        var proc = ex.ExecuteSpecification.ExecutableEntity as ExecutableProcedureReference;
+                        var name = proc?.ProcedureReference?.ProcedureReference?.Name?.BaseIdentifier?.Value ?? "?";
+                        if (Eq(name, "sp_columns_managed") || Eq(name, "sp_indexes_managed"))
+                        {
+                            // SqlClient's GetSchema("Columns"/"Indexes"): catalog, owner, table, column|index
+                            var args = proc.Parameters.Select(p => p.ParameterValue).ToList();
+                            string a2 = args.Count > 2 ? tr.Expr(args[2]) : "NULL", a3 = args.Count > 3 ? tr.Expr(args[3]) : "NULL";
+                            string sql = Eq(name, "sp_columns_managed")
+                                ? $"SELECT * FROM information_schema_columns WHERE ({a2} IS NULL OR TABLE_NAME = {a2}) AND ({a3} IS NULL OR COLUMN_NAME = {a3}) ORDER BY TABLE_NAME, ORDINAL_POSITION"
+                                : "SELECT NULL AS constraint_catalog, NULL AS constraint_schema, NULL AS constraint_name, NULL AS table_catalog, NULL AS table_schema, NULL AS table_name, " +
+                                  "NULL AS index_name, NULL AS column_name, NULL AS ordinal_position, NULL AS KeyType WHERE 0";
+                            var rs = Query(sql, tr, null);
+                            RowCount = rs.Rows.Count;
+                            return new StatementResult { Rows = rs, RowCount = rs.Rows.Count };
+                        }
                         throw new SqlServerError(2812, $"Could not find stored procedure '{name}'.");
                     }
                 default:
@@ -489,14 +517,40 @@ namespace SqlServerStandIn
             for (int i = 0; i < n; i++)
             {
                 decl[i] ??= TypeDesc.FromValues(raw, i);
-                rs.Columns.Add(decl[i].ToColumn(names[i]));
+                var known = cols != null && cols.Count == n ? cols[i] : null;
+                rs.Columns.Add(decl[i].ToColumn(names[i], known?.NotNull != true, known?.Identity == true));
             }
             foreach (var row in raw)
             {
                 for (int i = 0; i < n; i++) row[i] = decl[i].FromStorage(row[i]);
                 rs.Rows.Add(row);
             }
+            foreach (var c in rs.Columns) Widen(c, rs.Rows, rs.Columns.IndexOf(c));
             return rs;
+        }
+
+        /// <summary>A column whose values outgrow the size its expression was given (a UNION, a CASE) is declared wide enough.</summary>
+        static void Widen(ColumnInfo c, List<object[]> rows, int i)
+        {
+            foreach (var row in rows)
+            {
+                switch (row[i])
+                {
+                    case string s when c.Length >= 0 && s.Length > c.Length:
+                        c.Length = s.Length > (c.Type == SqlType.NVarChar || c.Type == SqlType.NChar ? 4000 : 8000) ? -1 : s.Length;
+                        if (c.Type == SqlType.Char) c.Type = SqlType.VarChar;
+                        if (c.Type == SqlType.NChar) c.Type = SqlType.NVarChar;
+                        break;
+                    case byte[] b when c.Length >= 0 && b.Length > c.Length:
+                        c.Length = b.Length > 8000 ? -1 : b.Length;
+                        if (c.Type == SqlType.Binary) c.Type = SqlType.VarBinary;
+                        break;
+                    case decimal m:
+                        int digits = decimal.Truncate(Math.Abs(m)).ToString(System.Globalization.CultureInfo.InvariantCulture).Length;
+                        if (digits + c.Scale > c.Precision) c.Precision = 38;
+                        break;
+                }
+            }
         }
 
         /// <summary>SQLite names a value's storage class where a column has no declared type.</summary>
