@@ -42,7 +42,9 @@ namespace SqlServerStandIn
         public static void WriteColumn(TdsBuffer w, ColumnInfo c)
         {
             w.I32(0);
-            w.U16((c.Nullable ? 1 : 0) | (c.IsIdentity ? 0x10 : 0) | 0x08);
+            // Always flagged nullable: the types below are the nullable (length-prefixed) TDS types, and
+            // SqlClient reads a column flagged NOT NULL as the fixed-length type, without the prefix.
+            w.U16(1 | (c.IsIdentity ? 0x10 : 0) | 0x08);
             switch (c.Type)
             {
                 case SqlType.Bit: w.B(0x68); w.B(1); break;
