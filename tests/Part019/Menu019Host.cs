@@ -10,6 +10,7 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Net;
 using System.Net.Http;
+using System.Net.Http.Headers;
 using System.Net.Sockets;
 using System.Threading;
 using System.Threading.Tasks;
@@ -52,16 +53,23 @@ namespace Enterprise.Tests
             Sql("INSERT INTO productosdetalle (idproducto, bloqueado) VALUES ('P19', 0)");
         }
 
-        public string Get(string path) => http.GetStringAsync($"http://127.0.0.1:{Port}{path}").Result;
+        /// <summary>The page or JSON answer of a route, with HTML character references decoded.</summary>
+        public string Get(string path) => WebUtility.HtmlDecode(http.GetStringAsync($"http://127.0.0.1:{Port}{path}").Result);
 
         /// <summary>Posts a multipart form (as the pages' forms and FormData do); files are (field, file name, bytes).</summary>
         public string Post(string path, IDictionary<string, string> fields, params (string field, string name, byte[] data)[] files)
         {
             var form = new MultipartFormDataContent();
             foreach (var f in fields) form.Add(new StringContent(f.Value ?? ""), f.Key);
-            foreach (var f in files) form.Add(new ByteArrayContent(f.data), f.field, f.name);
+            foreach (var f in files)
+            {
+                // A file input left empty is posted with an empty file name, as browsers do.
+                var content = new ByteArrayContent(f.data);
+                content.Headers.ContentDisposition = new ContentDispositionHeaderValue("form-data") { Name = "\"" + f.field + "\"", FileName = "\"" + f.name + "\"" };
+                form.Add(content);
+            }
             var answer = http.PostAsync($"http://127.0.0.1:{Port}{path}", form).Result;
-            return answer.Content.ReadAsStringAsync().Result;
+            return WebUtility.HtmlDecode(answer.Content.ReadAsStringAsync().Result);
         }
 
         public static byte[] Png(Color color)

@@ -181,7 +181,7 @@ namespace Enterprise.Tests
         [Fact]
         public void ErrorPage_ShowsTheMessage()
         {
-            Assert.Contains("<p id=\"mensaje\">Sin conexi&#243;n</p>", site.Get("/Error/Index?message=" + Uri.EscapeDataString("Sin conexión")));
+            Assert.Contains("<p id=\"mensaje\">Sin conexión</p>", site.Get("/Error/Index?message=" + Uri.EscapeDataString("Sin conexión")));
         }
     }
 }
