@@ -178,7 +178,7 @@ namespace SqlServerStandIn
                 cmd.Parameters.AddWithValue("@n", real);
                 using var r = cmd.ExecuteReader();
                 while (r.Read())
-                    t.Columns.Add(new Column { Name = r.GetString(0), Type = catalog ? null : TypeDesc.Parse(r.IsDBNull(1) ? null : r.GetString(1)), NotNull = r.GetInt64(2) != 0 });
+                    t.Columns.Add(new Column { Name = r.GetString(0), Type = catalog ? CatalogType(real, r.GetString(0)) : TypeDesc.Parse(r.IsDBNull(1) ? null : r.GetString(1)), NotNull = r.GetInt64(2) != 0 });
             }
             using (var cmd = Conn.CreateCommand())
             {
@@ -186,8 +186,23 @@ namespace SqlServerStandIn
                 cmd.Parameters.AddWithValue("@n", real);
                 t.Identity = cmd.ExecuteScalar() as string;
             }
+            var id = t.Find(t.Identity ?? "");
+            if (id != null) id.NotNull = true; // filled by its trigger, never NULL
             schemas[name] = t;
             return t;
+        }
+
+        /// <summary>The type SQL Server gives a column of its catalog views, told by its name.</summary>
+        static TypeDesc CatalogType(string view, string column)
+        {
+            string c = column.ToLowerInvariant();
+            if (c.EndsWith("date")) return TypeDesc.DateTime;
+            if (c.StartsWith("is_") && view.StartsWith("sys_")) return TypeDesc.Bit;
+            if (c.EndsWith("id") && c != "clr_name" || c.StartsWith("character_") && !c.EndsWith("name") || c.StartsWith("numeric_") || c == "ordinal_position" || c == "datetime_precision"
+                || c == "length" || c == "prec" || c == "scale" || c == "precision" || c == "max_length" || c == "xusertype" || c == "isnullable" || c == "status"
+                || c == "category" || c == "parent_obj" || c == "xtype" && Eq(view, "syscolumns"))
+                return TypeDesc.Int;
+            return TypeDesc.NVarChar(128);
         }
 
         static bool Eq(string a, string b) => string.Equals(a, b, StringComparison.OrdinalIgnoreCase);
@@ -261,6 +276,7 @@ namespace SqlServerStandIn
         {
             try { return f(); }
             catch (SqliteException e) { throw Map(e); }
+            catch (Exception e) when (!(e is SqlServerError)) { throw new SqlServerError(50000, "SQL Server stand-in: " + e.Message); }
         }
 
         void Run(Action f) => Run(() => { f(); return 0; });

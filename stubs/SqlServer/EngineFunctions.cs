@@ -83,6 +83,7 @@ namespace SqlServerStandIn
 
         static double Num(string s)
         {
+            if (s.Trim().Length == 0) return 0;
             if (double.TryParse(s.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out var d)) return d;
             throw new SqlServerError(245, $"Conversion failed when converting the varchar value '{s}' to data type int.");
         }
@@ -316,6 +317,7 @@ namespace SqlServerStandIn
             }
         }
 
+        const string IsIdentity = "EXISTS(SELECT 1 FROM main.__ss_identity i WHERE i.tbl = m.name AND i.col = p.name)";
         const string UserObjects = "substr(name,1,5) <> '__ss_' AND substr(name,1,7) <> 'sqlite_'";
 
         /// <summary>The catalog (sysobjects, syscolumns, sys.*, INFORMATION_SCHEMA.*) as temporary views over SQLite's schema.</summary>
@@ -330,16 +332,16 @@ namespace SqlServerStandIn
             "CREATE TEMP VIEW sys_tables AS SELECT * FROM sys_objects WHERE type = 'U'",
             "CREATE TEMP VIEW sys_views AS SELECT * FROM sys_objects WHERE type = 'V'",
             "CREATE TEMP VIEW syscolumns AS SELECT p.name AS name, tobjid(m.name) AS id, p.cid + 1 AS colid, ttype(p.type,'id') AS xtype, ttype(p.type,'id') AS xusertype, " +
-                "ttype(p.type,'bytes') AS length, ttype(p.type,'prec') AS prec, ttype(p.type,'scale') AS scale, CASE WHEN p.\"notnull\" THEN 0 ELSE 1 END AS isnullable " +
+                "ttype(p.type,'bytes') AS length, ttype(p.type,'prec') AS prec, ttype(p.type,'scale') AS scale, CASE WHEN p.\"notnull\" OR " + IsIdentity + " THEN 0 ELSE 1 END AS isnullable " +
                 "FROM main.sqlite_master m JOIN pragma_table_info(m.name) p WHERE m.type IN ('table','view') AND substr(m.name,1,5) <> '__ss_' AND substr(m.name,1,7) <> 'sqlite_'",
             "CREATE TEMP VIEW sys_columns AS SELECT tobjid(m.name) AS object_id, p.name AS name, p.cid + 1 AS column_id, ttype(p.type,'id') AS system_type_id, ttype(p.type,'id') AS user_type_id, " +
-                "ttype(p.type,'bytes') AS max_length, ttype(p.type,'prec') AS precision, ttype(p.type,'scale') AS scale, CASE WHEN p.\"notnull\" THEN 0 ELSE 1 END AS is_nullable, " +
-                "EXISTS(SELECT 1 FROM main.__ss_identity i WHERE i.tbl = m.name AND i.col = p.name) AS is_identity, 0 AS is_computed " +
+                "ttype(p.type,'bytes') AS max_length, ttype(p.type,'prec') AS precision, ttype(p.type,'scale') AS scale, CASE WHEN p.\"notnull\" OR " + IsIdentity + " THEN 0 ELSE 1 END AS is_nullable, " +
+                IsIdentity + " AS is_identity, 0 AS is_computed " +
                 "FROM main.sqlite_master m JOIN pragma_table_info(m.name) p WHERE m.type IN ('table','view') AND substr(m.name,1,5) <> '__ss_' AND substr(m.name,1,7) <> 'sqlite_'",
             "CREATE TEMP VIEW information_schema_tables AS SELECT db_name() AS TABLE_CATALOG, 'dbo' AS TABLE_SCHEMA, name AS TABLE_NAME, " +
                 "CASE type WHEN 'table' THEN 'BASE TABLE' ELSE 'VIEW' END AS TABLE_TYPE FROM main.sqlite_master WHERE type IN ('table','view') AND " + UserObjects,
             "CREATE TEMP VIEW information_schema_columns AS SELECT db_name() AS TABLE_CATALOG, 'dbo' AS TABLE_SCHEMA, m.name AS TABLE_NAME, p.name AS COLUMN_NAME, p.cid + 1 AS ORDINAL_POSITION, " +
-                "p.dflt_value AS COLUMN_DEFAULT, CASE WHEN p.\"notnull\" THEN 'NO' ELSE 'YES' END AS IS_NULLABLE, ttype(p.type,'name') AS DATA_TYPE, ttype(p.type,'chars') AS CHARACTER_MAXIMUM_LENGTH, " +
+                "p.dflt_value AS COLUMN_DEFAULT, CASE WHEN p.\"notnull\" OR " + IsIdentity + " THEN 'NO' ELSE 'YES' END AS IS_NULLABLE, ttype(p.type,'name') AS DATA_TYPE, ttype(p.type,'chars') AS CHARACTER_MAXIMUM_LENGTH, " +
                 "ttype(p.type,'bytes') AS CHARACTER_OCTET_LENGTH, ttype(p.type,'prec') AS NUMERIC_PRECISION, 10 AS NUMERIC_PRECISION_RADIX, ttype(p.type,'scale') AS NUMERIC_SCALE, " +
                 "NULL AS DATETIME_PRECISION, NULL AS CHARACTER_SET_NAME, NULL AS COLLATION_NAME " +
                 "FROM main.sqlite_master m JOIN pragma_table_info(m.name) p WHERE m.type IN ('table','view') AND substr(m.name,1,5) <> '__ss_' AND substr(m.name,1,7) <> 'sqlite_'",

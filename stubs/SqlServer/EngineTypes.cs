@@ -159,6 +159,7 @@ namespace SqlServerStandIn
                 case System.DateTime dt: d = dt; return true;
                 case string s:
                     s = s.Trim();
+                    if (s.Length == 0) { d = new System.DateTime(1900, 1, 1); return true; } // as SQL Server reads ''
                     if (System.DateTime.TryParseExact(s, DateFormats, CultureInfo.InvariantCulture, DateTimeStyles.AllowWhiteSpaces | DateTimeStyles.NoCurrentDateDefault, out d))
                     {
                         if (d.Year == 1 && s.Length <= 16 && s.Contains(':') && !s.Contains('-')) d = new System.DateTime(1900, 1, 1) + d.TimeOfDay;
@@ -279,6 +280,7 @@ namespace SqlServerStandIn
                 case double d: return checked((long)Math.Truncate(d));
                 case string s:
                     s = s.Trim();
+                    if (s.Length == 0) return 0;
                     if (long.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out var r)) return r;
                     if (s.Equals("true", StringComparison.OrdinalIgnoreCase)) return 1;
                     if (s.Equals("false", StringComparison.OrdinalIgnoreCase)) return 0;
@@ -293,7 +295,7 @@ namespace SqlServerStandIn
             {
                 case long l: return l;
                 case double d: return d;
-                case string s: return double.Parse(s.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture);
+                case string s: return s.Trim().Length == 0 ? 0 : double.Parse(s.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture);
                 default: return Convert.ToDouble(v, CultureInfo.InvariantCulture);
             }
         }
