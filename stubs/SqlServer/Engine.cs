@@ -344,7 +344,7 @@ namespace SqlServerStandIn
                                 for (int i = 0; i < spec.SelectElements.Count; i++)
                                 {
                                     var sv = (SelectSetVariable)spec.SelectElements[i];
-                                    Assign(vars, sv.Variable.Name, last[i], rs.Columns[i]);
+                                    Assign(vars, sv.Variable.Name, last[i]);
                                 }
                             }
                             RowCount = rs.Rows.Count;
@@ -485,10 +485,10 @@ namespace SqlServerStandIn
             string sql = "SELECT " + tr.Expr(e);
             var t = tr.TypeOf(e);
             var rs = Query(sql, tr, new List<OutCol> { new OutCol { Name = "", Type = t } });
-            Assign(vars, name, rs.Rows[0][0], rs.Columns[0]);
+            Assign(vars, name, rs.Rows[0][0]);
         }
 
-        void Assign(Dictionary<string, Variable> vars, string name, object value, ColumnInfo from)
+        void Assign(Dictionary<string, Variable> vars, string name, object value)
         {
             if (!vars.TryGetValue(name, out var v)) throw new SqlServerError(137, $"Must declare the scalar variable \"{name}\".");
             v.Value = value == null ? null : v.Type.FromStorage(TypeDesc.ToStorage(value));

@@ -831,7 +831,6 @@ namespace SqlServerStandIn
                 case IIfCall ii: return TypeDesc.Higher(TypeOf(ii.ThenExpression), TypeOf(ii.ElseExpression));
                 case ScalarSubquery sq:
                     {
-                        int mark = Binds.Count;
                         Query(sq.QueryExpression, out var cols);
                         return cols != null && cols.Count > 0 ? cols[0].Type : null;
                     }
