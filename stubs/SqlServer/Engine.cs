@@ -171,7 +171,7 @@ namespace SqlServerStandIn
             }
             if (real == null || real.StartsWith("__ss_", StringComparison.OrdinalIgnoreCase)) return null;
             t = new TableSchema { Name = real };
-            bool catalog = !Eq(real, (string)Scalar2("SELECT name FROM sqlite_schema WHERE name = @n", real));
+            bool catalog = !real.StartsWith("#") && !Eq(real, (string)Scalar2("SELECT name FROM sqlite_schema WHERE name = @n", real));
             using (var cmd = Conn.CreateCommand())
             {
                 cmd.CommandText = "SELECT name, type, \"notnull\" FROM pragma_table_info(@n) ORDER BY cid";

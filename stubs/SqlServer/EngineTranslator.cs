@@ -469,11 +469,12 @@ namespace SqlServerStandIn
         static IEnumerable<string> IdentitySql(string table, string col, long seed, long incr)
         {
             yield return $"INSERT OR REPLACE INTO __ss_identity(tbl, col, seed, incr, last) VALUES ({Str(table)}, {Str(col)}, {seed}, {incr}, NULL)";
-            yield return $"CREATE TRIGGER {Q("__ss_id_" + table)} AFTER INSERT ON {Q(table)} WHEN new.{Q(col)} IS NULL BEGIN " +
+            string temp = table.StartsWith("#") ? "TEMP " : "";
+            yield return $"CREATE {temp}TRIGGER {Q("__ss_id_" + table)} AFTER INSERT ON {Q(table)} WHEN new.{Q(col)} IS NULL BEGIN " +
                 $"UPDATE __ss_identity SET last = coalesce(last + incr, seed) WHERE tbl = {Str(table)}; " +
                 $"UPDATE {Q(table)} SET {Q(col)} = (SELECT last FROM __ss_identity WHERE tbl = {Str(table)}) WHERE rowid = new.rowid; END";
             // an explicit value (IDENTITY_INSERT) moves the counter on, as SQL Server does
-            yield return $"CREATE TRIGGER {Q("__ss_idx_" + table)} AFTER INSERT ON {Q(table)} WHEN new.{Q(col)} IS NOT NULL BEGIN " +
+            yield return $"CREATE {temp}TRIGGER {Q("__ss_idx_" + table)} AFTER INSERT ON {Q(table)} WHEN new.{Q(col)} IS NOT NULL BEGIN " +
                 $"UPDATE __ss_identity SET last = new.{Q(col)} WHERE tbl = {Str(table)} AND (last IS NULL OR last < new.{Q(col)}); END";
         }
 
@@ -486,7 +487,8 @@ namespace SqlServerStandIn
             var parts = ct.Definition.ColumnDefinitions.Select(c => ColumnSql(c, false, ref identity, ref seed, ref incr)).ToList();
             foreach (var k in ct.Definition.TableConstraints.OfType<UniqueConstraintDefinition>())
                 parts.Add((k.IsPrimaryKey ? "PRIMARY KEY (" : "UNIQUE (") + string.Join(", ", k.Columns.Select(c => Q(c.Column.MultiPartIdentifier.Identifiers.Last().Value))) + ")");
-            var list = new List<string> { "CREATE TABLE " + Q(name) + " (" + string.Join(", ", parts) + ")" };
+            // #name: a temporary table of the session
+            var list = new List<string> { (name.StartsWith("#") ? "CREATE TEMP TABLE " : "CREATE TABLE ") + Q(name) + " (" + string.Join(", ", parts) + ")" };
             if (identity != null) list.AddRange(IdentitySql(name, identity, seed, incr));
             return list;
         }
