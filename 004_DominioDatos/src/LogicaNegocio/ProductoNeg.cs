@@ -164,7 +164,7 @@ namespace DominioDatos.LogicaNegocio
 
         private static string getImage(byte[] imagenMenuElectronico)
         {
-            // The same test as in GrupoNeg, but with four prefixes. Text starting with any of them
+            // The same test as in GrupoNeg, with four prefixes. Text starting with any of them
             // is returned as is; anything else is Base64-encoded, so bytes 1, 2, 3 give AQID.
             string strImageBase64 = System.Text.Encoding.Default.GetString(imagenMenuElectronico);
             string rutaJpg = "/9j/";
