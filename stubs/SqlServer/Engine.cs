@@ -534,7 +534,8 @@ namespace SqlServerStandIn
             {
                 decl[i] ??= TypeDesc.FromValues(raw, i);
                 var known = cols != null && cols.Count == n ? cols[i] : null;
-                rs.Columns.Add(decl[i].ToColumn(names[i], known?.NotNull != true, known?.Identity == true));
+                // Every column is sent as nullable: SqlClient misreads values of columns flagged NOT NULL.
+                rs.Columns.Add(decl[i].ToColumn(names[i], true, known?.Identity == true));
             }
             foreach (var row in raw)
             {
