@@ -57,14 +57,15 @@ namespace ServiceSRAPP.Consultas
                         dbInsert.Colonias.Add(Colonias);
                     }
 
-                    // An existing customer is looked up by dinerid and its fields are overwritten
-                    // on the tracked row. If no row has that dinerid, FirstOrDefault returns null,
-                    // the next line throws, and the catch returns false.
+                    // An existing customer whose data changed is looked up by dinerid and its fields
+                    // are overwritten on the tracked row; an unchanged one comes without dinerid and
+                    // is left as it is. If no row has that dinerid, FirstOrDefault returns null, the
+                    // next line throws, and the catch returns false.
                     if (Cliente.IsNew)
                     {
                         dbInsert.Clientes.Add(Cliente);
                     }
-                    else
+                    else if (Cliente.dinerid != null)
                     {
                         var itemCliente = dbInsert.Clientes.Where(x => x.dinerid == Cliente.dinerid).FirstOrDefault();
                         itemCliente.cumpleaños = Cliente.cumpleaños;
@@ -367,6 +368,7 @@ namespace ServiceSRAPP.Consultas
                         itemCuentasporcobrar.foliocxc++;
                         cuentasporcobrars.foliocxc = itemCuentasporcobrar.foliocxc;
                         dbInsert.Cuentasporcobrar.Add(cuentasporcobrars);
+                        dbInsert.SaveChanges();
                     }
 
                     // The log message depends on IsNew, matching the branch taken for the check

@@ -15,6 +15,7 @@ namespace ServiceSRAPP.Entity
     public class Cuentasporcobrar
     {
         [Key]
+        [DatabaseGenerated(DatabaseGeneratedOption.None)]
         public int folio { get; set; }
         public int foliocxc { get; set; }
         public Nullable<DateTime> fecha { get; set; }

@@ -39,6 +39,10 @@ namespace ServiceSRAPP.Entity
         public string Name { get; set; }
         public bool StatusPayment { get; set; }
         public string idformadepago { get; set; }
+
+        /// <summary>The platform's id of the method, the PaymentReferenceID its sales carry.</summary>
+        [NotMapped]
+        public int APIid { get { return PaymentMethodId; } }
     }
 
     /// <summary>

@@ -18,7 +18,6 @@ namespace ServiceSRAPP.Model
         [StringLength(3)]
         public string serie { get; set; }
 
-        [StringLength(10)]
         public decimal? ultimofolio { get; set; }
 
         public decimal? ultimaorden { get; set; }

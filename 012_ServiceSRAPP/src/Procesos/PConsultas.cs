@@ -1278,7 +1278,7 @@ namespace ServiceSRAPP.Procesos
         /// </summary>
         public ModelResult SaveSyncControl(TaldaRiaControlModel model)
         {
-            ModelResult result = new ModelResult { Message = new Message { Status = CodeResponse.Warning } };
+            ModelResult result = new ModelResult { Message = new Model.Message { Status = CodeResponse.Warning } };
             
             try
             {
@@ -1410,7 +1410,7 @@ namespace ServiceSRAPP.Procesos
         /// </summary>
         public ModelResult ChangeStatusSaleDb(TempChequesModel model)
         {
-            ModelResult result = new ModelResult { Message = new Message { Status = CodeResponse.Warning } };
+            ModelResult result = new ModelResult { Message = new Model.Message { Status = CodeResponse.Warning } };
 
             try
             {

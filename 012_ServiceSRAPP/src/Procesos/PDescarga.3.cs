@@ -192,8 +192,8 @@ namespace ServiceSRAPP.Procesos
         }
 
         /// <summary>
-        /// Succeeds only when a local network interface is up and an HTTP GET to the public address
-        /// returns a response. GetResponse throws for error status codes and timeouts, so every
+        /// Succeeds only when a local network interface is up and an HTTP GET to the address in the
+        /// UrlValidaConexion setting returns a response. GetResponse throws for error status codes and timeouts, so every
         /// such case lands in the catch and yields false.
         /// </summary>
         public bool validateInternetConnection()
@@ -201,7 +201,7 @@ namespace ServiceSRAPP.Procesos
             bool isok = false;
             try
             {
-                Uri baseAddress = new Uri("https://www.google.com/");
+                Uri baseAddress = new Uri(ObtenerClaves.Setting("UrlValidaConexion"));
                 bool isNetworkAvailable = NetworkInterface.GetIsNetworkAvailable();
                 if (!isNetworkAvailable)
                 {
@@ -227,7 +227,7 @@ namespace ServiceSRAPP.Procesos
         /// </summary>
         public ModelResult GetApplicationApp(string ApplicationIdEncrypt, bool isEncrypted = true)
         {
-            ModelResult objResult = new ModelResult { Message = new Message { Status = CodeResponse.Warning } };
+            ModelResult objResult = new ModelResult { Message = new Model.Message { Status = CodeResponse.Warning } };
             try
             {
                 Guid? ApplicationId = null;

@@ -230,10 +230,9 @@ namespace ServiceSRAPP.Procesos
                                 // order continues from that value plus 1.
                                 int numcheque = 1;
                                 Colonias datoscolonia = new Colonias();
-                                // datoscliente, cheque, temp_pagos and temp_tarjetas are created
-                                // once and are not rebuilt for each order. Any field not
-                                // reassigned for a later order still holds the value from an
-                                // earlier one when the object is passed to GuardarVentaSR.
+                                // datoscliente, temp_pagos and temp_tarjetas are rebuilt for each
+                                // order below, so no customer, payment or card of an earlier
+                                // order reaches a later order's save.
                                 Clientes datoscliente = new Clientes();
                                 Cuentasporcobrar datoscxc = new Cuentasporcobrar();
                                 Direccionesdomicilio datosdomicilio = new Direccionesdomicilio();
@@ -282,6 +281,9 @@ namespace ServiceSRAPP.Procesos
                                     productosEnProduccion = new List<Productosenproduccion>();
                                     bitacoras = new List<bitacorasistema>();
                                     datoscxc = new Cuentasporcobrar();
+                                    datoscliente = new Clientes();
+                                    temp_pagos = new Tempchequespagos();
+                                    temp_tarjetas = new Tempnumerostarjetas();
                                     datosdetalle = new List<Tempcheqdet>();
                                     datosdetallepublic = new List<Tempcheqdet>();
                                     datosdetalleAuthSrx = new List<TempcheqdetAuthSrx>();
@@ -444,7 +446,7 @@ namespace ServiceSRAPP.Procesos
                                         datoscliente.poblacion = diner.Address.Municipality;
                                         datoscliente.estado = "";
                                         datoscliente.pais = "MEXICO";
-                                        datoscliente.idpais_SAT = "MEXICO";
+                                        datoscliente.idpais_SAT = "MEX";
                                         datoscliente.rfc = "";
                                         datoscliente.curp = "";
                                         datoscliente.limitedecredito = 0;
@@ -469,13 +471,13 @@ namespace ServiceSRAPP.Procesos
                                     //obtner iddireccion
                                     string idcliente_direcciones = string.Empty;
                                     // Only orders with a DinerAddressId get an address key,
-                                    // produced by cortarClave from that id with 15. The text built
+                                    // produced by cortarClave from that id with 13. The text built
                                     // into idclientedirecciones joins Identifier and Reference
                                     // with " - ".
                                     if (!string.IsNullOrEmpty(diner.Address.DinerAddressId))
                                     {
                                         idclientedirecciones = diner.Address.Identifier + " - " + diner.Address.Reference;
-                                        generaAddresId = cortarClave(diner.Address.DinerAddressId, 15);
+                                        generaAddresId = cortarClave(diner.Address.DinerAddressId, 13);
                                     }
                                     // The address owner is the stored client found through
                                     // consultaDatos with 7 when the diner lookup returned true.

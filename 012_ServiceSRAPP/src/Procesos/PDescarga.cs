@@ -549,9 +549,9 @@ namespace ServiceSRAPP.Procesos
                     addressrepaso.Number = string.IsNullOrEmpty(data.numeroexterior) ? "" :data.numeroexterior;
                     addressrepaso.Municipality = string.IsNullOrEmpty(data.delegacion) ? "" :data.delegacion;
                     addressrepaso.Identifier = string.IsNullOrEmpty(data.iddireccion) ? "" : data.iddireccion;
-                    // When the row has no iddireccion, the first 15 characters of dineraddressid
+                    // When the row has no iddireccion, the first 13 characters of dineraddressid
                     // stand in for it.
-                    addressrepaso.Iddireccion = string.IsNullOrEmpty(data.iddireccion) ? cortarClave(data.dineraddressid, 15):data.iddireccion;
+                    addressrepaso.Iddireccion = string.IsNullOrEmpty(data.iddireccion) ? cortarClave(data.dineraddressid, 13):data.iddireccion;
                     addressrepaso.ZipCode = string.IsNullOrEmpty(data.codigopostal) ? "" :data.codigopostal;
                     addressrepaso.DinerAddressId = string.IsNullOrEmpty(data.dineraddressid)?"":data.dineraddressid;
 
