@@ -91,7 +91,7 @@ GO
 ALTER TABLE productos ADD imagen_menu nvarchar(max) NULL, capturar_pendientes bit NULL, imagenmenuelectronico varbinary(max) NULL
 GO
 -- Kiosk options, payment methods, settings (Kiosko/Configuracion); app 19 also holds require_sync (SyncUtil)
-CREATE TABLE formasdepago (idformadepago varchar(10) NOT NULL PRIMARY KEY, descripcion nvarchar(50) NULL, tipo int NULL, visible_kiosco bit NOT NULL DEFAULT 0)
+CREATE TABLE formasdepago (idformadepago varchar(10) NOT NULL PRIMARY KEY, descripcion nvarchar(50) NULL, tipo decimal(5,0) NULL, visible_kiosco bit NOT NULL DEFAULT 0)
 GO
 ALTER TABLE ConfiguracionKiosco ADD IdEmpresa nvarchar(255) NULL, UsarComerAqui bit NULL, UsarParaLlevar bit NULL, UsarNumeroMesa bit NULL, TipoTecladoNumeroMesa int NOT NULL DEFAULT 1, UsarNumeroOrden bit NULL, TipoTecladoNumeroOrden int NOT NULL DEFAULT 1, UsarPagarEnCaja bit NULL, UsarPagarAqui bit NULL, DesglosarProductosTicketPagarCaja bit NULL, ImprimirComandaPagarCaja bit NULL, SegundosTransicionInicio int NOT NULL DEFAULT 5, SegundosTransicionPromocional int NOT NULL DEFAULT 5, TipoFondoPantalla int NOT NULL DEFAULT 1, ColorFondo nvarchar(255) NULL, ColorTexto nvarchar(255) NULL, UsarFoodCourt bit NULL, FoodCourtTipoFondoPantalla int NOT NULL DEFAULT 1, FoodCourtColorFondo nvarchar(255) NULL, FoodCourtColorTexto nvarchar(255) NULL
 GO
@@ -109,4 +109,311 @@ CREATE TABLE ConexionKiosko (IdConexion uniqueidentifier NOT NULL PRIMARY KEY, P
  AplicaLunes bit NULL DEFAULT 0, AplicaMartes bit NULL DEFAULT 0, AplicaMiercoles bit NULL DEFAULT 0, AplicaJueves bit NULL DEFAULT 0, AplicaViernes bit NULL DEFAULT 0, AplicaSabado bit NULL DEFAULT 0, AplicaDomingo bit NULL DEFAULT 0,
  LunesInicio nvarchar(255) NULL, LunesFin nvarchar(255) NULL, MartesInicio nvarchar(255) NULL, MartesFin nvarchar(255) NULL, MiercolesInicio nvarchar(255) NULL, MiercolesFin nvarchar(255) NULL, JuevesInicio nvarchar(255) NULL, JuevesFin nvarchar(255) NULL,
  ViernesInicio nvarchar(255) NULL, ViernesFin nvarchar(255) NULL, SabadoInicio nvarchar(255) NULL, SabadoFin nvarchar(255) NULL, DomingoInicio nvarchar(255) NULL, DomingoFin nvarchar(255) NULL)
+GO
+
+-- 012 ServiceSRAPP (online-orders sync; 001 SRLicense reads registro_licencias, empresas, parametros3, SyncronizationControl)
+-- Tables of its EF model (Contexto/ContextDB.cs): every mapped column, since it reads them with select *
+CREATE TABLE Tempcheques (folio bigint IDENTITY(1,1) NOT NULL PRIMARY KEY, seriefolio nvarchar(250) NULL,
+ numcheque bigint NULL, fecha datetime NULL, salidarepartidor datetime NULL, arriborepartidor datetime NULL,
+ cierre datetime NULL, mesa nvarchar(250) NULL, nopersonas int NULL, idmesero nvarchar(250) NULL,
+ pagado bit NULL, cancelado bit NULL, impreso bit NULL, impresiones int NULL, cambio decimal(18,4) NULL,
+ descuento decimal(18,4) NULL, reabiertas int NULL, razoncancelado nvarchar(250) NULL,
+ orden decimal(18,4) NULL, facturado bit NULL, idcliente nvarchar(250) NULL,
+ idarearestaurant nvarchar(250) NULL, idempresa nvarchar(250) NULL, tipodeservicio int NULL,
+ idturno bigint NULL, usuariocancelo nvarchar(250) NULL, comentariodescuento nvarchar(250) NULL,
+ estacion nvarchar(250) NULL, cambiorepartidor decimal(18,4) NULL, usuariodescuento nvarchar(250) NULL,
+ fechacancelado datetime NULL, idtipodescuento nvarchar(250) NULL, numerotarjeta nvarchar(250) NULL,
+ folionotadeconsumo bigint NULL, notadeconsumo bit NULL, propinapagada bit NULL,
+ propinafoliomovtocaja bigint NULL, puntosmonederogenerados decimal(18,4) NULL,
+ propinaincluida decimal(18,4) NULL, tarjetadescuento nvarchar(250) NULL, porcentajefac decimal(18,4) NULL,
+ propinamanual bit NULL, usuariopago nvarchar(250) NULL, idclientefacturacion nvarchar(250) NULL,
+ cuentaenuso bit NULL, observaciones nvarchar(250) NULL, idclientedomicilio nvarchar(250) NULL,
+ iddireccion nvarchar(250) NULL, telefonousadodomicilio nvarchar(250) NULL,
+ totalarticulos decimal(18,4) NULL, subtotal decimal(18,4) NULL, subtotalsinimpuestos decimal(18,4) NULL,
+ total decimal(18,4) NULL, totalconpropina decimal(18,4) NULL, totalimpuesto1 decimal(18,4) NULL,
+ cargo decimal(18,4) NULL, totalconcargo decimal(18,4) NULL, totalconpropinacargo decimal(18,4) NULL,
+ descuentoimporte decimal(18,4) NULL, efectivo decimal(18,4) NULL, tarjeta decimal(18,4) NULL,
+ vales decimal(18,4) NULL, otros decimal(18,4) NULL, propina decimal(18,4) NULL,
+ propinatarjeta decimal(18,4) NULL, campoadicional1 nvarchar(250) NULL, idreservacion nvarchar(250) NULL,
+ idcomisionista nvarchar(250) NULL, importecomision decimal(18,4) NULL, comisionpagada bit NULL,
+ fechapagocomision datetime NULL, foliopagocomision decimal(18,4) NULL, tipoventarapida decimal(18,4) NULL,
+ callcenter bit NULL, idordencompra bigint NULL, totalsindescuento decimal(18,4) NULL,
+ totalalimentos decimal(18,4) NULL, totalbebidas decimal(18,4) NULL, totalotros decimal(18,4) NULL,
+ totaldescuentos decimal(18,4) NULL, totaldescuentoalimentos decimal(18,4) NULL,
+ totaldescuentobebidas decimal(18,4) NULL, totaldescuentootros decimal(18,4) NULL,
+ totalcortesias decimal(18,4) NULL, totalcortesiaalimentos decimal(18,4) NULL,
+ totalcortesiabebidas decimal(18,4) NULL, totalcortesiaotros decimal(18,4) NULL,
+ totaldescuentoycortesia decimal(18,4) NULL, totalalimentossindescuentos decimal(18,4) NULL,
+ totalbebidassindescuentos decimal(18,4) NULL, totalotrossindescuentos decimal(18,4) NULL,
+ descuentocriterio decimal(18,4) NULL, descuentomonedero decimal(18,4) NULL,
+ idmenucomedor nvarchar(250) NULL, subtotalcondescuento decimal(18,4) NULL, comisionpax decimal(18,4) NULL,
+ procesadointerfaz bit NULL, domicilioprogramado bit NULL, fechadomicilioprogramado datetime NULL,
+ enviado bit NULL, ncf nvarchar(250) NULL, numerocuenta nvarchar(250) NULL,
+ codigo_unico_af nvarchar(250) NULL, estatushub int NULL, idfoliohub decimal(18,4) NULL, EnviadoRW bit NULL,
+ usuarioapertura nvarchar(250) NULL, titulartarjetamonedero nvarchar(250) NULL,
+ saldoanteriormonedero decimal(18,4) NULL, autorizacionfolio nvarchar(250) NULL,
+ fechalimiteemision datetime NULL, totalimpuestod1 decimal(18,4) NULL, totalimpuestod2 decimal(18,4) NULL,
+ totalimpuestod3 decimal(18,4) NULL, idmotivocancela nvarchar(250) NULL, sistema_envio int NULL,
+ idformadepagoDescuento nvarchar(250) NULL, titulartarjetamonederodescuento nvarchar(250) NULL,
+ c_iddispositivo int NULL, salerestaurantid nvarchar(250) NULL, timemarktoconfirmed datetime NULL,
+ timemarktodelivery datetime NULL, timemarktodeliveryarrive datetime NULL, esalestatus int NULL,
+ statusSR int NULL, paymentreference nvarchar(250) NULL, deliverycharge decimal(18,4) NULL,
+ comandaimpresa bit NULL, surveycode nvarchar(250) NULL, intentoEnvioAF int NULL, foodorder int NULL,
+ cashpaymentwith decimal(18,4) NULL, paymentmethod_id int NULL, pedidovistosrx bit NULL,
+ impresoenbitacorasrm bit NULL, cuentapagadaprocesada bit NULL, TKC_Token nvarchar(250) NULL,
+ TKC_Transaction nvarchar(250) NULL, TKC_Authorization nvarchar(250) NULL, TKC_Cupon nvarchar(250) NULL,
+ TKC_ExpirationDate nvarchar(250) NULL, TKC_Recompensa decimal(18,4) NULL,
+ campoadicional2 nvarchar(250) NULL, campoadicional3 nvarchar(250) NULL,
+ estrateca_CardNumber nvarchar(250) NULL, estrateca_VoucherText nvarchar(250) NULL,
+ campoadicional4 nvarchar(250) NULL, campoadicional5 nvarchar(250) NULL, sacoa_CardNumber nvarchar(250) NULL,
+ sacoa_credits decimal(18,4) NULL, estrateca_TypeDisccount nvarchar(250) NULL,
+ estrateca_DiscountCode nvarchar(250) NULL, estrateca_DiscountID nvarchar(250) NULL,
+ estrateca_DiscountAmount decimal(18,4) NULL, desc_imp_original decimal(18,4) NULL,
+ donativo decimal(18,4) NULL, totalcondonativo decimal(18,4) NULL,
+ totalconpropinacargodonativo decimal(18,4) NULL, orderreference nvarchar(250) NULL,
+ appname nvarchar(250) NULL, paymentproviderid nvarchar(250) NULL, paymentprovider nvarchar(250) NULL,
+ ChangeStatusSRX bit NULL, DateDownload datetime NULL, comandaimpresacancelada bit NULL,
+ empaquetado datetime NULL, status_domicilio int NULL, asignacion datetime NULL, enviopagado bit NULL,
+ diet_restrictions nvarchar(250) NULL)
+GO
+CREATE TABLE cheques (folio bigint NOT NULL, seriefolio nvarchar(250) NULL, numcheque decimal(18,4) NULL,
+ fecha datetime NULL, salidarepartidor datetime NULL, arriborepartidor datetime NULL, cierre datetime NULL,
+ mesa nvarchar(255) NULL, nopersonas decimal(18,4) NULL, idmesero nvarchar(7) NULL, pagado bit NULL,
+ cancelado bit NULL, impreso bit NULL, impresiones decimal(18,4) NULL, cambio decimal(18,4) NULL,
+ descuento decimal(18,4) NULL, reabiertas decimal(18,4) NULL, razoncancelado nvarchar(255) NULL,
+ orden decimal(18,4) NULL, facturado bit NULL, idcliente nvarchar(13) NULL,
+ idarearestaurant nvarchar(5) NULL, idempresa nvarchar(5) NULL, tipodeservicio decimal(18,4) NULL,
+ idturno decimal(18,4) NULL, usuariocancelo nvarchar(7) NULL, comentariodescuento nvarchar(255) NULL,
+ estacion nvarchar(30) NULL, cambiorepartidor decimal(18,4) NULL, usuariodescuento nvarchar(7) NULL,
+ fechacancelado datetime NULL, idtipodescuento nvarchar(5) NULL, numerotarjeta nvarchar(20) NULL,
+ folionotadeconsumo decimal(18,4) NULL, notadeconsumo bit NULL, propinapagada bit NULL,
+ propinafoliomovtocaja decimal(18,4) NULL, puntosmonederogenerados decimal(18,4) NULL,
+ propinaincluida decimal(18,4) NULL, tarjetadescuento nvarchar(20) NULL, porcentajefac decimal(18,4) NULL,
+ propinamanual bit NULL, usuariopago nvarchar(7) NULL, idclientefacturacion nvarchar(13) NULL,
+ observaciones nvarchar(255) NULL, idclientedomicilio nvarchar(13) NULL, iddireccion nvarchar(13) NULL,
+ telefonousadodomicilio nvarchar(20) NULL, totalarticulos decimal(18,4) NULL, subtotal decimal(18,4) NULL,
+ subtotalsinimpuestos decimal(18,4) NULL, total decimal(18,4) NULL, totalconpropina decimal(18,4) NULL,
+ totalimpuesto1 decimal(18,4) NULL, foliotempcheques bigint NULL, cargo decimal(18,4) NULL,
+ totalconcargo decimal(18,4) NULL, totalconpropinacargo decimal(18,4) NULL,
+ descuentoimporte decimal(18,4) NULL, efectivo decimal(18,4) NULL, tarjeta decimal(18,4) NULL,
+ vales decimal(18,4) NULL, otros decimal(18,4) NULL, propina decimal(18,4) NULL,
+ propinatarjeta decimal(18,4) NULL, campoadicional1 nvarchar(255) NULL, idreservacion nvarchar(50) NULL,
+ idcomisionista nvarchar(13) NULL, importecomision decimal(18,4) NULL, comisionpagada bit NULL,
+ fechapagocomision datetime NULL, foliopagocomision decimal(18,4) NULL, tipoventarapida decimal(18,4) NULL,
+ callcenter bit NULL, idordencompra bigint NULL, totalsindescuento decimal(18,4) NULL,
+ totalalimentos decimal(18,4) NULL, totalbebidas decimal(18,4) NULL, totalotros decimal(18,4) NULL,
+ totaldescuentos decimal(18,4) NULL, totaldescuentoalimentos decimal(18,4) NULL,
+ totaldescuentobebidas decimal(18,4) NULL, totaldescuentootros decimal(18,4) NULL,
+ totalcortesias decimal(18,4) NULL, totalcortesiaalimentos decimal(18,4) NULL,
+ totalcortesiabebidas decimal(18,4) NULL, totalcortesiaotros decimal(18,4) NULL,
+ totaldescuentoycortesia decimal(18,4) NULL, totalalimentossindescuentos decimal(18,4) NULL,
+ totalbebidassindescuentos decimal(18,4) NULL, totalotrossindescuentos decimal(18,4) NULL,
+ descuentocriterio decimal(18,4) NULL, descuentomonedero decimal(18,4) NULL, idmenucomedor nvarchar(8) NULL,
+ subtotalcondescuento decimal(18,4) NULL, comisionpax decimal(18,4) NULL, procesadointerfaz bit NULL,
+ domicilioprogramado bit NULL, fechadomicilioprogramado datetime NULL, enviado bit NULL,
+ ncf nvarchar(40) NULL, numerocuenta nvarchar(80) NULL, codigo_unico_af nvarchar(80) NULL,
+ estatushub int NULL, idfoliohub decimal(18,4) NULL, EnviadoRW bit NULL, usuarioapertura nvarchar(5) NULL,
+ titulartarjetamonedero nvarchar(20) NULL, saldoanteriormonedero decimal(18,4) NULL,
+ autorizacionfolio nvarchar(20) NULL, fechalimiteemision datetime NULL, totalimpuestod1 decimal(18,4) NULL,
+ totalimpuestod2 decimal(18,4) NULL, totalimpuestod3 decimal(18,4) NULL, idmotivocancela nvarchar(5) NULL,
+ sistema_envio int NULL, idformadepagoDescuento nvarchar(5) NULL,
+ titulartarjetamonederodescuento nvarchar(20) NULL, c_iddispositivo int NULL,
+ salerestaurantid nvarchar(50) NULL, timemarktoconfirmed datetime NULL, timemarktodelivery datetime NULL,
+ timemarktodeliveryarrive datetime NULL, esalestatus int NULL, statusSR int NULL,
+ paymentreference nvarchar(50) NULL, deliverycharge decimal(18,4) NULL, comandaimpresa bit NULL,
+ surveycode nvarchar(8) NULL, intentoEnvioAF int NULL, foodorder int NULL,
+ cashpaymentwith decimal(18,4) NULL, paymentmethod_id int NULL, TKC_Token nvarchar(250) NULL,
+ TKC_Transaction nvarchar(250) NULL, TKC_Authorization nvarchar(250) NULL, TKC_Cupon nvarchar(250) NULL,
+ TKC_ExpirationDate nvarchar(250) NULL, TKC_Recompensa decimal(18,4) NULL,
+ campoadicional2 nvarchar(100) NULL, campoadicional3 nvarchar(100) NULL,
+ estrateca_CardNumber nvarchar(250) NULL, estrateca_VoucherText nvarchar(250) NULL,
+ campoadicional4 nvarchar(100) NULL, campoadicional5 nvarchar(100) NULL, sacoa_CardNumber nvarchar(250) NULL,
+ sacoa_credits decimal(18,4) NULL, estrateca_TypeDisccount nvarchar(250) NULL,
+ estrateca_DiscountCode nvarchar(250) NULL, estrateca_DiscountID nvarchar(250) NULL,
+ estrateca_DiscountAmount decimal(18,4) NULL, desc_imp_original decimal(18,4) NULL,
+ donativo decimal(18,4) NULL, totalcondonativo decimal(18,4) NULL,
+ totalconpropinacargodonativo decimal(18,4) NULL, orderreference nvarchar(250) NULL,
+ appname nvarchar(250) NULL, paymentproviderid nvarchar(250) NULL, paymentprovider nvarchar(250) NULL,
+ ChangeStatusSRX bit NULL, DateDownload datetime NULL, comandaimpresacancelada bit NULL,
+ empaquetado datetime NULL, status_domicilio int NULL, asignacion datetime NULL, enviopagado bit NULL,
+ diet_restrictions nvarchar(250) NULL)
+GO
+CREATE TABLE Tempcheqdet (foliodet bigint NOT NULL, movimiento decimal(18,4) NULL,
+ comanda nvarchar(250) NULL, cantidad decimal(18,4) NULL, idproducto nvarchar(250) NULL,
+ descuento decimal(18,4) NULL, precio decimal(18,4) NULL, impuesto1 decimal(18,4) NULL,
+ impuesto2 decimal(18,4) NULL, impuesto3 decimal(18,4) NULL, preciosinimpuestos decimal(18,4) NULL,
+ tiempo nvarchar(250) NULL, hora datetime NULL, modificador bit NULL, mitad decimal(18,4) NULL,
+ comentario nvarchar(250) NULL, idestacion nvarchar(250) NULL, usuariodescuento nvarchar(250) NULL,
+ comentariodescuento nvarchar(250) NULL, idtipodescuento nvarchar(250) NULL, horaproduccion datetime NULL,
+ idproductocompuesto nvarchar(250) NULL, productocompuestoprincipal bit NULL,
+ preciocatalogo decimal(18,4) NULL, marcar bit NULL, idmeseroproducto nvarchar(250) NULL,
+ prioridadproduccion nvarchar(250) NULL, comanda_impresa bit NULL, idcortesia nvarchar(250) NULL,
+ numerotarjeta nvarchar(250) NULL, estadomonitor decimal(18,4) NULL, llavemovto nvarchar(250) NULL,
+ horameserofinalizado datetime NULL, meserofinalizado nvarchar(250) NULL, folioproduccion smallint NULL,
+ nivel decimal(18,4) NULL, sistema_envio int NULL, promovolumen bit NULL, iddispositivo int NULL,
+ productsyncidsr int NULL, subtotalsrx decimal(18,4) NULL, totalsrx decimal(18,4) NULL,
+ idlistaprecio int NULL, tipocambio decimal(18,4) NULL, idmovtobillar bigint NULL,
+ impuestoimporte3 decimal(18,4) NULL, estrateca_DiscountCode nvarchar(250) NULL,
+ estrateca_DiscountID nvarchar(250) NULL, estrateca_DiscountAmount decimal(18,4) NULL,
+ saledetailid nvarchar(250) NULL, procesadosrx bit NULL)
+GO
+-- closed checks' lines, read by the QR-menu paid-accounts upload
+CREATE TABLE cheqdet (foliodet bigint NOT NULL, movimiento decimal(18,4) NULL, comanda nvarchar(250) NULL,
+ cantidad decimal(18,4) NULL, idproducto nvarchar(250) NULL, descuento decimal(18,4) NULL,
+ precio decimal(18,4) NULL, impuesto1 decimal(18,4) NULL, impuesto2 decimal(18,4) NULL,
+ impuesto3 decimal(18,4) NULL, preciosinimpuestos decimal(18,4) NULL, tiempo nvarchar(250) NULL,
+ hora datetime NULL, modificador bit NULL, mitad decimal(18,4) NULL, comentario nvarchar(250) NULL,
+ idestacion nvarchar(250) NULL, usuariodescuento nvarchar(250) NULL, comentariodescuento nvarchar(250) NULL,
+ idtipodescuento nvarchar(250) NULL, horaproduccion datetime NULL, idproductocompuesto nvarchar(250) NULL,
+ productocompuestoprincipal bit NULL, preciocatalogo decimal(18,4) NULL, marcar bit NULL,
+ idmeseroproducto nvarchar(250) NULL, prioridadproduccion nvarchar(250) NULL, comanda_impresa bit NULL,
+ idcortesia nvarchar(250) NULL, numerotarjeta nvarchar(250) NULL, estadomonitor decimal(18,4) NULL,
+ llavemovto nvarchar(250) NULL, horameserofinalizado datetime NULL, meserofinalizado nvarchar(250) NULL,
+ folioproduccion smallint NULL, nivel decimal(18,4) NULL, sistema_envio int NULL, promovolumen bit NULL,
+ iddispositivo int NULL, productsyncidsr int NULL, subtotalsrx decimal(18,4) NULL,
+ totalsrx decimal(18,4) NULL, idlistaprecio int NULL, tipocambio decimal(18,4) NULL,
+ idmovtobillar bigint NULL, impuestoimporte3 decimal(18,4) NULL, estrateca_DiscountCode nvarchar(250) NULL,
+ estrateca_DiscountID nvarchar(250) NULL, estrateca_DiscountAmount decimal(18,4) NULL,
+ saledetailid nvarchar(250) NULL, procesadosrx bit NULL)
+GO
+CREATE TABLE TempcheqdetAuthSrx (foliodet bigint NOT NULL, movimiento decimal(18,4) NULL,
+ cantidad decimal(18,4) NULL, idproducto nvarchar(250) NULL, modificador bit NULL,
+ comentario nvarchar(250) NULL, idproductocompuesto nvarchar(250) NULL, productocompuestoprincipal bit NULL,
+ nivel decimal(18,4) NULL, saledetailid nvarchar(250) NULL)
+GO
+CREATE TABLE Tempchequespagos (folio bigint NOT NULL, idformadepago nvarchar(250) NULL,
+ importe decimal(18,4) NULL, propina decimal(18,4) NULL, tipodecambio decimal(18,4) NULL,
+ referencia nvarchar(250) NULL, sistema_envio int NULL)
+GO
+CREATE TABLE Tempnumerostarjetas (foliocuenta bigint NOT NULL, idformadepago nvarchar(250) NULL,
+ numerotarjeta nvarchar(250) NULL, importe decimal(18,4) NULL, usuarioautorizo nvarchar(250) NULL,
+ titulartarjetamonedero nvarchar(250) NULL, saldoanteriormonedero decimal(18,4) NULL, sistema int NULL)
+GO
+CREATE TABLE Productosenproduccion (folio decimal(18,4) NOT NULL, idproducto nvarchar(250) NULL,
+ idmonitor nvarchar(250) NULL, movimiento decimal(18,4) NULL, cantidad decimal(18,4) NULL,
+ comentario nvarchar(250) NULL, tiempo nvarchar(250) NULL, hora datetime NULL, modificador bit NULL,
+ estadomonitor decimal(18,4) NULL, idproductocompuesto nvarchar(250) NULL,
+ productocompuestoprincipal bit NULL, minutospreparacion decimal(18,4) NULL,
+ minutosalerta decimal(18,4) NULL, horaproduccion datetime NULL, cancelado bit NULL,
+ prioridad nvarchar(250) NULL, enviadomonitor bit NULL)
+GO
+CREATE TABLE bitacorasistema (seriefolio nvarchar(5) NULL, fecha datetime NULL,
+ usuario nvarchar(10) NULL, evento nvarchar(100) NULL, valores nvarchar(250) NULL,
+ estacion nvarchar(30) NULL, idempresa nvarchar(5) NULL, numcheque bigint NULL,
+ usuariosolicita nvarchar(10) NULL, tipoalerta int NULL)
+GO
+CREATE TABLE Folios (serie nvarchar(3) NOT NULL, ultimofolio decimal(18,4) NULL,
+ ultimaorden decimal(18,4) NULL, ultimofolionotadeconsumo decimal(18,4) NULL,
+ ultimofolioproduccion decimal(18,4) NULL, autorizacion nvarchar(20) NULL, fechalimite datetime NULL,
+ rangoautinicio decimal(18,4) NULL, rangoautfin decimal(18,4) NULL, sincronizar_autofactura bit NULL)
+GO
+CREATE TABLE clientes (idcliente nvarchar(13) NOT NULL, nombre nvarchar(50) NULL,
+ direccion nvarchar(50) NULL, codigopostal nvarchar(6) NULL, poblacion nvarchar(25) NULL,
+ estado nvarchar(25) NULL, pais nvarchar(25) NULL, email nvarchar(50) NULL, rfc nvarchar(20) NULL,
+ curp nvarchar(20) NULL, cumpleaños datetime NULL, limitedecredito decimal(18,4) NULL,
+ limitecreditodiario decimal(18,4) NULL, descuento decimal(18,4) NULL, notas nvarchar(255) NULL,
+ foliofiscal nvarchar(50) NULL, idtipodescuento nvarchar(5) NULL, tipofacturacion int NULL,
+ procesadoweb bit NULL, nocobrarimpuestos bit NULL, contacto nvarchar(255) NULL,
+ tarjetamonedero nvarchar(20) NULL, telefono1 nvarchar(20) NULL, telefono2 nvarchar(20) NULL,
+ telefono3 nvarchar(20) NULL, telefono4 nvarchar(20) NULL, telefono5 nvarchar(20) NULL,
+ femextipocliente decimal(18,4) NULL, giro nvarchar(20) NULL, tipocredito decimal(18,4) NULL,
+ idtipocliente nvarchar(8) NULL, idtipomenu nvarchar(8) NULL, fechaalta datetime NULL,
+ retenerimpuesto bit NULL, tipocuenta decimal(18,4) NULL, tipoclientencf decimal(18,4) NULL,
+ dinerid nvarchar(50) NULL, descuentoprimeraventacomedoremp decimal(18,4) NULL, idpais_SAT nvarchar(3) NULL,
+ contemplarpropina bit NULL, oblig_tributarias nvarchar(10) NULL)
+GO
+CREATE TABLE colonias (idcolonia nvarchar(20) NOT NULL, descripcion nvarchar(50) NULL,
+ idzona nvarchar(5) NULL, tipo decimal(18,4) NULL)
+GO
+CREATE TABLE direccionesdomicilio (dineraddressid nvarchar(50) NOT NULL, iddireccion nvarchar(13) NULL,
+ idcliente nvarchar(13) NULL, idcolonia nvarchar(20) NULL, delegacion nvarchar(30) NULL,
+ calle nvarchar(255) NULL, cruzamiento1 nvarchar(255) NULL, cruzamiento2 nvarchar(255) NULL,
+ numeroexterior nvarchar(30) NULL, numerointerior nvarchar(30) NULL, codigopostal nvarchar(6) NULL,
+ ciudad nvarchar(25) NULL, estado nvarchar(25) NULL, pais nvarchar(25) NULL, referencia nvarchar(255) NULL,
+ latitude decimal(18,4) NULL, longitude decimal(18,4) NULL, district nvarchar(50) NULL)
+GO
+CREATE TABLE mesas (idmesa nvarchar(20) NOT NULL, estatus_ocupacion smallint NULL,
+ idarearestaurant nvarchar(10) NULL)
+GO
+CREATE TABLE mesasasignadas (idmesaasignada int IDENTITY(1,1) NOT NULL PRIMARY KEY, idmesa nvarchar(20) NULL,
+ folio bigint NULL, activo smallint NULL, idmesero nvarchar(250) NULL)
+GO
+CREATE TABLE Tipodescuento (idtipodescuento nvarchar(250) NOT NULL, desc_tipodescuento nvarchar(250) NULL,
+ descuento decimal(18,4) NULL, Visible bit NULL)
+GO
+CREATE TABLE PaymentMethodSRAPP (id int IDENTITY(1,1) NOT NULL PRIMARY KEY, PaymentMethodId int NULL,
+ Name nvarchar(250) NULL, StatusPayment bit NULL, idformadepago nvarchar(250) NULL)
+GO
+CREATE TABLE Parametros2 (modificaent bit NOT NULL, foliocxc int NULL)
+GO
+CREATE TABLE Cuentasporcobrar (folio int NOT NULL, foliocxc int NULL, fecha datetime NULL, idturno int NULL,
+ idcliente nvarchar(250) NULL, importe decimal(18,4) NULL, foliocuenta nvarchar(250) NULL,
+ nota nvarchar(250) NULL, cancelado bit NULL, usuariocancelo nvarchar(250) NULL, pagada bit NULL,
+ idempresa nvarchar(250) NULL, propina decimal(18,4) NULL, idsecundario nvarchar(250) NULL)
+GO
+CREATE TABLE SyncronizationControl (SyncronizationControlId nvarchar(250) NOT NULL,
+ AccountId nvarchar(250) NULL, CompanyId nvarchar(250) NULL, Email nvarchar(250) NULL)
+GO
+CREATE TABLE workspace_settings (id int NOT NULL, idapp int NULL, idarearestaurant nvarchar(250) NULL,
+ descripcion nvarchar(250) NULL)
+GO
+CREATE TABLE Workspace_Apps (idapp int NOT NULL, nombreapp nvarchar(250) NULL, status int NULL,
+ ApplicationId uniqueidentifier NULL, ApplicationKey nvarchar(250) NULL)
+GO
+CREATE TABLE TaldaRiaControl (id bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
+ WorkspaceId uniqueidentifier NULL, EntityType tinyint NULL, OperationType tinyint NULL, IsSync bit NULL,
+ Attempts int NULL, CreateDate datetime NULL, SyncDate datetime NULL)
+GO
+ALTER TABLE parametros3 ADD AuthorizedApp nvarchar(250) NULL, estacionsrx nvarchar(250) NULL,
+ ventasOnline bit NULL, idformadepagosrx nvarchar(250) NULL, idpagoefectivosrx nvarchar(250) NULL
+GO
+ALTER TABLE formasdepago ADD subtipo tinyint NULL, tipodecambio decimal(18,4) NULL
+GO
+ALTER TABLE cuentas ADD clavemesero nvarchar(7) NULL, numeropersonas decimal(18,4) NULL,
+ clavearea nvarchar(5) NULL, imprimir bit NULL, tiposervicio decimal(18,4) NULL,
+ foliocuenta decimal(18,4) NULL, idmesa nvarchar(20) NULL
+GO
+ALTER TABLE detallescuentas ADD clavemesa nvarchar(255) NULL, clave nvarchar(15) NULL,
+ descripcion nvarchar(60) NULL, precio decimal(18,4) NULL, cantidad decimal(18,4) NULL,
+ comentario nvarchar(255) NULL, tiempo nvarchar(50) NULL, modificador bit NULL, estacion nvarchar(30) NULL,
+ mitad decimal(18,4) NULL, tiposerviciodet bigint NULL, descuento decimal(18,4) NULL,
+ movimiento decimal(18,4) NULL, idproductocompuesto nvarchar(15) NULL, productocompuestoprincipal bit NULL,
+ nivel decimal(18,4) NULL, idcomanda int NULL, comanda nvarchar(50) NULL, sistema_envio int NULL
+GO
+ALTER TABLE turnos ADD idturnointerno bigint NULL
+GO
+-- Tables its raw SQL and its settings' SQL read
+ALTER TABLE empresas ADD razonsocial nvarchar(255) NULL, direccion nvarchar(80) NULL,
+ sucursal nvarchar(30) NULL, rfc nvarchar(20) NULL, curp nvarchar(20) NULL, telefono nvarchar(20) NULL,
+ giro nvarchar(20) NULL, contacto nvarchar(20) NULL, fax nvarchar(20) NULL, email nvarchar(30) NULL
+GO
+ALTER TABLE estaciones ADD descripcion nvarchar(30) NULL, serie nvarchar(25) NULL, ip nvarchar(25) NULL,
+ estado nvarchar(20) NULL, seriefolio nvarchar(5) NULL
+GO
+ALTER TABLE productosdetalle ADD heredarmonitormodificadores bit NULL
+GO
+ALTER TABLE parametros ADD impuesto1 decimal(10,4) NULL, impuesto2 decimal(10,4) NULL,
+ impuesto3 decimal(10,4) NULL
+GO
+ALTER TABLE registro_licencias ADD licencia varchar(250) NULL, fecha_vencimiento varchar(250) NULL,
+ tipolicencia int NULL
+GO
+CREATE TABLE areasrestaurant (idarearestaurant nvarchar(5) NULL, descripcion nvarchar(30) NULL,
+ idtiposervicio decimal(18,4) NULL, WorkspaceId uniqueidentifier NULL)
+GO
+CREATE TABLE Workspace_platform_settings (idapp int NULL, platform nvarchar(50) NULL,
+ idarearestaurant nvarchar(10) NULL, descripcion nvarchar(100) NULL)
+GO
+CREATE TABLE productosmonitores (idproducto nvarchar(250) NULL, idmonitor nvarchar(250) NULL,
+ minutosalerta decimal(18,4) NULL, minutospreparacion decimal(18,4) NULL)
+GO
+CREATE TABLE tempcancela (foliocheque bigint NOT NULL, cantidad decimal(18,4) NULL, razon nvarchar(250) NULL,
+ usuario nvarchar(250) NULL, fecha datetime NULL, saledetailid nvarchar(250) NULL, procesadosrx bit NULL,
+ idproducto nvarchar(20) NULL)
+GO
+CREATE TABLE WorkspaceControl (WorkspaceId uniqueidentifier NULL, idsoftrestaurant nvarchar(20) NULL,
+ type nvarchar(50) NULL)
+GO
+CREATE TABLE formasdepago_app_area (FKidformadepago nvarchar(10) NULL, FKidarearestaurant nvarchar(10) NULL,
+ FKapp_id int NULL)
 GO
