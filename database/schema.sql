@@ -152,13 +152,14 @@ CREATE TABLE Tempcheques (folio bigint IDENTITY(1,1) NOT NULL PRIMARY KEY, serie
  codigo_unico_af nvarchar(250) NULL, estatushub int NULL, idfoliohub decimal(18,4) NULL, EnviadoRW bit NULL,
  usuarioapertura nvarchar(250) NULL, titulartarjetamonedero nvarchar(250) NULL,
  saldoanteriormonedero decimal(18,4) NULL, autorizacionfolio nvarchar(250) NULL,
- fechalimiteemision datetime NULL, totalimpuestod1 decimal(18,4) NULL, totalimpuestod2 decimal(18,4) NULL,
- totalimpuestod3 decimal(18,4) NULL, idmotivocancela nvarchar(250) NULL, sistema_envio int NULL,
- idformadepagoDescuento nvarchar(250) NULL, titulartarjetamonederodescuento nvarchar(250) NULL,
- c_iddispositivo int NULL, salerestaurantid nvarchar(250) NULL, timemarktoconfirmed datetime NULL,
- timemarktodelivery datetime NULL, timemarktodeliveryarrive datetime NULL, esalestatus int NULL,
- statusSR int NULL, paymentreference nvarchar(250) NULL, deliverycharge decimal(18,4) NULL,
- comandaimpresa bit NULL, surveycode nvarchar(250) NULL, intentoEnvioAF int NULL, foodorder int NULL,
+ fechalimiteemision datetime NULL, totalimpuestod1 decimal(18,4) NOT NULL DEFAULT 0,
+ totalimpuestod2 decimal(18,4) NOT NULL DEFAULT 0, totalimpuestod3 decimal(18,4) NOT NULL DEFAULT 0,
+ idmotivocancela nvarchar(250) NULL, sistema_envio int NULL, idformadepagoDescuento nvarchar(250) NULL,
+ titulartarjetamonederodescuento nvarchar(250) NULL, c_iddispositivo int NULL,
+ salerestaurantid nvarchar(250) NULL, timemarktoconfirmed datetime NULL, timemarktodelivery datetime NULL,
+ timemarktodeliveryarrive datetime NULL, esalestatus int NULL, statusSR int NULL,
+ paymentreference nvarchar(250) NULL, deliverycharge decimal(18,4) NULL, comandaimpresa bit NULL,
+ surveycode nvarchar(250) NULL, intentoEnvioAF int NOT NULL DEFAULT 0, foodorder int NULL,
  cashpaymentwith decimal(18,4) NULL, paymentmethod_id int NULL, pedidovistosrx bit NULL,
  impresoenbitacorasrm bit NULL, cuentapagadaprocesada bit NULL, TKC_Token nvarchar(250) NULL,
  TKC_Transaction nvarchar(250) NULL, TKC_Authorization nvarchar(250) NULL, TKC_Cupon nvarchar(250) NULL,
@@ -173,8 +174,8 @@ CREATE TABLE Tempcheques (folio bigint IDENTITY(1,1) NOT NULL PRIMARY KEY, serie
  totalconpropinacargodonativo decimal(18,4) NULL, orderreference nvarchar(250) NULL,
  appname nvarchar(250) NULL, paymentproviderid nvarchar(250) NULL, paymentprovider nvarchar(250) NULL,
  ChangeStatusSRX bit NULL, DateDownload datetime NULL, comandaimpresacancelada bit NULL,
- empaquetado datetime NULL, status_domicilio int NULL, asignacion datetime NULL, enviopagado bit NULL,
- diet_restrictions nvarchar(250) NULL)
+ empaquetado datetime NULL, status_domicilio int NOT NULL DEFAULT 0, asignacion datetime NULL,
+ enviopagado bit NOT NULL DEFAULT 0, diet_restrictions nvarchar(250) NULL)
 GO
 CREATE TABLE cheques (folio bigint NOT NULL, seriefolio nvarchar(250) NULL, numcheque decimal(18,4) NULL,
  fecha datetime NULL, salidarepartidor datetime NULL, arriborepartidor datetime NULL, cierre datetime NULL,
@@ -193,7 +194,7 @@ CREATE TABLE cheques (folio bigint NOT NULL, seriefolio nvarchar(250) NULL, numc
  observaciones nvarchar(255) NULL, idclientedomicilio nvarchar(13) NULL, iddireccion nvarchar(13) NULL,
  telefonousadodomicilio nvarchar(20) NULL, totalarticulos decimal(18,4) NULL, subtotal decimal(18,4) NULL,
  subtotalsinimpuestos decimal(18,4) NULL, total decimal(18,4) NULL, totalconpropina decimal(18,4) NULL,
- totalimpuesto1 decimal(18,4) NULL, foliotempcheques bigint NULL, cargo decimal(18,4) NULL,
+ totalimpuesto1 decimal(18,4) NULL, foliotempcheques bigint NOT NULL DEFAULT 0, cargo decimal(18,4) NULL,
  totalconcargo decimal(18,4) NULL, totalconpropinacargo decimal(18,4) NULL,
  descuentoimporte decimal(18,4) NULL, efectivo decimal(18,4) NULL, tarjeta decimal(18,4) NULL,
  vales decimal(18,4) NULL, otros decimal(18,4) NULL, propina decimal(18,4) NULL,
@@ -214,17 +215,17 @@ CREATE TABLE cheques (folio bigint NOT NULL, seriefolio nvarchar(250) NULL, numc
  ncf nvarchar(40) NULL, numerocuenta nvarchar(80) NULL, codigo_unico_af nvarchar(80) NULL,
  estatushub int NULL, idfoliohub decimal(18,4) NULL, EnviadoRW bit NULL, usuarioapertura nvarchar(5) NULL,
  titulartarjetamonedero nvarchar(20) NULL, saldoanteriormonedero decimal(18,4) NULL,
- autorizacionfolio nvarchar(20) NULL, fechalimiteemision datetime NULL, totalimpuestod1 decimal(18,4) NULL,
- totalimpuestod2 decimal(18,4) NULL, totalimpuestod3 decimal(18,4) NULL, idmotivocancela nvarchar(5) NULL,
- sistema_envio int NULL, idformadepagoDescuento nvarchar(5) NULL,
- titulartarjetamonederodescuento nvarchar(20) NULL, c_iddispositivo int NULL,
- salerestaurantid nvarchar(50) NULL, timemarktoconfirmed datetime NULL, timemarktodelivery datetime NULL,
- timemarktodeliveryarrive datetime NULL, esalestatus int NULL, statusSR int NULL,
- paymentreference nvarchar(50) NULL, deliverycharge decimal(18,4) NULL, comandaimpresa bit NULL,
- surveycode nvarchar(8) NULL, intentoEnvioAF int NULL, foodorder int NULL,
- cashpaymentwith decimal(18,4) NULL, paymentmethod_id int NULL, TKC_Token nvarchar(250) NULL,
- TKC_Transaction nvarchar(250) NULL, TKC_Authorization nvarchar(250) NULL, TKC_Cupon nvarchar(250) NULL,
- TKC_ExpirationDate nvarchar(250) NULL, TKC_Recompensa decimal(18,4) NULL,
+ autorizacionfolio nvarchar(20) NULL, fechalimiteemision datetime NULL,
+ totalimpuestod1 decimal(18,4) NOT NULL DEFAULT 0, totalimpuestod2 decimal(18,4) NOT NULL DEFAULT 0,
+ totalimpuestod3 decimal(18,4) NOT NULL DEFAULT 0, idmotivocancela nvarchar(5) NULL, sistema_envio int NULL,
+ idformadepagoDescuento nvarchar(5) NULL, titulartarjetamonederodescuento nvarchar(20) NULL,
+ c_iddispositivo int NULL, salerestaurantid nvarchar(50) NULL, timemarktoconfirmed datetime NULL,
+ timemarktodelivery datetime NULL, timemarktodeliveryarrive datetime NULL, esalestatus int NULL,
+ statusSR int NULL, paymentreference nvarchar(50) NULL, deliverycharge decimal(18,4) NULL,
+ comandaimpresa bit NULL, surveycode nvarchar(8) NULL, intentoEnvioAF int NOT NULL DEFAULT 0,
+ foodorder int NULL, cashpaymentwith decimal(18,4) NULL, paymentmethod_id int NULL,
+ TKC_Token nvarchar(250) NULL, TKC_Transaction nvarchar(250) NULL, TKC_Authorization nvarchar(250) NULL,
+ TKC_Cupon nvarchar(250) NULL, TKC_ExpirationDate nvarchar(250) NULL, TKC_Recompensa decimal(18,4) NULL,
  campoadicional2 nvarchar(100) NULL, campoadicional3 nvarchar(100) NULL,
  estrateca_CardNumber nvarchar(250) NULL, estrateca_VoucherText nvarchar(250) NULL,
  campoadicional4 nvarchar(100) NULL, campoadicional5 nvarchar(100) NULL, sacoa_CardNumber nvarchar(250) NULL,
@@ -235,55 +236,65 @@ CREATE TABLE cheques (folio bigint NOT NULL, seriefolio nvarchar(250) NULL, numc
  totalconpropinacargodonativo decimal(18,4) NULL, orderreference nvarchar(250) NULL,
  appname nvarchar(250) NULL, paymentproviderid nvarchar(250) NULL, paymentprovider nvarchar(250) NULL,
  ChangeStatusSRX bit NULL, DateDownload datetime NULL, comandaimpresacancelada bit NULL,
- empaquetado datetime NULL, status_domicilio int NULL, asignacion datetime NULL, enviopagado bit NULL,
- diet_restrictions nvarchar(250) NULL)
+ empaquetado datetime NULL, status_domicilio int NOT NULL DEFAULT 0, asignacion datetime NULL,
+ enviopagado bit NOT NULL DEFAULT 0, diet_restrictions nvarchar(250) NULL)
 GO
-CREATE TABLE Tempcheqdet (foliodet bigint NOT NULL, movimiento decimal(18,4) NULL,
+CREATE TABLE Tempcheqdet (foliodet bigint NOT NULL, movimiento decimal(18,4) NOT NULL DEFAULT 0,
  comanda nvarchar(250) NULL, cantidad decimal(18,4) NULL, idproducto nvarchar(250) NULL,
- descuento decimal(18,4) NULL, precio decimal(18,4) NULL, impuesto1 decimal(18,4) NULL,
- impuesto2 decimal(18,4) NULL, impuesto3 decimal(18,4) NULL, preciosinimpuestos decimal(18,4) NULL,
- tiempo nvarchar(250) NULL, hora datetime NULL, modificador bit NULL, mitad decimal(18,4) NULL,
- comentario nvarchar(250) NULL, idestacion nvarchar(250) NULL, usuariodescuento nvarchar(250) NULL,
- comentariodescuento nvarchar(250) NULL, idtipodescuento nvarchar(250) NULL, horaproduccion datetime NULL,
- idproductocompuesto nvarchar(250) NULL, productocompuestoprincipal bit NULL,
- preciocatalogo decimal(18,4) NULL, marcar bit NULL, idmeseroproducto nvarchar(250) NULL,
- prioridadproduccion nvarchar(250) NULL, comanda_impresa bit NULL, idcortesia nvarchar(250) NULL,
- numerotarjeta nvarchar(250) NULL, estadomonitor decimal(18,4) NULL, llavemovto nvarchar(250) NULL,
+ descuento decimal(18,4) NOT NULL DEFAULT 0, precio decimal(18,4) NULL,
+ impuesto1 decimal(18,4) NOT NULL DEFAULT 0, impuesto2 decimal(18,4) NOT NULL DEFAULT 0,
+ impuesto3 decimal(18,4) NOT NULL DEFAULT 0, preciosinimpuestos decimal(18,4) NULL,
+ tiempo nvarchar(250) NULL, hora datetime NULL, modificador bit NOT NULL DEFAULT 0,
+ mitad decimal(18,4) NOT NULL DEFAULT 0, comentario nvarchar(250) NULL, idestacion nvarchar(250) NULL,
+ usuariodescuento nvarchar(250) NULL, comentariodescuento nvarchar(250) NULL,
+ idtipodescuento nvarchar(250) NULL, horaproduccion datetime NULL, idproductocompuesto nvarchar(250) NULL,
+ productocompuestoprincipal bit NOT NULL DEFAULT 0, preciocatalogo decimal(18,4) NULL,
+ marcar bit NOT NULL DEFAULT 0, idmeseroproducto nvarchar(250) NULL, prioridadproduccion nvarchar(250) NULL,
+ comanda_impresa bit NOT NULL DEFAULT 0, idcortesia nvarchar(250) NULL, numerotarjeta nvarchar(250) NULL,
+ estadomonitor decimal(18,4) NOT NULL DEFAULT 0, llavemovto nvarchar(250) NULL,
  horameserofinalizado datetime NULL, meserofinalizado nvarchar(250) NULL, folioproduccion smallint NULL,
- nivel decimal(18,4) NULL, sistema_envio int NULL, promovolumen bit NULL, iddispositivo int NULL,
- productsyncidsr int NULL, subtotalsrx decimal(18,4) NULL, totalsrx decimal(18,4) NULL,
- idlistaprecio int NULL, tipocambio decimal(18,4) NULL, idmovtobillar bigint NULL,
- impuestoimporte3 decimal(18,4) NULL, estrateca_DiscountCode nvarchar(250) NULL,
- estrateca_DiscountID nvarchar(250) NULL, estrateca_DiscountAmount decimal(18,4) NULL,
- saledetailid nvarchar(250) NULL, procesadosrx bit NULL)
+ nivel decimal(18,4) NOT NULL DEFAULT 0, sistema_envio int NOT NULL DEFAULT 0,
+ promovolumen bit NOT NULL DEFAULT 0, iddispositivo int NOT NULL DEFAULT 0,
+ productsyncidsr int NOT NULL DEFAULT 0, subtotalsrx decimal(18,4) NOT NULL DEFAULT 0,
+ totalsrx decimal(18,4) NOT NULL DEFAULT 0, idlistaprecio int NULL, tipocambio decimal(18,4) NULL,
+ idmovtobillar bigint NOT NULL DEFAULT 0, impuestoimporte3 decimal(18,4) NOT NULL DEFAULT 0,
+ estrateca_DiscountCode nvarchar(250) NULL, estrateca_DiscountID nvarchar(250) NULL,
+ estrateca_DiscountAmount decimal(18,4) NOT NULL DEFAULT 0, saledetailid nvarchar(250) NULL,
+ procesadosrx bit NOT NULL DEFAULT 0)
 GO
 -- closed checks' lines, read by the QR-menu paid-accounts upload
-CREATE TABLE cheqdet (foliodet bigint NOT NULL, movimiento decimal(18,4) NULL, comanda nvarchar(250) NULL,
- cantidad decimal(18,4) NULL, idproducto nvarchar(250) NULL, descuento decimal(18,4) NULL,
- precio decimal(18,4) NULL, impuesto1 decimal(18,4) NULL, impuesto2 decimal(18,4) NULL,
- impuesto3 decimal(18,4) NULL, preciosinimpuestos decimal(18,4) NULL, tiempo nvarchar(250) NULL,
- hora datetime NULL, modificador bit NULL, mitad decimal(18,4) NULL, comentario nvarchar(250) NULL,
- idestacion nvarchar(250) NULL, usuariodescuento nvarchar(250) NULL, comentariodescuento nvarchar(250) NULL,
+CREATE TABLE cheqdet (foliodet bigint NOT NULL, movimiento decimal(18,4) NOT NULL DEFAULT 0,
+ comanda nvarchar(250) NULL, cantidad decimal(18,4) NULL, idproducto nvarchar(250) NULL,
+ descuento decimal(18,4) NOT NULL DEFAULT 0, precio decimal(18,4) NULL,
+ impuesto1 decimal(18,4) NOT NULL DEFAULT 0, impuesto2 decimal(18,4) NOT NULL DEFAULT 0,
+ impuesto3 decimal(18,4) NOT NULL DEFAULT 0, preciosinimpuestos decimal(18,4) NULL,
+ tiempo nvarchar(250) NULL, hora datetime NULL, modificador bit NOT NULL DEFAULT 0,
+ mitad decimal(18,4) NOT NULL DEFAULT 0, comentario nvarchar(250) NULL, idestacion nvarchar(250) NULL,
+ usuariodescuento nvarchar(250) NULL, comentariodescuento nvarchar(250) NULL,
  idtipodescuento nvarchar(250) NULL, horaproduccion datetime NULL, idproductocompuesto nvarchar(250) NULL,
- productocompuestoprincipal bit NULL, preciocatalogo decimal(18,4) NULL, marcar bit NULL,
- idmeseroproducto nvarchar(250) NULL, prioridadproduccion nvarchar(250) NULL, comanda_impresa bit NULL,
- idcortesia nvarchar(250) NULL, numerotarjeta nvarchar(250) NULL, estadomonitor decimal(18,4) NULL,
- llavemovto nvarchar(250) NULL, horameserofinalizado datetime NULL, meserofinalizado nvarchar(250) NULL,
- folioproduccion smallint NULL, nivel decimal(18,4) NULL, sistema_envio int NULL, promovolumen bit NULL,
- iddispositivo int NULL, productsyncidsr int NULL, subtotalsrx decimal(18,4) NULL,
- totalsrx decimal(18,4) NULL, idlistaprecio int NULL, tipocambio decimal(18,4) NULL,
- idmovtobillar bigint NULL, impuestoimporte3 decimal(18,4) NULL, estrateca_DiscountCode nvarchar(250) NULL,
- estrateca_DiscountID nvarchar(250) NULL, estrateca_DiscountAmount decimal(18,4) NULL,
- saledetailid nvarchar(250) NULL, procesadosrx bit NULL)
+ productocompuestoprincipal bit NOT NULL DEFAULT 0, preciocatalogo decimal(18,4) NULL,
+ marcar bit NOT NULL DEFAULT 0, idmeseroproducto nvarchar(250) NULL, prioridadproduccion nvarchar(250) NULL,
+ comanda_impresa bit NOT NULL DEFAULT 0, idcortesia nvarchar(250) NULL, numerotarjeta nvarchar(250) NULL,
+ estadomonitor decimal(18,4) NOT NULL DEFAULT 0, llavemovto nvarchar(250) NULL,
+ horameserofinalizado datetime NULL, meserofinalizado nvarchar(250) NULL, folioproduccion smallint NULL,
+ nivel decimal(18,4) NOT NULL DEFAULT 0, sistema_envio int NOT NULL DEFAULT 0,
+ promovolumen bit NOT NULL DEFAULT 0, iddispositivo int NOT NULL DEFAULT 0,
+ productsyncidsr int NOT NULL DEFAULT 0, subtotalsrx decimal(18,4) NOT NULL DEFAULT 0,
+ totalsrx decimal(18,4) NOT NULL DEFAULT 0, idlistaprecio int NULL, tipocambio decimal(18,4) NULL,
+ idmovtobillar bigint NOT NULL DEFAULT 0, impuestoimporte3 decimal(18,4) NOT NULL DEFAULT 0,
+ estrateca_DiscountCode nvarchar(250) NULL, estrateca_DiscountID nvarchar(250) NULL,
+ estrateca_DiscountAmount decimal(18,4) NOT NULL DEFAULT 0, saledetailid nvarchar(250) NULL,
+ procesadosrx bit NOT NULL DEFAULT 0)
 GO
-CREATE TABLE TempcheqdetAuthSrx (foliodet bigint NOT NULL, movimiento decimal(18,4) NULL,
+CREATE TABLE TempcheqdetAuthSrx (foliodet bigint NOT NULL, movimiento decimal(18,4) NOT NULL DEFAULT 0,
  cantidad decimal(18,4) NULL, idproducto nvarchar(250) NULL, modificador bit NULL,
  comentario nvarchar(250) NULL, idproductocompuesto nvarchar(250) NULL, productocompuestoprincipal bit NULL,
  nivel decimal(18,4) NULL, saledetailid nvarchar(250) NULL)
 GO
 CREATE TABLE Tempchequespagos (folio bigint NOT NULL, idformadepago nvarchar(250) NULL,
- importe decimal(18,4) NULL, propina decimal(18,4) NULL, tipodecambio decimal(18,4) NULL,
- referencia nvarchar(250) NULL, sistema_envio int NULL)
+ importe decimal(18,4) NOT NULL DEFAULT 0, propina decimal(18,4) NOT NULL DEFAULT 0,
+ tipodecambio decimal(18,4) NOT NULL DEFAULT 0, referencia nvarchar(250) NULL,
+ sistema_envio int NOT NULL DEFAULT 0)
 GO
 CREATE TABLE Tempnumerostarjetas (foliocuenta bigint NOT NULL, idformadepago nvarchar(250) NULL,
  numerotarjeta nvarchar(250) NULL, importe decimal(18,4) NULL, usuarioautorizo nvarchar(250) NULL,
@@ -291,16 +302,16 @@ CREATE TABLE Tempnumerostarjetas (foliocuenta bigint NOT NULL, idformadepago nva
 GO
 CREATE TABLE Productosenproduccion (folio decimal(18,4) NOT NULL, idproducto nvarchar(250) NULL,
  idmonitor nvarchar(250) NULL, movimiento decimal(18,4) NULL, cantidad decimal(18,4) NULL,
- comentario nvarchar(250) NULL, tiempo nvarchar(250) NULL, hora datetime NULL, modificador bit NULL,
- estadomonitor decimal(18,4) NULL, idproductocompuesto nvarchar(250) NULL,
- productocompuestoprincipal bit NULL, minutospreparacion decimal(18,4) NULL,
- minutosalerta decimal(18,4) NULL, horaproduccion datetime NULL, cancelado bit NULL,
- prioridad nvarchar(250) NULL, enviadomonitor bit NULL)
+ comentario nvarchar(250) NULL, tiempo nvarchar(250) NULL, hora datetime NULL,
+ modificador bit NOT NULL DEFAULT 0, estadomonitor decimal(18,4) NULL,
+ idproductocompuesto nvarchar(250) NULL, productocompuestoprincipal bit NOT NULL DEFAULT 0,
+ minutospreparacion decimal(18,4) NULL, minutosalerta decimal(18,4) NULL, horaproduccion datetime NULL,
+ cancelado bit NULL, prioridad nvarchar(250) NULL, enviadomonitor bit NULL)
 GO
 CREATE TABLE bitacorasistema (seriefolio nvarchar(5) NULL, fecha datetime NULL,
  usuario nvarchar(10) NULL, evento nvarchar(100) NULL, valores nvarchar(250) NULL,
  estacion nvarchar(30) NULL, idempresa nvarchar(5) NULL, numcheque bigint NULL,
- usuariosolicita nvarchar(10) NULL, tipoalerta int NULL)
+ usuariosolicita nvarchar(10) NULL, tipoalerta int NOT NULL DEFAULT 0)
 GO
 CREATE TABLE Folios (serie nvarchar(3) NOT NULL, ultimofolio decimal(18,4) NULL,
  ultimaorden decimal(18,4) NULL, ultimofolionotadeconsumo decimal(18,4) NULL,
@@ -318,12 +329,13 @@ CREATE TABLE clientes (idcliente nvarchar(13) NOT NULL, nombre nvarchar(50) NULL
  telefono3 nvarchar(20) NULL, telefono4 nvarchar(20) NULL, telefono5 nvarchar(20) NULL,
  femextipocliente decimal(18,4) NULL, giro nvarchar(20) NULL, tipocredito decimal(18,4) NULL,
  idtipocliente nvarchar(8) NULL, idtipomenu nvarchar(8) NULL, fechaalta datetime NULL,
- retenerimpuesto bit NULL, tipocuenta decimal(18,4) NULL, tipoclientencf decimal(18,4) NULL,
- dinerid nvarchar(50) NULL, descuentoprimeraventacomedoremp decimal(18,4) NULL, idpais_SAT nvarchar(3) NULL,
- contemplarpropina bit NULL, oblig_tributarias nvarchar(10) NULL)
+ retenerimpuesto bit NOT NULL DEFAULT 0, tipocuenta decimal(18,4) NOT NULL DEFAULT 0,
+ tipoclientencf decimal(18,4) NULL, dinerid nvarchar(50) NULL,
+ descuentoprimeraventacomedoremp decimal(18,4) NOT NULL DEFAULT 0, idpais_SAT nvarchar(3) NULL,
+ contemplarpropina bit NOT NULL DEFAULT 0, oblig_tributarias nvarchar(10) NULL)
 GO
 CREATE TABLE colonias (idcolonia nvarchar(20) NOT NULL, descripcion nvarchar(50) NULL,
- idzona nvarchar(5) NULL, tipo decimal(18,4) NULL)
+ idzona nvarchar(5) NULL, tipo decimal(18,4) NOT NULL DEFAULT 0)
 GO
 CREATE TABLE direccionesdomicilio (dineraddressid nvarchar(50) NOT NULL, iddireccion nvarchar(13) NULL,
  idcliente nvarchar(13) NULL, idcolonia nvarchar(20) NULL, delegacion nvarchar(30) NULL,
@@ -332,37 +344,40 @@ CREATE TABLE direccionesdomicilio (dineraddressid nvarchar(50) NOT NULL, iddirec
  ciudad nvarchar(25) NULL, estado nvarchar(25) NULL, pais nvarchar(25) NULL, referencia nvarchar(255) NULL,
  latitude decimal(18,4) NULL, longitude decimal(18,4) NULL, district nvarchar(50) NULL)
 GO
-CREATE TABLE mesas (idmesa nvarchar(20) NOT NULL, estatus_ocupacion smallint NULL,
+CREATE TABLE mesas (idmesa nvarchar(20) NOT NULL, estatus_ocupacion smallint NOT NULL DEFAULT 0,
  idarearestaurant nvarchar(10) NULL)
 GO
 CREATE TABLE mesasasignadas (idmesaasignada int IDENTITY(1,1) NOT NULL PRIMARY KEY, idmesa nvarchar(20) NULL,
  folio bigint NULL, activo smallint NULL, idmesero nvarchar(250) NULL)
 GO
 CREATE TABLE Tipodescuento (idtipodescuento nvarchar(250) NOT NULL, desc_tipodescuento nvarchar(250) NULL,
- descuento decimal(18,4) NULL, Visible bit NULL)
+ descuento decimal(18,4) NOT NULL DEFAULT 0, Visible bit NOT NULL DEFAULT 0)
 GO
-CREATE TABLE PaymentMethodSRAPP (id int IDENTITY(1,1) NOT NULL PRIMARY KEY, PaymentMethodId int NULL,
- Name nvarchar(250) NULL, StatusPayment bit NULL, idformadepago nvarchar(250) NULL)
+CREATE TABLE PaymentMethodSRAPP (id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+ PaymentMethodId int NOT NULL DEFAULT 0, Name nvarchar(250) NULL, StatusPayment bit NOT NULL DEFAULT 0,
+ idformadepago nvarchar(250) NULL)
 GO
-CREATE TABLE Parametros2 (modificaent bit NOT NULL, foliocxc int NULL)
+CREATE TABLE Parametros2 (modificaent bit NOT NULL, foliocxc int NOT NULL DEFAULT 0)
 GO
-CREATE TABLE Cuentasporcobrar (folio int NOT NULL, foliocxc int NULL, fecha datetime NULL, idturno int NULL,
- idcliente nvarchar(250) NULL, importe decimal(18,4) NULL, foliocuenta nvarchar(250) NULL,
- nota nvarchar(250) NULL, cancelado bit NULL, usuariocancelo nvarchar(250) NULL, pagada bit NULL,
- idempresa nvarchar(250) NULL, propina decimal(18,4) NULL, idsecundario nvarchar(250) NULL)
+CREATE TABLE Cuentasporcobrar (folio int NOT NULL, foliocxc int NOT NULL DEFAULT 0, fecha datetime NULL,
+ idturno int NOT NULL DEFAULT 0, idcliente nvarchar(250) NULL, importe decimal(18,4) NULL,
+ foliocuenta nvarchar(250) NULL, nota nvarchar(250) NULL, cancelado bit NULL,
+ usuariocancelo nvarchar(250) NULL, pagada bit NULL, idempresa nvarchar(250) NULL,
+ propina decimal(18,4) NULL, idsecundario nvarchar(250) NULL)
 GO
 CREATE TABLE SyncronizationControl (SyncronizationControlId nvarchar(250) NOT NULL,
  AccountId nvarchar(250) NULL, CompanyId nvarchar(250) NULL, Email nvarchar(250) NULL)
 GO
-CREATE TABLE workspace_settings (id int NOT NULL, idapp int NULL, idarearestaurant nvarchar(250) NULL,
- descripcion nvarchar(250) NULL)
+CREATE TABLE workspace_settings (id int NOT NULL, idapp int NOT NULL DEFAULT 0,
+ idarearestaurant nvarchar(250) NULL, descripcion nvarchar(250) NULL)
 GO
-CREATE TABLE Workspace_Apps (idapp int NOT NULL, nombreapp nvarchar(250) NULL, status int NULL,
+CREATE TABLE Workspace_Apps (idapp int NOT NULL, nombreapp nvarchar(250) NULL, status int NOT NULL DEFAULT 0,
  ApplicationId uniqueidentifier NULL, ApplicationKey nvarchar(250) NULL)
 GO
 CREATE TABLE TaldaRiaControl (id bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
- WorkspaceId uniqueidentifier NULL, EntityType tinyint NULL, OperationType tinyint NULL, IsSync bit NULL,
- Attempts int NULL, CreateDate datetime NULL, SyncDate datetime NULL)
+ WorkspaceId uniqueidentifier NULL, EntityType tinyint NOT NULL DEFAULT 0,
+ OperationType tinyint NOT NULL DEFAULT 0, IsSync bit NOT NULL DEFAULT 0, Attempts int NOT NULL DEFAULT 0,
+ CreateDate datetime NULL, SyncDate datetime NULL)
 GO
 ALTER TABLE parametros3 ADD AuthorizedApp nvarchar(250) NULL, estacionsrx nvarchar(250) NULL,
  ventasOnline bit NULL, idformadepagosrx nvarchar(250) NULL, idpagoefectivosrx nvarchar(250) NULL
@@ -399,17 +414,17 @@ ALTER TABLE registro_licencias ADD licencia varchar(250) NULL, fecha_vencimiento
  tipolicencia int NULL
 GO
 CREATE TABLE areasrestaurant (idarearestaurant nvarchar(5) NULL, descripcion nvarchar(30) NULL,
- idtiposervicio decimal(18,4) NULL, WorkspaceId uniqueidentifier NULL)
+ idtiposervicio decimal(18,4) NOT NULL DEFAULT 0, WorkspaceId uniqueidentifier NULL)
 GO
 CREATE TABLE Workspace_platform_settings (idapp int NULL, platform nvarchar(50) NULL,
  idarearestaurant nvarchar(10) NULL, descripcion nvarchar(100) NULL)
 GO
 CREATE TABLE productosmonitores (idproducto nvarchar(250) NULL, idmonitor nvarchar(250) NULL,
- minutosalerta decimal(18,4) NULL, minutospreparacion decimal(18,4) NULL)
+ minutosalerta decimal(18,4) NOT NULL DEFAULT 0, minutospreparacion decimal(18,4) NOT NULL DEFAULT 0)
 GO
 CREATE TABLE tempcancela (foliocheque bigint NOT NULL, cantidad decimal(18,4) NULL, razon nvarchar(250) NULL,
- usuario nvarchar(250) NULL, fecha datetime NULL, saledetailid nvarchar(250) NULL, procesadosrx bit NULL,
- idproducto nvarchar(20) NULL)
+ usuario nvarchar(250) NULL, fecha datetime NULL, saledetailid nvarchar(250) NULL,
+ procesadosrx bit NOT NULL DEFAULT 0, idproducto nvarchar(20) NULL)
 GO
 CREATE TABLE WorkspaceControl (WorkspaceId uniqueidentifier NULL, idsoftrestaurant nvarchar(20) NULL,
  type nvarchar(50) NULL)
