@@ -7,14 +7,23 @@
 using System;
 using System.Collections.Concurrent;
 using System.Configuration;
+using System.Data.Entity;
 using System.Threading;
 using CadConexion;
+using ServiceSRAPP.Contexto;
 using ServiceSRAPP.Procesos;
 
 namespace ServiceSRAPP.Start
 {
     public static class Program
     {
+        // The restaurant database exists already, as ServiceSRAPP.dll.config's entityFramework section
+        // says; EF reads only the host's configuration, so the host turns the initializer off.
+        static Program()
+        {
+            Database.SetInitializer<ContextDB>(null);
+        }
+
         public static int Main(string[] args)
         {
             int interval = args.Length > 0 ? int.Parse(args[0]) : 60;
