@@ -118,7 +118,7 @@ CREATE TABLE Tempcheques (folio bigint IDENTITY(1,1) NOT NULL PRIMARY KEY, serie
  cierre datetime NULL, mesa nvarchar(250) NULL, nopersonas int NULL, idmesero nvarchar(250) NULL,
  pagado bit NULL, cancelado bit NULL, impreso bit NULL, impresiones int NULL, cambio decimal(18,4) NULL,
  descuento decimal(18,4) NULL, reabiertas int NULL, razoncancelado nvarchar(250) NULL,
- orden decimal(18,4) NULL, facturado bit NULL, idcliente nvarchar(250) NULL,
+ orden decimal(18,0) NULL, facturado bit NULL, idcliente nvarchar(250) NULL,
  idarearestaurant nvarchar(250) NULL, idempresa nvarchar(250) NULL, tipodeservicio int NULL,
  idturno bigint NULL, usuariocancelo nvarchar(250) NULL, comentariodescuento nvarchar(250) NULL,
  estacion nvarchar(250) NULL, cambiorepartidor decimal(18,4) NULL, usuariodescuento nvarchar(250) NULL,
@@ -177,13 +177,13 @@ CREATE TABLE Tempcheques (folio bigint IDENTITY(1,1) NOT NULL PRIMARY KEY, serie
  empaquetado datetime NULL, status_domicilio int NOT NULL DEFAULT 0, asignacion datetime NULL,
  enviopagado bit NOT NULL DEFAULT 0, diet_restrictions nvarchar(250) NULL)
 GO
-CREATE TABLE cheques (folio bigint NOT NULL, seriefolio nvarchar(250) NULL, numcheque decimal(18,4) NULL,
+CREATE TABLE cheques (folio bigint NOT NULL, seriefolio nvarchar(250) NULL, numcheque decimal(18,0) NULL,
  fecha datetime NULL, salidarepartidor datetime NULL, arriborepartidor datetime NULL, cierre datetime NULL,
  mesa nvarchar(255) NULL, nopersonas decimal(18,4) NULL, idmesero nvarchar(7) NULL, pagado bit NULL,
  cancelado bit NULL, impreso bit NULL, impresiones decimal(18,4) NULL, cambio decimal(18,4) NULL,
  descuento decimal(18,4) NULL, reabiertas decimal(18,4) NULL, razoncancelado nvarchar(255) NULL,
- orden decimal(18,4) NULL, facturado bit NULL, idcliente nvarchar(13) NULL,
- idarearestaurant nvarchar(5) NULL, idempresa nvarchar(5) NULL, tipodeservicio decimal(18,4) NULL,
+ orden decimal(18,0) NULL, facturado bit NULL, idcliente nvarchar(13) NULL,
+ idarearestaurant nvarchar(5) NULL, idempresa nvarchar(5) NULL, tipodeservicio decimal(18,0) NULL,
  idturno decimal(18,4) NULL, usuariocancelo nvarchar(7) NULL, comentariodescuento nvarchar(255) NULL,
  estacion nvarchar(30) NULL, cambiorepartidor decimal(18,4) NULL, usuariodescuento nvarchar(7) NULL,
  fechacancelado datetime NULL, idtipodescuento nvarchar(5) NULL, numerotarjeta nvarchar(20) NULL,
@@ -239,21 +239,21 @@ CREATE TABLE cheques (folio bigint NOT NULL, seriefolio nvarchar(250) NULL, numc
  empaquetado datetime NULL, status_domicilio int NOT NULL DEFAULT 0, asignacion datetime NULL,
  enviopagado bit NOT NULL DEFAULT 0, diet_restrictions nvarchar(250) NULL)
 GO
-CREATE TABLE Tempcheqdet (foliodet bigint NOT NULL, movimiento decimal(18,4) NOT NULL DEFAULT 0,
+CREATE TABLE Tempcheqdet (foliodet bigint NOT NULL, movimiento decimal(18,0) NOT NULL DEFAULT 0,
  comanda nvarchar(250) NULL, cantidad decimal(18,4) NULL, idproducto nvarchar(250) NULL,
  descuento decimal(18,4) NOT NULL DEFAULT 0, precio decimal(18,4) NULL,
  impuesto1 decimal(18,4) NOT NULL DEFAULT 0, impuesto2 decimal(18,4) NOT NULL DEFAULT 0,
  impuesto3 decimal(18,4) NOT NULL DEFAULT 0, preciosinimpuestos decimal(18,4) NULL,
  tiempo nvarchar(250) NULL, hora datetime NULL, modificador bit NOT NULL DEFAULT 0,
- mitad decimal(18,4) NOT NULL DEFAULT 0, comentario nvarchar(250) NULL, idestacion nvarchar(250) NULL,
+ mitad decimal(18,0) NOT NULL DEFAULT 0, comentario nvarchar(250) NULL, idestacion nvarchar(250) NULL,
  usuariodescuento nvarchar(250) NULL, comentariodescuento nvarchar(250) NULL,
  idtipodescuento nvarchar(250) NULL, horaproduccion datetime NULL, idproductocompuesto nvarchar(250) NULL,
  productocompuestoprincipal bit NOT NULL DEFAULT 0, preciocatalogo decimal(18,4) NULL,
  marcar bit NOT NULL DEFAULT 0, idmeseroproducto nvarchar(250) NULL, prioridadproduccion nvarchar(250) NULL,
  comanda_impresa bit NOT NULL DEFAULT 0, idcortesia nvarchar(250) NULL, numerotarjeta nvarchar(250) NULL,
- estadomonitor decimal(18,4) NOT NULL DEFAULT 0, llavemovto nvarchar(250) NULL,
+ estadomonitor decimal(18,0) NOT NULL DEFAULT 0, llavemovto nvarchar(250) NULL,
  horameserofinalizado datetime NULL, meserofinalizado nvarchar(250) NULL, folioproduccion smallint NULL,
- nivel decimal(18,4) NOT NULL DEFAULT 0, sistema_envio int NOT NULL DEFAULT 0,
+ nivel decimal(18,0) NOT NULL DEFAULT 0, sistema_envio int NOT NULL DEFAULT 0,
  promovolumen bit NOT NULL DEFAULT 0, iddispositivo int NOT NULL DEFAULT 0,
  productsyncidsr int NOT NULL DEFAULT 0, subtotalsrx decimal(18,4) NOT NULL DEFAULT 0,
  totalsrx decimal(18,4) NOT NULL DEFAULT 0, idlistaprecio int NULL, tipocambio decimal(18,4) NULL,
@@ -263,21 +263,21 @@ CREATE TABLE Tempcheqdet (foliodet bigint NOT NULL, movimiento decimal(18,4) NOT
  procesadosrx bit NOT NULL DEFAULT 0)
 GO
 -- closed checks' lines, read by the QR-menu paid-accounts upload
-CREATE TABLE cheqdet (foliodet bigint NOT NULL, movimiento decimal(18,4) NOT NULL DEFAULT 0,
+CREATE TABLE cheqdet (foliodet bigint NOT NULL, movimiento decimal(18,0) NOT NULL DEFAULT 0,
  comanda nvarchar(250) NULL, cantidad decimal(18,4) NULL, idproducto nvarchar(250) NULL,
  descuento decimal(18,4) NOT NULL DEFAULT 0, precio decimal(18,4) NULL,
  impuesto1 decimal(18,4) NOT NULL DEFAULT 0, impuesto2 decimal(18,4) NOT NULL DEFAULT 0,
  impuesto3 decimal(18,4) NOT NULL DEFAULT 0, preciosinimpuestos decimal(18,4) NULL,
  tiempo nvarchar(250) NULL, hora datetime NULL, modificador bit NOT NULL DEFAULT 0,
- mitad decimal(18,4) NOT NULL DEFAULT 0, comentario nvarchar(250) NULL, idestacion nvarchar(250) NULL,
+ mitad decimal(18,0) NOT NULL DEFAULT 0, comentario nvarchar(250) NULL, idestacion nvarchar(250) NULL,
  usuariodescuento nvarchar(250) NULL, comentariodescuento nvarchar(250) NULL,
  idtipodescuento nvarchar(250) NULL, horaproduccion datetime NULL, idproductocompuesto nvarchar(250) NULL,
  productocompuestoprincipal bit NOT NULL DEFAULT 0, preciocatalogo decimal(18,4) NULL,
  marcar bit NOT NULL DEFAULT 0, idmeseroproducto nvarchar(250) NULL, prioridadproduccion nvarchar(250) NULL,
  comanda_impresa bit NOT NULL DEFAULT 0, idcortesia nvarchar(250) NULL, numerotarjeta nvarchar(250) NULL,
- estadomonitor decimal(18,4) NOT NULL DEFAULT 0, llavemovto nvarchar(250) NULL,
+ estadomonitor decimal(18,0) NOT NULL DEFAULT 0, llavemovto nvarchar(250) NULL,
  horameserofinalizado datetime NULL, meserofinalizado nvarchar(250) NULL, folioproduccion smallint NULL,
- nivel decimal(18,4) NOT NULL DEFAULT 0, sistema_envio int NOT NULL DEFAULT 0,
+ nivel decimal(18,0) NOT NULL DEFAULT 0, sistema_envio int NOT NULL DEFAULT 0,
  promovolumen bit NOT NULL DEFAULT 0, iddispositivo int NOT NULL DEFAULT 0,
  productsyncidsr int NOT NULL DEFAULT 0, subtotalsrx decimal(18,4) NOT NULL DEFAULT 0,
  totalsrx decimal(18,4) NOT NULL DEFAULT 0, idlistaprecio int NULL, tipocambio decimal(18,4) NULL,
@@ -286,10 +286,10 @@ CREATE TABLE cheqdet (foliodet bigint NOT NULL, movimiento decimal(18,4) NOT NUL
  estrateca_DiscountAmount decimal(18,4) NOT NULL DEFAULT 0, saledetailid nvarchar(250) NULL,
  procesadosrx bit NOT NULL DEFAULT 0)
 GO
-CREATE TABLE TempcheqdetAuthSrx (foliodet bigint NOT NULL, movimiento decimal(18,4) NOT NULL DEFAULT 0,
+CREATE TABLE TempcheqdetAuthSrx (foliodet bigint NOT NULL, movimiento decimal(18,0) NOT NULL DEFAULT 0,
  cantidad decimal(18,4) NULL, idproducto nvarchar(250) NULL, modificador bit NULL,
  comentario nvarchar(250) NULL, idproductocompuesto nvarchar(250) NULL, productocompuestoprincipal bit NULL,
- nivel decimal(18,4) NULL, saledetailid nvarchar(250) NULL)
+ nivel decimal(18,0) NULL, saledetailid nvarchar(250) NULL)
 GO
 CREATE TABLE Tempchequespagos (folio bigint NOT NULL, idformadepago nvarchar(250) NULL,
  importe decimal(18,4) NOT NULL DEFAULT 0, propina decimal(18,4) NOT NULL DEFAULT 0,
@@ -300,10 +300,10 @@ CREATE TABLE Tempnumerostarjetas (foliocuenta bigint NOT NULL, idformadepago nva
  numerotarjeta nvarchar(250) NULL, importe decimal(18,4) NULL, usuarioautorizo nvarchar(250) NULL,
  titulartarjetamonedero nvarchar(250) NULL, saldoanteriormonedero decimal(18,4) NULL, sistema int NULL)
 GO
-CREATE TABLE Productosenproduccion (folio decimal(18,4) NOT NULL, idproducto nvarchar(250) NULL,
- idmonitor nvarchar(250) NULL, movimiento decimal(18,4) NULL, cantidad decimal(18,4) NULL,
+CREATE TABLE Productosenproduccion (folio decimal(18,0) NOT NULL, idproducto nvarchar(250) NULL,
+ idmonitor nvarchar(250) NULL, movimiento decimal(18,0) NULL, cantidad decimal(18,4) NULL,
  comentario nvarchar(250) NULL, tiempo nvarchar(250) NULL, hora datetime NULL,
- modificador bit NOT NULL DEFAULT 0, estadomonitor decimal(18,4) NULL,
+ modificador bit NOT NULL DEFAULT 0, estadomonitor decimal(18,0) NULL,
  idproductocompuesto nvarchar(250) NULL, productocompuestoprincipal bit NOT NULL DEFAULT 0,
  minutospreparacion decimal(18,4) NULL, minutosalerta decimal(18,4) NULL, horaproduccion datetime NULL,
  cancelado bit NULL, prioridad nvarchar(250) NULL, enviadomonitor bit NULL)
@@ -313,9 +313,9 @@ CREATE TABLE bitacorasistema (seriefolio nvarchar(5) NULL, fecha datetime NULL,
  estacion nvarchar(30) NULL, idempresa nvarchar(5) NULL, numcheque bigint NULL,
  usuariosolicita nvarchar(10) NULL, tipoalerta int NOT NULL DEFAULT 0)
 GO
-CREATE TABLE Folios (serie nvarchar(3) NOT NULL, ultimofolio decimal(18,4) NULL,
- ultimaorden decimal(18,4) NULL, ultimofolionotadeconsumo decimal(18,4) NULL,
- ultimofolioproduccion decimal(18,4) NULL, autorizacion nvarchar(20) NULL, fechalimite datetime NULL,
+CREATE TABLE Folios (serie nvarchar(3) NOT NULL, ultimofolio decimal(18,0) NULL,
+ ultimaorden decimal(18,0) NULL, ultimofolionotadeconsumo decimal(18,0) NULL,
+ ultimofolioproduccion decimal(18,0) NULL, autorizacion nvarchar(20) NULL, fechalimite datetime NULL,
  rangoautinicio decimal(18,4) NULL, rangoautfin decimal(18,4) NULL, sincronizar_autofactura bit NULL)
 GO
 CREATE TABLE clientes (idcliente nvarchar(13) NOT NULL, nombre nvarchar(50) NULL,
@@ -335,7 +335,7 @@ CREATE TABLE clientes (idcliente nvarchar(13) NOT NULL, nombre nvarchar(50) NULL
  contemplarpropina bit NOT NULL DEFAULT 0, oblig_tributarias nvarchar(10) NULL)
 GO
 CREATE TABLE colonias (idcolonia nvarchar(20) NOT NULL, descripcion nvarchar(50) NULL,
- idzona nvarchar(5) NULL, tipo decimal(18,4) NOT NULL DEFAULT 0)
+ idzona nvarchar(5) NULL, tipo decimal(18,0) NOT NULL DEFAULT 0)
 GO
 CREATE TABLE direccionesdomicilio (dineraddressid nvarchar(50) NOT NULL, iddireccion nvarchar(13) NULL,
  idcliente nvarchar(13) NULL, idcolonia nvarchar(20) NULL, delegacion nvarchar(30) NULL,
@@ -385,15 +385,15 @@ GO
 ALTER TABLE formasdepago ADD subtipo tinyint NULL, tipodecambio decimal(18,4) NULL
 GO
 ALTER TABLE cuentas ADD clavemesero nvarchar(7) NULL, numeropersonas decimal(18,4) NULL,
- clavearea nvarchar(5) NULL, imprimir bit NULL, tiposervicio decimal(18,4) NULL,
+ clavearea nvarchar(5) NULL, imprimir bit NULL, tiposervicio decimal(18,0) NULL,
  foliocuenta decimal(18,4) NULL, idmesa nvarchar(20) NULL
 GO
 ALTER TABLE detallescuentas ADD clavemesa nvarchar(255) NULL, clave nvarchar(15) NULL,
  descripcion nvarchar(60) NULL, precio decimal(18,4) NULL, cantidad decimal(18,4) NULL,
  comentario nvarchar(255) NULL, tiempo nvarchar(50) NULL, modificador bit NULL, estacion nvarchar(30) NULL,
- mitad decimal(18,4) NULL, tiposerviciodet bigint NULL, descuento decimal(18,4) NULL,
- movimiento decimal(18,4) NULL, idproductocompuesto nvarchar(15) NULL, productocompuestoprincipal bit NULL,
- nivel decimal(18,4) NULL, idcomanda int NULL, comanda nvarchar(50) NULL, sistema_envio int NULL
+ mitad decimal(18,0) NULL, tiposerviciodet bigint NULL, descuento decimal(18,4) NULL,
+ movimiento decimal(18,0) NULL, idproductocompuesto nvarchar(15) NULL, productocompuestoprincipal bit NULL,
+ nivel decimal(18,0) NULL, idcomanda int NULL, comanda nvarchar(50) NULL, sistema_envio int NULL
 GO
 ALTER TABLE turnos ADD idturnointerno bigint NULL
 GO
@@ -414,7 +414,7 @@ ALTER TABLE registro_licencias ADD licencia varchar(250) NULL, fecha_vencimiento
  tipolicencia int NULL
 GO
 CREATE TABLE areasrestaurant (idarearestaurant nvarchar(5) NULL, descripcion nvarchar(30) NULL,
- idtiposervicio decimal(18,4) NOT NULL DEFAULT 0, WorkspaceId uniqueidentifier NULL)
+ idtiposervicio decimal(18,0) NOT NULL DEFAULT 0, WorkspaceId uniqueidentifier NULL)
 GO
 CREATE TABLE Workspace_platform_settings (idapp int NULL, platform nvarchar(50) NULL,
  idarearestaurant nvarchar(10) NULL, descripcion nvarchar(100) NULL)
