@@ -89,7 +89,11 @@ namespace OrderingPlatform
                 string[] path = context.Request.Url.AbsolutePath.Trim('/').Split('/');
                 lock (sync)
                 {
-                    reply = Answer(context.Request.HttpMethod, path, body, context.Request.QueryString["apps"]);
+                    // The AES payload travels as raw Base64 in the query: '+' stays '+'.
+                    string query = context.Request.Url.Query;
+                    int at = query.IndexOf("apps=", StringComparison.Ordinal);
+                    string apps = at < 0 ? null : Uri.UnescapeDataString(query.Substring(at + 5).Split('&')[0]);
+                    reply = Answer(context.Request.HttpMethod, path, body, apps);
                 }
                 if (reply == null) { status = 404; reply = Result(null, 3, "No existe " + context.Request.Url.AbsolutePath); }
             }
