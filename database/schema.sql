@@ -380,22 +380,25 @@ CREATE TABLE TaldaRiaControl (id bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
  CreateDate datetime NULL, SyncDate datetime NULL)
 GO
 ALTER TABLE parametros3 ADD AuthorizedApp nvarchar(250) NULL, estacionsrx nvarchar(250) NULL,
- ventasOnline bit NULL, idformadepagosrx nvarchar(250) NULL, idpagoefectivosrx nvarchar(250) NULL
+ ventasOnline bit NOT NULL DEFAULT 0, idformadepagosrx nvarchar(250) NULL,
+ idpagoefectivosrx nvarchar(250) NULL
 GO
-ALTER TABLE formasdepago ADD subtipo tinyint NULL, tipodecambio decimal(18,4) NULL
+ALTER TABLE formasdepago ADD subtipo tinyint NOT NULL DEFAULT 0, tipodecambio decimal(18,4) NOT NULL DEFAULT 0
 GO
 ALTER TABLE cuentas ADD clavemesero nvarchar(7) NULL, numeropersonas decimal(18,4) NULL,
- clavearea nvarchar(5) NULL, imprimir bit NULL, tiposervicio decimal(18,0) NULL,
- foliocuenta decimal(18,4) NULL, idmesa nvarchar(20) NULL
+ clavearea nvarchar(5) NULL, imprimir bit NOT NULL DEFAULT 0, tiposervicio decimal(18,0) NOT NULL DEFAULT 0,
+ foliocuenta decimal(18,4) NOT NULL DEFAULT 0, idmesa nvarchar(20) NULL
 GO
 ALTER TABLE detallescuentas ADD clavemesa nvarchar(255) NULL, clave nvarchar(15) NULL,
  descripcion nvarchar(60) NULL, precio decimal(18,4) NULL, cantidad decimal(18,4) NULL,
- comentario nvarchar(255) NULL, tiempo nvarchar(50) NULL, modificador bit NULL, estacion nvarchar(30) NULL,
- mitad decimal(18,0) NULL, tiposerviciodet bigint NULL, descuento decimal(18,4) NULL,
- movimiento decimal(18,0) NULL, idproductocompuesto nvarchar(15) NULL, productocompuestoprincipal bit NULL,
- nivel decimal(18,0) NULL, idcomanda int NULL, comanda nvarchar(50) NULL, sistema_envio int NULL
+ comentario nvarchar(255) NULL, tiempo nvarchar(50) NULL, modificador bit NOT NULL DEFAULT 0,
+ estacion nvarchar(30) NULL, mitad decimal(18,0) NOT NULL DEFAULT 0,
+ tiposerviciodet bigint NOT NULL DEFAULT 0, descuento decimal(18,4) NULL,
+ movimiento decimal(18,0) NOT NULL DEFAULT 0, idproductocompuesto nvarchar(15) NULL,
+ productocompuestoprincipal bit NOT NULL DEFAULT 0, nivel decimal(18,0) NOT NULL DEFAULT 0,
+ idcomanda int NOT NULL DEFAULT 0, comanda nvarchar(50) NULL, sistema_envio int NOT NULL DEFAULT 0
 GO
-ALTER TABLE turnos ADD idturnointerno bigint NULL
+ALTER TABLE turnos ADD idturnointerno bigint NOT NULL DEFAULT 0
 GO
 -- Tables its raw SQL and its settings' SQL read
 ALTER TABLE empresas ADD razonsocial nvarchar(255) NULL, direccion nvarchar(80) NULL,
