@@ -110,7 +110,99 @@ CREATE TABLE ConexionKiosko (IdConexion uniqueidentifier NOT NULL PRIMARY KEY, P
  LunesInicio nvarchar(255) NULL, LunesFin nvarchar(255) NULL, MartesInicio nvarchar(255) NULL, MartesFin nvarchar(255) NULL, MiercolesInicio nvarchar(255) NULL, MiercolesFin nvarchar(255) NULL, JuevesInicio nvarchar(255) NULL, JuevesFin nvarchar(255) NULL,
  ViernesInicio nvarchar(255) NULL, ViernesFin nvarchar(255) NULL, SabadoInicio nvarchar(255) NULL, SabadoFin nvarchar(255) NULL, DomingoInicio nvarchar(255) NULL, DomingoFin nvarchar(255) NULL)
 GO
-
+-- 006 licences and configuration
+-- Device licences (ApiLicencia), verification (ApiM), device configuration (ApiW). Columns that other
+-- 006 blocks may also add to a shared table stand one ALTER a batch, so a duplicate fails alone.
+ALTER TABLE registro_licencias ADD tipolicencia decimal(10,2) NULL, licencia varchar(100) NULL
+GO
+CREATE TABLE log_registro_dispositivos (id_dispositivo varchar(250) NULL, numerocontrol varchar(250) NULL, fecha datetime NULL, vigencia_old varchar(500) NULL, vigencia_new varchar(500) NULL)
+GO
+CREATE TABLE DeviceLicenseStore (LicenseId uniqueidentifier NOT NULL, StartDate varchar(500) NULL, EndDate varchar(500) NULL, LicenseCode uniqueidentifier NULL, Application uniqueidentifier NULL, CompanyId uniqueidentifier NULL, ExpirationLicenseDate varchar(500) NULL, Days int NULL, FolioRegistro int NULL)
+GO
+ALTER TABLE parametros3 ADD companyid varchar(50) NULL
+GO
+ALTER TABLE parametros3 ADD workspace_user varchar(250) NULL
+GO
+ALTER TABLE parametros3 ADD service_palace bit NULL
+GO
+ALTER TABLE parametros3 ADD srpago bit NULL
+GO
+ALTER TABLE parametros3 ADD emailsrpago varchar(100) NULL
+GO
+ALTER TABLE parametros3 ADD idformadepagosrpago varchar(10) NULL
+GO
+ALTER TABLE parametros3 ADD dev_brazalete_solicitahuesped bit NULL
+GO
+ALTER TABLE parametros3 ADD master_account varchar(50) NULL
+GO
+ALTER TABLE parametros3 ADD dev_brazalete bit NULL
+GO
+ALTER TABLE estaciones ADD rev varchar(10) NULL
+GO
+CREATE TABLE mp_propiedades (idpropiedad bigint NOT NULL, descripcion nvarchar(100) NULL, status bit NULL, predeterminado bit NULL)
+GO
+CREATE TABLE configuracion (reabrir bit NULL, descuentos bit NULL, incluirpropina bit NULL, reimprimir bit NULL, comanderoimprimir bit NULL, comanderopagar bit NULL, pagarsinimprimir bit NULL, porcentajepropina decimal(10,2) NULL, comanderoverventa bit NULL, cambiovales bit NULL, forzarmotivocancela bit NULL, simbolomoneda varchar(5) NULL, usarcomandas bit NULL, solicitarcomanda bit NULL, seguridadprecioabierto bit NULL, juntarmesas bit NULL, seguridaddividircuentas bit NULL, cambiodemesa bit NULL, autorizacioncambiarmesero bit NULL, mitadesusarpreciomasalto bit NULL, nombrepropina varchar(30) NULL, vercambiomonex bit NULL, vercambioclavemonex varchar(10) NULL, solicitarnotadeconsumo bit NULL, autocapturarformadepago bit NULL, autocapturaridformadepago varchar(10) NULL, comanderopuedevermesas bit NULL, nocantidaddecimalventa bit NULL, MonedaNacional varchar(10) NULL, fondofijocaja money NULL)
+GO
+ALTER TABLE parametros ADD reimpresionemaximas int NULL
+GO
+ALTER TABLE parametros ADD cencelacionprodmax int NULL
+GO
+ALTER TABLE parametros ADD reaperturactamax int NULL
+GO
+ALTER TABLE parametros ADD descuentomax decimal(10,2) NULL
+GO
+ALTER TABLE parametros ADD descuentoprodmax decimal(10,2) NULL
+GO
+ALTER TABLE parametros ADD juntarmesasmismomesero bit NULL
+GO
+CREATE TABLE parametros2 (autorizacioncancelarproductos bit NULL, abrircuentamapamesas bit NULL, tipomanejoturno int NULL)
+GO
+CREATE TABLE app_settings (app_id int NOT NULL, field varchar(100) NOT NULL, field_value varchar(500) NULL)
+GO
+CREATE TABLE MercadoPagoSettings (idempresa varchar(20) NULL, UseMercadoPagoQRKiosco bit NULL, UseMercadoPagoQRComandero bit NULL, MercadoPagoStoreId varchar(50) NULL, DefaultSRPaymentMethod varchar(10) NULL)
+GO
+ALTER TABLE ConfiguracionKiosco ADD UsarComerAqui bit NULL, UsarParaLlevar bit NULL, UsarNumeroMesa bit NULL, UsarPagarEnCaja bit NULL, UsarPagarAqui bit NULL, SegundosTransicionInicio int NULL, SegundosTransicionPromocional int NULL, TipoFondoPantalla int NULL, ColorFondo varchar(10) NULL, ColorTexto varchar(10) NULL, DesglosarProductosTicketPagarCaja bit NULL, UsarNumeroOrden bit NULL, TipoTecladoNumeroMesa int NULL, TipoTecladoNumeroOrden int NULL, idempresa varchar(20) NULL, UsarFoodCourt bit NULL, FoodCourtTipoFondoPantalla int NULL, FoodCourtColorFondo varchar(10) NULL, FoodCourtColorTexto varchar(10) NULL
+GO
+CREATE TABLE ImagenesKiosco (AccionImagen int NULL, PriorityOrder int NULL, AccionIdRelacionado varchar(50) NULL, TipoImagen int NULL, TipoVisibilidad int NULL, AplicaLunes bit NULL, AplicaMartes bit NULL, AplicaMiercoles bit NULL, AplicaJueves bit NULL, AplicaViernes bit NULL, AplicaSabado bit NULL, AplicaDomingo bit NULL, LunesInicio varchar(5) NULL, LunesFin varchar(5) NULL, MartesInicio varchar(5) NULL, MartesFin varchar(5) NULL, MiercolesInicio varchar(5) NULL, MiercolesFin varchar(5) NULL, JuevesInicio varchar(5) NULL, JuevesFin varchar(5) NULL, ViernesInicio varchar(5) NULL, ViernesFin varchar(5) NULL, SabadoInicio varchar(5) NULL, SabadoFin varchar(5) NULL, DomingoInicio varchar(5) NULL, DomingoFin varchar(5) NULL)
+GO
+CREATE TABLE ConexionKiosko (IdConexion uniqueidentifier NOT NULL, PriorityOrder int NULL, Nombre nvarchar(50) NULL, Servidor varchar(100) NULL, Puerto varchar(10) NULL, AplicaLunes bit NULL, AplicaMartes bit NULL, AplicaMiercoles bit NULL, AplicaJueves bit NULL, AplicaViernes bit NULL, AplicaSabado bit NULL, AplicaDomingo bit NULL, LunesInicio varchar(5) NULL, LunesFin varchar(5) NULL, MartesInicio varchar(5) NULL, MartesFin varchar(5) NULL, MiercolesInicio varchar(5) NULL, MiercolesFin varchar(5) NULL, JuevesInicio varchar(5) NULL, JuevesFin varchar(5) NULL, ViernesInicio varchar(5) NULL, ViernesFin varchar(5) NULL, SabadoInicio varchar(5) NULL, SabadoFin varchar(5) NULL, DomingoInicio varchar(5) NULL, DomingoFin varchar(5) NULL)
+GO
+CREATE TABLE formasdepago (idformadepago varchar(10) NOT NULL, descripcion nvarchar(50) NULL, prioridadboton decimal(5,0) NULL, visible bit NULL, visible_kiosco bit NULL)
+GO
+ALTER TABLE turnos ADD idturnointerno bigint NULL
+GO
+ALTER TABLE turnos ADD fondo money NULL
+GO
+ALTER TABLE turnos ADD cajero varchar(10) NULL
+GO
+ALTER TABLE turnos ADD efectivo money NULL
+GO
+ALTER TABLE turnos ADD tarjeta money NULL
+GO
+ALTER TABLE turnos ADD vales money NULL
+GO
+ALTER TABLE turnos ADD credito money NULL
+GO
+ALTER TABLE turnos ADD procesadoweb bit NULL
+GO
+ALTER TABLE turnos ADD enviadoacentral bit NULL
+GO
+ALTER TABLE turnos ADD fechaenviado datetime NULL
+GO
+ALTER TABLE turnos ADD usuarioenvio varchar(10) NULL
+GO
+ALTER TABLE turnos ADD offline bit NULL
+GO
+ALTER TABLE turnos ADD enviadoaf bit NULL
+GO
+ALTER TABLE turnos ADD corte_enviado bit NULL
+GO
+ALTER TABLE turnos ADD eliminartemporalesencierre bit NULL
+GO
+ALTER TABLE turnos ADD idmesero varchar(10) NULL
+GO
+ALTER TABLE cuentas ADD idturno bigint NULL
+GO
 -- 012 ServiceSRAPP (online-orders sync; 001 SRLicense reads registro_licencias, empresas, parametros3, SyncronizationControl)
 -- Tables of its EF model (Contexto/ContextDB.cs): every mapped column, since it reads them with select *
 CREATE TABLE Tempcheques (folio bigint IDENTITY(1,1) NOT NULL PRIMARY KEY, seriefolio nvarchar(250) NULL,
@@ -357,7 +449,9 @@ CREATE TABLE PaymentMethodSRAPP (id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
  PaymentMethodId int NOT NULL DEFAULT 0, Name nvarchar(250) NULL, StatusPayment bit NOT NULL DEFAULT 0,
  idformadepago nvarchar(250) NULL)
 GO
-CREATE TABLE Parametros2 (modificaent bit NOT NULL, foliocxc int NOT NULL DEFAULT 0)
+ALTER TABLE Parametros2 ADD modificaent bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE Parametros2 ADD foliocxc int NOT NULL DEFAULT 0
 GO
 CREATE TABLE Cuentasporcobrar (folio int NOT NULL, foliocxc int NOT NULL DEFAULT 0, fecha datetime NULL,
  idturno int NOT NULL DEFAULT 0, idcliente nvarchar(250) NULL, importe decimal(18,4) NULL,
@@ -379,42 +473,119 @@ CREATE TABLE TaldaRiaControl (id bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
  OperationType tinyint NOT NULL DEFAULT 0, IsSync bit NOT NULL DEFAULT 0, Attempts int NOT NULL DEFAULT 0,
  CreateDate datetime NULL, SyncDate datetime NULL)
 GO
-ALTER TABLE parametros3 ADD AuthorizedApp nvarchar(250) NULL, estacionsrx nvarchar(250) NULL,
- ventasOnline bit NOT NULL DEFAULT 0, idformadepagosrx nvarchar(250) NULL,
- idpagoefectivosrx nvarchar(250) NULL
+ALTER TABLE parametros3 ADD AuthorizedApp nvarchar(250) NULL
 GO
-ALTER TABLE formasdepago ADD subtipo tinyint NOT NULL DEFAULT 0, tipodecambio decimal(18,4) NOT NULL DEFAULT 0
+ALTER TABLE parametros3 ADD estacionsrx nvarchar(250) NULL
 GO
-ALTER TABLE cuentas ADD clavemesero nvarchar(7) NULL, numeropersonas decimal(18,4) NULL,
- clavearea nvarchar(5) NULL, imprimir bit NOT NULL DEFAULT 0, tiposervicio decimal(18,0) NOT NULL DEFAULT 0,
- foliocuenta decimal(18,4) NOT NULL DEFAULT 0, idmesa nvarchar(20) NULL
+ALTER TABLE parametros3 ADD ventasOnline bit NOT NULL DEFAULT 0
 GO
-ALTER TABLE detallescuentas ADD clavemesa nvarchar(255) NULL, clave nvarchar(15) NULL,
- descripcion nvarchar(60) NULL, precio decimal(18,4) NULL, cantidad decimal(18,4) NULL,
- comentario nvarchar(255) NULL, tiempo nvarchar(50) NULL, modificador bit NOT NULL DEFAULT 0,
- estacion nvarchar(30) NULL, mitad decimal(18,0) NOT NULL DEFAULT 0,
- tiposerviciodet bigint NOT NULL DEFAULT 0, descuento decimal(18,4) NULL,
- movimiento decimal(18,0) NOT NULL DEFAULT 0, idproductocompuesto nvarchar(15) NULL,
- productocompuestoprincipal bit NOT NULL DEFAULT 0, nivel decimal(18,0) NOT NULL DEFAULT 0,
- idcomanda int NOT NULL DEFAULT 0, comanda nvarchar(50) NULL, sistema_envio int NOT NULL DEFAULT 0
+ALTER TABLE parametros3 ADD idformadepagosrx nvarchar(250) NULL
 GO
-ALTER TABLE turnos ADD idturnointerno bigint NOT NULL DEFAULT 0
+ALTER TABLE parametros3 ADD AccountId nvarchar(250) NULL
 GO
+ALTER TABLE parametros3 ADD idpagoefectivosrx nvarchar(250) NULL
+GO
+ALTER TABLE formasdepago ADD tipo decimal(18,0) NOT NULL DEFAULT 0
+GO
+ALTER TABLE formasdepago ADD subtipo tinyint NOT NULL DEFAULT 0
+GO
+ALTER TABLE formasdepago ADD tipodecambio decimal(18,4) NOT NULL DEFAULT 0
+GO
+ALTER TABLE cuentas ADD clavemesero nvarchar(7) NULL
+GO
+ALTER TABLE cuentas ADD numeropersonas decimal(18,4) NULL
+GO
+ALTER TABLE cuentas ADD clavearea nvarchar(5) NULL
+GO
+ALTER TABLE cuentas ADD imprimir bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE cuentas ADD tiposervicio decimal(18,0) NOT NULL DEFAULT 0
+GO
+ALTER TABLE cuentas ADD foliocuenta decimal(18,4) NOT NULL DEFAULT 0
+GO
+ALTER TABLE cuentas ADD idmesa nvarchar(20) NULL
+GO
+ALTER TABLE detallescuentas ADD clavemesa nvarchar(255) NULL
+GO
+ALTER TABLE detallescuentas ADD clave nvarchar(15) NULL
+GO
+ALTER TABLE detallescuentas ADD descripcion nvarchar(60) NULL
+GO
+ALTER TABLE detallescuentas ADD precio decimal(18,4) NULL
+GO
+ALTER TABLE detallescuentas ADD cantidad decimal(18,4) NULL
+GO
+ALTER TABLE detallescuentas ADD comentario nvarchar(255) NULL
+GO
+ALTER TABLE detallescuentas ADD tiempo nvarchar(50) NULL
+GO
+ALTER TABLE detallescuentas ADD modificador bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE detallescuentas ADD estacion nvarchar(30) NULL
+GO
+ALTER TABLE detallescuentas ADD mitad decimal(18,0) NOT NULL DEFAULT 0
+GO
+ALTER TABLE detallescuentas ADD tiposerviciodet bigint NOT NULL DEFAULT 0
+GO
+ALTER TABLE detallescuentas ADD descuento decimal(18,4) NULL
+GO
+ALTER TABLE detallescuentas ADD movimiento decimal(18,0) NOT NULL DEFAULT 0
+GO
+ALTER TABLE detallescuentas ADD idproductocompuesto nvarchar(15) NULL
+GO
+ALTER TABLE detallescuentas ADD productocompuestoprincipal bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE detallescuentas ADD nivel decimal(18,0) NOT NULL DEFAULT 0
+GO
+ALTER TABLE detallescuentas ADD idcomanda int NOT NULL DEFAULT 0
+GO
+ALTER TABLE detallescuentas ADD comanda nvarchar(50) NULL
+GO
+ALTER TABLE detallescuentas ADD sistema_envio int NOT NULL DEFAULT 0
+GO
+
 -- Tables its raw SQL and its settings' SQL read
-ALTER TABLE empresas ADD razonsocial nvarchar(255) NULL, direccion nvarchar(80) NULL,
- sucursal nvarchar(30) NULL, rfc nvarchar(20) NULL, curp nvarchar(20) NULL, telefono nvarchar(20) NULL,
- giro nvarchar(20) NULL, contacto nvarchar(20) NULL, fax nvarchar(20) NULL, email nvarchar(30) NULL
+ALTER TABLE empresas ADD nombre nvarchar(35) NULL
 GO
-ALTER TABLE estaciones ADD descripcion nvarchar(30) NULL, serie nvarchar(25) NULL, ip nvarchar(25) NULL,
- estado nvarchar(20) NULL, seriefolio nvarchar(5) NULL
+ALTER TABLE empresas ADD razonsocial nvarchar(255) NULL
+GO
+ALTER TABLE empresas ADD direccion nvarchar(80) NULL
+GO
+ALTER TABLE empresas ADD sucursal nvarchar(30) NULL
+GO
+ALTER TABLE empresas ADD rfc nvarchar(20) NULL
+GO
+ALTER TABLE empresas ADD curp nvarchar(20) NULL
+GO
+ALTER TABLE empresas ADD telefono nvarchar(20) NULL
+GO
+ALTER TABLE empresas ADD giro nvarchar(20) NULL
+GO
+ALTER TABLE empresas ADD contacto nvarchar(20) NULL
+GO
+ALTER TABLE empresas ADD fax nvarchar(20) NULL
+GO
+ALTER TABLE empresas ADD email nvarchar(30) NULL
+GO
+ALTER TABLE estaciones ADD descripcion nvarchar(30) NULL
+GO
+ALTER TABLE estaciones ADD serie nvarchar(25) NULL
+GO
+ALTER TABLE estaciones ADD ip nvarchar(25) NULL
+GO
+ALTER TABLE estaciones ADD estado nvarchar(20) NULL
+GO
+ALTER TABLE estaciones ADD seriefolio nvarchar(5) NULL
 GO
 ALTER TABLE productosdetalle ADD heredarmonitormodificadores bit NULL
 GO
-ALTER TABLE parametros ADD impuesto1 decimal(10,4) NULL, impuesto2 decimal(10,4) NULL,
- impuesto3 decimal(10,4) NULL
+ALTER TABLE parametros ADD impuesto1 decimal(10,4) NULL
 GO
-ALTER TABLE registro_licencias ADD licencia varchar(250) NULL, fecha_vencimiento varchar(250) NULL,
- tipolicencia int NULL
+ALTER TABLE parametros ADD impuesto2 decimal(10,4) NULL
+GO
+ALTER TABLE parametros ADD impuesto3 decimal(10,4) NULL
+GO
+ALTER TABLE registro_licencias ADD fecha_vencimiento varchar(250) NULL
 GO
 CREATE TABLE areasrestaurant (idarearestaurant nvarchar(5) NULL, descripcion nvarchar(30) NULL,
  idtiposervicio decimal(18,0) NOT NULL DEFAULT 0, WorkspaceId uniqueidentifier NULL)
