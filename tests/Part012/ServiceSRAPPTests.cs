@@ -93,7 +93,9 @@ namespace Enterprise.Tests
             Sql("INSERT INTO productosdetalle (idproducto, heredarmonitormodificadores) VALUES ('P12', 0)");
             Sql("INSERT INTO productosmonitores (idproducto, idmonitor, minutosalerta, minutospreparacion) VALUES ('P12', 'MON1', 5, 10)");
             Sql("INSERT INTO mesas (idmesa, estatus_ocupacion, idarearestaurant) VALUES ('M12', 0, 'AR1')");
-            Sql("INSERT INTO app_settings (id, app_id, field, field_value) VALUES (1201, 12, 'UsaMapaDeMesas', '1')");
+            // 006 and 019 give app_settings different shapes (019's has an id key); either serves 012.
+            try { Sql("INSERT INTO app_settings (id, app_id, field, field_value) VALUES (1201, 12, 'UsaMapaDeMesas', '1')"); }
+            catch (SqlException) { Sql("INSERT INTO app_settings (app_id, field, field_value) VALUES (12, 'UsaMapaDeMesas', '1')"); }
         }
 
         int Sql(string sql, params object[] values)
