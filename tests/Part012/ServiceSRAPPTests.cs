@@ -165,6 +165,26 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void DownloadCycle_KeepsEachOrdersCustomerAndPaymentToItself()
+        {
+            Sql("INSERT INTO clientes (idcliente, dinerid, nombre, contacto, telefono1) VALUES ('C1221', 'D-1221', 'ANA LOPEZ', 'ANA LOPEZ', '222 5551234')");
+            platform.PaymentMethods[Company] = JArray.Parse("[{\"id\":1,\"PaymentMethodId\":31,\"Name\":\"CREDITO APP\",\"IsSelected\":true}]");
+            var credit = JArray.Parse("[{\"PaymentReferenceID\":\"31\",\"PaymentReference\":\"CREDITO APP\",\"Reference\":\"R-2\"}]");
+            platform.AddOrder(Account, Order("S-1222", 1, "D-1222", payment: credit));
+            platform.AddOrder(Account, Order("S-1223", 1, "D-1221"));
+
+            ServiceSRAPP.Start.Program.RunCycle(cadena);
+
+            // The unpaid order of a returning, unchanged customer is stored without the paid order's
+            // payment, and the customer stays as it was.
+            var folio = Convert.ToInt64(Scalar("SELECT folio FROM tempcheques WHERE salerestaurantid = 'S-1223'"));
+            Assert.Equal("C1221", Scalar("SELECT idcliente FROM tempcheques WHERE folio = @p0", folio));
+            Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM tempchequespagos WHERE folio = @p0", folio)));
+            Assert.Equal("ANA LOPEZ", Scalar("SELECT nombre FROM clientes WHERE idcliente = 'C1221'"));
+            Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM tempchequespagos t INNER JOIN tempcheques c ON c.folio = t.folio WHERE c.salerestaurantid = 'S-1222'")));
+        }
+
+        [Fact]
         public void DownloadCycle_ResolvesTheOrdersMarketplaceAppAndItsArea()
         {
             var key = Guid.NewGuid();
