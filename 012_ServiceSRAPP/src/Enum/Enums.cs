@@ -3,8 +3,9 @@
  * database. Values follow the code that reads them: CodeResponse as 014 numbers it (the platform
  * sends it as a number), a cancelled sale is 5 (PDescarga.CancelOrdersApps), table/delivery/
  * take-away service are 1/2/3, a credit payment form is tipo 4 with subtipo 1 for traditional
- * credit, a table is free at 0 and taken at 1 (006's mesas.estatus_ocupacion). Where no caller
- * fixes a value, the members are numbered from 1.
+ * credit, a table is free at 0 and taken at 1 (006's mesas.estatus_ocupacion). The values no
+ * caller fixes (InProcess, Paid, ForKitchen, the quick-sale kinds, COMER, Activado, SinDefinir,
+ * Abierta/Cerrada) are chosen here.
  */
 namespace ServiceSRAPP.Enum
 {
