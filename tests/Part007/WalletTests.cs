@@ -41,7 +41,7 @@ namespace Enterprise.Tests
 
         public void Dispose()
         {
-            AppDomain.Unload(domain);
+            // Mono 6.8 can abort the whole process while unloading a domain: it is left to the process end.
             Server.Dispose();
             File.Delete(config);
             Directory.Delete(Folder, true);
