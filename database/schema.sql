@@ -622,7 +622,7 @@ GO
 -- ERPConfig, ERP_settings, AxLog, AxPendientes, AxClaves) stand in both databases; the hotel
 -- system's tables (INI section DBSERVIDOR) and the restaurant's (DBSOFTRESTAURANT) follow, with
 -- clientes, usuarios, estaciones and turnos holding the columns of both; tables that an earlier
--- block creates get the columns 015 reads added, one ALTER a batch, so a duplicate fails alone.
+-- block creates get the columns 015 reads added where they are missing.
 CREATE TABLE AxConfig (Id int NOT NULL PRIMARY KEY, BaseUri nvarchar(250) NULL, Token nvarchar(250) NULL, ApiVersion nvarchar(50) NULL, Compannia nvarchar(50) NULL, UltimaDescarga datetime NULL, IntervaloDescarga int NULL, Activo bit NULL)
 GO
 CREATE TABLE ERPConfig (id int NOT NULL PRIMARY KEY, Baseuri nvarchar(250) NULL, Compania nvarchar(50) NULL, Tiposervicio int NULL, _resource nvarchar(250) NULL, Content_Type nvarchar(100) NULL)
@@ -635,35 +635,35 @@ CREATE TABLE AxPendientes (NsId varchar(20) NOT NULL, IdLog int NOT NULL, Intent
 GO
 CREATE TABLE AxClaves (AxId varchar(30) NULL, NsId varchar(30) NULL, Tipo int NULL, GrupoImpuestos varchar(30) NULL)
 GO
-ALTER TABLE clientes ADD tipocliente int NULL
+IF COL_LENGTH('clientes','tipocliente') IS NULL ALTER TABLE clientes ADD tipocliente int NULL
 GO
-ALTER TABLE clientes ADD segundonombre nvarchar(80) NULL
+IF COL_LENGTH('clientes','segundonombre') IS NULL ALTER TABLE clientes ADD segundonombre nvarchar(80) NULL
 GO
-ALTER TABLE clientes ADD apellidopaterno nvarchar(50) NULL
+IF COL_LENGTH('clientes','apellidopaterno') IS NULL ALTER TABLE clientes ADD apellidopaterno nvarchar(50) NULL
 GO
-ALTER TABLE clientes ADD apellidomaterno nvarchar(50) NULL
+IF COL_LENGTH('clientes','apellidomaterno') IS NULL ALTER TABLE clientes ADD apellidomaterno nvarchar(50) NULL
 GO
-ALTER TABLE clientes ADD callecruzamientos nvarchar(200) NULL
+IF COL_LENGTH('clientes','callecruzamientos') IS NULL ALTER TABLE clientes ADD callecruzamientos nvarchar(200) NULL
 GO
-ALTER TABLE clientes ADD colonia nvarchar(100) NULL
+IF COL_LENGTH('clientes','colonia') IS NULL ALTER TABLE clientes ADD colonia nvarchar(100) NULL
 GO
-ALTER TABLE clientes ADD delegacionomunicipio nvarchar(100) NULL
+IF COL_LENGTH('clientes','delegacionomunicipio') IS NULL ALTER TABLE clientes ADD delegacionomunicipio nvarchar(100) NULL
 GO
-ALTER TABLE clientes ADD registrofiscal nvarchar(20) NULL
+IF COL_LENGTH('clientes','registrofiscal') IS NULL ALTER TABLE clientes ADD registrofiscal nvarchar(20) NULL
 GO
-ALTER TABLE clientes ADD razonsocial nvarchar(250) NULL
+IF COL_LENGTH('clientes','razonsocial') IS NULL ALTER TABLE clientes ADD razonsocial nvarchar(250) NULL
 GO
-ALTER TABLE clientes ADD nombrecomercial nvarchar(250) NULL
+IF COL_LENGTH('clientes','nombrecomercial') IS NULL ALTER TABLE clientes ADD nombrecomercial nvarchar(250) NULL
 GO
-ALTER TABLE clientes ADD telefono nvarchar(30) NULL
+IF COL_LENGTH('clientes','telefono') IS NULL ALTER TABLE clientes ADD telefono nvarchar(30) NULL
 GO
-ALTER TABLE clientes ADD fax nvarchar(30) NULL
+IF COL_LENGTH('clientes','fax') IS NULL ALTER TABLE clientes ADD fax nvarchar(30) NULL
 GO
-ALTER TABLE clientes ADD foto text NULL
+IF COL_LENGTH('clientes','foto') IS NULL ALTER TABLE clientes ADD foto text NULL
 GO
-ALTER TABLE clientes ADD fotografia text NULL
+IF COL_LENGTH('clientes','fotografia') IS NULL ALTER TABLE clientes ADD fotografia text NULL
 GO
-ALTER TABLE clientes ADD tratamientopersonal nvarchar(30) NULL
+IF COL_LENGTH('clientes','tratamientopersonal') IS NULL ALTER TABLE clientes ADD tratamientopersonal nvarchar(30) NULL
 GO
 CREATE TABLE huespedes (idhuesped varchar(15) NOT NULL PRIMARY KEY, apellidopaterno nvarchar(50) NULL, apellidomaterno nvarchar(50) NULL, nombres nvarchar(60) NULL, direccion nvarchar(200) NULL, ciudad nvarchar(30) NULL, estado nvarchar(50) NULL, idnacionalidad varchar(10) NULL, fechadenacimiento datetime NULL, sexo char(1) NULL, email nvarchar(80) NULL, telefono nvarchar(30) NULL, fax nvarchar(30) NULL, idcliente varchar(15) NULL, numerodoctoidentidad nvarchar(30) NULL, tratamientopersonal nvarchar(30) NULL)
 GO
@@ -671,9 +671,9 @@ CREATE TABLE fotos (idfoto varchar(15) NOT NULL, foto text NULL)
 GO
 CREATE TABLE nacionalidades (idnacionalidad varchar(10) NOT NULL, descripcion nvarchar(50) NULL)
 GO
-ALTER TABLE usuarios ADD idusuario varchar(10) NULL
+IF COL_LENGTH('usuarios','idusuario') IS NULL ALTER TABLE usuarios ADD idusuario varchar(10) NULL
 GO
-ALTER TABLE usuarios ADD login nvarchar(30) NULL
+IF COL_LENGTH('usuarios','login') IS NULL ALTER TABLE usuarios ADD login nvarchar(30) NULL
 GO
 CREATE TABLE foliohuespedes (idfoliohuespedes int NOT NULL PRIMARY KEY, folio int NULL, idhuesped varchar(15) NULL, usuario varchar(10) NULL, checkin datetime NULL, idturno int NULL, idreservacion int NULL)
 GO
@@ -681,7 +681,7 @@ CREATE TABLE movtoshotel (clavemovi int IDENTITY(1,1) NOT NULL PRIMARY KEY, idfo
 GO
 CREATE TABLE cuentascontables (idcuentacontable varchar(10) NOT NULL, descripcion nvarchar(50) NULL, tipoforma int NULL, impuesto1 float NULL, impuesto2 float NULL, impuesto3 float NULL)
 GO
-ALTER TABLE configuracion ADD ctapropina varchar(30) NULL
+IF COL_LENGTH('configuracion','ctapropina') IS NULL ALTER TABLE configuracion ADD ctapropina varchar(30) NULL
 GO
 CREATE TABLE servicios (idservicio varchar(30) NOT NULL, descripcion nvarchar(100) NULL, unidad varchar(10) NULL, clavearticulo varchar(30) NULL)
 GO
@@ -695,11 +695,11 @@ CREATE TABLE reservacionesabonos (IdAxAnticipos int NULL, idusuario varchar(10) 
 GO
 CREATE TABLE reservaciones (idreservacion int NOT NULL PRIMARY KEY, idhuesped varchar(15) NULL)
 GO
-ALTER TABLE turnos ADD usuario varchar(10) NULL
+IF COL_LENGTH('turnos','usuario') IS NULL ALTER TABLE turnos ADD usuario varchar(10) NULL
 GO
-ALTER TABLE estaciones ADD estacion varchar(30) NULL
+IF COL_LENGTH('estaciones','estacion') IS NULL ALTER TABLE estaciones ADD estacion varchar(30) NULL
 GO
-ALTER TABLE estaciones ADD idalmacen varchar(10) NULL
+IF COL_LENGTH('estaciones','idalmacen') IS NULL ALTER TABLE estaciones ADD idalmacen varchar(10) NULL
 GO
 CREATE TABLE habitacionesasignadas (idhabitacion varchar(10) NOT NULL, idfoliohuespedes int NULL, status int NULL, checkin datetime NULL)
 GO
@@ -711,17 +711,17 @@ CREATE TABLE Country (Code varchar(3) NOT NULL, Name nvarchar(50) NULL)
 GO
 CREATE TABLE tipoclientes (idtipocliente varchar(10) NOT NULL, descripcion nvarchar(50) NULL)
 GO
-CREATE TABLE chequespagos (folio int NOT NULL, idformadepago varchar(10) NULL, importe money NULL, propina money NULL)
+IF OBJECT_ID('chequespagos') IS NULL CREATE TABLE chequespagos (folio int NOT NULL, idformadepago varchar(10) NULL, importe money NULL, propina money NULL)
 GO
-ALTER TABLE formasdepago ADD equivalencia varchar(20) NULL
+IF COL_LENGTH('formasdepago','equivalencia') IS NULL ALTER TABLE formasdepago ADD equivalencia varchar(20) NULL
 GO
-ALTER TABLE productosdetalle ADD idunidad varchar(10) NULL
+IF COL_LENGTH('productosdetalle','idunidad') IS NULL ALTER TABLE productosdetalle ADD idunidad varchar(10) NULL
 GO
 CREATE TABLE estacionesalmacen (idestacion varchar(20) NOT NULL, idalmacen varchar(10) NULL)
 GO
-ALTER TABLE parametros ADD nombreimpuesto1 nvarchar(20) NULL
+IF COL_LENGTH('parametros','nombreimpuesto1') IS NULL ALTER TABLE parametros ADD nombreimpuesto1 nvarchar(20) NULL
 GO
-ALTER TABLE parametros ADD nombreimpuesto2 nvarchar(20) NULL
+IF COL_LENGTH('parametros','nombreimpuesto2') IS NULL ALTER TABLE parametros ADD nombreimpuesto2 nvarchar(20) NULL
 GO
-ALTER TABLE parametros ADD nombreimpuesto3 nvarchar(20) NULL
+IF COL_LENGTH('parametros','nombreimpuesto3') IS NULL ALTER TABLE parametros ADD nombreimpuesto3 nvarchar(20) NULL
 GO
