@@ -88,7 +88,7 @@ namespace WindowsFormsApplication1
 
             idioma = ConsultaIdioma();
 
-            if (LeeParametros(Application.StartupPath + "\\Parameters.xml"))
+            if (LeeParametros(Path.Combine(Application.StartupPath, "Parameters.xml")))
             {
 
                 InicializaStrings();
@@ -318,9 +318,9 @@ namespace WindowsFormsApplication1
                 {
                     int versionn = Convert.ToInt32(vn[i]);
                     int versiona = Convert.ToInt32(va[i]);
-                    if (versionn > versiona)
+                    if (versionn != versiona)
                     {
-                        return true;
+                        return versionn > versiona;
                     }
                 }
             }
@@ -332,7 +332,7 @@ namespace WindowsFormsApplication1
         bool VerificaActualizacionAPP()
         {
             LeerArchivoTexto leerArchivo = new LeerArchivoTexto();
-            var rutaArchivoInfo = rutaiis + "\\info\\info.txt";
+            var rutaArchivoInfo = Path.Combine(rutaiis, "info", "info.txt");
             var ResultadoActualInfo = leerArchivo.LeeArchivo(rutaArchivoInfo);
 
             try
@@ -383,7 +383,7 @@ namespace WindowsFormsApplication1
         {
             bool Resultado = false;
 
-            if (File.Exists(Application.StartupPath + "\\Parameters.xml"))
+            if (File.Exists(Path.Combine(Application.StartupPath, "Parameters.xml")))
             {
                 XmlReader reader = XmlReader.Create(fileName);
 

@@ -20,11 +20,11 @@ namespace WindowsFormsApplication1
         private Stopwatch sw = new Stopwatch();
         private static string directorioNuevaVer = directoriotemporal + "versionNueva.txt";
         private static string directorioLogcambios = directoriotemporal + "logCambios.txt";
-        private static string directorioDescargaServicios = directorioInstalacion + "\\ComanderoMovil.zip";
-        private static string directorioDescargaLibrerias = directorioInstalacion + "\\ServiceSRAPP.zip";
+        private static string directorioDescargaServicios = Path.Combine(directorioInstalacion, "ComanderoMovil.zip");
+        private static string directorioDescargaLibrerias = Path.Combine(directorioInstalacion, "ServiceSRAPP.zip");
         private static string directorioinfo = Path.GetTempPath() + "info_srm.txt";
-        private static string directorioDescargaEnlace = directorioInstalacion + "\\EnlaceAndroid.zip";
-        private static string directorioDescargaDeliveryInstalacion = directorioInstalacion + "\\Delivery.zip";
+        private static string directorioDescargaEnlace = Path.Combine(directorioInstalacion, "EnlaceAndroid.zip");
+        private static string directorioDescargaDeliveryInstalacion = Path.Combine(directorioInstalacion, "Delivery.zip");
         private string urlUpdateAPP = "";
         private string urlUpdateServicios;
         private string urlUpdateEnlace;
@@ -77,7 +77,7 @@ namespace WindowsFormsApplication1
             this.urlUpdateEnlace = updateenlace;
             this.urlUpdateServicios = updateservicios;
             this.directorioServicios = directorioservicios;
-            this.directorioInfoAPP = directorioservicios + "\\info";
+            this.directorioInfoAPP = Path.Combine(directorioservicios, "info");
             this.webService = webservice;
             this.versionNuevaAPP = nuevaapp;
             this.actualizarServicios = actualizarservicios;
@@ -217,16 +217,16 @@ namespace WindowsFormsApplication1
             {
                 try
                 {
-                    File.Copy(directorioInstalacion + "\\softrestpocketandroid.exe", destino + "\\softrestpocketandroid.exe", true);
+                    File.Copy(Path.Combine(directorioInstalacion, "softrestpocketandroid.exe"), Path.Combine(destino, "softrestpocketandroid.exe"), true);
                     //crear copia seguridad de los servicios
                     foreach (var directorio in Directory.GetDirectories(origen, "*", SearchOption.AllDirectories))
                     {
-                        Directory.CreateDirectory(directorio.Replace(origen, destino + "\\ComanderoMovil"));
+                        Directory.CreateDirectory(directorio.Replace(origen, Path.Combine(destino, "ComanderoMovil")));
                     }
                     //copia de seguridad de los archivos en directorio que se encuentran
                     foreach (string sourcefile in Directory.GetFiles(origen, "*.*", SearchOption.AllDirectories))
                     {
-                        File.Copy(sourcefile, sourcefile.Replace(origen, destino + "\\ComanderoMovil"), true);
+                        File.Copy(sourcefile, sourcefile.Replace(origen, Path.Combine(destino, "ComanderoMovil")), true);
                     }
                     correcto = true;
                 }
@@ -240,18 +240,18 @@ namespace WindowsFormsApplication1
             {
                 try
                 {
-                    if (Directory.Exists(destino + "\\info"))
+                    if (Directory.Exists(Path.Combine(destino, "info")))
                     {
                         foreach (string sourcefile in Directory.GetFiles(destino + "info", "*.*", SearchOption.AllDirectories))
                         {
                             File.Delete(sourcefile);
                         }
-                        Directory.Delete(destino + "\\info");
+                        Directory.Delete(Path.Combine(destino, "info"));
                     }
-                    Directory.CreateDirectory(destino + "\\info");
+                    Directory.CreateDirectory(Path.Combine(destino, "info"));
                     foreach (string sourcefile in Directory.GetFiles(origen, "*.*", SearchOption.AllDirectories))
                     {
-                        File.Copy(sourcefile, sourcefile.Replace(origen, destino + "\\info"), true);
+                        File.Copy(sourcefile, sourcefile.Replace(origen, Path.Combine(destino, "info")), true);
                     }
                     correcto = true;
                 }
@@ -264,8 +264,8 @@ namespace WindowsFormsApplication1
             {
                 try
                 {
-                    File.Copy(directorioInstalacion + "\\ServiceSRAPP.dll", destino + "\\ServiceSRAPP.dll", true);
-                    File.Copy(directorioInstalacion + "\\ServiceSRAPP.dll.config", destino + "\\ServiceSRAPP.dll.config", true);
+                    File.Copy(Path.Combine(directorioInstalacion, "ServiceSRAPP.dll"), Path.Combine(destino, "ServiceSRAPP.dll"), true);
+                    File.Copy(Path.Combine(directorioInstalacion, "ServiceSRAPP.dll.config"), Path.Combine(destino, "ServiceSRAPP.dll.config"), true);
                     correcto = true;
                 }
                 catch (Exception)
@@ -347,7 +347,7 @@ namespace WindowsFormsApplication1
                     this.webClient.DownloadFileCompleted += new AsyncCompletedEventHandler(CompletadoDelivery);
                 }
 				webClient.DownloadProgressChanged += new DownloadProgressChangedEventHandler(ProgressChanged);
-				var url = urlAddress.StartsWith("http://", StringComparison.OrdinalIgnoreCase) ? new Uri(urlAddress) : new Uri("http://" + urlAddress);
+				var url = urlAddress.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || urlAddress.StartsWith("https://", StringComparison.OrdinalIgnoreCase) ? new Uri(urlAddress) : new Uri("http://" + urlAddress);
 				this.sw.Start();
 				try
 				{
@@ -426,7 +426,7 @@ namespace WindowsFormsApplication1
             //desactivar boton cancelar para evitar problemas con el descompresor.
             this.btnCancelar.Enabled = false;
             //aqui hay que descomprimir los zip
-            Descomprimir d = new Descomprimir(directorioDescargaServicios, @"C:\inetpub\wwwroot");
+            Descomprimir d = new Descomprimir(directorioDescargaServicios, Path.GetDirectoryName(directorioServicios));
             bool s = d.DescomprimirZip();
             Descomprimir c = new Descomprimir(directorioDescargaEnlace, directorioInstalacion);
             bool e = c.DescomprimirZip();
@@ -564,9 +564,9 @@ namespace WindowsFormsApplication1
             try
             {
                 //rempazar data
-                File.Copy(directorioinfo, directorioInfoAPP + "\\info.txt", true);
+                File.Copy(directorioinfo, Path.Combine(directorioInfoAPP, "info.txt"), true);
                 //remplazar libreria
-                File.Copy(directorioDescargaAPP, directorioInfoAPP + "\\up.dll", true);
+                File.Copy(directorioDescargaAPP, Path.Combine(directorioInfoAPP, "up.dll"), true);
                 return true;
             }
             catch (Exception)
@@ -579,8 +579,8 @@ namespace WindowsFormsApplication1
         {
             try
             {
-                File.Copy(directoriotemporal + "\\ServiceSRAPP.dll", directorioInstalacion + "\\ServiceSRAPP.dll", true);
-                File.Copy(directoriotemporal + "\\ServiceSRAPP.dll.config", directorioInstalacion + "\\ServiceSRAPP.dll.config", true);
+                File.Copy(Path.Combine(directoriotemporal, "ServiceSRAPP.dll"), Path.Combine(directorioInstalacion, "ServiceSRAPP.dll"), true);
+                File.Copy(Path.Combine(directoriotemporal, "ServiceSRAPP.dll.config"), Path.Combine(directorioInstalacion, "ServiceSRAPP.dll.config"), true);
                 return true;
             }
             catch (Exception)
@@ -598,14 +598,14 @@ namespace WindowsFormsApplication1
         {
             if (tipo == 1)
             {
-                File.Copy(directoriotemporal + "\\softrestpocketandroid.exe", directorioInstalacion + "\\softrestpocketandroid.exe", true);
-                foreach (var directorio in Directory.GetDirectories(directoriotemporal + "\\ComanderoMovil", "*", SearchOption.AllDirectories))
+                File.Copy(Path.Combine(directoriotemporal, "softrestpocketandroid.exe"), Path.Combine(directorioInstalacion, "softrestpocketandroid.exe"), true);
+                foreach (var directorio in Directory.GetDirectories(Path.Combine(directoriotemporal, "ComanderoMovil"), "*", SearchOption.AllDirectories))
                 {
-                    Directory.CreateDirectory(directorio.Replace(directoriotemporal + "\\ComanderoMovil", directorioServicios));
+                    Directory.CreateDirectory(directorio.Replace(Path.Combine(directoriotemporal, "ComanderoMovil"), directorioServicios));
                 }
-                foreach (string sourcefile in Directory.GetFiles(directoriotemporal + "\\ComanderoMovil", "*.*", SearchOption.AllDirectories))
+                foreach (string sourcefile in Directory.GetFiles(Path.Combine(directoriotemporal, "ComanderoMovil"), "*.*", SearchOption.AllDirectories))
                 {
-                    File.Copy(sourcefile, sourcefile.Replace(directoriotemporal + "\\ComanderoMovil", directorioServicios), true);
+                    File.Copy(sourcefile, sourcefile.Replace(Path.Combine(directoriotemporal, "ComanderoMovil"), directorioServicios), true);
                 }
             }
             else if (tipo == 2)
@@ -613,9 +613,9 @@ namespace WindowsFormsApplication1
                 try
                 {
                     //remplazar info
-                    File.Copy(directoriotemporal + "\\info\\info.txt", directorioinfo, true);
+                    File.Copy(Path.Combine(directoriotemporal, "info", "info.txt"), Path.Combine(directorioInfoAPP, "info.txt"), true);
                     //remplazar libreria
-                    File.Copy(directoriotemporal + "\\info\\up.dll", directorioDescargaAPP, true);
+                    File.Copy(Path.Combine(directoriotemporal, "info", "up.dll"), Path.Combine(directorioInfoAPP, "up.dll"), true);
                 }
                 catch (Exception ex)
                 {
@@ -626,8 +626,8 @@ namespace WindowsFormsApplication1
             {
                 try
                 {
-                    File.Copy(directoriotemporal + "\\ServiceSRAPP.dll", directorioInstalacion + "\\ServiceSRAPP.dll", true);
-                    File.Copy(directoriotemporal + "\\ServiceSRAPP.dll.config", directorioInstalacion + "\\ServiceSRAPP.dll.config", true);
+                    File.Copy(Path.Combine(directoriotemporal, "ServiceSRAPP.dll"), Path.Combine(directorioInstalacion, "ServiceSRAPP.dll"), true);
+                    File.Copy(Path.Combine(directoriotemporal, "ServiceSRAPP.dll.config"), Path.Combine(directorioInstalacion, "ServiceSRAPP.dll.config"), true);
                 }
                 catch (Exception ex)
                 {
@@ -662,22 +662,22 @@ namespace WindowsFormsApplication1
                 File.Delete(directorioDescargaLibrerias);
             }
 
-            if (Directory.Exists(directoriotemporal + "\\ComanderoMovil"))
+            if (Directory.Exists(Path.Combine(directoriotemporal, "ComanderoMovil")))
             {
-                Directory.Delete(directoriotemporal + "\\ComanderoMovil", true);
+                Directory.Delete(Path.Combine(directoriotemporal, "ComanderoMovil"), true);
             }
-            if (File.Exists(directoriotemporal + "\\softrestpocketandroid.exe"))
+            if (File.Exists(Path.Combine(directoriotemporal, "softrestpocketandroid.exe")))
             {
-                File.Delete(directoriotemporal + "\\softrestpocketandroid.exe");
+                File.Delete(Path.Combine(directoriotemporal, "softrestpocketandroid.exe"));
             }
-            if (File.Exists(directoriotemporal + "\\ServiceSRAPP.dll"))
+            if (File.Exists(Path.Combine(directoriotemporal, "ServiceSRAPP.dll")))
             {
-                File.Delete(directoriotemporal + "\\ServiceSRAPP.dll");
+                File.Delete(Path.Combine(directoriotemporal, "ServiceSRAPP.dll"));
             }
             
-            if (File.Exists(directoriotemporal + "\\ServiceSRAPP.dll.config"))
+            if (File.Exists(Path.Combine(directoriotemporal, "ServiceSRAPP.dll.config")))
             {
-                File.Delete(directoriotemporal + "\\ServiceSRAPP.dll.config");
+                File.Delete(Path.Combine(directoriotemporal, "ServiceSRAPP.dll.config"));
             }
             if (File.Exists(directorioinfo))
             {
