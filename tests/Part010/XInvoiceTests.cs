@@ -23,7 +23,7 @@ namespace Enterprise.Tests
         static Process xvfb;
 
         /// <summary>Windows Forms under Mono needs an X display: when none is set, an Xvfb is started that ends with its last client.</summary>
-        static void EnsureDisplay()
+        internal static void EnsureDisplay()
         {
             lock (display)
             {
