@@ -146,7 +146,7 @@ namespace WindowsFormsApplication1
         bool verificarProceso(String nombreproceso)
         {
             Boolean Resultado = false;
-            Process[] procesos = Process.GetProcesses();
+            Process[] procesos = Process.GetProcessesByName(nombreproceso);
 
             foreach (Process proceso in procesos)
             {

@@ -103,22 +103,29 @@ namespace Enterprise.Tests
             }
         }
 
-        [Fact]
-        public void Checks_the_versions_at_start_and_shows_the_wizard_in_the_database_language()
+        /// <summary>The restaurant database (English by default) and its INI; the offered versions.</summary>
+        string Offer(string services, string app)
         {
             using (var con = new SqlConnection(site.Db.ConnectionString("t003")))
             {
                 con.Open();
-                new SqlCommand("INSERT INTO parametros (multiidiomahabilitado) VALUES (1); INSERT INTO idiomas (ididioma, descripcion, idiomadefault) VALUES (2, 'English', 1)", con).ExecuteNonQuery();
+                new SqlCommand("IF NOT EXISTS (SELECT 1 FROM parametros) INSERT INTO parametros (multiidiomahabilitado) VALUES (1); " +
+                    "IF NOT EXISTS (SELECT 1 FROM idiomas) INSERT INTO idiomas (ididioma, descripcion, idiomadefault) VALUES (2, 'English', 1)", con).ExecuteNonQuery();
             }
-            string ini = CadenaTests.WriteIni("127.0.0.1," + site.Db.Port, "t003");
-            Serve("versiones.txt", $"{{\"versionService\":\"9.6.0\",\"downloadURL1\":\"{Url("ComanderoMovil.zip")}\",\"downloadURL2\":\"{Url("EnlaceAndroid.zip")}\"," +
+            Serve("versiones.txt", $"{{\"versionService\":\"{services}\",\"downloadURL1\":\"{Url("ComanderoMovil.zip")}\",\"downloadURL2\":\"{Url("EnlaceAndroid.zip")}\"," +
                 $"\"downloadURL5\":\"{Url("ServiceSRAPP.zip")}\",\"urlACCESS2\":\"{Url("cambios.txt")}\",\"VersionDllDownload\":\"1.0.0\"}}");
-            Serve("cambios.txt", "9.6.0: nuevos reportes");
-            // An older app than the installed one is no update.
-            Serve("info.txt", "{\"VersionApp\":\"1.9.0\"}");
+            Serve("info.txt", "{\"VersionApp\":\"" + app + "\"}");
+            return CadenaTests.WriteIni("127.0.0.1," + site.Db.Port, "t003");
+        }
 
-            var ui = Run(Install(ini), d => d.Start());
+        [Fact]
+        public void Checks_the_versions_at_start_and_shows_the_wizard_in_the_database_language()
+        {
+            Serve("cambios.txt", "9.6.0: nuevos reportes");
+            // An older app than the installed one (2.0.3) is no update.
+            string ini = Offer("9.6.0", "1.9.0");
+
+            var ui = Run(Install(ini), d => d.Start(false));
 
             Assert.Equal("", ui["messages"]);
             Assert.Equal("True", ui["Principal"]);
@@ -150,6 +157,35 @@ namespace Enterprise.Tests
             Assert.Equal("delivery 2", File.ReadAllText(Path.Combine(inst, "ServiceSRAPP.dll")));
             Assert.False(File.Exists(Path.Combine(inst, "ComanderoMovil.zip")));
         }
+
+        [Fact]
+        public void Updates_the_app_package_from_the_wizard()
+        {
+            // 006 answers 9.5.0: only the app is newer.
+            string ini = Offer("9.5.0", "2.1.0");
+            Serve("up.dll", "app 2.1.0");
+
+            var ui = Run(Install(ini), d => d.Start(true));
+
+            Assert.Equal("The download finished successfully.", ui["messages"]);
+            Assert.Equal("Process completed.", ui["lblMensajeDescargando"]);
+            Assert.Equal("{\"VersionApp\":\"2.1.0\"}", File.ReadAllText(Path.Combine(iis, "info", "info.txt")));
+            Assert.Equal("app 2.1.0", File.ReadAllText(Path.Combine(iis, "info", "up.dll")));
+        }
+
+        [Fact]
+        public void Cancelling_the_app_download_keeps_the_installed_package()
+        {
+            // Large enough to be still downloading when Cancelar is pressed.
+            File.WriteAllBytes(Path.Combine(served, "up.dll"), new byte[200 << 20]);
+
+            var ui = Run(Install("SoftRestaurant.ini"), d => d.Cancel(new object[] { "1.0.0", "1.0.0", false, Url("ServiceSRAPP.zip"), "9.5.0", "9.5.0",
+                Url("EnlaceAndroid.zip"), Url("ComanderoMovil.zip"), iis, "http://localhost:" + site.Port, "2.0.3", "2.1.0", false, true, 1 }));
+
+            Assert.Equal("¿Desea cancelar la actualización? Se revertirán los cambios.|El proceso ha sido cancelado.", ui["messages"]);
+            Assert.Equal("{\"VersionApp\":\"2.0.3\"}", File.ReadAllText(Path.Combine(iis, "info", "info.txt")));
+            Assert.Equal("app 2.0.3", File.ReadAllText(Path.Combine(iis, "info", "up.dll")));
+        }
     }
 
     /// <summary>Drives the updater's forms inside the test's AppDomain: pumps the window messages,
@@ -158,7 +194,7 @@ namespace Enterprise.Tests
     {
         readonly List<string> messages = new List<string>();
         string closed;
-        readonly System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 100 };
+        readonly System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 20 };
 
         public UpdaterDriver()
         {
@@ -191,14 +227,17 @@ namespace Enterprise.Tests
             return ui;
         }
 
-        public Dictionary<string, string> Start()
+        /// <summary>Starts the program's first window; when the wizard opens, reads it (after its update, if asked).</summary>
+        public Dictionary<string, string> Start(bool update)
         {
             var inicio = new WindowsFormsApplication1.Inicio();
             inicio.Show();
             Pump(() => Open("Principal") != null || inicio.Controls.Find("lblnoseencontraron", true)[0].Visible);
             var principal = Open("Principal");
+            if (principal != null && update)
+                Actualizar(principal);
             var ui = Read(principal ?? inicio, principal == null ? new[] { "lblnoseencontraron", "lnkCancelar" }
-                : new[] { "lblTituloPrincipal", "txtVersionActual", "txtNuevaVersion", "txtLogCambios", "txtActualApp", "txtUltimaApp", "txtVersionNuevaDelivery" });
+                : new[] { "lblTituloPrincipal", "txtVersionActual", "txtNuevaVersion", "txtLogCambios", "txtActualApp", "txtUltimaApp", "txtVersionNuevaDelivery", "lblMensajeDescargando" });
             ui["Principal"] = (principal != null).ToString();
             principal?.Close();
             inicio.Close();
@@ -211,13 +250,30 @@ namespace Enterprise.Tests
             var principal = (Form)Activator.CreateInstance(typeof(WindowsFormsApplication1.Principal), args);
             principal.Show();
             Application.DoEvents();
-            var click = principal.GetType().GetMethod("Actualizar_Click", BindingFlags.NonPublic | BindingFlags.Instance);
-            click.Invoke(principal, new object[] { null, EventArgs.Empty });
-            var estado = principal.Controls.Find("lblMensajeDescargando", true)[0];
-            Pump(() => estado.Text == ActualizadorSRMText("sProcesoComp") || estado.Text == "");
+            Actualizar(principal);
             var ui = Read(principal, "lblMensajeDescargando");
             principal.Close();
             return ui;
+        }
+
+        /// <summary>The wizard's Actualizar button, then Cancelar while it downloads.</summary>
+        public Dictionary<string, string> Cancel(object[] args)
+        {
+            var principal = (Form)Activator.CreateInstance(typeof(WindowsFormsApplication1.Principal), args);
+            principal.Show();
+            Application.DoEvents();
+            principal.GetType().GetMethod("Actualizar_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(principal, new object[] { null, EventArgs.Empty });
+            principal.GetType().GetMethod("Cancelar_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(principal, new object[] { null, EventArgs.Empty });
+            Pump(() => messages.Count == 2);
+            return Read(principal);
+        }
+
+        /// <summary>The wizard's Actualizar button, then its downloads until the process completes or is undone.</summary>
+        static void Actualizar(Form principal)
+        {
+            principal.GetType().GetMethod("Actualizar_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(principal, new object[] { null, EventArgs.Empty });
+            var estado = principal.Controls.Find("lblMensajeDescargando", true)[0];
+            Pump(() => estado.Text == ActualizadorSRMText("sProcesoComp") || estado.Text == "");
         }
 
         static string ActualizadorSRMText(string name) =>
