@@ -26,6 +26,7 @@ namespace UpdateServer
             this.dir = Path.GetFullPath(dir);
             BaseUrl = "http://127.0.0.1:" + port + "/";
             listener.Prefixes.Add(BaseUrl);
+            listener.Prefixes.Add("http://localhost:" + port + "/");
             listener.Start();
             new Thread(Serve) { IsBackground = true }.Start();
         }
