@@ -139,6 +139,17 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void Says_the_system_is_up_to_date_when_nothing_newer_is_offered()
+        {
+            // 006 answers 9.5.0; the installed app is 2.0.3, the delivery libraries 1.0.0.
+            var ui = Run(Install(Offer("9.5.0", "2.0.3")), d => d.Start(false));
+
+            Assert.Equal("False", ui["Principal"]);
+            Assert.Equal("The system is up to date.", ui["lblnoseencontraron"]);
+            Assert.Equal("Exit", ui["lnkCancelar"]);
+        }
+
+        [Fact]
         public void Updates_the_services_link_and_delivery()
         {
             ServeZip("ComanderoMovil.zip", "ComanderoMovil/Web.config", "servicios 9.6.0");
