@@ -175,3 +175,42 @@ ALTER TABLE turnos ADD idmesero varchar(10) NULL
 GO
 ALTER TABLE cuentas ADD idturno bigint NULL
 GO
+-- 019 MenuElectronico (004 DominioDatos maps these; NHibernate's SchemaUpdate may add what it misses).
+-- The tables stand in the 006 blocks above; these are the columns 019 adds, one ALTER a batch.
+-- Company menu data (Empresa), menu groups and products (Grupo, Producto)
+ALTER TABLE empresas ADD nombre nvarchar(max) NULL
+GO
+ALTER TABLE empresas ADD imagen_logo_menu nvarchar(max) NULL
+GO
+ALTER TABLE empresas ADD imagen_portada_menu nvarchar(max) NULL
+GO
+ALTER TABLE empresas ADD reportes_grafica_kpi nvarchar(255) NULL
+GO
+ALTER TABLE grupos ADD imagen_menu nvarchar(max) NULL
+GO
+ALTER TABLE grupos ADD imagenmenuelectronico varbinary(max) NULL
+GO
+ALTER TABLE productos ADD imagen_menu nvarchar(max) NULL
+GO
+ALTER TABLE productos ADD capturar_pendientes bit NULL
+GO
+ALTER TABLE productos ADD imagenmenuelectronico varbinary(max) NULL
+GO
+-- Kiosk options, payment methods, settings (Kiosko/Configuracion); app 19 also holds require_sync (SyncUtil)
+ALTER TABLE formasdepago ADD tipo int NULL
+GO
+ALTER TABLE ConfiguracionKiosco ADD ImprimirComandaPagarCaja bit NULL
+GO
+ALTER TABLE parametros3 ADD accountid nvarchar(255) NULL
+GO
+ALTER TABLE app_settings ADD id bigint NULL
+GO
+-- Kiosk images (start, promotional, backgrounds) and food-court connections
+ALTER TABLE ImagenesKiosco ADD IdImagen uniqueidentifier NULL
+GO
+ALTER TABLE ImagenesKiosco ADD IdEmpresa nvarchar(255) NULL
+GO
+ALTER TABLE ImagenesKiosco ADD Imagen nvarchar(max) NULL
+GO
+ALTER TABLE ConexionKiosko ADD Imagen nvarchar(max) NULL
+GO
