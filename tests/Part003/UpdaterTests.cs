@@ -90,6 +90,7 @@ namespace Enterprise.Tests
         {
             XInvoiceTests.EnsureDisplay();
             string[] args = Environment.GetCommandLineArgs();
+            var culture = Thread.CurrentThread.CurrentUICulture;
             var domain = AppDomain.CreateDomain("t003", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
             mono_runtime_set_main_args(1, new[] { Path.Combine(inst, "ActualizadorSRM.exe") });
             try
@@ -100,6 +101,8 @@ namespace Enterprise.Tests
             {
                 mono_runtime_set_main_args(args.Length, args);
                 AppDomain.Unload(domain);
+                // The windows choose their language on this thread.
+                Thread.CurrentThread.CurrentUICulture = culture;
             }
         }
 
