@@ -14,3 +14,229 @@ CREATE TABLE registro_enlacesrm (
     activo bit NULL
 )
 GO
+-- 017 PelmeLia (shift-closing report and mail: corte_correo; images in rows: ImagenesDB on productos)
+-- Several parts share these tables: each is created only where no part before made it, and each column
+-- is added only where it is missing, so this block stays after the blocks of 006, 012 and 019.
+-- Closed shifts read cheques/cheqdet/chequespagos, open ones tempcheques/tempcheqdet/tempchequespagos.
+IF OBJECT_ID('parametros') IS NULL CREATE TABLE parametros (mostrarventafacturadacorte bit NULL)
+GO
+IF COL_LENGTH('parametros','descuentosinivaencorte') IS NULL ALTER TABLE parametros ADD descuentosinivaencorte bit NULL
+IF COL_LENGTH('parametros','campoadicionalcortez') IS NULL ALTER TABLE parametros ADD campoadicionalcortez nvarchar(50) NULL
+IF COL_LENGTH('parametros','decimalespdv') IS NULL ALTER TABLE parametros ADD decimalespdv int NULL
+IF COL_LENGTH('parametros','descontarcomisionpropinas') IS NULL ALTER TABLE parametros ADD descontarcomisionpropinas bit NULL
+IF COL_LENGTH('parametros','ccespecialidcliente') IS NULL ALTER TABLE parametros ADD ccespecialidcliente nvarchar(20) NULL
+IF COL_LENGTH('parametros','vercambiomonex') IS NULL ALTER TABLE parametros ADD vercambiomonex bit NULL
+IF COL_LENGTH('parametros','vercambioclavemonex') IS NULL ALTER TABLE parametros ADD vercambioclavemonex nvarchar(10) NULL
+IF COL_LENGTH('parametros','impuesto1') IS NULL ALTER TABLE parametros ADD impuesto1 decimal(10,4) NULL
+IF COL_LENGTH('parametros','impuesto2') IS NULL ALTER TABLE parametros ADD impuesto2 decimal(10,4) NULL
+IF COL_LENGTH('parametros','impuesto3') IS NULL ALTER TABLE parametros ADD impuesto3 decimal(10,4) NULL
+IF COL_LENGTH('parametros','nombreconsumiraqui') IS NULL ALTER TABLE parametros ADD nombreconsumiraqui nvarchar(30) NULL
+IF COL_LENGTH('parametros','nombredrivethru') IS NULL ALTER TABLE parametros ADD nombredrivethru nvarchar(30) NULL
+IF COL_LENGTH('parametros','nombreparallevar') IS NULL ALTER TABLE parametros ADD nombreparallevar nvarchar(30) NULL
+GO
+IF OBJECT_ID('configuracion') IS NULL CREATE TABLE configuracion (registrocontribuyente nvarchar(20) NULL)
+GO
+IF COL_LENGTH('configuracion','cortezinicio') IS NULL ALTER TABLE configuracion ADD cortezinicio int NULL
+IF COL_LENGTH('configuracion','cortezfin') IS NULL ALTER TABLE configuracion ADD cortezfin int NULL
+IF COL_LENGTH('configuracion','cortezfindiasiguiente') IS NULL ALTER TABLE configuracion ADD cortezfindiasiguiente bit NULL
+GO
+IF OBJECT_ID('parametros2') IS NULL CREATE TABLE parametros2 (modificaent bit NOT NULL DEFAULT 0)
+GO
+IF COL_LENGTH('parametros2','enviarcorreocorte') IS NULL ALTER TABLE parametros2 ADD enviarcorreocorte bit NULL
+IF COL_LENGTH('parametros2','opcionenviocorte') IS NULL ALTER TABLE parametros2 ADD opcionenviocorte int NULL
+IF COL_LENGTH('parametros2','cifradosslcortecorreo') IS NULL ALTER TABLE parametros2 ADD cifradosslcortecorreo bit NULL
+IF COL_LENGTH('parametros2','nombredesplegadoCorte') IS NULL ALTER TABLE parametros2 ADD nombredesplegadoCorte nvarchar(100) NULL
+IF COL_LENGTH('parametros2','asuntoCorte') IS NULL ALTER TABLE parametros2 ADD asuntoCorte nvarchar(200) NULL
+IF COL_LENGTH('parametros2','servidormailCorte') IS NULL ALTER TABLE parametros2 ADD servidormailCorte nvarchar(100) NULL
+IF COL_LENGTH('parametros2','puertoCorte') IS NULL ALTER TABLE parametros2 ADD puertoCorte int NULL
+IF COL_LENGTH('parametros2','autentificacionCorte') IS NULL ALTER TABLE parametros2 ADD autentificacionCorte bit NULL
+IF COL_LENGTH('parametros2','emailCorte') IS NULL ALTER TABLE parametros2 ADD emailCorte nvarchar(100) NULL
+IF COL_LENGTH('parametros2','passwordemailCorte') IS NULL ALTER TABLE parametros2 ADD passwordemailCorte nvarchar(100) NULL
+IF COL_LENGTH('parametros2','tipodoctoenviocorte') IS NULL ALTER TABLE parametros2 ADD tipodoctoenviocorte int NULL
+GO
+IF OBJECT_ID('destinatariocorte') IS NULL CREATE TABLE destinatariocorte (destinatario nvarchar(100) NOT NULL)
+GO
+IF COL_LENGTH('destinatariocorte','tipocorreo') IS NULL ALTER TABLE destinatariocorte ADD tipocorreo int NULL
+GO
+IF OBJECT_ID('empresas') IS NULL CREATE TABLE empresas (idempresa varchar(20) NOT NULL)
+GO
+IF COL_LENGTH('empresas','nombre') IS NULL ALTER TABLE empresas ADD nombre nvarchar(max) NULL
+IF COL_LENGTH('empresas','razonsocial') IS NULL ALTER TABLE empresas ADD razonsocial nvarchar(255) NULL
+IF COL_LENGTH('empresas','direccion') IS NULL ALTER TABLE empresas ADD direccion nvarchar(80) NULL
+IF COL_LENGTH('empresas','sucursal') IS NULL ALTER TABLE empresas ADD sucursal nvarchar(30) NULL
+IF COL_LENGTH('empresas','rfc') IS NULL ALTER TABLE empresas ADD rfc nvarchar(20) NULL
+GO
+IF OBJECT_ID('turnos') IS NULL CREATE TABLE turnos (idturno bigint NOT NULL PRIMARY KEY)
+GO
+IF COL_LENGTH('turnos','apertura') IS NULL ALTER TABLE turnos ADD apertura datetime NULL
+IF COL_LENGTH('turnos','cierre') IS NULL ALTER TABLE turnos ADD cierre datetime NULL
+IF COL_LENGTH('turnos','idestacion') IS NULL ALTER TABLE turnos ADD idestacion varchar(20) NULL
+IF COL_LENGTH('turnos','idempresa') IS NULL ALTER TABLE turnos ADD idempresa varchar(20) NULL
+IF COL_LENGTH('turnos','cajero') IS NULL ALTER TABLE turnos ADD cajero nvarchar(10) NULL
+IF COL_LENGTH('turnos','fondo') IS NULL ALTER TABLE turnos ADD fondo money NULL
+IF COL_LENGTH('turnos','efectivo') IS NULL ALTER TABLE turnos ADD efectivo money NULL
+IF COL_LENGTH('turnos','tarjeta') IS NULL ALTER TABLE turnos ADD tarjeta money NULL
+IF COL_LENGTH('turnos','vales') IS NULL ALTER TABLE turnos ADD vales money NULL
+IF COL_LENGTH('turnos','credito') IS NULL ALTER TABLE turnos ADD credito money NULL
+GO
+IF OBJECT_ID('movtoscaja') IS NULL CREATE TABLE movtoscaja (folio int IDENTITY(1,1) NOT NULL PRIMARY KEY)
+GO
+IF COL_LENGTH('movtoscaja','idempresa') IS NULL ALTER TABLE movtoscaja ADD idempresa varchar(20) NULL
+IF COL_LENGTH('movtoscaja','idturno') IS NULL ALTER TABLE movtoscaja ADD idturno bigint NULL
+IF COL_LENGTH('movtoscaja','tipo') IS NULL ALTER TABLE movtoscaja ADD tipo int NULL
+IF COL_LENGTH('movtoscaja','importe') IS NULL ALTER TABLE movtoscaja ADD importe money NULL
+IF COL_LENGTH('movtoscaja','cancelado') IS NULL ALTER TABLE movtoscaja ADD cancelado bit NULL
+IF COL_LENGTH('movtoscaja','pagodepropina') IS NULL ALTER TABLE movtoscaja ADD pagodepropina bit NULL
+GO
+IF OBJECT_ID('formasdepago') IS NULL CREATE TABLE formasdepago (idformadepago varchar(10) NOT NULL PRIMARY KEY)
+GO
+IF COL_LENGTH('formasdepago','descripcion') IS NULL ALTER TABLE formasdepago ADD descripcion nvarchar(50) NULL
+IF COL_LENGTH('formasdepago','tipo') IS NULL ALTER TABLE formasdepago ADD tipo int NULL
+IF COL_LENGTH('formasdepago','tipodecambio') IS NULL ALTER TABLE formasdepago ADD tipodecambio decimal(18,4) NULL
+IF COL_LENGTH('formasdepago','prioridadboton') IS NULL ALTER TABLE formasdepago ADD prioridadboton int NULL
+GO
+IF OBJECT_ID('productos') IS NULL CREATE TABLE productos (idproducto varchar(20) NOT NULL)
+GO
+IF COL_LENGTH('productos','descripcion') IS NULL ALTER TABLE productos ADD descripcion nvarchar(100) NULL
+IF COL_LENGTH('productos','idgrupo') IS NULL ALTER TABLE productos ADD idgrupo varchar(10) NULL
+IF COL_LENGTH('productos','extmenu') IS NULL ALTER TABLE productos ADD extmenu varchar(10) NULL
+IF COL_LENGTH('productos','imagenmenuelectronico') IS NULL ALTER TABLE productos ADD imagenmenuelectronico varbinary(max) NULL
+GO
+IF OBJECT_ID('grupos') IS NULL CREATE TABLE grupos (idgrupo varchar(10) NOT NULL)
+GO
+IF COL_LENGTH('grupos','descripcion') IS NULL ALTER TABLE grupos ADD descripcion nvarchar(50) NULL
+IF COL_LENGTH('grupos','clasificacion') IS NULL ALTER TABLE grupos ADD clasificacion decimal(5,0) NULL
+GO
+IF OBJECT_ID('meseros') IS NULL CREATE TABLE meseros (idmesero varchar(10) NOT NULL)
+GO
+IF COL_LENGTH('meseros','nombre') IS NULL ALTER TABLE meseros ADD nombre nvarchar(60) NULL
+GO
+IF OBJECT_ID('areasrestaurant') IS NULL CREATE TABLE areasrestaurant (idarearestaurant nvarchar(5) NULL)
+GO
+IF COL_LENGTH('areasrestaurant','descripcion') IS NULL ALTER TABLE areasrestaurant ADD descripcion nvarchar(30) NULL
+GO
+IF OBJECT_ID('facturas') IS NULL CREATE TABLE facturas (idfactura int IDENTITY(1,1) NOT NULL PRIMARY KEY)
+GO
+IF COL_LENGTH('facturas','serie') IS NULL ALTER TABLE facturas ADD serie nvarchar(10) NULL
+IF COL_LENGTH('facturas','folio') IS NULL ALTER TABLE facturas ADD folio bigint NULL
+IF COL_LENGTH('facturas','idturno') IS NULL ALTER TABLE facturas ADD idturno bigint NULL
+IF COL_LENGTH('facturas','idempresa') IS NULL ALTER TABLE facturas ADD idempresa varchar(20) NULL
+IF COL_LENGTH('facturas','total') IS NULL ALTER TABLE facturas ADD total money NULL
+IF COL_LENGTH('facturas','propina') IS NULL ALTER TABLE facturas ADD propina money NULL
+IF COL_LENGTH('facturas','cancelada') IS NULL ALTER TABLE facturas ADD cancelada bit NULL
+IF COL_LENGTH('facturas','propinafacturada') IS NULL ALTER TABLE facturas ADD propinafacturada bit NULL
+GO
+IF OBJECT_ID('cheques') IS NULL CREATE TABLE cheques (folio bigint NOT NULL)
+GO
+IF COL_LENGTH('cheques','seriefolio') IS NULL ALTER TABLE cheques ADD seriefolio nvarchar(250) NULL
+IF COL_LENGTH('cheques','numcheque') IS NULL ALTER TABLE cheques ADD numcheque decimal(18,0) NULL
+IF COL_LENGTH('cheques','nopersonas') IS NULL ALTER TABLE cheques ADD nopersonas decimal(18,4) NULL
+IF COL_LENGTH('cheques','idmesero') IS NULL ALTER TABLE cheques ADD idmesero nvarchar(7) NULL
+IF COL_LENGTH('cheques','pagado') IS NULL ALTER TABLE cheques ADD pagado bit NULL
+IF COL_LENGTH('cheques','cancelado') IS NULL ALTER TABLE cheques ADD cancelado bit NULL
+IF COL_LENGTH('cheques','impresiones') IS NULL ALTER TABLE cheques ADD impresiones decimal(18,4) NULL
+IF COL_LENGTH('cheques','cambio') IS NULL ALTER TABLE cheques ADD cambio decimal(18,4) NULL
+IF COL_LENGTH('cheques','descuento') IS NULL ALTER TABLE cheques ADD descuento decimal(18,4) NULL
+IF COL_LENGTH('cheques','reabiertas') IS NULL ALTER TABLE cheques ADD reabiertas decimal(18,4) NULL
+IF COL_LENGTH('cheques','idcliente') IS NULL ALTER TABLE cheques ADD idcliente nvarchar(13) NULL
+IF COL_LENGTH('cheques','idarearestaurant') IS NULL ALTER TABLE cheques ADD idarearestaurant nvarchar(5) NULL
+IF COL_LENGTH('cheques','idempresa') IS NULL ALTER TABLE cheques ADD idempresa nvarchar(5) NULL
+IF COL_LENGTH('cheques','tipodeservicio') IS NULL ALTER TABLE cheques ADD tipodeservicio decimal(18,0) NULL
+IF COL_LENGTH('cheques','idturno') IS NULL ALTER TABLE cheques ADD idturno decimal(18,4) NULL
+IF COL_LENGTH('cheques','subtotal') IS NULL ALTER TABLE cheques ADD subtotal decimal(18,4) NULL
+IF COL_LENGTH('cheques','total') IS NULL ALTER TABLE cheques ADD total decimal(18,4) NULL
+IF COL_LENGTH('cheques','totalimpuesto1') IS NULL ALTER TABLE cheques ADD totalimpuesto1 decimal(18,4) NULL
+IF COL_LENGTH('cheques','cargo') IS NULL ALTER TABLE cheques ADD cargo decimal(18,4) NULL
+IF COL_LENGTH('cheques','descuentoimporte') IS NULL ALTER TABLE cheques ADD descuentoimporte decimal(18,4) NULL
+IF COL_LENGTH('cheques','efectivo') IS NULL ALTER TABLE cheques ADD efectivo decimal(18,4) NULL
+IF COL_LENGTH('cheques','tarjeta') IS NULL ALTER TABLE cheques ADD tarjeta decimal(18,4) NULL
+IF COL_LENGTH('cheques','vales') IS NULL ALTER TABLE cheques ADD vales decimal(18,4) NULL
+IF COL_LENGTH('cheques','otros') IS NULL ALTER TABLE cheques ADD otros decimal(18,4) NULL
+IF COL_LENGTH('cheques','propina') IS NULL ALTER TABLE cheques ADD propina decimal(18,4) NULL
+IF COL_LENGTH('cheques','tipoventarapida') IS NULL ALTER TABLE cheques ADD tipoventarapida decimal(18,4) NULL
+IF COL_LENGTH('cheques','totalsindescuento') IS NULL ALTER TABLE cheques ADD totalsindescuento decimal(18,4) NULL
+IF COL_LENGTH('cheques','totaldescuentoalimentos') IS NULL ALTER TABLE cheques ADD totaldescuentoalimentos decimal(18,4) NULL
+IF COL_LENGTH('cheques','totaldescuentobebidas') IS NULL ALTER TABLE cheques ADD totaldescuentobebidas decimal(18,4) NULL
+IF COL_LENGTH('cheques','totaldescuentootros') IS NULL ALTER TABLE cheques ADD totaldescuentootros decimal(18,4) NULL
+IF COL_LENGTH('cheques','totalcortesiaalimentos') IS NULL ALTER TABLE cheques ADD totalcortesiaalimentos decimal(18,4) NULL
+IF COL_LENGTH('cheques','totalcortesiabebidas') IS NULL ALTER TABLE cheques ADD totalcortesiabebidas decimal(18,4) NULL
+IF COL_LENGTH('cheques','totalcortesiaotros') IS NULL ALTER TABLE cheques ADD totalcortesiaotros decimal(18,4) NULL
+IF COL_LENGTH('cheques','totaldescuentoycortesia') IS NULL ALTER TABLE cheques ADD totaldescuentoycortesia decimal(18,4) NULL
+IF COL_LENGTH('cheques','totalalimentossindescuentos') IS NULL ALTER TABLE cheques ADD totalalimentossindescuentos decimal(18,4) NULL
+IF COL_LENGTH('cheques','totalbebidassindescuentos') IS NULL ALTER TABLE cheques ADD totalbebidassindescuentos decimal(18,4) NULL
+IF COL_LENGTH('cheques','totalotrossindescuentos') IS NULL ALTER TABLE cheques ADD totalotrossindescuentos decimal(18,4) NULL
+IF COL_LENGTH('cheques','descuentomonedero') IS NULL ALTER TABLE cheques ADD descuentomonedero decimal(18,4) NULL
+IF COL_LENGTH('cheques','subtotalcondescuento') IS NULL ALTER TABLE cheques ADD subtotalcondescuento decimal(18,4) NULL
+GO
+IF OBJECT_ID('cheqdet') IS NULL CREATE TABLE cheqdet (foliodet bigint NOT NULL)
+GO
+IF COL_LENGTH('cheqdet','idproducto') IS NULL ALTER TABLE cheqdet ADD idproducto nvarchar(250) NULL
+IF COL_LENGTH('cheqdet','cantidad') IS NULL ALTER TABLE cheqdet ADD cantidad decimal(18,4) NULL
+IF COL_LENGTH('cheqdet','precio') IS NULL ALTER TABLE cheqdet ADD precio decimal(18,4) NULL
+IF COL_LENGTH('cheqdet','descuento') IS NULL ALTER TABLE cheqdet ADD descuento decimal(18,4) NOT NULL DEFAULT 0
+IF COL_LENGTH('cheqdet','impuesto1') IS NULL ALTER TABLE cheqdet ADD impuesto1 decimal(18,4) NOT NULL DEFAULT 0
+GO
+IF OBJECT_ID('chequespagos') IS NULL CREATE TABLE chequespagos (folio bigint NOT NULL)
+GO
+IF COL_LENGTH('chequespagos','idformadepago') IS NULL ALTER TABLE chequespagos ADD idformadepago nvarchar(250) NULL
+IF COL_LENGTH('chequespagos','importe') IS NULL ALTER TABLE chequespagos ADD importe decimal(18,4) NOT NULL DEFAULT 0
+IF COL_LENGTH('chequespagos','propina') IS NULL ALTER TABLE chequespagos ADD propina decimal(18,4) NOT NULL DEFAULT 0
+IF COL_LENGTH('chequespagos','tipodecambio') IS NULL ALTER TABLE chequespagos ADD tipodecambio decimal(18,4) NOT NULL DEFAULT 0
+GO
+IF OBJECT_ID('tempcheques') IS NULL CREATE TABLE tempcheques (folio bigint NOT NULL)
+GO
+IF COL_LENGTH('tempcheques','seriefolio') IS NULL ALTER TABLE tempcheques ADD seriefolio nvarchar(250) NULL
+IF COL_LENGTH('tempcheques','numcheque') IS NULL ALTER TABLE tempcheques ADD numcheque decimal(18,0) NULL
+IF COL_LENGTH('tempcheques','nopersonas') IS NULL ALTER TABLE tempcheques ADD nopersonas decimal(18,4) NULL
+IF COL_LENGTH('tempcheques','idmesero') IS NULL ALTER TABLE tempcheques ADD idmesero nvarchar(7) NULL
+IF COL_LENGTH('tempcheques','pagado') IS NULL ALTER TABLE tempcheques ADD pagado bit NULL
+IF COL_LENGTH('tempcheques','cancelado') IS NULL ALTER TABLE tempcheques ADD cancelado bit NULL
+IF COL_LENGTH('tempcheques','impresiones') IS NULL ALTER TABLE tempcheques ADD impresiones decimal(18,4) NULL
+IF COL_LENGTH('tempcheques','cambio') IS NULL ALTER TABLE tempcheques ADD cambio decimal(18,4) NULL
+IF COL_LENGTH('tempcheques','descuento') IS NULL ALTER TABLE tempcheques ADD descuento decimal(18,4) NULL
+IF COL_LENGTH('tempcheques','reabiertas') IS NULL ALTER TABLE tempcheques ADD reabiertas decimal(18,4) NULL
+IF COL_LENGTH('tempcheques','idcliente') IS NULL ALTER TABLE tempcheques ADD idcliente nvarchar(13) NULL
+IF COL_LENGTH('tempcheques','idarearestaurant') IS NULL ALTER TABLE tempcheques ADD idarearestaurant nvarchar(5) NULL
+IF COL_LENGTH('tempcheques','idempresa') IS NULL ALTER TABLE tempcheques ADD idempresa nvarchar(5) NULL
+IF COL_LENGTH('tempcheques','tipodeservicio') IS NULL ALTER TABLE tempcheques ADD tipodeservicio decimal(18,0) NULL
+IF COL_LENGTH('tempcheques','idturno') IS NULL ALTER TABLE tempcheques ADD idturno decimal(18,4) NULL
+IF COL_LENGTH('tempcheques','subtotal') IS NULL ALTER TABLE tempcheques ADD subtotal decimal(18,4) NULL
+IF COL_LENGTH('tempcheques','total') IS NULL ALTER TABLE tempcheques ADD total decimal(18,4) NULL
+IF COL_LENGTH('tempcheques','totalimpuesto1') IS NULL ALTER TABLE tempcheques ADD totalimpuesto1 decimal(18,4) NULL
+IF COL_LENGTH('tempcheques','cargo') IS NULL ALTER TABLE tempcheques ADD cargo decimal(18,4) NULL
+IF COL_LENGTH('tempcheques','descuentoimporte') IS NULL ALTER TABLE tempcheques ADD descuentoimporte decimal(18,4) NULL
+IF COL_LENGTH('tempcheques','efectivo') IS NULL ALTER TABLE tempcheques ADD efectivo decimal(18,4) NULL
+IF COL_LENGTH('tempcheques','tarjeta') IS NULL ALTER TABLE tempcheques ADD tarjeta decimal(18,4) NULL
+IF COL_LENGTH('tempcheques','vales') IS NULL ALTER TABLE tempcheques ADD vales decimal(18,4) NULL
+IF COL_LENGTH('tempcheques','otros') IS NULL ALTER TABLE tempcheques ADD otros decimal(18,4) NULL
+IF COL_LENGTH('tempcheques','propina') IS NULL ALTER TABLE tempcheques ADD propina decimal(18,4) NULL
+IF COL_LENGTH('tempcheques','tipoventarapida') IS NULL ALTER TABLE tempcheques ADD tipoventarapida decimal(18,4) NULL
+IF COL_LENGTH('tempcheques','totalsindescuento') IS NULL ALTER TABLE tempcheques ADD totalsindescuento decimal(18,4) NULL
+IF COL_LENGTH('tempcheques','totaldescuentoalimentos') IS NULL ALTER TABLE tempcheques ADD totaldescuentoalimentos decimal(18,4) NULL
+IF COL_LENGTH('tempcheques','totaldescuentobebidas') IS NULL ALTER TABLE tempcheques ADD totaldescuentobebidas decimal(18,4) NULL
+IF COL_LENGTH('tempcheques','totaldescuentootros') IS NULL ALTER TABLE tempcheques ADD totaldescuentootros decimal(18,4) NULL
+IF COL_LENGTH('tempcheques','totalcortesiaalimentos') IS NULL ALTER TABLE tempcheques ADD totalcortesiaalimentos decimal(18,4) NULL
+IF COL_LENGTH('tempcheques','totalcortesiabebidas') IS NULL ALTER TABLE tempcheques ADD totalcortesiabebidas decimal(18,4) NULL
+IF COL_LENGTH('tempcheques','totalcortesiaotros') IS NULL ALTER TABLE tempcheques ADD totalcortesiaotros decimal(18,4) NULL
+IF COL_LENGTH('tempcheques','totaldescuentoycortesia') IS NULL ALTER TABLE tempcheques ADD totaldescuentoycortesia decimal(18,4) NULL
+IF COL_LENGTH('tempcheques','totalalimentossindescuentos') IS NULL ALTER TABLE tempcheques ADD totalalimentossindescuentos decimal(18,4) NULL
+IF COL_LENGTH('tempcheques','totalbebidassindescuentos') IS NULL ALTER TABLE tempcheques ADD totalbebidassindescuentos decimal(18,4) NULL
+IF COL_LENGTH('tempcheques','totalotrossindescuentos') IS NULL ALTER TABLE tempcheques ADD totalotrossindescuentos decimal(18,4) NULL
+IF COL_LENGTH('tempcheques','descuentomonedero') IS NULL ALTER TABLE tempcheques ADD descuentomonedero decimal(18,4) NULL
+IF COL_LENGTH('tempcheques','subtotalcondescuento') IS NULL ALTER TABLE tempcheques ADD subtotalcondescuento decimal(18,4) NULL
+GO
+IF OBJECT_ID('tempcheqdet') IS NULL CREATE TABLE tempcheqdet (foliodet bigint NOT NULL)
+GO
+IF COL_LENGTH('tempcheqdet','idproducto') IS NULL ALTER TABLE tempcheqdet ADD idproducto nvarchar(250) NULL
+IF COL_LENGTH('tempcheqdet','cantidad') IS NULL ALTER TABLE tempcheqdet ADD cantidad decimal(18,4) NULL
+IF COL_LENGTH('tempcheqdet','precio') IS NULL ALTER TABLE tempcheqdet ADD precio decimal(18,4) NULL
+IF COL_LENGTH('tempcheqdet','descuento') IS NULL ALTER TABLE tempcheqdet ADD descuento decimal(18,4) NOT NULL DEFAULT 0
+IF COL_LENGTH('tempcheqdet','impuesto1') IS NULL ALTER TABLE tempcheqdet ADD impuesto1 decimal(18,4) NOT NULL DEFAULT 0
+GO
+IF OBJECT_ID('tempchequespagos') IS NULL CREATE TABLE tempchequespagos (folio bigint NOT NULL)
+GO
+IF COL_LENGTH('tempchequespagos','idformadepago') IS NULL ALTER TABLE tempchequespagos ADD idformadepago nvarchar(250) NULL
+IF COL_LENGTH('tempchequespagos','importe') IS NULL ALTER TABLE tempchequespagos ADD importe decimal(18,4) NOT NULL DEFAULT 0
+IF COL_LENGTH('tempchequespagos','propina') IS NULL ALTER TABLE tempchequespagos ADD propina decimal(18,4) NOT NULL DEFAULT 0
+IF COL_LENGTH('tempchequespagos','tipodecambio') IS NULL ALTER TABLE tempchequespagos ADD tipodecambio decimal(18,4) NOT NULL DEFAULT 0
+GO

@@ -154,21 +154,11 @@ namespace Externos
         }
 
         /// <summary>
-        /// Reads the whole file as text with StreamReader and returns the ASCII bytes of that text
-        /// as the payload.
+        /// Reads the whole file as it stands, byte for byte, as the payload.
         /// </summary>
         private byte[] EncodeFile(string rutaArchivo)
         {
-            string pdfString;
-            byte[] dataBytes;
-
-            using (StreamReader sr = new StreamReader(rutaArchivo))
-            {
-                pdfString = sr.ReadToEnd();
-            }
-            dataBytes = System.Text.Encoding.ASCII.GetBytes(pdfString);
-
-            return dataBytes;
+            return File.ReadAllBytes(rutaArchivo);
         }
 
     }

@@ -751,7 +751,7 @@ namespace PelmeLia
                                                     // set above. The two monthly accumulated sales
                                                     // fields are passed as they stand after the
                                                     // per-shift reset.
-                                                    CorteResumenTelerik(2, "RFC", drempresas, dsturno, dsresumen, dsfp, drpropina, dsivaservicio, dsrapido, dsfolios, objrpt, ventasacumuladasmesanterior, ventasacumuladasmesactual, dsares, dsranking, dsproductos);
+                                                    CorteResumenTelerik(2, registrocontribuyente, drempresas, dsturno, dsresumen, dsfp, drpropina, dsivaservicio, dsrapido, dsfolios, objrpt, ventasacumuladasmesanterior, ventasacumuladasmesactual, dsares, dsranking, dsproductos);
                                                     // The output name combines shift and company, such
                                                     // as rutapdf\corte_caja_Turno_57_Empresa_01.pdf. An
                                                     // existing file with that name is deleted first, so
@@ -772,7 +772,7 @@ namespace PelmeLia
                                                     // The text version takes the same inputs without the
                                                     // report object and returns the whole content as a
                                                     // string, which is also written to the mail log.
-                                                    string contenido = CorteTextoResumenTelerik(2, "RFC", drempresas, dsturno, dsresumen, dsfp, drpropina, dsivaservicio, dsrapido, dsfolios, ventasacumuladasmesanterior, ventasacumuladasmesactual, dsares, dsranking, dsproductos);
+                                                    string contenido = CorteTextoResumenTelerik(2, registrocontribuyente, drempresas, dsturno, dsresumen, dsfp, drpropina, dsivaservicio, dsrapido, dsfolios, ventasacumuladasmesanterior, ventasacumuladasmesactual, dsares, dsranking, dsproductos);
                                                     System.IO.File.AppendAllText(@"C:\renravel\log_correos.txt", DateTime.Now.ToShortDateString() + "-" + DateTime.Now.ToShortTimeString() + "Cpntenido generada: " + contenido + " (GenerarPDF).");
                                                     // The same naming rule applies with a .txt
                                                     // extension, and an older file is deleted before

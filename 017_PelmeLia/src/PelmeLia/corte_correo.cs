@@ -53,6 +53,8 @@ namespace PelmeLia
 		/// </summary>
 		bool descontarcomisionpropinas;
         bool vercambiomonex;
+        /// <summary>Label of the tax id in the report header, from the configuration.</summary>
+        string registrocontribuyente = "RFC";
         /// <summary>
         /// Tax settings read as integers from the configuration, alongside impuesto1.
         /// </summary>
@@ -104,6 +106,7 @@ namespace PelmeLia
                 ccespecialidcliente = pConfig.Tables[0].Rows[0]["ccespecialidcliente"].ToString();
                 vercambiomonex = Convert.ToBoolean(pConfig.Tables[0].Rows[0]["vercambiomonex"]);
                 vercambioclavemonex = pConfig.Tables[0].Rows[0]["vercambioclavemonex"].ToString();
+                registrocontribuyente = pConfig.Tables[0].Rows[0]["registrocontribuyente"].ToString();
                 // Convert.ToInt32 rounds non-integer values to the nearest even number, so 2.5
                 // becomes 2.
                 impuesto1 = Convert.ToInt32(pConfig.Tables[0].Rows[0]["impuesto1"]);
