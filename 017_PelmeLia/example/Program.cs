@@ -38,19 +38,19 @@ namespace PelmeLiaExample
             return rutas;
         }
 
-        // ---- Mail (modo: simple, html, adjuntos, segmentado) ----
+        // ---- Mail (modo: simple, html, adjuntos, segmentado), signing in as the sender with clave ----
 
-        public int EnviarCorreo(string modo, string para, string cc, string cco, string de, string asunto, string mensaje,
+        public int EnviarCorreo(string modo, string para, string cc, string cco, string de, string clave, string asunto, string mensaje,
             string servidor, int puerto, string imagenes, string adjuntos)
         {
             var mail = new mailsend();
             int r;
             switch (modo)
             {
-                case "simple": r = mail.SendMail(para, cc, cco, de, "Punto de venta", asunto, mensaje, servidor, puerto, 0, "", 0, imagenes); break;
-                case "html": r = mail.SendMailWithHTMLFormat(para, cc, cco, de, "Punto de venta", asunto, true, mensaje, servidor, puerto, false, "", false, imagenes); break;
-                case "adjuntos": r = mail.SendMailWithAttanchments(para, cc, cco, de, "Punto de venta", asunto, true, mensaje, servidor, puerto, false, "", false, imagenes, adjuntos); break;
-                default: r = mail.SendMailWithAttanchmentsSegmented(para, cc, cco, de, "Punto de venta", asunto, true, mensaje, servidor, puerto, false, "", false, imagenes, adjuntos); break;
+                case "simple": r = mail.SendMail(para, cc, cco, de, "Punto de venta", asunto, mensaje, servidor, puerto, 1, clave, 0, imagenes); break;
+                case "html": r = mail.SendMailWithHTMLFormat(para, cc, cco, de, "Punto de venta", asunto, true, mensaje, servidor, puerto, true, clave, false, imagenes); break;
+                case "adjuntos": r = mail.SendMailWithAttanchments(para, cc, cco, de, "Punto de venta", asunto, true, mensaje, servidor, puerto, true, clave, false, imagenes, adjuntos); break;
+                default: r = mail.SendMailWithAttanchmentsSegmented(para, cc, cco, de, "Punto de venta", asunto, true, mensaje, servidor, puerto, true, clave, false, imagenes, adjuntos); break;
             }
             Error = mail.getError();
             return r;
@@ -164,7 +164,7 @@ namespace PelmeLiaExample
         const string Uso = @"PelmeLiaExample <job> ...
   corte     <ini> <seccion> <turno> <empresa>                         mails the shift closing
   reporte   <ini> <seccion> <turno> <empresa> <carpeta> <tipo 1|2>   writes the closing report
-  correo    <simple|html|adjuntos|segmentado> <para> <de> <servidor> <puerto> <asunto> <mensaje> [imagenes] [adjuntos]
+  correo    <simple|html|adjuntos|segmentado> <para> <de> <clave> <servidor> <puerto> <asunto> <mensaje> [imagenes] [adjuntos]
   imagen    <ini> <seccion> <guardar|borrar|extraer|base64|todas> [producto] [archivo|carpeta]
   qr        <folio> <total> <establecimiento> <dominio> <llave> <archivo> <formato 1-4>
   subir     <url> <archivo> <nombre> <tipo> [prueba]
@@ -181,7 +181,7 @@ namespace PelmeLiaExample
                 {
                     case "corte": Console.WriteLine(pos.EnviarCorte(a[1], a[2], int.Parse(a[3]), a[4])); break;
                     case "reporte": Console.WriteLine(pos.GenerarCorte(a[1], a[2], int.Parse(a[3]), a[4], a[5], a[6])); break;
-                    case "correo": Console.WriteLine(pos.EnviarCorreo(a[1], a[2], "", "", a[3], a[6], a[7], a[4], int.Parse(a[5]), s(8), s(9))); break;
+                    case "correo": Console.WriteLine(pos.EnviarCorreo(a[1], a[2], "", "", a[3], a[4], a[7], a[8], a[5], int.Parse(a[6]), s(9), s(10))); break;
                     case "imagen":
                         switch (a[3])
                         {

@@ -42,7 +42,11 @@ namespace SqlServerStandIn
         public static void WriteColumn(TdsBuffer w, ColumnInfo c)
         {
             w.I32(0);
-            w.U16((c.Nullable ? 1 : 0) | (c.IsIdentity ? 0x10 : 0) | 0x08);
+            // Values of these types go out in their nullable form (a length byte first), which SqlClient
+            // reads only from a column flagged nullable; a NOT NULL one it reads as the fixed-length type.
+            bool nullableForm = c.Type is SqlType.Bit or SqlType.TinyInt or SqlType.SmallInt or SqlType.Int or SqlType.BigInt
+                or SqlType.Money or SqlType.SmallMoney or SqlType.Float or SqlType.Real or SqlType.DateTime or SqlType.SmallDateTime;
+            w.U16((c.Nullable || nullableForm ? 1 : 0) | (c.IsIdentity ? 0x10 : 0) | 0x08);
             switch (c.Type)
             {
                 case SqlType.Bit: w.B(0x68); w.B(1); break;
