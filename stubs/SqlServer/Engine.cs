@@ -171,14 +171,14 @@ namespace SqlServerStandIn
             }
             if (real == null || real.StartsWith("__ss_", StringComparison.OrdinalIgnoreCase)) return null;
             t = new TableSchema { Name = real };
-            bool catalog = !Eq(real, (string)Scalar2("SELECT name FROM sqlite_schema WHERE name = @n", real));
+            bool catalog = !real.StartsWith("#") && !Eq(real, (string)Scalar2("SELECT name FROM sqlite_schema WHERE name = @n", real));
             using (var cmd = Conn.CreateCommand())
             {
                 cmd.CommandText = "SELECT name, type, \"notnull\" FROM pragma_table_info(@n) ORDER BY cid";
                 cmd.Parameters.AddWithValue("@n", real);
                 using var r = cmd.ExecuteReader();
                 while (r.Read())
-                    t.Columns.Add(new Column { Name = r.GetString(0), Type = catalog ? null : TypeDesc.Parse(r.IsDBNull(1) ? null : r.GetString(1)), NotNull = r.GetInt64(2) != 0 });
+                    t.Columns.Add(new Column { Name = r.GetString(0), Type = catalog ? CatalogType(real, r.GetString(0)) : TypeDesc.Parse(r.IsDBNull(1) ? null : r.GetString(1)), NotNull = r.GetInt64(2) != 0 });
             }
             using (var cmd = Conn.CreateCommand())
             {
@@ -186,8 +186,23 @@ namespace SqlServerStandIn
                 cmd.Parameters.AddWithValue("@n", real);
                 t.Identity = cmd.ExecuteScalar() as string;
             }
+            var id = t.Find(t.Identity ?? "");
+            if (id != null) id.NotNull = true; // filled by its trigger, never NULL
             schemas[name] = t;
             return t;
+        }
+
+        /// <summary>The type SQL Server gives a column of its catalog views, told by its name.</summary>
+        static TypeDesc CatalogType(string view, string column)
+        {
+            string c = column.ToLowerInvariant();
+            if (c.EndsWith("date")) return TypeDesc.DateTime;
+            if (c.StartsWith("is_") && view.StartsWith("sys_")) return TypeDesc.Bit;
+            if (c.EndsWith("id") && c != "clr_name" || c.StartsWith("character_") && !c.EndsWith("name") || c.StartsWith("numeric_") || c == "ordinal_position" || c == "datetime_precision"
+                || c == "length" || c == "prec" || c == "scale" || c == "precision" || c == "max_length" || c == "xusertype" || c == "isnullable" || c == "status"
+                || c == "category" || c == "parent_obj" || c == "xtype" && Eq(view, "syscolumns"))
+                return TypeDesc.Int;
+            return TypeDesc.NVarChar(128);
         }
 
         static bool Eq(string a, string b) => string.Equals(a, b, StringComparison.OrdinalIgnoreCase);
@@ -261,6 +276,7 @@ namespace SqlServerStandIn
         {
             try { return f(); }
             catch (SqliteException e) { throw Map(e); }
+            catch (Exception e) when (!(e is SqlServerError)) { throw new SqlServerError(50000, "SQL Server stand-in: " + e.Message); }
         }
 
         void Run(Action f) => Run(() => { f(); return 0; });
@@ -328,7 +344,7 @@ namespace SqlServerStandIn
                                 for (int i = 0; i < spec.SelectElements.Count; i++)
                                 {
                                     var sv = (SelectSetVariable)spec.SelectElements[i];
-                                    Assign(vars, sv.Variable.Name, last[i], rs.Columns[i]);
+                                    Assign(vars, sv.Variable.Name, last[i]);
                                 }
                             }
                             RowCount = rs.Rows.Count;
@@ -469,10 +485,10 @@ namespace SqlServerStandIn
             string sql = "SELECT " + tr.Expr(e);
             var t = tr.TypeOf(e);
             var rs = Query(sql, tr, new List<OutCol> { new OutCol { Name = "", Type = t } });
-            Assign(vars, name, rs.Rows[0][0], rs.Columns[0]);
+            Assign(vars, name, rs.Rows[0][0]);
         }
 
-        void Assign(Dictionary<string, Variable> vars, string name, object value, ColumnInfo from)
+        void Assign(Dictionary<string, Variable> vars, string name, object value)
         {
             if (!vars.TryGetValue(name, out var v)) throw new SqlServerError(137, $"Must declare the scalar variable \"{name}\".");
             v.Value = value == null ? null : v.Type.FromStorage(TypeDesc.ToStorage(value));
@@ -518,7 +534,8 @@ namespace SqlServerStandIn
             {
                 decl[i] ??= TypeDesc.FromValues(raw, i);
                 var known = cols != null && cols.Count == n ? cols[i] : null;
-                rs.Columns.Add(decl[i].ToColumn(names[i], known?.NotNull != true, known?.Identity == true));
+                // Every column is sent as nullable: SqlClient misreads values of columns flagged NOT NULL.
+                rs.Columns.Add(decl[i].ToColumn(names[i], true, known?.Identity == true));
             }
             foreach (var row in raw)
             {

@@ -46,7 +46,7 @@ namespace Enterprise.Tests
             }
             site.Sql("INSERT INTO productosdelivery VALUES ('PR6', 'Producto seis a domicilio', 1)");
             site.Sql("INSERT INTO ConfiguracionKiosco (UsarDescripcionDelivery) VALUES (1)");
-            site.Sql("INSERT INTO grupos VALUES ('G6', 'Grupo seis', 1, NULL, 0, 197121, 0, 3, 'SC6')");
+            site.Sql("INSERT INTO grupos (idgrupo, descripcion, clasificacion, extmenu, solicitaautorizacion, color, colorletra, prioridad, servicecode) VALUES ('G6', 'Grupo seis', 1, NULL, 0, 197121, 0, 3, 'SC6')");
             site.Sql("INSERT INTO subgrupos VALUES ('S6', 'Subgrupo seis')");
             site.Sql("INSERT INTO grupossubgrupos VALUES ('G6', 'S6')");
             site.Sql("INSERT INTO subgruposproductos VALUES ('S6', 'PR6')");
