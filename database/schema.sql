@@ -82,3 +82,94 @@ CREATE TABLE idiomas_menu (id_idioma int NOT NULL, nombre nvarchar(50) NULL, tra
 GO
 CREATE TABLE idiomas_etiquetas (id int NOT NULL, id_etiqueta varchar(50) NULL, id_idioma int NULL, tipo int NULL, traduccion nvarchar(250) NULL)
 GO
+-- 006 accounts: orders, accounts, tables and shifts (ApiL, ApiCuentas, ApiG, ApiN, ApiNotificacion, ApiO, ApiQ)
+ALTER TABLE cuentas ADD clavemesero varchar(10) NULL, idmesa varchar(20) NULL, editado bit NULL, imprimir bit NULL, numeropersonas decimal(5,0) NULL, clavearea varchar(10) NULL, procesado int NULL, sistema_envio int NULL, iddispositivo int NULL, idpropiedad bigint NULL, habitacion varchar(20) NULL, apellido nvarchar(60) NULL, foliocuenta decimal(18,0) NULL, total money NULL, descuento money NULL, subtotal money NULL, totalimpuesto1 money NULL, descuentoimporte money NULL, idtipodescuento varchar(10) NULL, propinaincluida money NULL, cargo money NULL, comentariodescuento nvarchar(100) NULL, usuariodescuento varchar(15) NULL, formadepago varchar(10) NULL, cantidad money NULL, cambio money NULL, propina money NULL, efectivo money NULL, tarjeta money NULL, vales money NULL, otros money NULL, propinatarjeta money NULL, usuariopago varchar(15) NULL, numerocuenta varchar(30) NULL, estacion_imprimir varchar(20) NULL, datosimpresion nvarchar(max) NULL, pieimpresion nvarchar(max) NULL, foliokiosco uniqueidentifier NULL, prueba bit NULL, tiposervicio int NULL, impresorabt varchar(50) NULL, tipoventarapido int NULL, idturno bigint NULL, salerestaurantid varchar(50) NULL, mesaorigen varchar(20) NULL
+GO
+ALTER TABLE detallescuentas ADD clavemesa varchar(20) NULL, clave varchar(20) NULL, descripcion nvarchar(100) NULL, estacion varchar(20) NULL, precio money NULL, cantidad decimal(10,4) NULL, comentario nvarchar(250) NULL, modificador bit NULL, movimiento int NULL, tiempo varchar(10) NULL, separador bit NULL, nivel decimal(5,0) NULL, idproductocompuesto varchar(20) NULL, productocompuestoprincipal bit NULL, procesado int NULL, idcomanda int NULL, descuento decimal(10,4) NULL, comentariodescuento nvarchar(100) NULL, idtipodescuento varchar(10) NULL, comanda varchar(20) NULL, mitad int NULL, sistema_envio int NULL, idmesero varchar(10) NULL, id_unico varchar(50) NULL, iddispositivo int NULL, motivocancelado nvarchar(100) NULL, cantidadcancelado decimal(10,4) NULL, usuariodescuento varchar(15) NULL, usuariocancelar varchar(15) NULL, saledetailid varchar(50) NULL, tiposerviciodet int NULL, foliokiosco uniqueidentifier NULL, promovolumen bit NULL
+GO
+CREATE TABLE tempcheques (folio bigint IDENTITY(1,1) NOT NULL PRIMARY KEY, seriefolio varchar(10), numcheque bigint, fecha datetime, salidarepartidor datetime, arriborepartidor datetime, cierre datetime, mesa varchar(20), nopersonas int, idmesero varchar(10), pagado bit NOT NULL DEFAULT 0, cancelado bit NOT NULL DEFAULT 0, impreso bit NOT NULL DEFAULT 0, impresiones int, cambio money, descuento money, reabiertas int, razoncancelado nvarchar(100), orden decimal(10,0), facturado bit, idcliente varchar(20), idarearestaurant varchar(10), idempresa varchar(20), tipodeservicio int, idturno bigint, usuariocancelo varchar(15), comentariodescuento nvarchar(100), estacion varchar(20), cambiorepartidor money, usuariodescuento varchar(15), fechacancelado datetime, idtipodescuento varchar(10), numerotarjeta varchar(30), folionotadeconsumo bigint, notadeconsumo bit, propinapagada bit, propinafoliomovtocaja bigint, puntosmonederogenerados money, propinaincluida money, tarjetadescuento varchar(30), porcentajefac money, propinamanual bit, usuariopago varchar(15), idclientefacturacion varchar(20), observaciones nvarchar(250), idclientedomicilio varchar(20), iddireccion varchar(20), telefonousadodomicilio varchar(30), totalarticulos decimal(10,2), subtotal money, subtotalsinimpuestos money, total money, totalconpropina money, totalimpuesto1 money, cargo money, totalconcargo money, totalconpropinacargo money, descuentoimporte money, efectivo money, tarjeta money, vales money, otros money, propina money, propinatarjeta money, campoadicional1 nvarchar(100), idreservacion varchar(20), idcomisionista varchar(20), importecomision money, comisionpagada bit, fechapagocomision datetime, foliopagocomision bigint, tipoventarapida int, callcenter bit, idordencompra varchar(20), totalsindescuento money, totalalimentos money, totalbebidas money, totalotros money, totaldescuentos money, totaldescuentoalimentos money, totaldescuentobebidas money, totaldescuentootros money, totalcortesias money, totalcortesiaalimentos money, totalcortesiabebidas money, totalcortesiaotros money, totaldescuentoycortesia money, totalalimentossindescuentos money, totalbebidassindescuentos money, totalotrossindescuentos money, descuentocriterio money, descuentomonedero money, idmenucomedor varchar(20), subtotalcondescuento money, comisionpax money, procesadointerfaz bit, domicilioprogramado bit, fechadomicilioprogramado datetime, enviado bit, ncf varchar(30), numerocuenta varchar(30), codigo_unico_af varchar(50), estatushub int, idfoliohub varchar(50), EnviadoRW bit, usuarioapertura varchar(15), titulartarjetamonedero nvarchar(100), saldoanteriormonedero money, autorizacionfolio varchar(50), fechalimiteemision datetime, totalimpuestod1 money, totalimpuestod2 money, totalimpuestod3 money, idmotivocancela varchar(10), sistema_envio int, idformadepagoDescuento varchar(10), titulartarjetamonederodescuento nvarchar(100), c_iddispositivo int, salerestaurantid varchar(50), esalestatus int, statusSR int, paymentreference varchar(100), foodorder varchar(50), cashpaymentwith money, paymentmethod_id varchar(50), imprimenotabluetooth bit NULL, datosimpresionnotaconsumo nvarchar(max) NULL)
+GO
+CREATE TABLE cheques (folio bigint IDENTITY(1,1) NOT NULL PRIMARY KEY, seriefolio varchar(10), numcheque bigint, fecha datetime, salidarepartidor datetime, arriborepartidor datetime, cierre datetime, mesa varchar(20), nopersonas int, idmesero varchar(10), pagado bit NOT NULL DEFAULT 0, cancelado bit NOT NULL DEFAULT 0, impreso bit NOT NULL DEFAULT 0, impresiones int, cambio money, descuento money, reabiertas int, razoncancelado nvarchar(100), orden decimal(10,0), facturado bit, idcliente varchar(20), idarearestaurant varchar(10), idempresa varchar(20), tipodeservicio int, idturno bigint, usuariocancelo varchar(15), comentariodescuento nvarchar(100), estacion varchar(20), cambiorepartidor money, usuariodescuento varchar(15), fechacancelado datetime, idtipodescuento varchar(10), numerotarjeta varchar(30), folionotadeconsumo bigint, notadeconsumo bit, propinapagada bit, propinafoliomovtocaja bigint, puntosmonederogenerados money, propinaincluida money, tarjetadescuento varchar(30), porcentajefac money, propinamanual bit, usuariopago varchar(15), idclientefacturacion varchar(20), observaciones nvarchar(250), idclientedomicilio varchar(20), iddireccion varchar(20), telefonousadodomicilio varchar(30), totalarticulos decimal(10,2), subtotal money, subtotalsinimpuestos money, total money, totalconpropina money, totalimpuesto1 money, cargo money, totalconcargo money, totalconpropinacargo money, descuentoimporte money, efectivo money, tarjeta money, vales money, otros money, propina money, propinatarjeta money, campoadicional1 nvarchar(100), idreservacion varchar(20), idcomisionista varchar(20), importecomision money, comisionpagada bit, fechapagocomision datetime, foliopagocomision bigint, tipoventarapida int, callcenter bit, idordencompra varchar(20), totalsindescuento money, totalalimentos money, totalbebidas money, totalotros money, totaldescuentos money, totaldescuentoalimentos money, totaldescuentobebidas money, totaldescuentootros money, totalcortesias money, totalcortesiaalimentos money, totalcortesiabebidas money, totalcortesiaotros money, totaldescuentoycortesia money, totalalimentossindescuentos money, totalbebidassindescuentos money, totalotrossindescuentos money, descuentocriterio money, descuentomonedero money, idmenucomedor varchar(20), subtotalcondescuento money, comisionpax money, procesadointerfaz bit, domicilioprogramado bit, fechadomicilioprogramado datetime, enviado bit, ncf varchar(30), numerocuenta varchar(30), codigo_unico_af varchar(50), estatushub int, idfoliohub varchar(50), EnviadoRW bit, usuarioapertura varchar(15), titulartarjetamonedero nvarchar(100), saldoanteriormonedero money, autorizacionfolio varchar(50), fechalimiteemision datetime, totalimpuestod1 money, totalimpuestod2 money, totalimpuestod3 money, idmotivocancela varchar(10), sistema_envio int, idformadepagoDescuento varchar(10), titulartarjetamonederodescuento nvarchar(100), c_iddispositivo int, salerestaurantid varchar(50), esalestatus int, statusSR int, paymentreference varchar(100), foodorder varchar(50), cashpaymentwith money, paymentmethod_id varchar(50), foliotempcheques bigint NULL)
+GO
+CREATE TABLE tempcheqdet (foliodet bigint NOT NULL, movimiento decimal(10,0), comanda varchar(20), cantidad decimal(10,4), idproducto varchar(20), descuento decimal(10,4), precio money, impuesto1 decimal(10,4), impuesto2 decimal(10,4), impuesto3 decimal(10,4), preciosinimpuestos money, tiempo varchar(10), hora datetime, modificador bit, mitad decimal(5,0), comentario nvarchar(250), idestacion varchar(20), usuariodescuento varchar(15), comentariodescuento nvarchar(100), idtipodescuento varchar(10), horaproduccion datetime, idproductocompuesto varchar(20), productocompuestoprincipal bit, preciocatalogo money, marcar bit, idmeseroproducto varchar(10), prioridadproduccion varchar(10), estatuspatin decimal(5,0), idcortesia varchar(10), numerotarjeta varchar(30), estadomonitor decimal(5,0), llavemovto varchar(50), horameserofinalizado datetime, meserofinalizado varchar(10), sistema_envio int, promovolumen bit, iddispositivo int, idmovtobillar varchar(20), folioproduccion smallint, nivel decimal(5,0))
+GO
+CREATE TABLE cheqdet (foliodet bigint NOT NULL, movimiento decimal(10,0), comanda varchar(20), cantidad decimal(10,4), idproducto varchar(20), descuento decimal(10,4), precio money, impuesto1 decimal(10,4), impuesto2 decimal(10,4), impuesto3 decimal(10,4), preciosinimpuestos money, tiempo varchar(10), hora datetime, modificador bit, mitad decimal(5,0), comentario nvarchar(250), idestacion varchar(20), usuariodescuento varchar(15), comentariodescuento nvarchar(100), idtipodescuento varchar(10), horaproduccion datetime, idproductocompuesto varchar(20), productocompuestoprincipal bit, preciocatalogo money, marcar bit, idmeseroproducto varchar(10), prioridadproduccion varchar(10), estatuspatin decimal(5,0), idcortesia varchar(10), numerotarjeta varchar(30), estadomonitor decimal(5,0), llavemovto varchar(50), horameserofinalizado datetime, meserofinalizado varchar(10), sistema_envio int, promovolumen bit, iddispositivo int, idmovtobillar varchar(20), folioproduccion smallint, nivel decimal(5,0), idturno_cierre bigint NULL, procesado int NULL)
+GO
+CREATE TABLE tempchequespagos (folio bigint NOT NULL, idformadepago varchar(10) NULL, importe money NULL, propina money NULL, tipodecambio money NULL, referencia nvarchar(100) NULL, cardBrand varchar(50) NULL, sistema_envio int NULL)
+GO
+CREATE TABLE chequespagos (folio bigint NOT NULL, idformadepago varchar(10) NULL, importe money NULL, propina money NULL, tipodecambio money NULL, referencia nvarchar(100) NULL, idturno_cierre bigint NULL, procesado int NULL)
+GO
+CREATE TABLE tempcheqpedidos (foliocheque bigint NOT NULL, idpedido varchar(20) NULL)
+GO
+CREATE TABLE cheqpedidos (foliocheque bigint NOT NULL, idpedido varchar(20) NULL, idturno_cierre bigint NULL, procesado int NULL)
+GO
+CREATE TABLE tempcancela (foliocheque bigint NULL)
+GO
+CREATE TABLE cancela (foliocheque bigint NULL, idturno_cierre bigint NULL, procesado int NULL)
+GO
+CREATE TABLE tempbitacoratarjetacredito (folio bigint NULL)
+GO
+CREATE TABLE tempbitacoraeasygoband (folio bigint NULL)
+GO
+CREATE TABLE bitacoraeasygoband (folio bigint NULL, idturno_cierre bigint NULL, procesado int NULL)
+GO
+CREATE TABLE numerostarjetas (foliocuenta bigint NULL, idturno_cierre bigint NULL, procesado int NULL)
+GO
+CREATE TABLE tempfoliosfacturados (folio bigint NULL)
+GO
+CREATE TABLE foliosfacturados (folio bigint NULL, idturno_cierre bigint NULL, procesado int NULL)
+GO
+CREATE TABLE bitacoratarjetacredito (folio bigint NULL, idturno_cierre bigint NULL, procesado int NULL, tempnumcheque bigint NULL, approvalcode varchar(50) NULL)
+GO
+CREATE TABLE tempnumerostarjetas (foliocuenta bigint NULL, idformadepago varchar(10) NULL, numerotarjeta varchar(30) NULL, importe money NULL, titulartarjetamonedero nvarchar(100) NULL, saldoanteriormonedero money NULL, sistema int NULL, foliokiosco uniqueidentifier NULL)
+GO
+CREATE TABLE productosenproduccion (folio bigint NULL, movimiento decimal(10,0) NULL, idproducto varchar(20) NULL, cancelado bit NULL)
+GO
+CREATE TABLE cuentaspagos (folio bigint NULL, idformadepago varchar(10) NULL, importe money NULL, propina money NULL, tipodecambio money NULL, referencia nvarchar(100) NULL, foliokiosco uniqueidentifier NULL)
+GO
+CREATE TABLE cuentas_procesar (id int NOT NULL, idcuenta varchar(20) NULL, idcomanda int NULL, productos nvarchar(max) NULL, contador int NULL)
+GO
+CREATE TABLE comandas (folio varchar(20) NOT NULL, usado bit NULL, idmesero varchar(10) NULL)
+GO
+CREATE TABLE mesas (idmesa varchar(20) NOT NULL, idarearestaurant varchar(10) NULL, estatus_ocupacion smallint NULL, personas decimal(5,0) NULL)
+GO
+CREATE TABLE mesasasignadas (idmesa varchar(20) NULL, folio bigint NULL, activo bit NULL, idmesero varchar(10) NULL)
+GO
+CREATE TABLE areasrestaurant (idarearestaurant varchar(10) NOT NULL, descripcion nvarchar(50) NULL, idtiposervicio int NULL)
+GO
+CREATE TABLE folios (serie varchar(10) NOT NULL, ultimaorden int NULL)
+GO
+CREATE TABLE configuracion (usarcomandas bit NULL, comanderopuedevermesas bit NULL, propinaincluida bit NULL, porcentajepropina money NULL, nopermitircerrarturnocuentasabiertas bit NULL)
+GO
+CREATE TABLE parametros2 (abrircuentamapamesas bit NULL, tipocuentabierta int NULL)
+GO
+ALTER TABLE parametros ADD ultimoturno bigint NULL, tipocalcularpropina int NULL
+GO
+ALTER TABLE turnos ADD fondo money NULL, cajero varchar(10) NULL, idmesero varchar(10) NULL, efectivo money NULL, tarjeta money NULL, vales money NULL, credito money NULL, corte_enviado bit NULL
+GO
+ALTER TABLE meseros ADD capturarestringidamesas bit NULL
+GO
+ALTER TABLE estaciones ADD seriefolio varchar(10) NULL
+GO
+ALTER TABLE productos ADD CAPTURAR_PENDIENTES bit NULL
+GO
+ALTER TABLE configuracion_ws ADD configuracion_vigencia int NULL
+GO
+CREATE TABLE ws_cloud (WSUrl varchar(250) NULL, WSIDSistema int NULL)
+GO
+CREATE TABLE app_settings (app_id int NULL, field nvarchar(100) NULL, field_value nvarchar(250) NULL)
+GO
+CREATE TABLE bitacorasistema (fecha datetime NULL, usuario varchar(15) NULL, evento nvarchar(100) NULL, valores nvarchar(max) NULL, estacion varchar(20) NULL, idempresa varchar(20) NULL)
+GO
+CREATE TABLE servicecodes (servicecode varchar(10) NOT NULL)
+GO
+CREATE TABLE formasdepago (idformadepago varchar(10) NOT NULL, descripcion nvarchar(50) NULL, tipo decimal(5,0) NULL)
+GO
+CREATE TABLE modificadores (idproducto varchar(20) NULL, idmodificador varchar(20) NULL, precio money NULL, idgruposmodificadores varchar(10) NULL)
+GO
+CREATE TABLE gruposmodificadoresproductos (idproducto varchar(20) NULL, idgruposmodificadores varchar(10) NULL, forzarcaptura bit NULL, maximomodificadores smallint NULL)
+GO
+CREATE TABLE tempnotificaciones (id_notificacion int IDENTITY(1,1) NOT NULL PRIMARY KEY, foliocuenta bigint NULL, idcuenta varchar(20) NULL, idmesero varchar(10) NULL, mensaje nvarchar(250) NULL, hora datetime NULL, tipo_notificacion int NULL, estatus_notificacion int NOT NULL DEFAULT 0, hora_leido datetime NULL, sistema_leido int NULL)
+GO
+CREATE TABLE gruposdeproductosvisibles (idestacion varchar(20) NOT NULL, idgrupo varchar(10) NOT NULL, visible bit NULL, visiblesiempre bit NULL, aplicalunes bit NULL, aplicamartes bit NULL, aplicamiercoles bit NULL, aplicajueves bit NULL, aplicaviernes bit NULL, aplicasabado bit NULL, aplicadomingo bit NULL, lunesinicio varchar(10) NULL, lunesfin varchar(10) NULL, lunesdiafin decimal(5,0) NULL, martesinicio varchar(10) NULL, martesfin varchar(10) NULL, martesdiafin decimal(5,0) NULL, miercolesinicio varchar(10) NULL, miercolesfin varchar(10) NULL, miercolesdiafin decimal(5,0) NULL, juevesinicio varchar(10) NULL, juevesfin varchar(10) NULL, juevesdiafin decimal(5,0) NULL, viernesinicio varchar(10) NULL, viernesfin varchar(10) NULL, viernesdiafin decimal(5,0) NULL, sabadoinicio varchar(10) NULL, sabadofin varchar(10) NULL, sabadodiafin decimal(5,0) NULL, domingoinicio varchar(10) NULL, domingofin varchar(10) NULL, domingodiafin decimal(5,0) NULL)
+GO

@@ -80,13 +80,18 @@ namespace MonitorAndroid
              
                 // ProcessName has no ".exe" extension and the comparison is exact and
                 // case-sensitive. The loop keeps scanning after a match, and one match is enough
-                // to return true.
-                if (ProcesoSoftresComandero.ProcessName == nombreproceso)
+                // to return true. Mono reads the name only now, so a process that has exited since
+                // the list was taken throws and is skipped.
+                try
                 {
-                   
-                    encontrado = true;
+                    if (ProcesoSoftresComandero.ProcessName == nombreproceso)
+                    {
 
+                        encontrado = true;
+
+                    }
                 }
+                catch (InvalidOperationException) { }
             }
 
             

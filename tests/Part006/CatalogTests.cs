@@ -35,13 +35,13 @@ namespace Enterprise.Tests
             site.Sql("INSERT INTO estaciones (idestacion, bloqueararearestaurant, idarearestaurant, estacionpocket, usarturnoestacion, idempresa, idformatomovil) VALUES ('T6CAJA', 1, 'AR6', 1, 0, 'E6', 'F6')");
             site.Sql("INSERT INTO turnos (idturno, apertura, idestacion, idempresa) VALUES (6001, GETDATE(), 'T6CAJA', 'E6')");
             site.Sql("INSERT INTO cuentas (clavemesa, estacion) VALUES ('C6', 'T6CAJA')");
-            site.Sql("INSERT INTO meseros VALUES ('M6', 'Mesero Seis', '1234', 1, 'P6', 1, 1)");
+            site.Sql("INSERT INTO meseros (idmesero, nombre, contraseña, tipo, perfil, visible, turnoabierto) VALUES ('M6', 'Mesero Seis', '1234', 1, 'P6', 1, 1)");
             site.Sql("INSERT INTO usuarios VALUES ('U6', 'Usuario Seis', @pwd, 1, 'P6')", "@pwd", CryptoWx.Cifrado.Encripta("secreto", "CLAVE_DE_CIFRADO"));
             site.Sql("INSERT INTO usuariosperfiles VALUES ('P6', 'Perfil seis', 1, 1, 1, 0, 1, 15.5, 1, 1, 1, 0, 1, 1)");
             site.Sql("INSERT INTO parametros3 (turnoxmesero) VALUES (1)");
             foreach (var p in new[] { "PR6", "PR6B" })
             {
-                site.Sql("INSERT INTO productos VALUES (@p, @d, 'G6', 'Corto', 1, NULL, 0, 1, 120.5, '')", "@p", p, "@d", "Producto " + p);
+                site.Sql("INSERT INTO productos (idproducto, descripcion, idgrupo, nombrecorto, usarcomedor, extmenu, permitirprodcompenmodif, visible_menu, calorias, descripcion_detalle) VALUES (@p, @d, 'G6', 'Corto', 1, NULL, 0, 1, 120.5, '')", "@p", p, "@d", "Producto " + p);
                 site.Sql("INSERT INTO productosdetalle (idproducto, precio, favorito, impuesto1, impuesto2, impuesto3, bloqueado, precioabierto, secuenciacompuesto, finalizarsecuenciacompuesto) VALUES (@p, 25.5, 0, 16, 0, 0, @b, 0, 0, 0)", "@p", p, "@b", p == "PR6B");
             }
             site.Sql("INSERT INTO productosdelivery VALUES ('PR6', 'Producto seis a domicilio', 1)");
@@ -52,7 +52,7 @@ namespace Enterprise.Tests
             site.Sql("INSERT INTO subgruposproductos VALUES ('S6', 'PR6')");
             site.Sql("INSERT INTO gruposiclasificacion VALUES ('GC6', 'Clasificacion seis')");
             site.Sql("INSERT INTO empresas VALUES ('E6', 'Restaurante Seis', 'CU6', 'El seis', @logo, 'png', '')", "@logo", PngHex());
-            site.Sql("INSERT INTO configuracion_ws VALUES ('http://factura.local/6', 1)");
+            site.Sql("INSERT INTO configuracion_ws (configuracion_url_personalizada, autofactura_enabled) VALUES ('http://factura.local/6', 1)");
             site.Sql("INSERT INTO formatos VALUES ('F6', @logo, 'C:\\logos\\logo.png', 'logo.png', '', '', '', 2, 1, 0, 1)", "@logo", PngHex());
             site.Sql("INSERT INTO idiomas_menu VALUES (6, 'Ingles', 'English', 1, 0, 1, 'en.png')");
             site.Sql("INSERT INTO idiomas_etiquetas VALUES (61, 'lblMenu', 6, 1, 'Menu')");

@@ -994,12 +994,14 @@ namespace WebServiceSRCM.Areas.ApiCuentas.Models
                                 if (cuentasDivididas[i].idcuenta.Equals(det.idcuenta))
                                 {
                                     //La idea de este replica de query, es que a través de mandar el folio origen, movimiento origen, nuevo movimiento, maxfolio, productos, podamos modificar el folio e id movimiento del producto en produccion
+                                    comando.Parameters.Clear();
                                     comando.Parameters.Add("@folio", SqlDbType.Decimal).Value = det.foliodet;
                                     comando.Parameters.Add("@mov", SqlDbType.Decimal).Value = det.movimiento;
                                     comando.Parameters.Add("@nuevoMov", SqlDbType.Decimal).Value = mov;
                                     comando.Parameters.Add("@maxfolio", SqlDbType.Decimal).Value = maxFolio;
                                     comando.Parameters.Add("@idproducto", SqlDbType.VarChar).Value = det.idproducto;
-                                    comando.CommandText = "UPDATE productosenproduccion SET folio=@maxfolio, movimiento=@movimiento WHERE (cancelado=0 OR cancelado is null)  AND folio=@folio AND idproducto=@idproducto AND movimiento=@mov";
+                                    comando.CommandText = "UPDATE productosenproduccion SET folio=@maxfolio, movimiento=@nuevoMov WHERE (cancelado=0 OR cancelado is null)  AND folio=@folio AND idproducto=@idproducto AND movimiento=@mov";
+                                    comando.ExecuteNonQuery();
 
                                     //Aqui asignamos ese producto al folio de la cuenta en curso
                                     Tempcheqdet clone = (Tempcheqdet)det.Clone();

@@ -1892,6 +1892,7 @@ namespace WebServiceSRCM.Areas.ApiL.Models
                             myitem.folio = reader.GetInt64(19);
                             myitem.estacion = reader.IsDBNull(20) ? "" : reader.GetString(20);
                         }
+                        reader.Close();
 
                         // An included tip is computed only when the account is printed, the
                         // configuration enables it and the stored tip is 0.
@@ -2092,8 +2093,8 @@ namespace WebServiceSRCM.Areas.ApiL.Models
                         cmd = cn.CreateCommand();
                         cmd.Connection = cn;
 
-                        getMantener_produccion(cn);
-                        if (Equals(result, "FALSE")) { result = false; } else { result = true; }
+                        string mantener = getMantener_produccion(cn);
+                        if (Equals(mantener, "FALSE")) { result = false; } else { result = true; }
 
                         // pendientes ends true when the close may proceed: the restriction is off,
                         // or the query found no blocking check. With tipocuentabierta 1 (or NULL)
