@@ -58,10 +58,10 @@ namespace Enterprise.Tests
         }
 
         /// <summary>The point-of-sale program makes the account's check and links it to the account; returns its folio.</summary>
-        public static long Check(Srcm006Host site, string account, string waiter, long numcheque, bool paid = false)
+        public static long Check(Srcm006Host site, string account, string waiter, long numcheque, bool paid = false, string station = "T7")
         {
             site.Sql("INSERT INTO tempcheques (seriefolio, numcheque, fecha, mesa, nopersonas, idmesero, pagado, impreso, orden, idarearestaurant, estacion, descuento, subtotal, total, propina, propinaincluida, propinamanual, salerestaurantid, codigo_unico_af, idempresa) " +
-                "VALUES ('S7', @n, GETDATE(), @m, 2, @w, @p, @p, 3, 'AR7', 'T7', 0, 100, 116, 0, 0, 0, '', 'AF7', 'E7')", "@n", numcheque, "@m", account, "@w", waiter, "@p", paid);
+                "VALUES ('S7', @n, GETDATE(), @m, 2, @w, @p, @p, 3, 'AR7', @s, 0, 100, 116, 0, 0, 0, '', 'AF7', 'E7')", "@n", numcheque, "@m", account, "@w", waiter, "@p", paid, "@s", station);
             long folio = Scalar(site, "SELECT MAX(folio) FROM tempcheques WHERE mesa = @m", "@m", account);
             if (paid) site.Sql("UPDATE tempcheques SET cierre = GETDATE() WHERE folio = @f", "@f", folio);
             site.Sql("UPDATE cuentas SET foliocuenta = @f WHERE clavemesa = @m", "@f", folio, "@m", account);
