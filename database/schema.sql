@@ -82,8 +82,102 @@ CREATE TABLE idiomas_menu (id_idioma int NOT NULL, nombre nvarchar(50) NULL, tra
 GO
 CREATE TABLE idiomas_etiquetas (id int NOT NULL, id_etiqueta varchar(50) NULL, id_idioma int NULL, tipo int NULL, traduccion nvarchar(250) NULL)
 GO
+-- 006 licences and configuration
+-- Device licences (ApiLicencia), verification (ApiM), device configuration (ApiW). Columns that other
+-- 006 blocks may also add to a shared table stand one ALTER a batch, so a duplicate fails alone.
+ALTER TABLE registro_licencias ADD tipolicencia decimal(10,2) NULL, licencia varchar(100) NULL
+GO
+CREATE TABLE log_registro_dispositivos (id_dispositivo varchar(250) NULL, numerocontrol varchar(250) NULL, fecha datetime NULL, vigencia_old varchar(500) NULL, vigencia_new varchar(500) NULL)
+GO
+CREATE TABLE DeviceLicenseStore (LicenseId uniqueidentifier NOT NULL, StartDate varchar(500) NULL, EndDate varchar(500) NULL, LicenseCode uniqueidentifier NULL, Application uniqueidentifier NULL, CompanyId uniqueidentifier NULL, ExpirationLicenseDate varchar(500) NULL, Days int NULL, FolioRegistro int NULL)
+GO
+ALTER TABLE parametros3 ADD companyid varchar(50) NULL
+GO
+ALTER TABLE parametros3 ADD workspace_user varchar(250) NULL
+GO
+ALTER TABLE parametros3 ADD service_palace bit NULL
+GO
+ALTER TABLE parametros3 ADD srpago bit NULL
+GO
+ALTER TABLE parametros3 ADD emailsrpago varchar(100) NULL
+GO
+ALTER TABLE parametros3 ADD idformadepagosrpago varchar(10) NULL
+GO
+ALTER TABLE parametros3 ADD dev_brazalete_solicitahuesped bit NULL
+GO
+ALTER TABLE parametros3 ADD master_account varchar(50) NULL
+GO
+ALTER TABLE parametros3 ADD dev_brazalete bit NULL
+GO
+ALTER TABLE estaciones ADD rev varchar(10) NULL
+GO
+CREATE TABLE mp_propiedades (idpropiedad bigint NOT NULL, descripcion nvarchar(100) NULL, status bit NULL, predeterminado bit NULL)
+GO
+CREATE TABLE configuracion (reabrir bit NULL, descuentos bit NULL, incluirpropina bit NULL, reimprimir bit NULL, comanderoimprimir bit NULL, comanderopagar bit NULL, pagarsinimprimir bit NULL, porcentajepropina decimal(10,2) NULL, comanderoverventa bit NULL, cambiovales bit NULL, forzarmotivocancela bit NULL, simbolomoneda varchar(5) NULL, usarcomandas bit NULL, solicitarcomanda bit NULL, seguridadprecioabierto bit NULL, juntarmesas bit NULL, seguridaddividircuentas bit NULL, cambiodemesa bit NULL, autorizacioncambiarmesero bit NULL, mitadesusarpreciomasalto bit NULL, nombrepropina varchar(30) NULL, vercambiomonex bit NULL, vercambioclavemonex varchar(10) NULL, solicitarnotadeconsumo bit NULL, autocapturarformadepago bit NULL, autocapturaridformadepago varchar(10) NULL, comanderopuedevermesas bit NULL, nocantidaddecimalventa bit NULL, MonedaNacional varchar(10) NULL, fondofijocaja money NULL)
+GO
+ALTER TABLE parametros ADD reimpresionemaximas int NULL
+GO
+ALTER TABLE parametros ADD cencelacionprodmax int NULL
+GO
+ALTER TABLE parametros ADD reaperturactamax int NULL
+GO
+ALTER TABLE parametros ADD descuentomax decimal(10,2) NULL
+GO
+ALTER TABLE parametros ADD descuentoprodmax decimal(10,2) NULL
+GO
+ALTER TABLE parametros ADD juntarmesasmismomesero bit NULL
+GO
+CREATE TABLE parametros2 (autorizacioncancelarproductos bit NULL, abrircuentamapamesas bit NULL, tipomanejoturno int NULL)
+GO
+CREATE TABLE app_settings (app_id int NOT NULL, field varchar(100) NOT NULL, field_value varchar(500) NULL)
+GO
+CREATE TABLE MercadoPagoSettings (idempresa varchar(20) NULL, UseMercadoPagoQRKiosco bit NULL, UseMercadoPagoQRComandero bit NULL, MercadoPagoStoreId varchar(50) NULL, DefaultSRPaymentMethod varchar(10) NULL)
+GO
+ALTER TABLE ConfiguracionKiosco ADD UsarComerAqui bit NULL, UsarParaLlevar bit NULL, UsarNumeroMesa bit NULL, UsarPagarEnCaja bit NULL, UsarPagarAqui bit NULL, SegundosTransicionInicio int NULL, SegundosTransicionPromocional int NULL, TipoFondoPantalla int NULL, ColorFondo varchar(10) NULL, ColorTexto varchar(10) NULL, DesglosarProductosTicketPagarCaja bit NULL, UsarNumeroOrden bit NULL, TipoTecladoNumeroMesa int NULL, TipoTecladoNumeroOrden int NULL, idempresa varchar(20) NULL, UsarFoodCourt bit NULL, FoodCourtTipoFondoPantalla int NULL, FoodCourtColorFondo varchar(10) NULL, FoodCourtColorTexto varchar(10) NULL
+GO
+CREATE TABLE ImagenesKiosco (AccionImagen int NULL, PriorityOrder int NULL, AccionIdRelacionado varchar(50) NULL, TipoImagen int NULL, TipoVisibilidad int NULL, AplicaLunes bit NULL, AplicaMartes bit NULL, AplicaMiercoles bit NULL, AplicaJueves bit NULL, AplicaViernes bit NULL, AplicaSabado bit NULL, AplicaDomingo bit NULL, LunesInicio varchar(5) NULL, LunesFin varchar(5) NULL, MartesInicio varchar(5) NULL, MartesFin varchar(5) NULL, MiercolesInicio varchar(5) NULL, MiercolesFin varchar(5) NULL, JuevesInicio varchar(5) NULL, JuevesFin varchar(5) NULL, ViernesInicio varchar(5) NULL, ViernesFin varchar(5) NULL, SabadoInicio varchar(5) NULL, SabadoFin varchar(5) NULL, DomingoInicio varchar(5) NULL, DomingoFin varchar(5) NULL)
+GO
+CREATE TABLE ConexionKiosko (IdConexion uniqueidentifier NOT NULL, PriorityOrder int NULL, Nombre nvarchar(50) NULL, Servidor varchar(100) NULL, Puerto varchar(10) NULL, AplicaLunes bit NULL, AplicaMartes bit NULL, AplicaMiercoles bit NULL, AplicaJueves bit NULL, AplicaViernes bit NULL, AplicaSabado bit NULL, AplicaDomingo bit NULL, LunesInicio varchar(5) NULL, LunesFin varchar(5) NULL, MartesInicio varchar(5) NULL, MartesFin varchar(5) NULL, MiercolesInicio varchar(5) NULL, MiercolesFin varchar(5) NULL, JuevesInicio varchar(5) NULL, JuevesFin varchar(5) NULL, ViernesInicio varchar(5) NULL, ViernesFin varchar(5) NULL, SabadoInicio varchar(5) NULL, SabadoFin varchar(5) NULL, DomingoInicio varchar(5) NULL, DomingoFin varchar(5) NULL)
+GO
+CREATE TABLE formasdepago (idformadepago varchar(10) NOT NULL, descripcion nvarchar(50) NULL, prioridadboton decimal(5,0) NULL, visible bit NULL, visible_kiosco bit NULL)
+GO
+ALTER TABLE turnos ADD idturnointerno bigint NULL
+GO
+ALTER TABLE turnos ADD fondo money NULL
+GO
+ALTER TABLE turnos ADD cajero varchar(10) NULL
+GO
+ALTER TABLE turnos ADD efectivo money NULL
+GO
+ALTER TABLE turnos ADD tarjeta money NULL
+GO
+ALTER TABLE turnos ADD vales money NULL
+GO
+ALTER TABLE turnos ADD credito money NULL
+GO
+ALTER TABLE turnos ADD procesadoweb bit NULL
+GO
+ALTER TABLE turnos ADD enviadoacentral bit NULL
+GO
+ALTER TABLE turnos ADD fechaenviado datetime NULL
+GO
+ALTER TABLE turnos ADD usuarioenvio varchar(10) NULL
+GO
+ALTER TABLE turnos ADD offline bit NULL
+GO
+ALTER TABLE turnos ADD enviadoaf bit NULL
+GO
+ALTER TABLE turnos ADD corte_enviado bit NULL
+GO
+ALTER TABLE turnos ADD eliminartemporalesencierre bit NULL
+GO
+ALTER TABLE turnos ADD idmesero varchar(10) NULL
+GO
+ALTER TABLE cuentas ADD idturno bigint NULL
+GO
 -- 006 accounts: orders, accounts, tables and shifts (ApiL, ApiCuentas, ApiG, ApiN, ApiNotificacion, ApiO, ApiQ)
-ALTER TABLE cuentas ADD clavemesero varchar(10) NULL, idmesa varchar(20) NULL, editado bit NULL, imprimir bit NULL, numeropersonas decimal(5,0) NULL, clavearea varchar(10) NULL, procesado int NULL, sistema_envio int NULL, iddispositivo int NULL, idpropiedad bigint NULL, habitacion varchar(20) NULL, apellido nvarchar(60) NULL, foliocuenta decimal(18,0) NULL, total money NULL, descuento money NULL, subtotal money NULL, totalimpuesto1 money NULL, descuentoimporte money NULL, idtipodescuento varchar(10) NULL, propinaincluida money NULL, cargo money NULL, comentariodescuento nvarchar(100) NULL, usuariodescuento varchar(15) NULL, formadepago varchar(10) NULL, cantidad money NULL, cambio money NULL, propina money NULL, efectivo money NULL, tarjeta money NULL, vales money NULL, otros money NULL, propinatarjeta money NULL, usuariopago varchar(15) NULL, numerocuenta varchar(30) NULL, estacion_imprimir varchar(20) NULL, datosimpresion nvarchar(max) NULL, pieimpresion nvarchar(max) NULL, foliokiosco uniqueidentifier NULL, prueba bit NULL, tiposervicio int NULL, impresorabt varchar(50) NULL, tipoventarapido int NULL, idturno bigint NULL, salerestaurantid varchar(50) NULL, mesaorigen varchar(20) NULL
+-- Runs after the 006 licences block: shared tables created there get single-column ALTERs here.
+ALTER TABLE cuentas ADD clavemesero varchar(10) NULL, idmesa varchar(20) NULL, editado bit NULL, imprimir bit NULL, numeropersonas decimal(5,0) NULL, clavearea varchar(10) NULL, procesado int NULL, sistema_envio int NULL, iddispositivo int NULL, idpropiedad bigint NULL, habitacion varchar(20) NULL, apellido nvarchar(60) NULL, foliocuenta decimal(18,0) NULL, total money NULL, descuento money NULL, subtotal money NULL, totalimpuesto1 money NULL, descuentoimporte money NULL, idtipodescuento varchar(10) NULL, propinaincluida money NULL, cargo money NULL, comentariodescuento nvarchar(100) NULL, usuariodescuento varchar(15) NULL, formadepago varchar(10) NULL, cantidad money NULL, cambio money NULL, propina money NULL, efectivo money NULL, tarjeta money NULL, vales money NULL, otros money NULL, propinatarjeta money NULL, usuariopago varchar(15) NULL, numerocuenta varchar(30) NULL, estacion_imprimir varchar(20) NULL, datosimpresion nvarchar(max) NULL, pieimpresion nvarchar(max) NULL, foliokiosco uniqueidentifier NULL, prueba bit NULL, tiposervicio int NULL, impresorabt varchar(50) NULL, tipoventarapido int NULL, salerestaurantid varchar(50) NULL, mesaorigen varchar(20) NULL
 GO
 ALTER TABLE detallescuentas ADD clavemesa varchar(20) NULL, clave varchar(20) NULL, descripcion nvarchar(100) NULL, estacion varchar(20) NULL, precio money NULL, cantidad decimal(10,4) NULL, comentario nvarchar(250) NULL, modificador bit NULL, movimiento int NULL, tiempo varchar(10) NULL, separador bit NULL, nivel decimal(5,0) NULL, idproductocompuesto varchar(20) NULL, productocompuestoprincipal bit NULL, procesado int NULL, idcomanda int NULL, descuento decimal(10,4) NULL, comentariodescuento nvarchar(100) NULL, idtipodescuento varchar(10) NULL, comanda varchar(20) NULL, mitad int NULL, sistema_envio int NULL, idmesero varchar(10) NULL, id_unico varchar(50) NULL, iddispositivo int NULL, motivocancelado nvarchar(100) NULL, cantidadcancelado decimal(10,4) NULL, usuariodescuento varchar(15) NULL, usuariocancelar varchar(15) NULL, saledetailid varchar(50) NULL, tiposerviciodet int NULL, foliokiosco uniqueidentifier NULL, promovolumen bit NULL
 GO
@@ -139,13 +233,15 @@ CREATE TABLE areasrestaurant (idarearestaurant varchar(10) NOT NULL, descripcion
 GO
 CREATE TABLE folios (serie varchar(10) NOT NULL, ultimaorden int NULL)
 GO
-CREATE TABLE configuracion (usarcomandas bit NULL, comanderopuedevermesas bit NULL, propinaincluida bit NULL, porcentajepropina money NULL, nopermitircerrarturnocuentasabiertas bit NULL)
+ALTER TABLE configuracion ADD propinaincluida bit NULL
 GO
-CREATE TABLE parametros2 (abrircuentamapamesas bit NULL, tipocuentabierta int NULL)
+ALTER TABLE configuracion ADD nopermitircerrarturnocuentasabiertas bit NULL
 GO
-ALTER TABLE parametros ADD ultimoturno bigint NULL, tipocalcularpropina int NULL
+ALTER TABLE parametros2 ADD tipocuentabierta int NULL
 GO
-ALTER TABLE turnos ADD fondo money NULL, cajero varchar(10) NULL, idmesero varchar(10) NULL, efectivo money NULL, tarjeta money NULL, vales money NULL, credito money NULL, corte_enviado bit NULL
+ALTER TABLE parametros ADD ultimoturno bigint NULL
+GO
+ALTER TABLE parametros ADD tipocalcularpropina int NULL
 GO
 ALTER TABLE meseros ADD capturarestringidamesas bit NULL
 GO
@@ -157,13 +253,11 @@ ALTER TABLE configuracion_ws ADD configuracion_vigencia int NULL
 GO
 CREATE TABLE ws_cloud (WSUrl varchar(250) NULL, WSIDSistema int NULL)
 GO
-CREATE TABLE app_settings (app_id int NULL, field nvarchar(100) NULL, field_value nvarchar(250) NULL)
-GO
 CREATE TABLE bitacorasistema (fecha datetime NULL, usuario varchar(15) NULL, evento nvarchar(100) NULL, valores nvarchar(max) NULL, estacion varchar(20) NULL, idempresa varchar(20) NULL)
 GO
 CREATE TABLE servicecodes (servicecode varchar(10) NOT NULL)
 GO
-CREATE TABLE formasdepago (idformadepago varchar(10) NOT NULL, descripcion nvarchar(50) NULL, tipo decimal(5,0) NULL)
+ALTER TABLE formasdepago ADD tipo decimal(5,0) NULL
 GO
 CREATE TABLE modificadores (idproducto varchar(20) NULL, idmodificador varchar(20) NULL, precio money NULL, idgruposmodificadores varchar(10) NULL)
 GO

@@ -80,18 +80,17 @@ namespace MonitorAndroid
              
                 // ProcessName has no ".exe" extension and the comparison is exact and
                 // case-sensitive. The loop keeps scanning after a match, and one match is enough
-                // to return true. Mono reads the name only now, so a process that has exited since
-                // the list was taken throws and is skipped.
-                try
+                // to return true.
+                // A process that exits during the scan has no name left to read: it is skipped.
+                string nombre;
+                try { nombre = ProcesoSoftresComandero.ProcessName; }
+                catch (InvalidOperationException) { continue; }
+                if (nombre == nombreproceso)
                 {
-                    if (ProcesoSoftresComandero.ProcessName == nombreproceso)
-                    {
+                   
+                    encontrado = true;
 
-                        encontrado = true;
-
-                    }
                 }
-                catch (InvalidOperationException) { }
             }
 
             

@@ -31,6 +31,8 @@ namespace SqlServerStandIn
         readonly Dictionary<string, List<OutCol>> ctes = new Dictionary<string, List<OutCol>>(StringComparer.OrdinalIgnoreCase);
         bool bareColumns;
 
+        /// <summary>SQLite compares texts that come from no column byte by byte; this gives them SQL Server's collation.</summary>
+        const string Collate = " COLLATE TSQL";
         const string GetDate = "strftime('%Y-%m-%d %H:%M:%f','now','localtime')";
         const string NewId = "(hex(randomblob(4))||'-'||hex(randomblob(2))||'-4'||substr(hex(randomblob(2)),2)||'-'||hex(randomblob(2))||'-'||hex(randomblob(6)))";
 
@@ -140,7 +142,7 @@ namespace SqlServerStandIn
             {
                 bool old = bareColumns;
                 bareColumns = bare;
-                sql += " ORDER BY " + string.Join(", ", order.OrderByElements.Select(o => Expr(o.Expression) + (o.SortOrder == SortOrder.Descending ? " DESC" : "")));
+                sql += " ORDER BY " + string.Join(", ", order.OrderByElements.Select(o => Expr(o.Expression) + Collate + (o.SortOrder == SortOrder.Descending ? " DESC" : "")));
                 bareColumns = old;
             }
             if (offset != null) sql += " LIMIT " + (offset.FetchExpression != null ? Expr(offset.FetchExpression) : "-1") + " OFFSET " + Expr(offset.OffsetExpression);
@@ -194,7 +196,7 @@ namespace SqlServerStandIn
                 if (qs.WhereClause != null) sql += " WHERE " + Pred(qs.WhereClause.SearchCondition);
                 if (qs.GroupByClause != null)
                     sql += " GROUP BY " + string.Join(", ", qs.GroupByClause.GroupingSpecifications.Select(g =>
-                        g is ExpressionGroupingSpecification eg ? Expr(eg.Expression) : throw Unsupported(g)));
+                        g is ExpressionGroupingSpecification eg ? Expr(eg.Expression) + Collate : throw Unsupported(g)));
                 if (qs.HavingClause != null) sql += " HAVING " + Pred(qs.HavingClause.SearchCondition);
                 return sql + OrderLimit(qs.OrderByClause, qs.TopRowFilter, qs.OffsetClause, false);
             }
@@ -425,7 +427,7 @@ namespace SqlServerStandIn
         static string Decl(TypeDesc t)
         {
             if (t.IsString && t.Type != SqlType.Text && t.Type != SqlType.NText || t.Type == SqlType.Binary || t.Type == SqlType.VarBinary)
-                return t.Name + "(" + (t.Length < 0 ? "max" : t.Length.ToString()) + ")";
+                return t.Name + "(" + (t.Length < 0 ? "-1" : t.Length.ToString()) + ")"; // SQLite takes no "max" in a type name
             if (t.Type == SqlType.Decimal || t.Type == SqlType.Numeric) return t.Name + "(" + t.Precision + "," + t.Scale + ")";
             return t.Name;
         }
@@ -458,7 +460,7 @@ namespace SqlServerStandIn
             }
             if (alter && notNull && def == null) notNull = false;
             if (alter) pk = unique = false;
-            return Q(c.ColumnIdentifier.Value) + " " + Decl(t) + (notNull ? " NOT NULL" : "") + (def != null ? " DEFAULT " + def : "") + (pk ? " PRIMARY KEY" : "") + (unique ? " UNIQUE" : "");
+            return Q(c.ColumnIdentifier.Value) + " " + Decl(t) + (t.IsString || t.Type == SqlType.UniqueIdentifier ? Collate : "") + (notNull ? " NOT NULL" : "") + (def != null ? " DEFAULT " + def : "") + (pk ? " PRIMARY KEY" : "") + (unique ? " UNIQUE" : "");
         }
 
         static IEnumerable<string> IdentitySql(string table, string col, long seed, long incr)
@@ -518,7 +520,7 @@ namespace SqlServerStandIn
                         }
                         var lt = TypeOf(c.FirstExpression);
                         var rt = TypeOf(c.SecondExpression);
-                        return "(" + Operand(c.FirstExpression, rt) + " " + op + " " + Operand(c.SecondExpression, lt) + ")";
+                        return "(" + Operand(c.FirstExpression, rt) + " " + op + " (" + Operand(c.SecondExpression, lt) + ")" + Collate + ")";
                     }
                 case BooleanBinaryExpression bb:
                     return "(" + Pred(bb.FirstExpression) + (bb.BinaryExpressionType == BooleanBinaryExpressionType.And ? " AND " : " OR ") + Pred(bb.SecondExpression) + ")";
@@ -535,14 +537,14 @@ namespace SqlServerStandIn
                     {
                         var t = TypeOf(ip.Expression);
                         string list = ip.Subquery != null ? Query(ip.Subquery.QueryExpression, out _) : string.Join(", ", ip.Values.Select(v => Operand(v, t)));
-                        return "(" + Expr(ip.Expression) + (ip.NotDefined ? " NOT IN (" : " IN (") + list + "))";
+                        return "((" + Operand(ip.Expression, ip.Values.Count > 0 ? TypeOf(ip.Values[0]) : null) + ")" + Collate + (ip.NotDefined ? " NOT IN (" : " IN (") + list + "))";
                     }
                 case ExistsPredicate ex:
                     return "EXISTS (" + Query(ex.Subquery.QueryExpression, out _) + ")";
                 case BooleanTernaryExpression te:
                     {
                         var t = TypeOf(te.FirstExpression);
-                        return "(" + Expr(te.FirstExpression) + (te.TernaryExpressionType == BooleanTernaryExpressionType.NotBetween ? " NOT BETWEEN " : " BETWEEN ")
+                        return "((" + Operand(te.FirstExpression, TypeOf(te.SecondExpression)) + ")" + Collate + (te.TernaryExpressionType == BooleanTernaryExpressionType.NotBetween ? " NOT BETWEEN " : " BETWEEN ")
                             + Operand(te.SecondExpression, t) + " AND " + Operand(te.ThirdExpression, t) + ")";
                     }
                 default:
@@ -550,11 +552,17 @@ namespace SqlServerStandIn
             }
         }
 
-        /// <summary>A string literal compared with a date is read as a date, as SQL Server converts it.</summary>
+        /// <summary>A side of a comparison: a string meeting a number is read as a number, a string meeting a date as a date,
+        /// and a date meets a datetime as a datetime, as SQL Server converts them.</summary>
         string Operand(ScalarExpression e, TypeDesc other)
         {
             string sql = Expr(e);
-            if (other != null && other.IsDate && e is StringLiteral) return other.Type == SqlType.Date ? "tdate(" + sql + ")" : "tdt(" + sql + ")";
+            if (other == null) return sql;
+            var t = TypeOf(e);
+            if (other.IsNumber && t != null && t.IsString) return "tnum(" + sql + ")";
+            if (!other.IsDate) return sql;
+            if (t == null || t.IsString) return other.Type == SqlType.Date ? "tdate(" + sql + ")" : "tdt(" + sql + ")";
+            if (t.Type == SqlType.Date && other.Type != SqlType.Date) return "tdt(" + sql + ")";
             return sql;
         }
 
@@ -640,7 +648,7 @@ namespace SqlServerStandIn
                     return "CASE" + string.Concat(sc.WhenClauses.Select(w => " WHEN " + Pred(w.WhenExpression) + " THEN " + Expr(w.ThenExpression)))
                         + (sc.ElseExpression != null ? " ELSE " + Expr(sc.ElseExpression) : "") + " END";
                 case SimpleCaseExpression sc:
-                    return "CASE " + Expr(sc.InputExpression) + string.Concat(sc.WhenClauses.Select(w => " WHEN " + Expr(w.WhenExpression) + " THEN " + Expr(w.ThenExpression)))
+                    return "CASE (" + Expr(sc.InputExpression) + ")" + Collate + string.Concat(sc.WhenClauses.Select(w => " WHEN " + Expr(w.WhenExpression) + " THEN " + Expr(w.ThenExpression)))
                         + (sc.ElseExpression != null ? " ELSE " + Expr(sc.ElseExpression) : "") + " END";
                 case CoalesceExpression co: return "coalesce(" + string.Join(", ", co.Expressions.Select(Expr)) + (co.Expressions.Count == 1 ? ", NULL" : "") + ")";
                 case NullIfExpression ni: return "nullif(" + Expr(ni.FirstExpression) + ", " + Expr(ni.SecondExpression) + ")";

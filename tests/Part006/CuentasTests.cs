@@ -11,25 +11,29 @@ using Xunit;
 
 namespace Enterprise.Tests
 {
-    /// <summary>Rows the account jobs share (one configuration row for the whole site), form posts and scalars.</summary>
-    static class Accounts006
+    /// <summary>The settings rows the account jobs read (the first row of configuracion, parametros and parametros2,
+    /// given one and set for each test, then left as found), form posts and scalars.</summary>
+    public abstract class Accounts006 : IDisposable
     {
-        static bool ready;
-        static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromMinutes(3) };
+        protected readonly Srcm006Host site;
+        readonly List<string> added = new List<string>();
 
-        public static void Settings(Srcm006Host site)
+        protected Accounts006(Srcm006Host site)
         {
-            lock (http)
-            {
-                if (ready) return;
-                ready = true;
-                site.Sql("INSERT INTO configuracion (usarcomandas, comanderopuedevermesas, propinaincluida, porcentajepropina, nopermitircerrarturnocuentasabiertas) VALUES (0, 0, 1, 10, 1)");
-                site.Sql("INSERT INTO parametros2 (abrircuentamapamesas, tipocuentabierta) VALUES (0, 1)");
-                if (Scalar(site, "SELECT COUNT(*) FROM parametros") == 0)
-                    site.Sql("INSERT INTO parametros (multiidiomahabilitado) VALUES (1)");
-                site.Sql("UPDATE parametros SET ultimoturno = 700, tipocalcularpropina = 1");
-            }
+            this.site = site;
+            foreach (var table in new[] { "configuracion", "parametros", "parametros2" })
+                if (OutsideServices006.EnsureRow(site, table)) added.Add(table);
+            site.Sql("UPDATE configuracion SET usarcomandas = 0, comanderopuedevermesas = 0, propinaincluida = 1, porcentajepropina = 10, nopermitircerrarturnocuentasabiertas = 1");
+            site.Sql("UPDATE parametros2 SET abrircuentamapamesas = 0, tipocuentabierta = 1");
+            site.Sql("UPDATE parametros SET ultimoturno = 700, tipocalcularpropina = 1");
         }
+
+        public void Dispose()
+        {
+            foreach (var table in added) site.Sql("DELETE FROM " + table);
+        }
+
+        static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromMinutes(3) };
 
         public static string Post(Srcm006Host site, string path, params string[] form)
         {
@@ -72,15 +76,9 @@ namespace Enterprise.Tests
     }
 
     [Collection("Srcm006")]
-    public class CuentasTests
+    public class CuentasTests : Accounts006
     {
-        readonly Srcm006Host site;
-
-        public CuentasTests(Srcm006Host site)
-        {
-            this.site = site;
-            Accounts006.Settings(site);
-        }
+        public CuentasTests(Srcm006Host site) : base(site) { }
 
         [Fact]
         public void OpenAccount_InItsThreeForms_ThenReadIt()

@@ -7,15 +7,9 @@ using Xunit;
 namespace Enterprise.Tests
 {
     [Collection("Srcm006")]
-    public class DetallesTests
+    public class DetallesTests : Accounts006
     {
-        readonly Srcm006Host site;
-
-        public DetallesTests(Srcm006Host site)
-        {
-            this.site = site;
-            Accounts006.Settings(site);
-        }
+        public DetallesTests(Srcm006Host site) : base(site) { }
 
         static string Line(string account, string product, int units) =>
             "[{\"idcuenta\":\"" + account + "\",\"idproducto\":\"" + Accounts006.B64(product) + "\",\"desc\":\"" + Accounts006.B64("Producto " + product) + "\",\"precio\":30,\"cantidad\":" + units

@@ -7,15 +7,9 @@ using Xunit;
 namespace Enterprise.Tests
 {
     [Collection("Srcm006")]
-    public class JuntarDividirTests
+    public class JuntarDividirTests : Accounts006
     {
-        readonly Srcm006Host site;
-
-        public JuntarDividirTests(Srcm006Host site)
-        {
-            this.site = site;
-            Accounts006.Settings(site);
-        }
+        public JuntarDividirTests(Srcm006Host site) : base(site) { }
 
         /// <summary>An account with its check and the check's lines, as the point of sale keeps them.</summary>
         long Account(string account, params string[] products)
