@@ -131,6 +131,7 @@ namespace Enterprise.Tests
             Assert.Equal("true", Accounts006.Post(site, "/Servicio/Cuentas/Cuentai/", "clavemesa", "C7Q", "clavemesero", "M7Q", "imprimir", "false", "idmesa", "ME7Q", "estacion_imprimir", "T7Q"));
             Assert.Equal(1, cuenta("imprimir"));
             Assert.Equal(3, Accounts006.Scalar(site, "SELECT estatus_ocupacion FROM mesas WHERE idmesa = 'ME7Q'"));
+            Assert.Contains("\"propinaincluida\":10", site.Get("/Servicio/Cuentas/C7Q"));              // printed: the configured 10 % tip
             Assert.Equal("[\"1\"]", site.Get("/Servicio/Imprimir/Bluetooth/C7Q,ME7Q"));
             Assert.Equal(6, cuenta("procesado"));
             site.Sql("UPDATE cuentas SET datosimpresion = 'TICKET C7Q' WHERE clavemesa = 'C7Q'");   // the point of sale prints
