@@ -50,6 +50,9 @@ namespace Enterprise.Tests
             Assert.Equal("1", update("C7G", "M7G", ""));
             Assert.Equal(10, Accounts006.Scalar(site, "SELECT descuento FROM detallescuentas WHERE clavemesa = 'C7G' AND movimiento = 1"));
             Assert.Equal(1, Accounts006.Scalar(site, "SELECT COUNT(*) FROM bitacorasistema WHERE evento = 'Tablet - Descuento de productos' AND valores = 'Cuenta: C7G'"));
+            Assert.Equal("1", update("C7G", "", "M7G"));
+            Assert.Equal(1, Accounts006.Scalar(site, "SELECT COUNT(*) FROM detallescuentas WHERE clavemesa = 'C7G' AND usuariocancelar = 'M7G'"));
+            Assert.Equal(2, Accounts006.Scalar(site, "SELECT COUNT(*) FROM cuentas_procesar WHERE idcuenta = 'C7G' AND idcomanda = -2"));   // both updates queued for the point of sale
             Assert.Equal("4", update("C7H", "", "M7G"));                                  // sent to the point of sale, the line has no sale id
 
             site.Sql("INSERT INTO comandas (folio, usado, idmesero) VALUES ('F72', 1, 'M7G'), ('F71', 0, 'M7G')");
