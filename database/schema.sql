@@ -176,20 +176,22 @@ GO
 ALTER TABLE cuentas ADD idturno bigint NULL
 GO
 -- 006 accounts: orders, accounts, tables and shifts (ApiL, ApiCuentas, ApiG, ApiN, ApiNotificacion, ApiO, ApiQ)
--- Runs after the 006 licences block: shared tables created there get single-column ALTERs here.
-ALTER TABLE cuentas ADD clavemesero varchar(10) NULL, idmesa varchar(20) NULL, editado bit NULL, imprimir bit NULL, numeropersonas decimal(5,0) NULL, clavearea varchar(10) NULL, procesado int NULL, sistema_envio int NULL, iddispositivo int NULL, idpropiedad bigint NULL, habitacion varchar(20) NULL, apellido nvarchar(60) NULL, foliocuenta decimal(18,0) NULL, total money NULL, descuento money NULL, subtotal money NULL, totalimpuesto1 money NULL, descuentoimporte money NULL, idtipodescuento varchar(10) NULL, propinaincluida money NULL, cargo money NULL, comentariodescuento nvarchar(100) NULL, usuariodescuento varchar(15) NULL, formadepago varchar(10) NULL, cantidad money NULL, cambio money NULL, propina money NULL, efectivo money NULL, tarjeta money NULL, vales money NULL, otros money NULL, propinatarjeta money NULL, usuariopago varchar(15) NULL, numerocuenta varchar(30) NULL, estacion_imprimir varchar(20) NULL, datosimpresion nvarchar(max) NULL, pieimpresion nvarchar(max) NULL, foliokiosco uniqueidentifier NULL, prueba bit NULL, tiposervicio int NULL, impresorabt varchar(50) NULL, tipoventarapido int NULL, salerestaurantid varchar(50) NULL, mesaorigen varchar(20) NULL
+-- Runs after the 006 licences block: shared tables created there get single-column ALTERs here. The check,
+-- line, table and folio tables also carry the columns the 012 block maps (its CREATEs of them find them here);
+-- detallescuentas.movimiento stays int, as 006 reads it (GetInt32).
+ALTER TABLE cuentas ADD clavemesero varchar(10) NULL, idmesa varchar(20) NULL, editado bit NULL, imprimir bit NOT NULL DEFAULT 0, numeropersonas decimal(18,4) NULL, clavearea varchar(10) NULL, procesado int NULL, sistema_envio int NULL, iddispositivo int NULL, idpropiedad bigint NULL, habitacion varchar(20) NULL, apellido nvarchar(60) NULL, foliocuenta decimal(18,4) NOT NULL DEFAULT 0, total money NULL, descuento money NULL, subtotal money NULL, totalimpuesto1 money NULL, descuentoimporte money NULL, idtipodescuento varchar(10) NULL, propinaincluida money NULL, cargo money NULL, comentariodescuento nvarchar(100) NULL, usuariodescuento varchar(15) NULL, formadepago varchar(10) NULL, cantidad money NULL, cambio money NULL, propina money NULL, efectivo money NULL, tarjeta money NULL, vales money NULL, otros money NULL, propinatarjeta money NULL, usuariopago varchar(15) NULL, numerocuenta varchar(30) NULL, estacion_imprimir varchar(20) NULL, datosimpresion nvarchar(max) NULL, pieimpresion nvarchar(max) NULL, foliokiosco uniqueidentifier NULL, prueba bit NULL, tiposervicio decimal(18,0) NOT NULL DEFAULT 0, impresorabt varchar(50) NULL, tipoventarapido int NULL, salerestaurantid varchar(50) NULL, mesaorigen varchar(20) NULL
 GO
-ALTER TABLE detallescuentas ADD clavemesa varchar(20) NULL, clave varchar(20) NULL, descripcion nvarchar(100) NULL, estacion varchar(20) NULL, precio money NULL, cantidad decimal(10,4) NULL, comentario nvarchar(250) NULL, modificador bit NULL, movimiento int NULL, tiempo varchar(10) NULL, separador bit NULL, nivel decimal(5,0) NULL, idproductocompuesto varchar(20) NULL, productocompuestoprincipal bit NULL, procesado int NULL, idcomanda int NULL, descuento decimal(10,4) NULL, comentariodescuento nvarchar(100) NULL, idtipodescuento varchar(10) NULL, comanda varchar(20) NULL, mitad int NULL, sistema_envio int NULL, idmesero varchar(10) NULL, id_unico varchar(50) NULL, iddispositivo int NULL, motivocancelado nvarchar(100) NULL, cantidadcancelado decimal(10,4) NULL, usuariodescuento varchar(15) NULL, usuariocancelar varchar(15) NULL, saledetailid varchar(50) NULL, tiposerviciodet int NULL, foliokiosco uniqueidentifier NULL, promovolumen bit NULL
+ALTER TABLE detallescuentas ADD clavemesa varchar(20) NULL, clave varchar(20) NULL, descripcion nvarchar(100) NULL, estacion varchar(20) NULL, precio decimal(18,4) NULL, cantidad decimal(18,4) NULL, comentario nvarchar(250) NULL, modificador bit NOT NULL DEFAULT 0, movimiento int NOT NULL DEFAULT 0, tiempo varchar(10) NULL, separador bit NULL, nivel decimal(18,0) NOT NULL DEFAULT 0, idproductocompuesto varchar(20) NULL, productocompuestoprincipal bit NOT NULL DEFAULT 0, procesado int NULL, idcomanda int NOT NULL DEFAULT 0, descuento decimal(18,4) NULL, comentariodescuento nvarchar(100) NULL, idtipodescuento varchar(10) NULL, comanda varchar(20) NULL, mitad decimal(18,0) NOT NULL DEFAULT 0, sistema_envio int NOT NULL DEFAULT 0, idmesero varchar(10) NULL, id_unico varchar(50) NULL, iddispositivo int NULL, motivocancelado nvarchar(100) NULL, cantidadcancelado decimal(10,4) NULL, usuariodescuento varchar(15) NULL, usuariocancelar varchar(15) NULL, saledetailid varchar(50) NULL, tiposerviciodet bigint NOT NULL DEFAULT 0, foliokiosco uniqueidentifier NULL, promovolumen bit NULL
 GO
-CREATE TABLE tempcheques (folio bigint IDENTITY(1,1) NOT NULL PRIMARY KEY, seriefolio varchar(10), numcheque bigint, fecha datetime, salidarepartidor datetime, arriborepartidor datetime, cierre datetime, mesa varchar(20), nopersonas int, idmesero varchar(10), pagado bit NOT NULL DEFAULT 0, cancelado bit NOT NULL DEFAULT 0, impreso bit NOT NULL DEFAULT 0, impresiones int, cambio money, descuento money, reabiertas int, razoncancelado nvarchar(100), orden decimal(10,0), facturado bit, idcliente varchar(20), idarearestaurant varchar(10), idempresa varchar(20), tipodeservicio int, idturno bigint, usuariocancelo varchar(15), comentariodescuento nvarchar(100), estacion varchar(20), cambiorepartidor money, usuariodescuento varchar(15), fechacancelado datetime, idtipodescuento varchar(10), numerotarjeta varchar(30), folionotadeconsumo bigint, notadeconsumo bit, propinapagada bit, propinafoliomovtocaja bigint, puntosmonederogenerados money, propinaincluida money, tarjetadescuento varchar(30), porcentajefac money, propinamanual bit, usuariopago varchar(15), idclientefacturacion varchar(20), observaciones nvarchar(250), idclientedomicilio varchar(20), iddireccion varchar(20), telefonousadodomicilio varchar(30), totalarticulos decimal(10,2), subtotal money, subtotalsinimpuestos money, total money, totalconpropina money, totalimpuesto1 money, cargo money, totalconcargo money, totalconpropinacargo money, descuentoimporte money, efectivo money, tarjeta money, vales money, otros money, propina money, propinatarjeta money, campoadicional1 nvarchar(100), idreservacion varchar(20), idcomisionista varchar(20), importecomision money, comisionpagada bit, fechapagocomision datetime, foliopagocomision bigint, tipoventarapida int, callcenter bit, idordencompra varchar(20), totalsindescuento money, totalalimentos money, totalbebidas money, totalotros money, totaldescuentos money, totaldescuentoalimentos money, totaldescuentobebidas money, totaldescuentootros money, totalcortesias money, totalcortesiaalimentos money, totalcortesiabebidas money, totalcortesiaotros money, totaldescuentoycortesia money, totalalimentossindescuentos money, totalbebidassindescuentos money, totalotrossindescuentos money, descuentocriterio money, descuentomonedero money, idmenucomedor varchar(20), subtotalcondescuento money, comisionpax money, procesadointerfaz bit, domicilioprogramado bit, fechadomicilioprogramado datetime, enviado bit, ncf varchar(30), numerocuenta varchar(30), codigo_unico_af varchar(50), estatushub int, idfoliohub varchar(50), EnviadoRW bit, usuarioapertura varchar(15), titulartarjetamonedero nvarchar(100), saldoanteriormonedero money, autorizacionfolio varchar(50), fechalimiteemision datetime, totalimpuestod1 money, totalimpuestod2 money, totalimpuestod3 money, idmotivocancela varchar(10), sistema_envio int, idformadepagoDescuento varchar(10), titulartarjetamonederodescuento nvarchar(100), c_iddispositivo int, salerestaurantid varchar(50), esalestatus int, statusSR int, paymentreference varchar(100), foodorder varchar(50), cashpaymentwith money, paymentmethod_id varchar(50), imprimenotabluetooth bit NULL, datosimpresionnotaconsumo nvarchar(max) NULL)
+CREATE TABLE tempcheques (folio bigint IDENTITY(1,1) NOT NULL PRIMARY KEY, seriefolio nvarchar(250) NULL, numcheque bigint NULL, fecha datetime NULL, salidarepartidor datetime NULL, arriborepartidor datetime NULL, cierre datetime NULL, mesa nvarchar(250) NULL, nopersonas int NULL, idmesero nvarchar(250) NULL, pagado bit NOT NULL DEFAULT 0, cancelado bit NOT NULL DEFAULT 0, impreso bit NOT NULL DEFAULT 0, impresiones int NULL, cambio decimal(18,4) NULL, descuento decimal(18,4) NULL, reabiertas int NULL, razoncancelado nvarchar(250) NULL, orden decimal(18,0) NULL, facturado bit NULL, idcliente nvarchar(250) NULL, idarearestaurant nvarchar(250) NULL, idempresa nvarchar(250) NULL, tipodeservicio int NULL, idturno bigint NULL, usuariocancelo nvarchar(250) NULL, comentariodescuento nvarchar(250) NULL, estacion nvarchar(250) NULL, cambiorepartidor decimal(18,4) NULL, usuariodescuento nvarchar(250) NULL, fechacancelado datetime NULL, idtipodescuento nvarchar(250) NULL, numerotarjeta nvarchar(250) NULL, folionotadeconsumo bigint NULL, notadeconsumo bit NULL, propinapagada bit NULL, propinafoliomovtocaja bigint NULL, puntosmonederogenerados decimal(18,4) NULL, propinaincluida decimal(18,4) NULL, tarjetadescuento nvarchar(250) NULL, porcentajefac decimal(18,4) NULL, propinamanual bit NULL, usuariopago nvarchar(250) NULL, idclientefacturacion nvarchar(250) NULL, cuentaenuso bit NULL, observaciones nvarchar(250) NULL, idclientedomicilio nvarchar(250) NULL, iddireccion nvarchar(250) NULL, telefonousadodomicilio nvarchar(250) NULL, totalarticulos decimal(18,4) NULL, subtotal decimal(18,4) NULL, subtotalsinimpuestos decimal(18,4) NULL, total decimal(18,4) NULL, totalconpropina decimal(18,4) NULL, totalimpuesto1 decimal(18,4) NULL, cargo decimal(18,4) NULL, totalconcargo decimal(18,4) NULL, totalconpropinacargo decimal(18,4) NULL, descuentoimporte decimal(18,4) NULL, efectivo decimal(18,4) NULL, tarjeta decimal(18,4) NULL, vales decimal(18,4) NULL, otros decimal(18,4) NULL, propina decimal(18,4) NULL, propinatarjeta decimal(18,4) NULL, campoadicional1 nvarchar(250) NULL, idreservacion nvarchar(250) NULL, idcomisionista nvarchar(250) NULL, importecomision decimal(18,4) NULL, comisionpagada bit NULL, fechapagocomision datetime NULL, foliopagocomision decimal(18,4) NULL, tipoventarapida decimal(18,4) NULL, callcenter bit NULL, idordencompra bigint NULL, totalsindescuento decimal(18,4) NULL, totalalimentos decimal(18,4) NULL, totalbebidas decimal(18,4) NULL, totalotros decimal(18,4) NULL, totaldescuentos decimal(18,4) NULL, totaldescuentoalimentos decimal(18,4) NULL, totaldescuentobebidas decimal(18,4) NULL, totaldescuentootros decimal(18,4) NULL, totalcortesias decimal(18,4) NULL, totalcortesiaalimentos decimal(18,4) NULL, totalcortesiabebidas decimal(18,4) NULL, totalcortesiaotros decimal(18,4) NULL, totaldescuentoycortesia decimal(18,4) NULL, totalalimentossindescuentos decimal(18,4) NULL, totalbebidassindescuentos decimal(18,4) NULL, totalotrossindescuentos decimal(18,4) NULL, descuentocriterio decimal(18,4) NULL, descuentomonedero decimal(18,4) NULL, idmenucomedor nvarchar(250) NULL, subtotalcondescuento decimal(18,4) NULL, comisionpax decimal(18,4) NULL, procesadointerfaz bit NULL, domicilioprogramado bit NULL, fechadomicilioprogramado datetime NULL, enviado bit NULL, ncf nvarchar(250) NULL, numerocuenta nvarchar(250) NULL, codigo_unico_af nvarchar(250) NULL, estatushub int NULL, idfoliohub decimal(18,4) NULL, EnviadoRW bit NULL, usuarioapertura nvarchar(250) NULL, titulartarjetamonedero nvarchar(250) NULL, saldoanteriormonedero decimal(18,4) NULL, autorizacionfolio nvarchar(250) NULL, fechalimiteemision datetime NULL, totalimpuestod1 decimal(18,4) NOT NULL DEFAULT 0, totalimpuestod2 decimal(18,4) NOT NULL DEFAULT 0, totalimpuestod3 decimal(18,4) NOT NULL DEFAULT 0, idmotivocancela nvarchar(250) NULL, sistema_envio int NULL, idformadepagoDescuento nvarchar(250) NULL, titulartarjetamonederodescuento nvarchar(250) NULL, c_iddispositivo int NULL, salerestaurantid nvarchar(250) NULL, timemarktoconfirmed datetime NULL, timemarktodelivery datetime NULL, timemarktodeliveryarrive datetime NULL, esalestatus int NULL, statusSR int NULL, paymentreference nvarchar(250) NULL, deliverycharge decimal(18,4) NULL, comandaimpresa bit NULL, surveycode nvarchar(250) NULL, intentoEnvioAF int NOT NULL DEFAULT 0, foodorder int NULL, cashpaymentwith decimal(18,4) NULL, paymentmethod_id int NULL, pedidovistosrx bit NULL, impresoenbitacorasrm bit NULL, cuentapagadaprocesada bit NULL, TKC_Token nvarchar(250) NULL, TKC_Transaction nvarchar(250) NULL, TKC_Authorization nvarchar(250) NULL, TKC_Cupon nvarchar(250) NULL, TKC_ExpirationDate nvarchar(250) NULL, TKC_Recompensa decimal(18,4) NULL, campoadicional2 nvarchar(250) NULL, campoadicional3 nvarchar(250) NULL, estrateca_CardNumber nvarchar(250) NULL, estrateca_VoucherText nvarchar(250) NULL, campoadicional4 nvarchar(250) NULL, campoadicional5 nvarchar(250) NULL, sacoa_CardNumber nvarchar(250) NULL, sacoa_credits decimal(18,4) NULL, estrateca_TypeDisccount nvarchar(250) NULL, estrateca_DiscountCode nvarchar(250) NULL, estrateca_DiscountID nvarchar(250) NULL, estrateca_DiscountAmount decimal(18,4) NULL, desc_imp_original decimal(18,4) NULL, donativo decimal(18,4) NULL, totalcondonativo decimal(18,4) NULL, totalconpropinacargodonativo decimal(18,4) NULL, orderreference nvarchar(250) NULL, appname nvarchar(250) NULL, paymentproviderid nvarchar(250) NULL, paymentprovider nvarchar(250) NULL, ChangeStatusSRX bit NULL, DateDownload datetime NULL, comandaimpresacancelada bit NULL, empaquetado datetime NULL, status_domicilio int NOT NULL DEFAULT 0, asignacion datetime NULL, enviopagado bit NOT NULL DEFAULT 0, diet_restrictions nvarchar(250) NULL, imprimenotabluetooth bit NULL, datosimpresionnotaconsumo nvarchar(max) NULL)
 GO
-CREATE TABLE cheques (folio bigint IDENTITY(1,1) NOT NULL PRIMARY KEY, seriefolio varchar(10), numcheque bigint, fecha datetime, salidarepartidor datetime, arriborepartidor datetime, cierre datetime, mesa varchar(20), nopersonas int, idmesero varchar(10), pagado bit NOT NULL DEFAULT 0, cancelado bit NOT NULL DEFAULT 0, impreso bit NOT NULL DEFAULT 0, impresiones int, cambio money, descuento money, reabiertas int, razoncancelado nvarchar(100), orden decimal(10,0), facturado bit, idcliente varchar(20), idarearestaurant varchar(10), idempresa varchar(20), tipodeservicio int, idturno bigint, usuariocancelo varchar(15), comentariodescuento nvarchar(100), estacion varchar(20), cambiorepartidor money, usuariodescuento varchar(15), fechacancelado datetime, idtipodescuento varchar(10), numerotarjeta varchar(30), folionotadeconsumo bigint, notadeconsumo bit, propinapagada bit, propinafoliomovtocaja bigint, puntosmonederogenerados money, propinaincluida money, tarjetadescuento varchar(30), porcentajefac money, propinamanual bit, usuariopago varchar(15), idclientefacturacion varchar(20), observaciones nvarchar(250), idclientedomicilio varchar(20), iddireccion varchar(20), telefonousadodomicilio varchar(30), totalarticulos decimal(10,2), subtotal money, subtotalsinimpuestos money, total money, totalconpropina money, totalimpuesto1 money, cargo money, totalconcargo money, totalconpropinacargo money, descuentoimporte money, efectivo money, tarjeta money, vales money, otros money, propina money, propinatarjeta money, campoadicional1 nvarchar(100), idreservacion varchar(20), idcomisionista varchar(20), importecomision money, comisionpagada bit, fechapagocomision datetime, foliopagocomision bigint, tipoventarapida int, callcenter bit, idordencompra varchar(20), totalsindescuento money, totalalimentos money, totalbebidas money, totalotros money, totaldescuentos money, totaldescuentoalimentos money, totaldescuentobebidas money, totaldescuentootros money, totalcortesias money, totalcortesiaalimentos money, totalcortesiabebidas money, totalcortesiaotros money, totaldescuentoycortesia money, totalalimentossindescuentos money, totalbebidassindescuentos money, totalotrossindescuentos money, descuentocriterio money, descuentomonedero money, idmenucomedor varchar(20), subtotalcondescuento money, comisionpax money, procesadointerfaz bit, domicilioprogramado bit, fechadomicilioprogramado datetime, enviado bit, ncf varchar(30), numerocuenta varchar(30), codigo_unico_af varchar(50), estatushub int, idfoliohub varchar(50), EnviadoRW bit, usuarioapertura varchar(15), titulartarjetamonedero nvarchar(100), saldoanteriormonedero money, autorizacionfolio varchar(50), fechalimiteemision datetime, totalimpuestod1 money, totalimpuestod2 money, totalimpuestod3 money, idmotivocancela varchar(10), sistema_envio int, idformadepagoDescuento varchar(10), titulartarjetamonederodescuento nvarchar(100), c_iddispositivo int, salerestaurantid varchar(50), esalestatus int, statusSR int, paymentreference varchar(100), foodorder varchar(50), cashpaymentwith money, paymentmethod_id varchar(50), foliotempcheques bigint NULL)
+CREATE TABLE cheques (folio bigint IDENTITY(1,1) NOT NULL PRIMARY KEY, seriefolio nvarchar(250) NULL, numcheque decimal(18,0) NULL, fecha datetime NULL, salidarepartidor datetime NULL, arriborepartidor datetime NULL, cierre datetime NULL, mesa nvarchar(255) NULL, nopersonas decimal(18,4) NULL, idmesero nvarchar(7) NULL, pagado bit NULL, cancelado bit NULL, impreso bit NULL, impresiones decimal(18,4) NULL, cambio decimal(18,4) NULL, descuento decimal(18,4) NULL, reabiertas decimal(18,4) NULL, razoncancelado nvarchar(255) NULL, orden decimal(18,0) NULL, facturado bit NULL, idcliente nvarchar(13) NULL, idarearestaurant nvarchar(5) NULL, idempresa nvarchar(5) NULL, tipodeservicio decimal(18,0) NULL, idturno decimal(18,4) NULL, usuariocancelo nvarchar(7) NULL, comentariodescuento nvarchar(255) NULL, estacion nvarchar(30) NULL, cambiorepartidor decimal(18,4) NULL, usuariodescuento nvarchar(7) NULL, fechacancelado datetime NULL, idtipodescuento nvarchar(5) NULL, numerotarjeta nvarchar(20) NULL, folionotadeconsumo decimal(18,4) NULL, notadeconsumo bit NULL, propinapagada bit NULL, propinafoliomovtocaja decimal(18,4) NULL, puntosmonederogenerados decimal(18,4) NULL, propinaincluida decimal(18,4) NULL, tarjetadescuento nvarchar(20) NULL, porcentajefac decimal(18,4) NULL, propinamanual bit NULL, usuariopago nvarchar(7) NULL, idclientefacturacion nvarchar(13) NULL, observaciones nvarchar(255) NULL, idclientedomicilio nvarchar(13) NULL, iddireccion nvarchar(13) NULL, telefonousadodomicilio nvarchar(20) NULL, totalarticulos decimal(18,4) NULL, subtotal decimal(18,4) NULL, subtotalsinimpuestos decimal(18,4) NULL, total decimal(18,4) NULL, totalconpropina decimal(18,4) NULL, totalimpuesto1 decimal(18,4) NULL, foliotempcheques bigint NOT NULL DEFAULT 0, cargo decimal(18,4) NULL, totalconcargo decimal(18,4) NULL, totalconpropinacargo decimal(18,4) NULL, descuentoimporte decimal(18,4) NULL, efectivo decimal(18,4) NULL, tarjeta decimal(18,4) NULL, vales decimal(18,4) NULL, otros decimal(18,4) NULL, propina decimal(18,4) NULL, propinatarjeta decimal(18,4) NULL, campoadicional1 nvarchar(255) NULL, idreservacion nvarchar(50) NULL, idcomisionista nvarchar(13) NULL, importecomision decimal(18,4) NULL, comisionpagada bit NULL, fechapagocomision datetime NULL, foliopagocomision decimal(18,4) NULL, tipoventarapida decimal(18,4) NULL, callcenter bit NULL, idordencompra bigint NULL, totalsindescuento decimal(18,4) NULL, totalalimentos decimal(18,4) NULL, totalbebidas decimal(18,4) NULL, totalotros decimal(18,4) NULL, totaldescuentos decimal(18,4) NULL, totaldescuentoalimentos decimal(18,4) NULL, totaldescuentobebidas decimal(18,4) NULL, totaldescuentootros decimal(18,4) NULL, totalcortesias decimal(18,4) NULL, totalcortesiaalimentos decimal(18,4) NULL, totalcortesiabebidas decimal(18,4) NULL, totalcortesiaotros decimal(18,4) NULL, totaldescuentoycortesia decimal(18,4) NULL, totalalimentossindescuentos decimal(18,4) NULL, totalbebidassindescuentos decimal(18,4) NULL, totalotrossindescuentos decimal(18,4) NULL, descuentocriterio decimal(18,4) NULL, descuentomonedero decimal(18,4) NULL, idmenucomedor nvarchar(8) NULL, subtotalcondescuento decimal(18,4) NULL, comisionpax decimal(18,4) NULL, procesadointerfaz bit NULL, domicilioprogramado bit NULL, fechadomicilioprogramado datetime NULL, enviado bit NULL, ncf nvarchar(40) NULL, numerocuenta nvarchar(80) NULL, codigo_unico_af nvarchar(80) NULL, estatushub int NULL, idfoliohub decimal(18,4) NULL, EnviadoRW bit NULL, usuarioapertura nvarchar(5) NULL, titulartarjetamonedero nvarchar(20) NULL, saldoanteriormonedero decimal(18,4) NULL, autorizacionfolio nvarchar(20) NULL, fechalimiteemision datetime NULL, totalimpuestod1 decimal(18,4) NOT NULL DEFAULT 0, totalimpuestod2 decimal(18,4) NOT NULL DEFAULT 0, totalimpuestod3 decimal(18,4) NOT NULL DEFAULT 0, idmotivocancela nvarchar(5) NULL, sistema_envio int NULL, idformadepagoDescuento nvarchar(5) NULL, titulartarjetamonederodescuento nvarchar(20) NULL, c_iddispositivo int NULL, salerestaurantid nvarchar(50) NULL, timemarktoconfirmed datetime NULL, timemarktodelivery datetime NULL, timemarktodeliveryarrive datetime NULL, esalestatus int NULL, statusSR int NULL, paymentreference nvarchar(50) NULL, deliverycharge decimal(18,4) NULL, comandaimpresa bit NULL, surveycode nvarchar(8) NULL, intentoEnvioAF int NOT NULL DEFAULT 0, foodorder int NULL, cashpaymentwith decimal(18,4) NULL, paymentmethod_id int NULL, TKC_Token nvarchar(250) NULL, TKC_Transaction nvarchar(250) NULL, TKC_Authorization nvarchar(250) NULL, TKC_Cupon nvarchar(250) NULL, TKC_ExpirationDate nvarchar(250) NULL, TKC_Recompensa decimal(18,4) NULL, campoadicional2 nvarchar(100) NULL, campoadicional3 nvarchar(100) NULL, estrateca_CardNumber nvarchar(250) NULL, estrateca_VoucherText nvarchar(250) NULL, campoadicional4 nvarchar(100) NULL, campoadicional5 nvarchar(100) NULL, sacoa_CardNumber nvarchar(250) NULL, sacoa_credits decimal(18,4) NULL, estrateca_TypeDisccount nvarchar(250) NULL, estrateca_DiscountCode nvarchar(250) NULL, estrateca_DiscountID nvarchar(250) NULL, estrateca_DiscountAmount decimal(18,4) NULL, desc_imp_original decimal(18,4) NULL, donativo decimal(18,4) NULL, totalcondonativo decimal(18,4) NULL, totalconpropinacargodonativo decimal(18,4) NULL, orderreference nvarchar(250) NULL, appname nvarchar(250) NULL, paymentproviderid nvarchar(250) NULL, paymentprovider nvarchar(250) NULL, ChangeStatusSRX bit NULL, DateDownload datetime NULL, comandaimpresacancelada bit NULL, empaquetado datetime NULL, status_domicilio int NOT NULL DEFAULT 0, asignacion datetime NULL, enviopagado bit NOT NULL DEFAULT 0, diet_restrictions nvarchar(250) NULL)
 GO
-CREATE TABLE tempcheqdet (foliodet bigint NOT NULL, movimiento decimal(10,0), comanda varchar(20), cantidad decimal(10,4), idproducto varchar(20), descuento decimal(10,4), precio money, impuesto1 decimal(10,4), impuesto2 decimal(10,4), impuesto3 decimal(10,4), preciosinimpuestos money, tiempo varchar(10), hora datetime, modificador bit, mitad decimal(5,0), comentario nvarchar(250), idestacion varchar(20), usuariodescuento varchar(15), comentariodescuento nvarchar(100), idtipodescuento varchar(10), horaproduccion datetime, idproductocompuesto varchar(20), productocompuestoprincipal bit, preciocatalogo money, marcar bit, idmeseroproducto varchar(10), prioridadproduccion varchar(10), estatuspatin decimal(5,0), idcortesia varchar(10), numerotarjeta varchar(30), estadomonitor decimal(5,0), llavemovto varchar(50), horameserofinalizado datetime, meserofinalizado varchar(10), sistema_envio int, promovolumen bit, iddispositivo int, idmovtobillar varchar(20), folioproduccion smallint, nivel decimal(5,0))
+CREATE TABLE tempcheqdet (foliodet bigint NOT NULL, movimiento decimal(18,0) NOT NULL DEFAULT 0, comanda nvarchar(250) NULL, cantidad decimal(18,4) NULL, idproducto nvarchar(250) NULL, descuento decimal(18,4) NOT NULL DEFAULT 0, precio decimal(18,4) NULL, impuesto1 decimal(18,4) NOT NULL DEFAULT 0, impuesto2 decimal(18,4) NOT NULL DEFAULT 0, impuesto3 decimal(18,4) NOT NULL DEFAULT 0, preciosinimpuestos decimal(18,4) NULL, tiempo nvarchar(250) NULL, hora datetime NULL, modificador bit NOT NULL DEFAULT 0, mitad decimal(18,0) NOT NULL DEFAULT 0, comentario nvarchar(250) NULL, idestacion nvarchar(250) NULL, usuariodescuento nvarchar(250) NULL, comentariodescuento nvarchar(250) NULL, idtipodescuento nvarchar(250) NULL, horaproduccion datetime NULL, idproductocompuesto nvarchar(250) NULL, productocompuestoprincipal bit NOT NULL DEFAULT 0, preciocatalogo decimal(18,4) NULL, marcar bit NOT NULL DEFAULT 0, idmeseroproducto nvarchar(250) NULL, prioridadproduccion nvarchar(250) NULL, comanda_impresa bit NOT NULL DEFAULT 0, idcortesia nvarchar(250) NULL, numerotarjeta nvarchar(250) NULL, estadomonitor decimal(18,0) NOT NULL DEFAULT 0, llavemovto nvarchar(250) NULL, horameserofinalizado datetime NULL, meserofinalizado nvarchar(250) NULL, folioproduccion smallint NULL, nivel decimal(18,0) NOT NULL DEFAULT 0, sistema_envio int NOT NULL DEFAULT 0, promovolumen bit NOT NULL DEFAULT 0, iddispositivo int NOT NULL DEFAULT 0, productsyncidsr int NOT NULL DEFAULT 0, subtotalsrx decimal(18,4) NOT NULL DEFAULT 0, totalsrx decimal(18,4) NOT NULL DEFAULT 0, idlistaprecio int NULL, tipocambio decimal(18,4) NULL, idmovtobillar bigint NOT NULL DEFAULT 0, impuestoimporte3 decimal(18,4) NOT NULL DEFAULT 0, estrateca_DiscountCode nvarchar(250) NULL, estrateca_DiscountID nvarchar(250) NULL, estrateca_DiscountAmount decimal(18,4) NOT NULL DEFAULT 0, saledetailid nvarchar(250) NULL, procesadosrx bit NOT NULL DEFAULT 0, estatuspatin decimal(5,0))
 GO
-CREATE TABLE cheqdet (foliodet bigint NOT NULL, movimiento decimal(10,0), comanda varchar(20), cantidad decimal(10,4), idproducto varchar(20), descuento decimal(10,4), precio money, impuesto1 decimal(10,4), impuesto2 decimal(10,4), impuesto3 decimal(10,4), preciosinimpuestos money, tiempo varchar(10), hora datetime, modificador bit, mitad decimal(5,0), comentario nvarchar(250), idestacion varchar(20), usuariodescuento varchar(15), comentariodescuento nvarchar(100), idtipodescuento varchar(10), horaproduccion datetime, idproductocompuesto varchar(20), productocompuestoprincipal bit, preciocatalogo money, marcar bit, idmeseroproducto varchar(10), prioridadproduccion varchar(10), estatuspatin decimal(5,0), idcortesia varchar(10), numerotarjeta varchar(30), estadomonitor decimal(5,0), llavemovto varchar(50), horameserofinalizado datetime, meserofinalizado varchar(10), sistema_envio int, promovolumen bit, iddispositivo int, idmovtobillar varchar(20), folioproduccion smallint, nivel decimal(5,0), idturno_cierre bigint NULL, procesado int NULL)
+CREATE TABLE cheqdet (foliodet bigint NOT NULL, movimiento decimal(18,0) NOT NULL DEFAULT 0, comanda nvarchar(250) NULL, cantidad decimal(18,4) NULL, idproducto nvarchar(250) NULL, descuento decimal(18,4) NOT NULL DEFAULT 0, precio decimal(18,4) NULL, impuesto1 decimal(18,4) NOT NULL DEFAULT 0, impuesto2 decimal(18,4) NOT NULL DEFAULT 0, impuesto3 decimal(18,4) NOT NULL DEFAULT 0, preciosinimpuestos decimal(18,4) NULL, tiempo nvarchar(250) NULL, hora datetime NULL, modificador bit NOT NULL DEFAULT 0, mitad decimal(18,0) NOT NULL DEFAULT 0, comentario nvarchar(250) NULL, idestacion nvarchar(250) NULL, usuariodescuento nvarchar(250) NULL, comentariodescuento nvarchar(250) NULL, idtipodescuento nvarchar(250) NULL, horaproduccion datetime NULL, idproductocompuesto nvarchar(250) NULL, productocompuestoprincipal bit NOT NULL DEFAULT 0, preciocatalogo decimal(18,4) NULL, marcar bit NOT NULL DEFAULT 0, idmeseroproducto nvarchar(250) NULL, prioridadproduccion nvarchar(250) NULL, comanda_impresa bit NOT NULL DEFAULT 0, idcortesia nvarchar(250) NULL, numerotarjeta nvarchar(250) NULL, estadomonitor decimal(18,0) NOT NULL DEFAULT 0, llavemovto nvarchar(250) NULL, horameserofinalizado datetime NULL, meserofinalizado nvarchar(250) NULL, folioproduccion smallint NULL, nivel decimal(18,0) NOT NULL DEFAULT 0, sistema_envio int NOT NULL DEFAULT 0, promovolumen bit NOT NULL DEFAULT 0, iddispositivo int NOT NULL DEFAULT 0, productsyncidsr int NOT NULL DEFAULT 0, subtotalsrx decimal(18,4) NOT NULL DEFAULT 0, totalsrx decimal(18,4) NOT NULL DEFAULT 0, idlistaprecio int NULL, tipocambio decimal(18,4) NULL, idmovtobillar bigint NOT NULL DEFAULT 0, impuestoimporte3 decimal(18,4) NOT NULL DEFAULT 0, estrateca_DiscountCode nvarchar(250) NULL, estrateca_DiscountID nvarchar(250) NULL, estrateca_DiscountAmount decimal(18,4) NOT NULL DEFAULT 0, saledetailid nvarchar(250) NULL, procesadosrx bit NOT NULL DEFAULT 0, estatuspatin decimal(5,0), idturno_cierre bigint NULL, procesado int NULL)
 GO
-CREATE TABLE tempchequespagos (folio bigint NOT NULL, idformadepago varchar(10) NULL, importe money NULL, propina money NULL, tipodecambio money NULL, referencia nvarchar(100) NULL, cardBrand varchar(50) NULL, sistema_envio int NULL)
+CREATE TABLE tempchequespagos (folio bigint NOT NULL, idformadepago nvarchar(250) NULL, importe decimal(18,4) NOT NULL DEFAULT 0, propina decimal(18,4) NOT NULL DEFAULT 0, tipodecambio decimal(18,4) NOT NULL DEFAULT 0, referencia nvarchar(250) NULL, sistema_envio int NOT NULL DEFAULT 0, cardBrand varchar(50) NULL)
 GO
 CREATE TABLE chequespagos (folio bigint NOT NULL, idformadepago varchar(10) NULL, importe money NULL, propina money NULL, tipodecambio money NULL, referencia nvarchar(100) NULL, idturno_cierre bigint NULL, procesado int NULL)
 GO
@@ -197,7 +199,7 @@ CREATE TABLE tempcheqpedidos (foliocheque bigint NOT NULL, idpedido varchar(20) 
 GO
 CREATE TABLE cheqpedidos (foliocheque bigint NOT NULL, idpedido varchar(20) NULL, idturno_cierre bigint NULL, procesado int NULL)
 GO
-CREATE TABLE tempcancela (foliocheque bigint NULL)
+CREATE TABLE tempcancela (foliocheque bigint NOT NULL, cantidad decimal(18,4) NULL, razon nvarchar(250) NULL, usuario nvarchar(250) NULL, fecha datetime NULL, saledetailid nvarchar(250) NULL, procesadosrx bit NOT NULL DEFAULT 0, idproducto nvarchar(20) NULL)
 GO
 CREATE TABLE cancela (foliocheque bigint NULL, idturno_cierre bigint NULL, procesado int NULL)
 GO
@@ -215,9 +217,9 @@ CREATE TABLE foliosfacturados (folio bigint NULL, idturno_cierre bigint NULL, pr
 GO
 CREATE TABLE bitacoratarjetacredito (folio bigint NULL, idturno_cierre bigint NULL, procesado int NULL, tempnumcheque bigint NULL, approvalcode varchar(50) NULL)
 GO
-CREATE TABLE tempnumerostarjetas (foliocuenta bigint NULL, idformadepago varchar(10) NULL, numerotarjeta varchar(30) NULL, importe money NULL, titulartarjetamonedero nvarchar(100) NULL, saldoanteriormonedero money NULL, sistema int NULL, foliokiosco uniqueidentifier NULL)
+CREATE TABLE tempnumerostarjetas (foliocuenta bigint NOT NULL, idformadepago nvarchar(250) NULL, numerotarjeta nvarchar(250) NULL, importe decimal(18,4) NULL, usuarioautorizo nvarchar(250) NULL, titulartarjetamonedero nvarchar(250) NULL, saldoanteriormonedero decimal(18,4) NULL, sistema int NULL, foliokiosco uniqueidentifier NULL)
 GO
-CREATE TABLE productosenproduccion (folio bigint NULL, movimiento decimal(10,0) NULL, idproducto varchar(20) NULL, cancelado bit NULL)
+CREATE TABLE productosenproduccion (folio decimal(18,0) NOT NULL, idproducto nvarchar(250) NULL, idmonitor nvarchar(250) NULL, movimiento decimal(18,0) NULL, cantidad decimal(18,4) NULL, comentario nvarchar(250) NULL, tiempo nvarchar(250) NULL, hora datetime NULL, modificador bit NOT NULL DEFAULT 0, estadomonitor decimal(18,0) NULL, idproductocompuesto nvarchar(250) NULL, productocompuestoprincipal bit NOT NULL DEFAULT 0, minutospreparacion decimal(18,4) NULL, minutosalerta decimal(18,4) NULL, horaproduccion datetime NULL, cancelado bit NULL, prioridad nvarchar(250) NULL, enviadomonitor bit NULL)
 GO
 CREATE TABLE cuentaspagos (folio bigint NULL, idformadepago varchar(10) NULL, importe money NULL, propina money NULL, tipodecambio money NULL, referencia nvarchar(100) NULL, foliokiosco uniqueidentifier NULL)
 GO
@@ -225,13 +227,13 @@ CREATE TABLE cuentas_procesar (id int NOT NULL, idcuenta varchar(20) NULL, idcom
 GO
 CREATE TABLE comandas (folio varchar(20) NOT NULL, usado bit NULL, idmesero varchar(10) NULL)
 GO
-CREATE TABLE mesas (idmesa varchar(20) NOT NULL, idarearestaurant varchar(10) NULL, estatus_ocupacion smallint NULL, personas decimal(5,0) NULL)
+CREATE TABLE mesas (idmesa nvarchar(20) NOT NULL, estatus_ocupacion smallint NOT NULL DEFAULT 0, idarearestaurant nvarchar(10) NULL, personas decimal(5,0) NULL)
 GO
-CREATE TABLE mesasasignadas (idmesa varchar(20) NULL, folio bigint NULL, activo bit NULL, idmesero varchar(10) NULL)
+CREATE TABLE mesasasignadas (idmesaasignada int IDENTITY(1,1) NOT NULL PRIMARY KEY, idmesa nvarchar(20) NULL, folio bigint NULL, activo smallint NULL, idmesero nvarchar(250) NULL)
 GO
-CREATE TABLE areasrestaurant (idarearestaurant varchar(10) NOT NULL, descripcion nvarchar(50) NULL, idtiposervicio int NULL)
+CREATE TABLE areasrestaurant (idarearestaurant nvarchar(5) NULL, descripcion nvarchar(30) NULL, idtiposervicio decimal(18,0) NOT NULL DEFAULT 0, WorkspaceId uniqueidentifier NULL)
 GO
-CREATE TABLE folios (serie varchar(10) NOT NULL, ultimaorden int NULL)
+CREATE TABLE folios (serie nvarchar(3) NOT NULL, ultimofolio decimal(18,0) NULL, ultimaorden decimal(18,0) NULL, ultimofolionotadeconsumo decimal(18,0) NULL, ultimofolioproduccion decimal(18,0) NULL, autorizacion nvarchar(20) NULL, fechalimite datetime NULL, rangoautinicio decimal(18,4) NULL, rangoautfin decimal(18,4) NULL, sincronizar_autofactura bit NULL)
 GO
 ALTER TABLE configuracion ADD propinaincluida bit NULL
 GO
@@ -253,11 +255,9 @@ ALTER TABLE configuracion_ws ADD configuracion_vigencia int NULL
 GO
 CREATE TABLE ws_cloud (WSUrl varchar(250) NULL, WSIDSistema int NULL)
 GO
-CREATE TABLE bitacorasistema (fecha datetime NULL, usuario varchar(15) NULL, evento nvarchar(100) NULL, valores nvarchar(max) NULL, estacion varchar(20) NULL, idempresa varchar(20) NULL)
+CREATE TABLE bitacorasistema (seriefolio nvarchar(5) NULL, fecha datetime NULL, usuario nvarchar(10) NULL, evento nvarchar(100) NULL, valores nvarchar(250) NULL, estacion nvarchar(30) NULL, idempresa nvarchar(5) NULL, numcheque bigint NULL, usuariosolicita nvarchar(10) NULL, tipoalerta int NOT NULL DEFAULT 0)
 GO
 CREATE TABLE servicecodes (servicecode varchar(10) NOT NULL)
-GO
-ALTER TABLE formasdepago ADD tipo decimal(5,0) NULL
 GO
 CREATE TABLE modificadores (idproducto varchar(20) NULL, idmodificador varchar(20) NULL, precio money NULL, idgruposmodificadores varchar(10) NULL)
 GO
@@ -266,4 +266,445 @@ GO
 CREATE TABLE tempnotificaciones (id_notificacion int IDENTITY(1,1) NOT NULL PRIMARY KEY, foliocuenta bigint NULL, idcuenta varchar(20) NULL, idmesero varchar(10) NULL, mensaje nvarchar(250) NULL, hora datetime NULL, tipo_notificacion int NULL, estatus_notificacion int NOT NULL DEFAULT 0, hora_leido datetime NULL, sistema_leido int NULL)
 GO
 CREATE TABLE gruposdeproductosvisibles (idestacion varchar(20) NOT NULL, idgrupo varchar(10) NOT NULL, visible bit NULL, visiblesiempre bit NULL, aplicalunes bit NULL, aplicamartes bit NULL, aplicamiercoles bit NULL, aplicajueves bit NULL, aplicaviernes bit NULL, aplicasabado bit NULL, aplicadomingo bit NULL, lunesinicio varchar(10) NULL, lunesfin varchar(10) NULL, lunesdiafin decimal(5,0) NULL, martesinicio varchar(10) NULL, martesfin varchar(10) NULL, martesdiafin decimal(5,0) NULL, miercolesinicio varchar(10) NULL, miercolesfin varchar(10) NULL, miercolesdiafin decimal(5,0) NULL, juevesinicio varchar(10) NULL, juevesfin varchar(10) NULL, juevesdiafin decimal(5,0) NULL, viernesinicio varchar(10) NULL, viernesfin varchar(10) NULL, viernesdiafin decimal(5,0) NULL, sabadoinicio varchar(10) NULL, sabadofin varchar(10) NULL, sabadodiafin decimal(5,0) NULL, domingoinicio varchar(10) NULL, domingofin varchar(10) NULL, domingodiafin decimal(5,0) NULL)
+-- 019 MenuElectronico (004 DominioDatos maps these; NHibernate's SchemaUpdate may add what it misses).
+-- The tables stand in the 006 blocks above; these are the columns 019 adds, one ALTER a batch.
+-- Company menu data (Empresa), menu groups and products (Grupo, Producto)
+ALTER TABLE empresas ADD nombre nvarchar(max) NULL
+GO
+ALTER TABLE empresas ADD imagen_logo_menu nvarchar(max) NULL
+GO
+ALTER TABLE empresas ADD imagen_portada_menu nvarchar(max) NULL
+GO
+ALTER TABLE empresas ADD reportes_grafica_kpi nvarchar(255) NULL
+GO
+ALTER TABLE grupos ADD imagen_menu nvarchar(max) NULL
+GO
+ALTER TABLE grupos ADD imagenmenuelectronico varbinary(max) NULL
+GO
+ALTER TABLE productos ADD imagen_menu nvarchar(max) NULL
+GO
+ALTER TABLE productos ADD capturar_pendientes bit NULL
+GO
+ALTER TABLE productos ADD imagenmenuelectronico varbinary(max) NULL
+GO
+-- Kiosk options, payment methods, settings (Kiosko/Configuracion); app 19 also holds require_sync (SyncUtil)
+ALTER TABLE formasdepago ADD tipo decimal(5,0) NULL
+GO
+ALTER TABLE ConfiguracionKiosco ADD ImprimirComandaPagarCaja bit NULL
+GO
+ALTER TABLE parametros3 ADD accountid nvarchar(255) NULL
+GO
+ALTER TABLE app_settings ADD id bigint NULL
+GO
+-- Kiosk images (start, promotional, backgrounds) and food-court connections
+ALTER TABLE ImagenesKiosco ADD IdImagen uniqueidentifier NULL
+GO
+ALTER TABLE ImagenesKiosco ADD IdEmpresa nvarchar(255) NULL
+GO
+ALTER TABLE ImagenesKiosco ADD Imagen nvarchar(max) NULL
+GO
+ALTER TABLE ConexionKiosko ADD Imagen nvarchar(max) NULL
+GO
+-- 012 ServiceSRAPP (online-orders sync; 001 SRLicense reads registro_licencias, empresas, parametros3, SyncronizationControl)
+-- Tables of its EF model (Contexto/ContextDB.cs): every mapped column, since it reads them with select *
+CREATE TABLE Tempcheques (folio bigint IDENTITY(1,1) NOT NULL PRIMARY KEY, seriefolio nvarchar(250) NULL,
+ numcheque bigint NULL, fecha datetime NULL, salidarepartidor datetime NULL, arriborepartidor datetime NULL,
+ cierre datetime NULL, mesa nvarchar(250) NULL, nopersonas int NULL, idmesero nvarchar(250) NULL,
+ pagado bit NULL, cancelado bit NULL, impreso bit NULL, impresiones int NULL, cambio decimal(18,4) NULL,
+ descuento decimal(18,4) NULL, reabiertas int NULL, razoncancelado nvarchar(250) NULL,
+ orden decimal(18,0) NULL, facturado bit NULL, idcliente nvarchar(250) NULL,
+ idarearestaurant nvarchar(250) NULL, idempresa nvarchar(250) NULL, tipodeservicio int NULL,
+ idturno bigint NULL, usuariocancelo nvarchar(250) NULL, comentariodescuento nvarchar(250) NULL,
+ estacion nvarchar(250) NULL, cambiorepartidor decimal(18,4) NULL, usuariodescuento nvarchar(250) NULL,
+ fechacancelado datetime NULL, idtipodescuento nvarchar(250) NULL, numerotarjeta nvarchar(250) NULL,
+ folionotadeconsumo bigint NULL, notadeconsumo bit NULL, propinapagada bit NULL,
+ propinafoliomovtocaja bigint NULL, puntosmonederogenerados decimal(18,4) NULL,
+ propinaincluida decimal(18,4) NULL, tarjetadescuento nvarchar(250) NULL, porcentajefac decimal(18,4) NULL,
+ propinamanual bit NULL, usuariopago nvarchar(250) NULL, idclientefacturacion nvarchar(250) NULL,
+ cuentaenuso bit NULL, observaciones nvarchar(250) NULL, idclientedomicilio nvarchar(250) NULL,
+ iddireccion nvarchar(250) NULL, telefonousadodomicilio nvarchar(250) NULL,
+ totalarticulos decimal(18,4) NULL, subtotal decimal(18,4) NULL, subtotalsinimpuestos decimal(18,4) NULL,
+ total decimal(18,4) NULL, totalconpropina decimal(18,4) NULL, totalimpuesto1 decimal(18,4) NULL,
+ cargo decimal(18,4) NULL, totalconcargo decimal(18,4) NULL, totalconpropinacargo decimal(18,4) NULL,
+ descuentoimporte decimal(18,4) NULL, efectivo decimal(18,4) NULL, tarjeta decimal(18,4) NULL,
+ vales decimal(18,4) NULL, otros decimal(18,4) NULL, propina decimal(18,4) NULL,
+ propinatarjeta decimal(18,4) NULL, campoadicional1 nvarchar(250) NULL, idreservacion nvarchar(250) NULL,
+ idcomisionista nvarchar(250) NULL, importecomision decimal(18,4) NULL, comisionpagada bit NULL,
+ fechapagocomision datetime NULL, foliopagocomision decimal(18,4) NULL, tipoventarapida decimal(18,4) NULL,
+ callcenter bit NULL, idordencompra bigint NULL, totalsindescuento decimal(18,4) NULL,
+ totalalimentos decimal(18,4) NULL, totalbebidas decimal(18,4) NULL, totalotros decimal(18,4) NULL,
+ totaldescuentos decimal(18,4) NULL, totaldescuentoalimentos decimal(18,4) NULL,
+ totaldescuentobebidas decimal(18,4) NULL, totaldescuentootros decimal(18,4) NULL,
+ totalcortesias decimal(18,4) NULL, totalcortesiaalimentos decimal(18,4) NULL,
+ totalcortesiabebidas decimal(18,4) NULL, totalcortesiaotros decimal(18,4) NULL,
+ totaldescuentoycortesia decimal(18,4) NULL, totalalimentossindescuentos decimal(18,4) NULL,
+ totalbebidassindescuentos decimal(18,4) NULL, totalotrossindescuentos decimal(18,4) NULL,
+ descuentocriterio decimal(18,4) NULL, descuentomonedero decimal(18,4) NULL,
+ idmenucomedor nvarchar(250) NULL, subtotalcondescuento decimal(18,4) NULL, comisionpax decimal(18,4) NULL,
+ procesadointerfaz bit NULL, domicilioprogramado bit NULL, fechadomicilioprogramado datetime NULL,
+ enviado bit NULL, ncf nvarchar(250) NULL, numerocuenta nvarchar(250) NULL,
+ codigo_unico_af nvarchar(250) NULL, estatushub int NULL, idfoliohub decimal(18,4) NULL, EnviadoRW bit NULL,
+ usuarioapertura nvarchar(250) NULL, titulartarjetamonedero nvarchar(250) NULL,
+ saldoanteriormonedero decimal(18,4) NULL, autorizacionfolio nvarchar(250) NULL,
+ fechalimiteemision datetime NULL, totalimpuestod1 decimal(18,4) NOT NULL DEFAULT 0,
+ totalimpuestod2 decimal(18,4) NOT NULL DEFAULT 0, totalimpuestod3 decimal(18,4) NOT NULL DEFAULT 0,
+ idmotivocancela nvarchar(250) NULL, sistema_envio int NULL, idformadepagoDescuento nvarchar(250) NULL,
+ titulartarjetamonederodescuento nvarchar(250) NULL, c_iddispositivo int NULL,
+ salerestaurantid nvarchar(250) NULL, timemarktoconfirmed datetime NULL, timemarktodelivery datetime NULL,
+ timemarktodeliveryarrive datetime NULL, esalestatus int NULL, statusSR int NULL,
+ paymentreference nvarchar(250) NULL, deliverycharge decimal(18,4) NULL, comandaimpresa bit NULL,
+ surveycode nvarchar(250) NULL, intentoEnvioAF int NOT NULL DEFAULT 0, foodorder int NULL,
+ cashpaymentwith decimal(18,4) NULL, paymentmethod_id int NULL, pedidovistosrx bit NULL,
+ impresoenbitacorasrm bit NULL, cuentapagadaprocesada bit NULL, TKC_Token nvarchar(250) NULL,
+ TKC_Transaction nvarchar(250) NULL, TKC_Authorization nvarchar(250) NULL, TKC_Cupon nvarchar(250) NULL,
+ TKC_ExpirationDate nvarchar(250) NULL, TKC_Recompensa decimal(18,4) NULL,
+ campoadicional2 nvarchar(250) NULL, campoadicional3 nvarchar(250) NULL,
+ estrateca_CardNumber nvarchar(250) NULL, estrateca_VoucherText nvarchar(250) NULL,
+ campoadicional4 nvarchar(250) NULL, campoadicional5 nvarchar(250) NULL, sacoa_CardNumber nvarchar(250) NULL,
+ sacoa_credits decimal(18,4) NULL, estrateca_TypeDisccount nvarchar(250) NULL,
+ estrateca_DiscountCode nvarchar(250) NULL, estrateca_DiscountID nvarchar(250) NULL,
+ estrateca_DiscountAmount decimal(18,4) NULL, desc_imp_original decimal(18,4) NULL,
+ donativo decimal(18,4) NULL, totalcondonativo decimal(18,4) NULL,
+ totalconpropinacargodonativo decimal(18,4) NULL, orderreference nvarchar(250) NULL,
+ appname nvarchar(250) NULL, paymentproviderid nvarchar(250) NULL, paymentprovider nvarchar(250) NULL,
+ ChangeStatusSRX bit NULL, DateDownload datetime NULL, comandaimpresacancelada bit NULL,
+ empaquetado datetime NULL, status_domicilio int NOT NULL DEFAULT 0, asignacion datetime NULL,
+ enviopagado bit NOT NULL DEFAULT 0, diet_restrictions nvarchar(250) NULL)
+GO
+CREATE TABLE cheques (folio bigint NOT NULL, seriefolio nvarchar(250) NULL, numcheque decimal(18,0) NULL,
+ fecha datetime NULL, salidarepartidor datetime NULL, arriborepartidor datetime NULL, cierre datetime NULL,
+ mesa nvarchar(255) NULL, nopersonas decimal(18,4) NULL, idmesero nvarchar(7) NULL, pagado bit NULL,
+ cancelado bit NULL, impreso bit NULL, impresiones decimal(18,4) NULL, cambio decimal(18,4) NULL,
+ descuento decimal(18,4) NULL, reabiertas decimal(18,4) NULL, razoncancelado nvarchar(255) NULL,
+ orden decimal(18,0) NULL, facturado bit NULL, idcliente nvarchar(13) NULL,
+ idarearestaurant nvarchar(5) NULL, idempresa nvarchar(5) NULL, tipodeservicio decimal(18,0) NULL,
+ idturno decimal(18,4) NULL, usuariocancelo nvarchar(7) NULL, comentariodescuento nvarchar(255) NULL,
+ estacion nvarchar(30) NULL, cambiorepartidor decimal(18,4) NULL, usuariodescuento nvarchar(7) NULL,
+ fechacancelado datetime NULL, idtipodescuento nvarchar(5) NULL, numerotarjeta nvarchar(20) NULL,
+ folionotadeconsumo decimal(18,4) NULL, notadeconsumo bit NULL, propinapagada bit NULL,
+ propinafoliomovtocaja decimal(18,4) NULL, puntosmonederogenerados decimal(18,4) NULL,
+ propinaincluida decimal(18,4) NULL, tarjetadescuento nvarchar(20) NULL, porcentajefac decimal(18,4) NULL,
+ propinamanual bit NULL, usuariopago nvarchar(7) NULL, idclientefacturacion nvarchar(13) NULL,
+ observaciones nvarchar(255) NULL, idclientedomicilio nvarchar(13) NULL, iddireccion nvarchar(13) NULL,
+ telefonousadodomicilio nvarchar(20) NULL, totalarticulos decimal(18,4) NULL, subtotal decimal(18,4) NULL,
+ subtotalsinimpuestos decimal(18,4) NULL, total decimal(18,4) NULL, totalconpropina decimal(18,4) NULL,
+ totalimpuesto1 decimal(18,4) NULL, foliotempcheques bigint NOT NULL DEFAULT 0, cargo decimal(18,4) NULL,
+ totalconcargo decimal(18,4) NULL, totalconpropinacargo decimal(18,4) NULL,
+ descuentoimporte decimal(18,4) NULL, efectivo decimal(18,4) NULL, tarjeta decimal(18,4) NULL,
+ vales decimal(18,4) NULL, otros decimal(18,4) NULL, propina decimal(18,4) NULL,
+ propinatarjeta decimal(18,4) NULL, campoadicional1 nvarchar(255) NULL, idreservacion nvarchar(50) NULL,
+ idcomisionista nvarchar(13) NULL, importecomision decimal(18,4) NULL, comisionpagada bit NULL,
+ fechapagocomision datetime NULL, foliopagocomision decimal(18,4) NULL, tipoventarapida decimal(18,4) NULL,
+ callcenter bit NULL, idordencompra bigint NULL, totalsindescuento decimal(18,4) NULL,
+ totalalimentos decimal(18,4) NULL, totalbebidas decimal(18,4) NULL, totalotros decimal(18,4) NULL,
+ totaldescuentos decimal(18,4) NULL, totaldescuentoalimentos decimal(18,4) NULL,
+ totaldescuentobebidas decimal(18,4) NULL, totaldescuentootros decimal(18,4) NULL,
+ totalcortesias decimal(18,4) NULL, totalcortesiaalimentos decimal(18,4) NULL,
+ totalcortesiabebidas decimal(18,4) NULL, totalcortesiaotros decimal(18,4) NULL,
+ totaldescuentoycortesia decimal(18,4) NULL, totalalimentossindescuentos decimal(18,4) NULL,
+ totalbebidassindescuentos decimal(18,4) NULL, totalotrossindescuentos decimal(18,4) NULL,
+ descuentocriterio decimal(18,4) NULL, descuentomonedero decimal(18,4) NULL, idmenucomedor nvarchar(8) NULL,
+ subtotalcondescuento decimal(18,4) NULL, comisionpax decimal(18,4) NULL, procesadointerfaz bit NULL,
+ domicilioprogramado bit NULL, fechadomicilioprogramado datetime NULL, enviado bit NULL,
+ ncf nvarchar(40) NULL, numerocuenta nvarchar(80) NULL, codigo_unico_af nvarchar(80) NULL,
+ estatushub int NULL, idfoliohub decimal(18,4) NULL, EnviadoRW bit NULL, usuarioapertura nvarchar(5) NULL,
+ titulartarjetamonedero nvarchar(20) NULL, saldoanteriormonedero decimal(18,4) NULL,
+ autorizacionfolio nvarchar(20) NULL, fechalimiteemision datetime NULL,
+ totalimpuestod1 decimal(18,4) NOT NULL DEFAULT 0, totalimpuestod2 decimal(18,4) NOT NULL DEFAULT 0,
+ totalimpuestod3 decimal(18,4) NOT NULL DEFAULT 0, idmotivocancela nvarchar(5) NULL, sistema_envio int NULL,
+ idformadepagoDescuento nvarchar(5) NULL, titulartarjetamonederodescuento nvarchar(20) NULL,
+ c_iddispositivo int NULL, salerestaurantid nvarchar(50) NULL, timemarktoconfirmed datetime NULL,
+ timemarktodelivery datetime NULL, timemarktodeliveryarrive datetime NULL, esalestatus int NULL,
+ statusSR int NULL, paymentreference nvarchar(50) NULL, deliverycharge decimal(18,4) NULL,
+ comandaimpresa bit NULL, surveycode nvarchar(8) NULL, intentoEnvioAF int NOT NULL DEFAULT 0,
+ foodorder int NULL, cashpaymentwith decimal(18,4) NULL, paymentmethod_id int NULL,
+ TKC_Token nvarchar(250) NULL, TKC_Transaction nvarchar(250) NULL, TKC_Authorization nvarchar(250) NULL,
+ TKC_Cupon nvarchar(250) NULL, TKC_ExpirationDate nvarchar(250) NULL, TKC_Recompensa decimal(18,4) NULL,
+ campoadicional2 nvarchar(100) NULL, campoadicional3 nvarchar(100) NULL,
+ estrateca_CardNumber nvarchar(250) NULL, estrateca_VoucherText nvarchar(250) NULL,
+ campoadicional4 nvarchar(100) NULL, campoadicional5 nvarchar(100) NULL, sacoa_CardNumber nvarchar(250) NULL,
+ sacoa_credits decimal(18,4) NULL, estrateca_TypeDisccount nvarchar(250) NULL,
+ estrateca_DiscountCode nvarchar(250) NULL, estrateca_DiscountID nvarchar(250) NULL,
+ estrateca_DiscountAmount decimal(18,4) NULL, desc_imp_original decimal(18,4) NULL,
+ donativo decimal(18,4) NULL, totalcondonativo decimal(18,4) NULL,
+ totalconpropinacargodonativo decimal(18,4) NULL, orderreference nvarchar(250) NULL,
+ appname nvarchar(250) NULL, paymentproviderid nvarchar(250) NULL, paymentprovider nvarchar(250) NULL,
+ ChangeStatusSRX bit NULL, DateDownload datetime NULL, comandaimpresacancelada bit NULL,
+ empaquetado datetime NULL, status_domicilio int NOT NULL DEFAULT 0, asignacion datetime NULL,
+ enviopagado bit NOT NULL DEFAULT 0, diet_restrictions nvarchar(250) NULL)
+GO
+CREATE TABLE Tempcheqdet (foliodet bigint NOT NULL, movimiento decimal(18,0) NOT NULL DEFAULT 0,
+ comanda nvarchar(250) NULL, cantidad decimal(18,4) NULL, idproducto nvarchar(250) NULL,
+ descuento decimal(18,4) NOT NULL DEFAULT 0, precio decimal(18,4) NULL,
+ impuesto1 decimal(18,4) NOT NULL DEFAULT 0, impuesto2 decimal(18,4) NOT NULL DEFAULT 0,
+ impuesto3 decimal(18,4) NOT NULL DEFAULT 0, preciosinimpuestos decimal(18,4) NULL,
+ tiempo nvarchar(250) NULL, hora datetime NULL, modificador bit NOT NULL DEFAULT 0,
+ mitad decimal(18,0) NOT NULL DEFAULT 0, comentario nvarchar(250) NULL, idestacion nvarchar(250) NULL,
+ usuariodescuento nvarchar(250) NULL, comentariodescuento nvarchar(250) NULL,
+ idtipodescuento nvarchar(250) NULL, horaproduccion datetime NULL, idproductocompuesto nvarchar(250) NULL,
+ productocompuestoprincipal bit NOT NULL DEFAULT 0, preciocatalogo decimal(18,4) NULL,
+ marcar bit NOT NULL DEFAULT 0, idmeseroproducto nvarchar(250) NULL, prioridadproduccion nvarchar(250) NULL,
+ comanda_impresa bit NOT NULL DEFAULT 0, idcortesia nvarchar(250) NULL, numerotarjeta nvarchar(250) NULL,
+ estadomonitor decimal(18,0) NOT NULL DEFAULT 0, llavemovto nvarchar(250) NULL,
+ horameserofinalizado datetime NULL, meserofinalizado nvarchar(250) NULL, folioproduccion smallint NULL,
+ nivel decimal(18,0) NOT NULL DEFAULT 0, sistema_envio int NOT NULL DEFAULT 0,
+ promovolumen bit NOT NULL DEFAULT 0, iddispositivo int NOT NULL DEFAULT 0,
+ productsyncidsr int NOT NULL DEFAULT 0, subtotalsrx decimal(18,4) NOT NULL DEFAULT 0,
+ totalsrx decimal(18,4) NOT NULL DEFAULT 0, idlistaprecio int NULL, tipocambio decimal(18,4) NULL,
+ idmovtobillar bigint NOT NULL DEFAULT 0, impuestoimporte3 decimal(18,4) NOT NULL DEFAULT 0,
+ estrateca_DiscountCode nvarchar(250) NULL, estrateca_DiscountID nvarchar(250) NULL,
+ estrateca_DiscountAmount decimal(18,4) NOT NULL DEFAULT 0, saledetailid nvarchar(250) NULL,
+ procesadosrx bit NOT NULL DEFAULT 0)
+GO
+-- closed checks' lines, read by the QR-menu paid-accounts upload
+CREATE TABLE cheqdet (foliodet bigint NOT NULL, movimiento decimal(18,0) NOT NULL DEFAULT 0,
+ comanda nvarchar(250) NULL, cantidad decimal(18,4) NULL, idproducto nvarchar(250) NULL,
+ descuento decimal(18,4) NOT NULL DEFAULT 0, precio decimal(18,4) NULL,
+ impuesto1 decimal(18,4) NOT NULL DEFAULT 0, impuesto2 decimal(18,4) NOT NULL DEFAULT 0,
+ impuesto3 decimal(18,4) NOT NULL DEFAULT 0, preciosinimpuestos decimal(18,4) NULL,
+ tiempo nvarchar(250) NULL, hora datetime NULL, modificador bit NOT NULL DEFAULT 0,
+ mitad decimal(18,0) NOT NULL DEFAULT 0, comentario nvarchar(250) NULL, idestacion nvarchar(250) NULL,
+ usuariodescuento nvarchar(250) NULL, comentariodescuento nvarchar(250) NULL,
+ idtipodescuento nvarchar(250) NULL, horaproduccion datetime NULL, idproductocompuesto nvarchar(250) NULL,
+ productocompuestoprincipal bit NOT NULL DEFAULT 0, preciocatalogo decimal(18,4) NULL,
+ marcar bit NOT NULL DEFAULT 0, idmeseroproducto nvarchar(250) NULL, prioridadproduccion nvarchar(250) NULL,
+ comanda_impresa bit NOT NULL DEFAULT 0, idcortesia nvarchar(250) NULL, numerotarjeta nvarchar(250) NULL,
+ estadomonitor decimal(18,0) NOT NULL DEFAULT 0, llavemovto nvarchar(250) NULL,
+ horameserofinalizado datetime NULL, meserofinalizado nvarchar(250) NULL, folioproduccion smallint NULL,
+ nivel decimal(18,0) NOT NULL DEFAULT 0, sistema_envio int NOT NULL DEFAULT 0,
+ promovolumen bit NOT NULL DEFAULT 0, iddispositivo int NOT NULL DEFAULT 0,
+ productsyncidsr int NOT NULL DEFAULT 0, subtotalsrx decimal(18,4) NOT NULL DEFAULT 0,
+ totalsrx decimal(18,4) NOT NULL DEFAULT 0, idlistaprecio int NULL, tipocambio decimal(18,4) NULL,
+ idmovtobillar bigint NOT NULL DEFAULT 0, impuestoimporte3 decimal(18,4) NOT NULL DEFAULT 0,
+ estrateca_DiscountCode nvarchar(250) NULL, estrateca_DiscountID nvarchar(250) NULL,
+ estrateca_DiscountAmount decimal(18,4) NOT NULL DEFAULT 0, saledetailid nvarchar(250) NULL,
+ procesadosrx bit NOT NULL DEFAULT 0)
+GO
+CREATE TABLE TempcheqdetAuthSrx (foliodet bigint NOT NULL, movimiento decimal(18,0) NOT NULL DEFAULT 0,
+ cantidad decimal(18,4) NULL, idproducto nvarchar(250) NULL, modificador bit NULL,
+ comentario nvarchar(250) NULL, idproductocompuesto nvarchar(250) NULL, productocompuestoprincipal bit NULL,
+ nivel decimal(18,0) NULL, saledetailid nvarchar(250) NULL)
+GO
+CREATE TABLE Tempchequespagos (folio bigint NOT NULL, idformadepago nvarchar(250) NULL,
+ importe decimal(18,4) NOT NULL DEFAULT 0, propina decimal(18,4) NOT NULL DEFAULT 0,
+ tipodecambio decimal(18,4) NOT NULL DEFAULT 0, referencia nvarchar(250) NULL,
+ sistema_envio int NOT NULL DEFAULT 0)
+GO
+CREATE TABLE Tempnumerostarjetas (foliocuenta bigint NOT NULL, idformadepago nvarchar(250) NULL,
+ numerotarjeta nvarchar(250) NULL, importe decimal(18,4) NULL, usuarioautorizo nvarchar(250) NULL,
+ titulartarjetamonedero nvarchar(250) NULL, saldoanteriormonedero decimal(18,4) NULL, sistema int NULL)
+GO
+CREATE TABLE Productosenproduccion (folio decimal(18,0) NOT NULL, idproducto nvarchar(250) NULL,
+ idmonitor nvarchar(250) NULL, movimiento decimal(18,0) NULL, cantidad decimal(18,4) NULL,
+ comentario nvarchar(250) NULL, tiempo nvarchar(250) NULL, hora datetime NULL,
+ modificador bit NOT NULL DEFAULT 0, estadomonitor decimal(18,0) NULL,
+ idproductocompuesto nvarchar(250) NULL, productocompuestoprincipal bit NOT NULL DEFAULT 0,
+ minutospreparacion decimal(18,4) NULL, minutosalerta decimal(18,4) NULL, horaproduccion datetime NULL,
+ cancelado bit NULL, prioridad nvarchar(250) NULL, enviadomonitor bit NULL)
+GO
+CREATE TABLE bitacorasistema (seriefolio nvarchar(5) NULL, fecha datetime NULL,
+ usuario nvarchar(10) NULL, evento nvarchar(100) NULL, valores nvarchar(250) NULL,
+ estacion nvarchar(30) NULL, idempresa nvarchar(5) NULL, numcheque bigint NULL,
+ usuariosolicita nvarchar(10) NULL, tipoalerta int NOT NULL DEFAULT 0)
+GO
+CREATE TABLE Folios (serie nvarchar(3) NOT NULL, ultimofolio decimal(18,0) NULL,
+ ultimaorden decimal(18,0) NULL, ultimofolionotadeconsumo decimal(18,0) NULL,
+ ultimofolioproduccion decimal(18,0) NULL, autorizacion nvarchar(20) NULL, fechalimite datetime NULL,
+ rangoautinicio decimal(18,4) NULL, rangoautfin decimal(18,4) NULL, sincronizar_autofactura bit NULL)
+GO
+CREATE TABLE clientes (idcliente nvarchar(13) NOT NULL, nombre nvarchar(50) NULL,
+ direccion nvarchar(50) NULL, codigopostal nvarchar(6) NULL, poblacion nvarchar(25) NULL,
+ estado nvarchar(25) NULL, pais nvarchar(25) NULL, email nvarchar(50) NULL, rfc nvarchar(20) NULL,
+ curp nvarchar(20) NULL, cumpleaños datetime NULL, limitedecredito decimal(18,4) NULL,
+ limitecreditodiario decimal(18,4) NULL, descuento decimal(18,4) NULL, notas nvarchar(255) NULL,
+ foliofiscal nvarchar(50) NULL, idtipodescuento nvarchar(5) NULL, tipofacturacion int NULL,
+ procesadoweb bit NULL, nocobrarimpuestos bit NULL, contacto nvarchar(255) NULL,
+ tarjetamonedero nvarchar(20) NULL, telefono1 nvarchar(20) NULL, telefono2 nvarchar(20) NULL,
+ telefono3 nvarchar(20) NULL, telefono4 nvarchar(20) NULL, telefono5 nvarchar(20) NULL,
+ femextipocliente decimal(18,4) NULL, giro nvarchar(20) NULL, tipocredito decimal(18,4) NULL,
+ idtipocliente nvarchar(8) NULL, idtipomenu nvarchar(8) NULL, fechaalta datetime NULL,
+ retenerimpuesto bit NOT NULL DEFAULT 0, tipocuenta decimal(18,4) NOT NULL DEFAULT 0,
+ tipoclientencf decimal(18,4) NULL, dinerid nvarchar(50) NULL,
+ descuentoprimeraventacomedoremp decimal(18,4) NOT NULL DEFAULT 0, idpais_SAT nvarchar(3) NULL,
+ contemplarpropina bit NOT NULL DEFAULT 0, oblig_tributarias nvarchar(10) NULL)
+GO
+CREATE TABLE colonias (idcolonia nvarchar(20) NOT NULL, descripcion nvarchar(50) NULL,
+ idzona nvarchar(5) NULL, tipo decimal(18,0) NOT NULL DEFAULT 0)
+GO
+CREATE TABLE direccionesdomicilio (dineraddressid nvarchar(50) NOT NULL, iddireccion nvarchar(13) NULL,
+ idcliente nvarchar(13) NULL, idcolonia nvarchar(20) NULL, delegacion nvarchar(30) NULL,
+ calle nvarchar(255) NULL, cruzamiento1 nvarchar(255) NULL, cruzamiento2 nvarchar(255) NULL,
+ numeroexterior nvarchar(30) NULL, numerointerior nvarchar(30) NULL, codigopostal nvarchar(6) NULL,
+ ciudad nvarchar(25) NULL, estado nvarchar(25) NULL, pais nvarchar(25) NULL, referencia nvarchar(255) NULL,
+ latitude decimal(18,4) NULL, longitude decimal(18,4) NULL, district nvarchar(50) NULL)
+GO
+CREATE TABLE mesas (idmesa nvarchar(20) NOT NULL, estatus_ocupacion smallint NOT NULL DEFAULT 0,
+ idarearestaurant nvarchar(10) NULL)
+GO
+CREATE TABLE mesasasignadas (idmesaasignada int IDENTITY(1,1) NOT NULL PRIMARY KEY, idmesa nvarchar(20) NULL,
+ folio bigint NULL, activo smallint NULL, idmesero nvarchar(250) NULL)
+GO
+CREATE TABLE Tipodescuento (idtipodescuento nvarchar(250) NOT NULL, desc_tipodescuento nvarchar(250) NULL,
+ descuento decimal(18,4) NOT NULL DEFAULT 0, Visible bit NOT NULL DEFAULT 0)
+GO
+CREATE TABLE PaymentMethodSRAPP (id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+ PaymentMethodId int NOT NULL DEFAULT 0, Name nvarchar(250) NULL, StatusPayment bit NOT NULL DEFAULT 0,
+ idformadepago nvarchar(250) NULL)
+GO
+ALTER TABLE Parametros2 ADD modificaent bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE Parametros2 ADD foliocxc int NOT NULL DEFAULT 0
+GO
+CREATE TABLE Cuentasporcobrar (folio int NOT NULL, foliocxc int NOT NULL DEFAULT 0, fecha datetime NULL,
+ idturno int NOT NULL DEFAULT 0, idcliente nvarchar(250) NULL, importe decimal(18,4) NULL,
+ foliocuenta nvarchar(250) NULL, nota nvarchar(250) NULL, cancelado bit NULL,
+ usuariocancelo nvarchar(250) NULL, pagada bit NULL, idempresa nvarchar(250) NULL,
+ propina decimal(18,4) NULL, idsecundario nvarchar(250) NULL)
+GO
+CREATE TABLE SyncronizationControl (SyncronizationControlId nvarchar(250) NOT NULL,
+ AccountId nvarchar(250) NULL, CompanyId nvarchar(250) NULL, Email nvarchar(250) NULL)
+GO
+CREATE TABLE workspace_settings (id int NOT NULL, idapp int NOT NULL DEFAULT 0,
+ idarearestaurant nvarchar(250) NULL, descripcion nvarchar(250) NULL)
+GO
+CREATE TABLE Workspace_Apps (idapp int NOT NULL, nombreapp nvarchar(250) NULL, status int NOT NULL DEFAULT 0,
+ ApplicationId uniqueidentifier NULL, ApplicationKey nvarchar(250) NULL)
+GO
+CREATE TABLE TaldaRiaControl (id bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
+ WorkspaceId uniqueidentifier NULL, EntityType tinyint NOT NULL DEFAULT 0,
+ OperationType tinyint NOT NULL DEFAULT 0, IsSync bit NOT NULL DEFAULT 0, Attempts int NOT NULL DEFAULT 0,
+ CreateDate datetime NULL, SyncDate datetime NULL)
+GO
+ALTER TABLE parametros3 ADD AuthorizedApp nvarchar(250) NULL
+GO
+ALTER TABLE parametros3 ADD estacionsrx nvarchar(250) NULL
+GO
+ALTER TABLE parametros3 ADD ventasOnline bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE parametros3 ADD idformadepagosrx nvarchar(250) NULL
+GO
+ALTER TABLE parametros3 ADD AccountId nvarchar(250) NULL
+GO
+ALTER TABLE parametros3 ADD idpagoefectivosrx nvarchar(250) NULL
+GO
+ALTER TABLE formasdepago ADD tipo decimal(18,0) NOT NULL DEFAULT 0
+GO
+ALTER TABLE formasdepago ADD subtipo tinyint NOT NULL DEFAULT 0
+GO
+ALTER TABLE formasdepago ADD tipodecambio decimal(18,4) NOT NULL DEFAULT 0
+GO
+ALTER TABLE cuentas ADD clavemesero nvarchar(7) NULL
+GO
+ALTER TABLE cuentas ADD numeropersonas decimal(18,4) NULL
+GO
+ALTER TABLE cuentas ADD clavearea nvarchar(5) NULL
+GO
+ALTER TABLE cuentas ADD imprimir bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE cuentas ADD tiposervicio decimal(18,0) NOT NULL DEFAULT 0
+GO
+ALTER TABLE cuentas ADD foliocuenta decimal(18,4) NOT NULL DEFAULT 0
+GO
+ALTER TABLE cuentas ADD idmesa nvarchar(20) NULL
+GO
+ALTER TABLE detallescuentas ADD clavemesa nvarchar(255) NULL
+GO
+ALTER TABLE detallescuentas ADD clave nvarchar(15) NULL
+GO
+ALTER TABLE detallescuentas ADD descripcion nvarchar(60) NULL
+GO
+ALTER TABLE detallescuentas ADD precio decimal(18,4) NULL
+GO
+ALTER TABLE detallescuentas ADD cantidad decimal(18,4) NULL
+GO
+ALTER TABLE detallescuentas ADD comentario nvarchar(255) NULL
+GO
+ALTER TABLE detallescuentas ADD tiempo nvarchar(50) NULL
+GO
+ALTER TABLE detallescuentas ADD modificador bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE detallescuentas ADD estacion nvarchar(30) NULL
+GO
+ALTER TABLE detallescuentas ADD mitad decimal(18,0) NOT NULL DEFAULT 0
+GO
+ALTER TABLE detallescuentas ADD tiposerviciodet bigint NOT NULL DEFAULT 0
+GO
+ALTER TABLE detallescuentas ADD descuento decimal(18,4) NULL
+GO
+ALTER TABLE detallescuentas ADD movimiento decimal(18,0) NOT NULL DEFAULT 0
+GO
+ALTER TABLE detallescuentas ADD idproductocompuesto nvarchar(15) NULL
+GO
+ALTER TABLE detallescuentas ADD productocompuestoprincipal bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE detallescuentas ADD nivel decimal(18,0) NOT NULL DEFAULT 0
+GO
+ALTER TABLE detallescuentas ADD idcomanda int NOT NULL DEFAULT 0
+GO
+ALTER TABLE detallescuentas ADD comanda nvarchar(50) NULL
+GO
+ALTER TABLE detallescuentas ADD sistema_envio int NOT NULL DEFAULT 0
+GO
+
+-- Tables its raw SQL and its settings' SQL read
+ALTER TABLE empresas ADD nombre nvarchar(35) NULL
+GO
+ALTER TABLE empresas ADD razonsocial nvarchar(255) NULL
+GO
+ALTER TABLE empresas ADD direccion nvarchar(80) NULL
+GO
+ALTER TABLE empresas ADD sucursal nvarchar(30) NULL
+GO
+ALTER TABLE empresas ADD rfc nvarchar(20) NULL
+GO
+ALTER TABLE empresas ADD curp nvarchar(20) NULL
+GO
+ALTER TABLE empresas ADD telefono nvarchar(20) NULL
+GO
+ALTER TABLE empresas ADD giro nvarchar(20) NULL
+GO
+ALTER TABLE empresas ADD contacto nvarchar(20) NULL
+GO
+ALTER TABLE empresas ADD fax nvarchar(20) NULL
+GO
+ALTER TABLE empresas ADD email nvarchar(30) NULL
+GO
+ALTER TABLE estaciones ADD descripcion nvarchar(30) NULL
+GO
+ALTER TABLE estaciones ADD serie nvarchar(25) NULL
+GO
+ALTER TABLE estaciones ADD ip nvarchar(25) NULL
+GO
+ALTER TABLE estaciones ADD estado nvarchar(20) NULL
+GO
+ALTER TABLE estaciones ADD seriefolio nvarchar(5) NULL
+GO
+ALTER TABLE productosdetalle ADD heredarmonitormodificadores bit NULL
+GO
+ALTER TABLE parametros ADD impuesto1 decimal(10,4) NULL
+GO
+ALTER TABLE parametros ADD impuesto2 decimal(10,4) NULL
+GO
+ALTER TABLE parametros ADD impuesto3 decimal(10,4) NULL
+GO
+ALTER TABLE registro_licencias ADD fecha_vencimiento varchar(250) NULL
+GO
+CREATE TABLE areasrestaurant (idarearestaurant nvarchar(5) NULL, descripcion nvarchar(30) NULL,
+ idtiposervicio decimal(18,0) NOT NULL DEFAULT 0, WorkspaceId uniqueidentifier NULL)
+GO
+CREATE TABLE Workspace_platform_settings (idapp int NULL, platform nvarchar(50) NULL,
+ idarearestaurant nvarchar(10) NULL, descripcion nvarchar(100) NULL)
+GO
+CREATE TABLE productosmonitores (idproducto nvarchar(250) NULL, idmonitor nvarchar(250) NULL,
+ minutosalerta decimal(18,4) NOT NULL DEFAULT 0, minutospreparacion decimal(18,4) NOT NULL DEFAULT 0)
+GO
+CREATE TABLE tempcancela (foliocheque bigint NOT NULL, cantidad decimal(18,4) NULL, razon nvarchar(250) NULL,
+ usuario nvarchar(250) NULL, fecha datetime NULL, saledetailid nvarchar(250) NULL,
+ procesadosrx bit NOT NULL DEFAULT 0, idproducto nvarchar(20) NULL)
+GO
+CREATE TABLE WorkspaceControl (WorkspaceId uniqueidentifier NULL, idsoftrestaurant nvarchar(20) NULL,
+ type nvarchar(50) NULL)
+GO
+CREATE TABLE formasdepago_app_area (FKidformadepago nvarchar(10) NULL, FKidarearestaurant nvarchar(10) NULL,
+ FKapp_id int NULL)
 GO

@@ -171,14 +171,14 @@ namespace SqlServerStandIn
             }
             if (real == null || real.StartsWith("__ss_", StringComparison.OrdinalIgnoreCase)) return null;
             t = new TableSchema { Name = real };
-            bool catalog = !Eq(real, (string)Scalar2("SELECT name FROM sqlite_schema WHERE name = @n", real));
+            bool catalog = !real.StartsWith("#") && !Eq(real, (string)Scalar2("SELECT name FROM sqlite_schema WHERE name = @n", real));
             using (var cmd = Conn.CreateCommand())
             {
                 cmd.CommandText = "SELECT name, type, \"notnull\" FROM pragma_table_info(@n) ORDER BY cid";
                 cmd.Parameters.AddWithValue("@n", real);
                 using var r = cmd.ExecuteReader();
                 while (r.Read())
-                    t.Columns.Add(new Column { Name = r.GetString(0), Type = catalog ? null : TypeDesc.Parse(r.IsDBNull(1) ? null : r.GetString(1)), NotNull = r.GetInt64(2) != 0 });
+                    t.Columns.Add(new Column { Name = r.GetString(0), Type = catalog ? CatalogType(real, r.GetString(0)) : TypeDesc.Parse(r.IsDBNull(1) ? null : r.GetString(1)), NotNull = r.GetInt64(2) != 0 });
             }
             using (var cmd = Conn.CreateCommand())
             {
@@ -186,8 +186,23 @@ namespace SqlServerStandIn
                 cmd.Parameters.AddWithValue("@n", real);
                 t.Identity = cmd.ExecuteScalar() as string;
             }
+            var id = t.Find(t.Identity ?? "");
+            if (id != null) id.NotNull = true; // filled by its trigger, never NULL
             schemas[name] = t;
             return t;
+        }
+
+        /// <summary>The type SQL Server gives a column of its catalog views, told by its name.</summary>
+        static TypeDesc CatalogType(string view, string column)
+        {
+            string c = column.ToLowerInvariant();
+            if (c.EndsWith("date")) return TypeDesc.DateTime;
+            if (c.StartsWith("is_") && view.StartsWith("sys_")) return TypeDesc.Bit;
+            if (c.EndsWith("id") && c != "clr_name" || c.StartsWith("character_") && !c.EndsWith("name") || c.StartsWith("numeric_") || c == "ordinal_position" || c == "datetime_precision"
+                || c == "length" || c == "prec" || c == "scale" || c == "precision" || c == "max_length" || c == "xusertype" || c == "isnullable" || c == "status"
+                || c == "category" || c == "parent_obj" || c == "xtype" && Eq(view, "syscolumns"))
+                return TypeDesc.Int;
+            return TypeDesc.NVarChar(128);
         }
 
         static bool Eq(string a, string b) => string.Equals(a, b, StringComparison.OrdinalIgnoreCase);
@@ -261,6 +276,7 @@ namespace SqlServerStandIn
         {
             try { return f(); }
             catch (SqliteException e) { throw Map(e); }
+            catch (Exception e) when (!(e is SqlServerError)) { throw new SqlServerError(50000, "SQL Server stand-in: " + e.Message); }
         }
 
         void Run(Action f) => Run(() => { f(); return 0; });
@@ -274,6 +290,9 @@ namespace SqlServerStandIn
             (@"(?:table|view) ""?(.*?)""? already exists", 2714, "There is already an object named '{0}' in the database."),
             (@"duplicate column name: (.*)", 2705, "Column names in each table must be unique. Column name '{0}' in table is specified more than once."),
             (@"no such function: (.*)", 195, "'{0}' is not a recognized built-in function name."),
+            (@"(Conversion failed when converting date.*)", 241, "{0}"),
+            (@"(Conversion failed when converting.*)", 245, "{0}"),
+            (@"('.*' is not a recognized datepart option.*)", 155, "{0}"),
             (@"database is locked", 1205, "Transaction was deadlocked on lock resources with another process and has been chosen as the deadlock victim. Rerun the transaction."),
             (@"ambiguous column name: (.*)", 209, "Ambiguous column name '{0}'."),
         };
@@ -305,7 +324,10 @@ namespace SqlServerStandIn
             var tr = new Translator(this, vars);
             if (st is InsertStatement || st is UpdateStatement || st is DeleteStatement || st is CreateTableStatement || st is AlterTableStatement
                 || st is DropTableStatement || st is CreateIndexStatement || st is CreateViewStatement || st is DropViewStatement)
+            {
+                if (fmtOnly) return Count(0); // SET FMTONLY ON: metadata only, nothing is changed
                 BeforeWrite();
+            }
             switch (st)
             {
                 case SelectStatement sel:
@@ -322,7 +344,7 @@ namespace SqlServerStandIn
                                 for (int i = 0; i < spec.SelectElements.Count; i++)
                                 {
                                     var sv = (SelectSetVariable)spec.SelectElements[i];
-                                    Assign(vars, sv.Variable.Name, last[i], rs.Columns[i]);
+                                    Assign(vars, sv.Variable.Name, last[i]);
                                 }
                             }
                             RowCount = rs.Rows.Count;
@@ -463,10 +485,10 @@ namespace SqlServerStandIn
             string sql = "SELECT " + tr.Expr(e);
             var t = tr.TypeOf(e);
             var rs = Query(sql, tr, new List<OutCol> { new OutCol { Name = "", Type = t } });
-            Assign(vars, name, rs.Rows[0][0], rs.Columns[0]);
+            Assign(vars, name, rs.Rows[0][0]);
         }
 
-        void Assign(Dictionary<string, Variable> vars, string name, object value, ColumnInfo from)
+        void Assign(Dictionary<string, Variable> vars, string name, object value)
         {
             if (!vars.TryGetValue(name, out var v)) throw new SqlServerError(137, $"Must declare the scalar variable \"{name}\".");
             v.Value = value == null ? null : v.Type.FromStorage(TypeDesc.ToStorage(value));
@@ -511,14 +533,41 @@ namespace SqlServerStandIn
             for (int i = 0; i < n; i++)
             {
                 decl[i] ??= TypeDesc.FromValues(raw, i);
-                rs.Columns.Add(decl[i].ToColumn(names[i]));
+                var known = cols != null && cols.Count == n ? cols[i] : null;
+                // Every column is sent as nullable: SqlClient misreads values of columns flagged NOT NULL.
+                rs.Columns.Add(decl[i].ToColumn(names[i], true, known?.Identity == true));
             }
             foreach (var row in raw)
             {
                 for (int i = 0; i < n; i++) row[i] = decl[i].FromStorage(row[i]);
                 rs.Rows.Add(row);
             }
+            foreach (var c in rs.Columns) Widen(c, rs.Rows, rs.Columns.IndexOf(c));
             return rs;
+        }
+
+        /// <summary>A column whose values outgrow the size its expression was given (a UNION, a CASE) is declared wide enough.</summary>
+        static void Widen(ColumnInfo c, List<object[]> rows, int i)
+        {
+            foreach (var row in rows)
+            {
+                switch (row[i])
+                {
+                    case string s when c.Length >= 0 && s.Length > c.Length:
+                        c.Length = s.Length > (c.Type == SqlType.NVarChar || c.Type == SqlType.NChar ? 4000 : 8000) ? -1 : s.Length;
+                        if (c.Type == SqlType.Char) c.Type = SqlType.VarChar;
+                        if (c.Type == SqlType.NChar) c.Type = SqlType.NVarChar;
+                        break;
+                    case byte[] b when c.Length >= 0 && b.Length > c.Length:
+                        c.Length = b.Length > 8000 ? -1 : b.Length;
+                        if (c.Type == SqlType.Binary) c.Type = SqlType.VarBinary;
+                        break;
+                    case decimal m:
+                        int digits = decimal.Truncate(Math.Abs(m)).ToString(System.Globalization.CultureInfo.InvariantCulture).Length;
+                        if (digits + c.Scale > c.Precision) c.Precision = 38;
+                        break;
+                }
+            }
         }
 
         /// <summary>SQLite names a value's storage class where a column has no declared type.</summary>

@@ -11,6 +11,7 @@ namespace SqlServerStandIn
     {
         public string Name;
         public TypeDesc Type;
+        public bool NotNull, Identity;
     }
 
     /// <summary>A table, view, CTE or derived table in a FROM clause.</summary>
@@ -75,7 +76,8 @@ namespace SqlServerStandIn
         TableSchema Table(SchemaObjectName so) =>
             s.GetTable(MapName(so)) ?? throw new SqlServerError(208, $"Invalid object name '{string.Join(".", so.Identifiers.Select(i => i.Value))}'.");
 
-        static List<OutCol> Cols(TableSchema t) => t.Columns.Select(c => new OutCol { Name = c.Name, Type = c.Type }).ToList();
+        static List<OutCol> Cols(TableSchema t) =>
+            t.Columns.Select(c => new OutCol { Name = c.Name, Type = c.Type, NotNull = c.NotNull, Identity = Eq(c.Name, t.Identity) }).ToList();
 
         // ---- queries ----
 
@@ -146,7 +148,7 @@ namespace SqlServerStandIn
                 bareColumns = old;
             }
             if (offset != null) sql += " LIMIT " + (offset.FetchExpression != null ? Expr(offset.FetchExpression) : "-1") + " OFFSET " + Expr(offset.OffsetExpression);
-            else if (top != null) sql += " LIMIT " + Expr(top.Expression);
+            else if (top != null && !top.Percent) sql += " LIMIT " + Expr(top.Expression);
             return sql;
         }
 
@@ -180,7 +182,8 @@ namespace SqlServerStandIn
                             {
                                 string name = se.ColumnName?.Value ?? (se.Expression is ColumnReferenceExpression cr && cr.ColumnType == ColumnType.Regular ? cr.MultiPartIdentifier.Identifiers.Last().Value : "");
                                 items.Add(Expr(se.Expression) + (name.Length > 0 ? " AS " + Q(name) : ""));
-                                cols?.Add(new OutCol { Name = name, Type = TypeOf(se.Expression) });
+                                var direct = se.Expression is ColumnReferenceExpression dc ? Resolve(dc) : null;
+                                cols?.Add(new OutCol { Name = name, Type = TypeOf(se.Expression), NotNull = direct?.NotNull == true, Identity = direct?.Identity == true });
                                 break;
                             }
                         case SelectSetVariable sv:
@@ -466,11 +469,12 @@ namespace SqlServerStandIn
         static IEnumerable<string> IdentitySql(string table, string col, long seed, long incr)
         {
             yield return $"INSERT OR REPLACE INTO __ss_identity(tbl, col, seed, incr, last) VALUES ({Str(table)}, {Str(col)}, {seed}, {incr}, NULL)";
-            yield return $"CREATE TRIGGER {Q("__ss_id_" + table)} AFTER INSERT ON {Q(table)} WHEN new.{Q(col)} IS NULL BEGIN " +
+            string temp = table.StartsWith("#") ? "TEMP " : "";
+            yield return $"CREATE {temp}TRIGGER {Q("__ss_id_" + table)} AFTER INSERT ON {Q(table)} WHEN new.{Q(col)} IS NULL BEGIN " +
                 $"UPDATE __ss_identity SET last = coalesce(last + incr, seed) WHERE tbl = {Str(table)}; " +
                 $"UPDATE {Q(table)} SET {Q(col)} = (SELECT last FROM __ss_identity WHERE tbl = {Str(table)}) WHERE rowid = new.rowid; END";
             // an explicit value (IDENTITY_INSERT) moves the counter on, as SQL Server does
-            yield return $"CREATE TRIGGER {Q("__ss_idx_" + table)} AFTER INSERT ON {Q(table)} WHEN new.{Q(col)} IS NOT NULL BEGIN " +
+            yield return $"CREATE {temp}TRIGGER {Q("__ss_idx_" + table)} AFTER INSERT ON {Q(table)} WHEN new.{Q(col)} IS NOT NULL BEGIN " +
                 $"UPDATE __ss_identity SET last = new.{Q(col)} WHERE tbl = {Str(table)} AND (last IS NULL OR last < new.{Q(col)}); END";
         }
 
@@ -483,7 +487,8 @@ namespace SqlServerStandIn
             var parts = ct.Definition.ColumnDefinitions.Select(c => ColumnSql(c, false, ref identity, ref seed, ref incr)).ToList();
             foreach (var k in ct.Definition.TableConstraints.OfType<UniqueConstraintDefinition>())
                 parts.Add((k.IsPrimaryKey ? "PRIMARY KEY (" : "UNIQUE (") + string.Join(", ", k.Columns.Select(c => Q(c.Column.MultiPartIdentifier.Identifiers.Last().Value))) + ")");
-            var list = new List<string> { "CREATE TABLE " + Q(name) + " (" + string.Join(", ", parts) + ")" };
+            // #name: a temporary table of the session
+            var list = new List<string> { (name.StartsWith("#") ? "CREATE TEMP TABLE " : "CREATE TABLE ") + Q(name) + " (" + string.Join(", ", parts) + ")" };
             if (identity != null) list.AddRange(IdentitySql(name, identity, seed, incr));
             return list;
         }
@@ -828,7 +833,6 @@ namespace SqlServerStandIn
                 case IIfCall ii: return TypeDesc.Higher(TypeOf(ii.ThenExpression), TypeOf(ii.ElseExpression));
                 case ScalarSubquery sq:
                     {
-                        int mark = Binds.Count;
                         Query(sq.QueryExpression, out var cols);
                         return cols != null && cols.Count > 0 ? cols[0].Type : null;
                     }
