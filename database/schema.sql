@@ -175,3 +175,261 @@ ALTER TABLE turnos ADD idmesero varchar(10) NULL
 GO
 ALTER TABLE cuentas ADD idturno bigint NULL
 GO
+-- 006 prices, images, payments
+-- Price lists, modifiers and discounts (ApiListaPrecios, ApiR, ApiS, ApiU), image bundles (ApiT, 018), payments (ApiV),
+-- Restcard (ApiRescard) and the tablet monitor (ApiMonitor). Tables that other 006 blocks also create start with one
+-- column and get the others one ALTER a batch, so a duplicate fails alone. SalesAreaPriceList, ProductPriceLists and
+-- ModifiersPriceLists are read with SA.*/PPL.*/MPL.*: their column order matters.
+CREATE TABLE areasrestaurant (idarearestaurant varchar(10) NOT NULL)
+GO
+ALTER TABLE areasrestaurant ADD descripcion nvarchar(50) NULL
+GO
+ALTER TABLE areasrestaurant ADD idtiposervicio decimal(5,0) NULL
+GO
+CREATE TABLE PriceLists (PriceListId uniqueidentifier NOT NULL, Name nvarchar(50) NULL, IsEnabled bit NULL)
+GO
+CREATE TABLE SalesAreaPriceList (SalesAreaPriceListId uniqueidentifier NOT NULL, FKIdarearestaurant varchar(10) NULL, FKPriceList uniqueidentifier NULL)
+GO
+CREATE TABLE ProductPriceLists (ProductPriceListId uniqueidentifier NOT NULL, Price money NULL, IsOpenPrice bit NULL, isUse bit NULL, idproducto varchar(20) NULL, FKPriceList uniqueidentifier NULL)
+GO
+CREATE TABLE ModifiersPriceLists (ModifierPriceListId uniqueidentifier NOT NULL, FKidmodificador varchar(20) NULL, precio money NULL, FKPriceList uniqueidentifier NULL, FKidgrupomodificadoresproductos uniqueidentifier NULL)
+GO
+CREATE TABLE clientes (idcliente varchar(20) NOT NULL, nombre nvarchar(100) NULL, tarjetamonedero varchar(30) NULL, idtipocliente varchar(10) NULL)
+GO
+CREATE TABLE tipoclientesPriceList (FKPriceList uniqueidentifier NULL, FKidtipocliente varchar(10) NULL)
+GO
+CREATE TABLE gruposmodificadores (idgruposmodificadores varchar(10) NOT NULL, descripcion nvarchar(50) NULL)
+GO
+CREATE TABLE gruposmodificadoresproductos (idproducto varchar(20) NULL)
+GO
+ALTER TABLE gruposmodificadoresproductos ADD id uniqueidentifier NULL
+GO
+ALTER TABLE gruposmodificadoresproductos ADD idgruposmodificadores varchar(10) NULL
+GO
+ALTER TABLE gruposmodificadoresproductos ADD incluidos decimal(5,0) NULL
+GO
+ALTER TABLE gruposmodificadoresproductos ADD prioridad decimal(5,0) NULL
+GO
+ALTER TABLE gruposmodificadoresproductos ADD forzarcaptura bit NULL
+GO
+ALTER TABLE gruposmodificadoresproductos ADD maximomodificadores smallint NULL
+GO
+ALTER TABLE gruposmodificadoresproductos ADD captura_incluido bit NULL
+GO
+CREATE TABLE modificadores (idproducto varchar(20) NULL)
+GO
+ALTER TABLE modificadores ADD idmodificador varchar(20) NULL
+GO
+ALTER TABLE modificadores ADD precio money NULL
+GO
+ALTER TABLE modificadores ADD idgruposmodificadores varchar(10) NULL
+GO
+ALTER TABLE productosdetalle ADD permitirprodcompenmodif bit NULL
+GO
+CREATE TABLE tipodescuento (idtipodescuento varchar(10) NOT NULL, desc_tipodescuento nvarchar(50) NULL, descuento decimal(10,2) NULL, visible bit NULL)
+GO
+ALTER TABLE productos ADD imagen_menu varchar(max) NULL
+GO
+ALTER TABLE productos ADD imagenmenuelectronico varbinary(max) NULL
+GO
+ALTER TABLE grupos ADD imagen_menu varchar(max) NULL
+GO
+ALTER TABLE grupos ADD imagenmenuelectronico varbinary(max) NULL
+GO
+ALTER TABLE empresas ADD imagen_logo_menu varchar(max) NULL
+GO
+ALTER TABLE empresas ADD imagen_portada_menu varchar(max) NULL
+GO
+ALTER TABLE ImagenesKiosco ADD Imagen varchar(max) NULL
+GO
+ALTER TABLE ConexionKiosko ADD Imagen varchar(max) NULL
+GO
+ALTER TABLE formasdepago ADD imagen varbinary(max) NULL
+GO
+ALTER TABLE formasdepago ADD tipo decimal(5,0) NULL
+GO
+ALTER TABLE formasdepago ADD tipodecambio money NULL
+GO
+ALTER TABLE formasdepago ADD subtipo decimal(5,0) NULL
+GO
+ALTER TABLE formasdepago ADD aceptapropina bit NULL
+GO
+ALTER TABLE formasdepago ADD solicitareferencia bit NULL
+GO
+ALTER TABLE formasdepago ADD leerbrazalete bit NULL
+GO
+ALTER TABLE formasdepago ADD cargohabitacion_eg bit NULL
+GO
+ALTER TABLE formasdepago ADD servicecode varchar(10) NULL
+GO
+CREATE TABLE formasdepago_app_area (id int NOT NULL, FKidformadepago varchar(10) NULL, FKidarearestaurant varchar(10) NULL, FKapp_id decimal(5,0) NULL)
+GO
+CREATE TABLE tempbitacoratarjetacredito (folio bigint NULL)
+GO
+ALTER TABLE tempbitacoratarjetacredito ADD autorizacion varchar(50) NULL
+GO
+ALTER TABLE tempbitacoratarjetacredito ADD cuenta varchar(30) NULL
+GO
+ALTER TABLE tempbitacoratarjetacredito ADD vencimiento varchar(10) NULL
+GO
+ALTER TABLE tempbitacoratarjetacredito ADD importe money NULL
+GO
+ALTER TABLE tempbitacoratarjetacredito ADD fecha datetime NULL
+GO
+ALTER TABLE tempbitacoratarjetacredito ADD procedimiento varchar(50) NULL
+GO
+ALTER TABLE tempbitacoratarjetacredito ADD afiliacion varchar(50) NULL
+GO
+ALTER TABLE tempbitacoratarjetacredito ADD statustransaccion decimal(5,0) NULL
+GO
+ALTER TABLE tempbitacoratarjetacredito ADD idtransaccion varchar(50) NULL
+GO
+ALTER TABLE tempbitacoratarjetacredito ADD informaciontarjeta varchar(100) NULL
+GO
+ALTER TABLE tempbitacoratarjetacredito ADD arqc varchar(50) NULL
+GO
+ALTER TABLE tempbitacoratarjetacredito ADD approvalcode varchar(50) NULL
+GO
+ALTER TABLE tempbitacoratarjetacredito ADD cardholderverificationmethod decimal(5,0) NULL
+GO
+ALTER TABLE tempbitacoratarjetacredito ADD reimpresiones decimal(5,0) NULL
+GO
+ALTER TABLE tempbitacoratarjetacredito ADD mensajederespuesta varchar(100) NULL
+GO
+ALTER TABLE tempbitacoratarjetacredito ADD numerooperacion varchar(50) NULL
+GO
+ALTER TABLE tempbitacoratarjetacredito ADD tipotarjeta decimal(5,0) NULL
+GO
+ALTER TABLE tempbitacoratarjetacredito ADD apn varchar(50) NULL
+GO
+ALTER TABLE tempbitacoratarjetacredito ADD apnlabel varchar(50) NULL
+GO
+ALTER TABLE tempbitacoratarjetacredito ADD banco varchar(50) NULL
+GO
+ALTER TABLE tempbitacoratarjetacredito ADD marcatarjeta varchar(50) NULL
+GO
+ALTER TABLE tempbitacoratarjetacredito ADD propina money NULL
+GO
+ALTER TABLE tempbitacoratarjetacredito ADD terminal varchar(50) NULL
+GO
+ALTER TABLE tempbitacoratarjetacredito ADD impresomovil bit NULL
+GO
+ALTER TABLE tempbitacoratarjetacredito ADD impresomovilcopia bit NULL
+GO
+ALTER TABLE tempbitacoratarjetacredito ADD entrymethod varchar(20) NULL
+GO
+ALTER TABLE tempbitacoratarjetacredito ADD nombretitular nvarchar(100) NULL
+GO
+ALTER TABLE tempbitacoratarjetacredito ADD formatomovil varchar(10) NULL
+GO
+ALTER TABLE tempbitacoratarjetacredito ADD referenciacomercio varchar(50) NULL
+GO
+ALTER TABLE tempbitacoratarjetacredito ADD datosimpresion nvarchar(max) NULL
+GO
+ALTER TABLE tempbitacoratarjetacredito ADD datosimpresioncopia nvarchar(max) NULL
+GO
+CREATE TABLE tempbitacoraeasygoband (folio bigint NULL)
+GO
+ALTER TABLE tempbitacoraeasygoband ADD fecha datetime NULL
+GO
+ALTER TABLE tempbitacoraeasygoband ADD idformadepago varchar(10) NULL
+GO
+ALTER TABLE tempbitacoraeasygoband ADD servicecode varchar(10) NULL
+GO
+ALTER TABLE tempbitacoraeasygoband ADD amount money NULL
+GO
+ALTER TABLE tempbitacoraeasygoband ADD type varchar(20) NULL
+GO
+ALTER TABLE tempbitacoraeasygoband ADD accountid varchar(50) NULL
+GO
+ALTER TABLE tempbitacoraeasygoband ADD transactionid varchar(50) NULL
+GO
+ALTER TABLE tempbitacoraeasygoband ADD guestid varchar(50) NULL
+GO
+ALTER TABLE tempbitacoraeasygoband ADD tipodecambio money NULL
+GO
+ALTER TABLE tempbitacoraeasygoband ADD exchange_currency_id varchar(10) NULL
+GO
+ALTER TABLE tempbitacoraeasygoband ADD transactionid_cancelled varchar(50) NULL
+GO
+CREATE TABLE bitacorasistema (fecha datetime NULL)
+GO
+ALTER TABLE bitacorasistema ADD usuario varchar(15) NULL
+GO
+ALTER TABLE bitacorasistema ADD evento nvarchar(100) NULL
+GO
+ALTER TABLE bitacorasistema ADD valores nvarchar(max) NULL
+GO
+ALTER TABLE bitacorasistema ADD estacion varchar(20) NULL
+GO
+ALTER TABLE bitacorasistema ADD idempresa varchar(20) NULL
+GO
+CREATE TABLE tempcheques (folio bigint IDENTITY(1,1) NOT NULL PRIMARY KEY)
+GO
+ALTER TABLE tempcheques ADD numcheque bigint NULL
+GO
+ALTER TABLE tempcheques ADD mesa varchar(20) NULL
+GO
+ALTER TABLE tempcheques ADD pagado bit NULL
+GO
+CREATE TABLE tempchequespagos (folio bigint NOT NULL)
+GO
+ALTER TABLE tempchequespagos ADD idformadepago varchar(10) NULL
+GO
+ALTER TABLE tempchequespagos ADD importe money NULL
+GO
+ALTER TABLE tempchequespagos ADD propina money NULL
+GO
+ALTER TABLE tempchequespagos ADD tipodecambio money NULL
+GO
+ALTER TABLE tempchequespagos ADD referencia nvarchar(100) NULL
+GO
+ALTER TABLE tempchequespagos ADD cardBrand varchar(50) NULL
+GO
+ALTER TABLE tempchequespagos ADD sistema_envio int NULL
+GO
+CREATE TABLE tempcheqdet (foliodet bigint NOT NULL)
+GO
+ALTER TABLE tempcheqdet ADD idproducto varchar(20) NULL
+GO
+ALTER TABLE tempcheqdet ADD hora datetime NULL
+GO
+ALTER TABLE tempcheqdet ADD iddispositivo int NULL
+GO
+ALTER TABLE tempcheqdet ADD idmeseroproducto varchar(10) NULL
+GO
+CREATE TABLE cheqdet (foliodet bigint NOT NULL)
+GO
+ALTER TABLE cheqdet ADD idproducto varchar(20) NULL
+GO
+ALTER TABLE cheqdet ADD hora datetime NULL
+GO
+ALTER TABLE cheqdet ADD iddispositivo int NULL
+GO
+ALTER TABLE cheqdet ADD idmeseroproducto varchar(10) NULL
+GO
+CREATE TABLE cheques (folio bigint IDENTITY(1,1) NOT NULL PRIMARY KEY)
+GO
+ALTER TABLE cheques ADD mesa varchar(20) NULL
+GO
+ALTER TABLE parametros3 ADD dev_monitor_tabletas bit NULL
+GO
+ALTER TABLE parametros3 ADD dev_monitor_tabletas_tiempo int NULL
+GO
+ALTER TABLE configuracion ADD tipopuntoselectronicos decimal(5,0) NULL
+GO
+ALTER TABLE configuracion ADD ipmonedero varchar(50) NULL
+GO
+ALTER TABLE configuracion ADD bdmonedero varchar(50) NULL
+GO
+ALTER TABLE configuracion ADD contrasenamonedero varchar(50) NULL
+GO
+ALTER TABLE configuracion ADD usuariomonedero varchar(50) NULL
+GO
+ALTER TABLE configuracion ADD clavemonederocliente varchar(20) NULL
+GO
+ALTER TABLE configuracion ADD idsucursalmonedero varchar(20) NULL
+GO
+-- The Restcard stand-in's card table (stubs/Restcard): the loyalty server's database, named by the RC routes
+CREATE TABLE restcard_tarjetas (clavecliente varchar(20) NOT NULL, numerotarjeta varchar(30) NOT NULL, estado int NULL, mensaje nvarchar(100) NULL, monedero money NULL, puntos int NULL, clasificacion varchar(10) NULL, nombres nvarchar(60) NULL, apaterno nvarchar(60) NULL, amaterno nvarchar(60) NULL, pin varchar(10) NULL)
+GO

@@ -74,10 +74,10 @@ namespace ImagenesSoftRestaurant
             this.esMenuElectronico = esMenuElectronico;
             this.esKiosko = esKiosko;
 
-            // The trailing backslash lets the folder names below be appended directly. crearZIP
-            // rebuilds the same root without the backslash, so its staging folder and this one
+            // The trailing separator lets the folder names below be appended directly. crearZIP
+            // rebuilds the same root without the separator, so its staging folder and this one
             // match.
-            root = esMenuElectronico ? root + "MenuElectronico\\" : root + "ComanderoMovil\\";
+            root = (esMenuElectronico ? root + "MenuElectronico" : root + "ComanderoMovil") + System.IO.Path.DirectorySeparatorChar;
 
             dirproductos = root + "Productos";
             dirgrupos = root + "Grupos";
@@ -208,7 +208,7 @@ namespace ImagenesSoftRestaurant
         {            
             // Copies every file from images\videos under the base directory. A missing source
             // folder means nothing is copied and no Videos folder is created.
-            var PathVideos = rootDomain+"images\\videos";
+            var PathVideos = System.IO.Path.Combine(rootDomain, "images", "videos");
             if (System.IO.Directory.Exists(PathVideos))
             {
                 foreach (var video in System.IO.Directory.GetFiles(PathVideos))
@@ -457,9 +457,9 @@ namespace ImagenesSoftRestaurant
             }
             
 
-            if (System.IO.File.Exists(pathOutPut + "\\" + nombre + "." + extension))
+            if (System.IO.File.Exists(System.IO.Path.Combine(pathOutPut, nombre + "." + extension)))
             {
-                System.IO.File.Delete(pathOutPut + "\\" + nombre + "." + extension);
+                System.IO.File.Delete(System.IO.Path.Combine(pathOutPut, nombre + "." + extension));
             }
 
             using (System.IO.MemoryStream ms = new System.IO.MemoryStream(imagen))
@@ -501,19 +501,19 @@ namespace ImagenesSoftRestaurant
                 // nothing.
                 if (extension.Equals("jpg") || extension.Equals("jpeg"))
                 {
-                    bitmap.Save(pathOutPut + "\\" + nombre + ".png", System.Drawing.Imaging.ImageFormat.Jpeg);
+                    bitmap.Save(System.IO.Path.Combine(pathOutPut, nombre + ".png"), System.Drawing.Imaging.ImageFormat.Jpeg);
                 }
                 else if (extension.Equals("png"))
                 {
-                   bitmap.Save(pathOutPut + "\\" + nombre + ".png", System.Drawing.Imaging.ImageFormat.Png);
+                   bitmap.Save(System.IO.Path.Combine(pathOutPut, nombre + ".png"), System.Drawing.Imaging.ImageFormat.Png);
                 }
                 else if (extension.Equals("bmp"))
                 {
-                    bitmap.Save(pathOutPut + "\\" + nombre + ".png", System.Drawing.Imaging.ImageFormat.Bmp);
+                    bitmap.Save(System.IO.Path.Combine(pathOutPut, nombre + ".png"), System.Drawing.Imaging.ImageFormat.Bmp);
                 }
                 else if (extension.Equals("gif"))
                 {
-                    bitmap.Save(pathOutPut + "\\" + nombre + ".png", System.Drawing.Imaging.ImageFormat.Gif);
+                    bitmap.Save(System.IO.Path.Combine(pathOutPut, nombre + ".png"), System.Drawing.Imaging.ImageFormat.Gif);
                 }
             }
         }
@@ -536,9 +536,9 @@ namespace ImagenesSoftRestaurant
             }
 
 
-            if (System.IO.File.Exists(pathOutPut + "\\" + nombre + "." + extension))
+            if (System.IO.File.Exists(System.IO.Path.Combine(pathOutPut, nombre + "." + extension)))
             {
-                System.IO.File.Delete(pathOutPut + "\\" + nombre + "." + extension);
+                System.IO.File.Delete(System.IO.Path.Combine(pathOutPut, nombre + "." + extension));
             }
 
             using (System.IO.MemoryStream ms = new System.IO.MemoryStream(imagen))
@@ -754,7 +754,7 @@ namespace ImagenesSoftRestaurant
         private void GenerarVideo(string pathOutput, string nombre)
         {
             // The file is looked up again in the same source folder that Videos listed.
-            var pathVideo = System.IO.Path.Combine(rootDomain + "images\\videos", nombre);
+            var pathVideo = System.IO.Path.Combine(System.IO.Path.Combine(rootDomain, "images", "videos"), nombre);
             
             if (System.IO.File.Exists(pathVideo))
             {

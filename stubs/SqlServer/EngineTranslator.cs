@@ -629,7 +629,14 @@ namespace SqlServerStandIn
                                     return "(" + l + " - " + r + ")";
                                 }
                             case BinaryExpressionType.Multiply: return "(" + l + " * " + r + ")";
-                            case BinaryExpressionType.Divide: return "(" + l + " / " + r + ")";
+                            case BinaryExpressionType.Divide:
+                                {
+                                    // A decimal, money or float operand divides exactly, also when SQLite holds both values as integers.
+                                    var lt = TypeOf(b.FirstExpression);
+                                    var rt = TypeOf(b.SecondExpression);
+                                    bool exacta = (lt != null && lt.IsNumber && !lt.IsInteger) || (rt != null && rt.IsNumber && !rt.IsInteger);
+                                    return exacta ? "(CAST(" + l + " AS REAL) / " + r + ")" : "(" + l + " / " + r + ")";
+                                }
                             case BinaryExpressionType.Modulo: return "(" + l + " % " + r + ")";
                             case BinaryExpressionType.BitwiseAnd: return "(" + l + " & " + r + ")";
                             case BinaryExpressionType.BitwiseOr: return "(" + l + " | " + r + ")";

@@ -41,17 +41,17 @@ namespace Enterprise.Tests
             site.Sql("INSERT INTO parametros3 (turnoxmesero) VALUES (1)");
             foreach (var p in new[] { "PR6", "PR6B" })
             {
-                site.Sql("INSERT INTO productos VALUES (@p, @d, 'G6', 'Corto', 1, NULL, 0, 1, 120.5, '')", "@p", p, "@d", "Producto " + p);
+                site.Sql("INSERT INTO productos (idproducto, descripcion, idgrupo, nombrecorto, usarcomedor, extmenu, permitirprodcompenmodif, visible_menu, calorias, descripcion_detalle) VALUES (@p, @d, 'G6', 'Corto', 1, NULL, 0, 1, 120.5, '')", "@p", p, "@d", "Producto " + p);
                 site.Sql("INSERT INTO productosdetalle (idproducto, precio, favorito, impuesto1, impuesto2, impuesto3, bloqueado, precioabierto, secuenciacompuesto, finalizarsecuenciacompuesto) VALUES (@p, 25.5, 0, 16, 0, 0, @b, 0, 0, 0)", "@p", p, "@b", p == "PR6B");
             }
             site.Sql("INSERT INTO productosdelivery VALUES ('PR6', 'Producto seis a domicilio', 1)");
             site.Sql("INSERT INTO ConfiguracionKiosco (UsarDescripcionDelivery) VALUES (1)");
-            site.Sql("INSERT INTO grupos VALUES ('G6', 'Grupo seis', 1, NULL, 0, 197121, 0, 3, 'SC6')");
+            site.Sql("INSERT INTO grupos (idgrupo, descripcion, clasificacion, extmenu, solicitaautorizacion, color, colorletra, prioridad, servicecode) VALUES ('G6', 'Grupo seis', 1, NULL, 0, 197121, 0, 3, 'SC6')");
             site.Sql("INSERT INTO subgrupos VALUES ('S6', 'Subgrupo seis')");
             site.Sql("INSERT INTO grupossubgrupos VALUES ('G6', 'S6')");
             site.Sql("INSERT INTO subgruposproductos VALUES ('S6', 'PR6')");
             site.Sql("INSERT INTO gruposiclasificacion VALUES ('GC6', 'Clasificacion seis')");
-            site.Sql("INSERT INTO empresas VALUES ('E6', 'Restaurante Seis', 'CU6', 'El seis', @logo, 'png', '')", "@logo", PngHex());
+            site.Sql("INSERT INTO empresas (idempresa, nombre_menu, claveunicaempresa, eslogan, logoempresa, logoempresaext, a86ed5f9d02ec5b3) VALUES ('E6', 'Restaurante Seis', 'CU6', 'El seis', @logo, 'png', '')", "@logo", PngHex());
             site.Sql("INSERT INTO configuracion_ws VALUES ('http://factura.local/6', 1)");
             site.Sql("INSERT INTO formatos VALUES ('F6', @logo, 'C:\\logos\\logo.png', 'logo.png', '', '', '', 2, 1, 0, 1)", "@logo", PngHex());
             site.Sql("INSERT INTO idiomas_menu VALUES (6, 'Ingles', 'English', 1, 0, 1, 'en.png')");

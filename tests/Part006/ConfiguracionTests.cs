@@ -55,8 +55,8 @@ namespace Enterprise.Tests
             site.Sql("UPDATE ConfiguracionKiosco SET idempresa = 'E8', UsarComerAqui = 1, UsarParaLlevar = 1, ColorFondo = '#112233', UsarFoodCourt = 1, FoodCourtColorFondo = '#445566'");
             foreach (var tipo in new[] { 1, 2, 3, 4 })
                 site.Sql("INSERT INTO ImagenesKiosco (AccionImagen, PriorityOrder, AccionIdRelacionado, TipoImagen, AplicaLunes, LunesInicio) VALUES (1, @t, @id, @t, 1, '08:00')", "@t", tipo, "@id", "IMG8-" + tipo);
-            site.Sql("INSERT INTO formasdepago VALUES ('FP8', 'Efectivo ocho', 1, 1, 1)");
-            site.Sql("INSERT INTO formasdepago VALUES ('FP9', 'Solo caja', 2, 1, 0)");
+            site.Sql("INSERT INTO formasdepago (idformadepago, descripcion, prioridadboton, visible, visible_kiosco) VALUES ('FP8', 'Efectivo ocho', 1, 1, 1)");
+            site.Sql("INSERT INTO formasdepago (idformadepago, descripcion, prioridadboton, visible, visible_kiosco) VALUES ('FP9', 'Solo caja', 2, 1, 0)");
             site.Sql("INSERT INTO ConexionKiosko (IdConexion, PriorityOrder, Nombre, Servidor, Puerto) VALUES (@g, 1, 'Barra ocho', '127.0.0.1', '8006')", "@g", Guid.NewGuid());
             const string gate = "DEV8-C1,true,false";
 

@@ -115,7 +115,7 @@ namespace WebServiceSRCM.Areas.ApiR.Models
                         //INI SoftRestaurant 10
                         if (versionSR.Equals("SOFTRESTAURANT10") || versionSR.Equals("SOFTRESTAURANT9.5PRO"))
                         {
-                            grup.captura_incluido = dr.GetBoolean(8);
+                            grup.captura_incluido = dr.GetBoolean(etiqueta == 1 ? 8 : 7);
                         }
                         //FIN SoftRestaurant 10
 

@@ -15,12 +15,28 @@ namespace WebServiceSRCM.Areas.ApiRescard.Models
     public class RestcardManager
     {
         Logs l = new Logs();
-        public monederonational monedero = (monederonational)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("126F48B1-9EC1-441B-B137-9C9AF8C8BBD9")));
+        public monederonational monedero = CrearMonedero(new Guid("126F48B1-9EC1-441B-B137-9C9AF8C8BBD9"));
+
+        /// <summary>
+        /// The Restcard server registered under the CLSID: through COM on Windows; where COM is absent,
+        /// the class that carries that CLSID among the loaded assemblies.
+        /// </summary>
+        static monederonational CrearMonedero(Guid clsid)
+        {
+            // A class of the server implements its interface, so only assemblies that reference the interface's are searched.
+            string interfaz = typeof(monederonational).Assembly.FullName;
+            Type tipo = Environment.OSVersion.Platform == PlatformID.Win32NT ? Type.GetTypeFromCLSID(clsid)
+                : AppDomain.CurrentDomain.GetAssemblies()
+                    .Where(a => a.FullName == interfaz || a.GetReferencedAssemblies().Any(r => r.FullName == interfaz))
+                    .SelectMany(a => a.GetTypes())
+                    .First(t => t.IsClass && typeof(monederonational).IsAssignableFrom(t) && t.GUID == clsid);
+            return (monederonational)Activator.CreateInstance(tipo);
+        }
 
         public static Cadena cc = new Cadena("DBSOFTRESTAURANT", ConfigurationManager.AppSettings["ruta"]);
         private static string cadenaConexion = cc.getConnectionString();
 
-        public void tarjteadefault(bool conexion, bool existetarjeta)
+        public List<Restcardinfotarjeta> tarjteadefault(bool conexion, bool existetarjeta)
         {
             List<Restcardinfotarjeta> rci = new List<Restcardinfotarjeta>();
 
@@ -34,6 +50,7 @@ namespace WebServiceSRCM.Areas.ApiRescard.Models
             info.Titular = "0";
             info.Clasificacion = "0";
             rci.Add(info);
+            return rci;
         }
 
         public List<Restcardinfotarjeta> existetarjeta(string ip, string bd, string username, string password, string tempnumerotarjeta, string tempclavclimone)
@@ -103,14 +120,14 @@ namespace WebServiceSRCM.Areas.ApiRescard.Models
                 }
                 else
                 {
-                    this.tarjteadefault(true, false);
+                    respuesta = this.tarjteadefault(true, false);
                 }
 
                 monedero.desconectaservidor();
             }
             else
             {
-                this.tarjteadefault(false, false);
+                respuesta = this.tarjteadefault(false, false);
             }
 
             return respuesta;

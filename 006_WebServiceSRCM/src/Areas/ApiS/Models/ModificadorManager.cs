@@ -216,22 +216,31 @@ namespace WebServiceSRCM.Areas.ApiS.Models
                         {
                             mod.descripcionproducto = (!dr.IsDBNull(5)) ? dr.GetString(5) : "";
                             mod.permitirsegundonivel = (!dr.IsDBNull(6)) ? dr.GetBoolean(6) : false;
+                            // The optional columns follow ordinal 6 only when they were selected.
+                            int col = 7;
                             if (!filtroetiqueta.Equals(""))
                             {
-                                mod.idetiqueta = (!dr.IsDBNull(7)) ? dr.GetString(7) : "";
+                                mod.idetiqueta = (!dr.IsDBNull(col)) ? dr.GetString(col) : "";
+                                col++;
                             }
                             if (!filtroetiquetadescripcion.Equals(""))
                             {
-                                mod.idetiquetadescripcion = (!dr.IsDBNull(8)) ? dr.GetString(8) : "";
+                                mod.idetiquetadescripcion = (!dr.IsDBNull(col)) ? dr.GetString(col) : "";
+                                col++;
                             }
                             if (!filtrocalorias.Equals(""))
                             {
-                                mod.calorias = (!dr.IsDBNull(9)) ? dr.GetDecimal(9) : 0;
+                                mod.calorias = (!dr.IsDBNull(col)) ? dr.GetDecimal(col) : 0;
+                                col++;
                             }
-                            mod.nombrecorto = (!dr.IsDBNull(10)) ? dr.GetString(10) : "";
+                            if (!filtronombrecorto.Equals(""))
+                            {
+                                mod.nombrecorto = (!dr.IsDBNull(col)) ? dr.GetString(col) : "";
+                                col++;
+                            }
                             if (string.Equals(bsc_flujototal, use_PL))
                             {
-                                mod.FKPriceList = dr.GetGuid(11).ToString();
+                                mod.FKPriceList = dr.GetGuid(col).ToString();
                             }
                         }
                         m.Add(mod);

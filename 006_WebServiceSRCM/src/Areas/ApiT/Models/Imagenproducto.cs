@@ -68,7 +68,7 @@ namespace WebServiceSRCM.Areas.ApiT.Models
             myCommand.Connection = myConnection;
             myCommand.Transaction = myTrans;
 
-            string path = workingFolder + "ComanderoMovil\\Productos";
+            string path = Path.Combine(workingFolder, "ComanderoMovil", "Productos");
             SqlDataReader myReader = null;
             try
             {
@@ -134,7 +134,7 @@ namespace WebServiceSRCM.Areas.ApiT.Models
             myCommand.Connection = myConnection;
 
 
-            string path2 = workingFolder + "ComanderoMovil\\Grupos";
+            string path2 = Path.Combine(workingFolder, "ComanderoMovil", "Grupos");
             myTrans = myConnection.BeginTransaction();
             myCommand.Transaction = myTrans;
 
@@ -245,6 +245,7 @@ namespace WebServiceSRCM.Areas.ApiT.Models
                     try
                     {
                         zip.Save(archivo);
+                        exito = true;
 
                     }
                     catch (Exception e)
@@ -254,7 +255,6 @@ namespace WebServiceSRCM.Areas.ApiT.Models
 
                     }
                 }
-                exito = true;
 
             }
 
@@ -288,9 +288,9 @@ namespace WebServiceSRCM.Areas.ApiT.Models
             if (!extension.Equals("no") && picData != null && picData.Length > 0)
             {
 
-                if (File.Exists(outputdirectory + "\\" + id + "." + extension))
+                if (File.Exists(Path.Combine(outputdirectory, id + "." + extension)))
                 {
-                    File.Delete(outputdirectory + "\\" + id + "." + extension);
+                    File.Delete(Path.Combine(outputdirectory, id + "." + extension));
                 }
 
                 // Write file.
@@ -299,11 +299,11 @@ namespace WebServiceSRCM.Areas.ApiT.Models
                     Bitmap bm = new Bitmap(x);
                     if (extension.Equals("jpg") || extension.Equals("jpeg"))
                     {
-                        bm.Save(outputdirectory + "\\" + id + ".jpeg", System.Drawing.Imaging.ImageFormat.Jpeg);
+                        bm.Save(Path.Combine(outputdirectory, id + ".jpeg"), System.Drawing.Imaging.ImageFormat.Jpeg);
                     }
                     else if (extension.Equals("png"))
                     {
-                        bm.Save(outputdirectory + "\\" + id + ".png", System.Drawing.Imaging.ImageFormat.Png);
+                        bm.Save(Path.Combine(outputdirectory, id + ".png"), System.Drawing.Imaging.ImageFormat.Png);
                     }
                 }
 

@@ -234,6 +234,11 @@ namespace WebServiceSRCM.Areas.ApiV.Models
                 l.GuardaLog("Error al insertar en bitacora tarjetas de credito", miExcepcion.Message);
                 respuesta = "ERROR";
             }
+            finally
+            {
+                // Closing gives the connection back to the pool and rolls back what was not committed.
+                miConexion.Close();
+            }
 
             return respuesta;
         }
@@ -332,6 +337,11 @@ namespace WebServiceSRCM.Areas.ApiV.Models
             {
                 l.GuardaLog("Error al insertar en bitacora tarjetas de credito version 2", miExcepcion.Message);
                 respuesta = "ERROR";
+            }
+            finally
+            {
+                // Closing gives the connection back to the pool and rolls back what was not committed.
+                miConexion.Close();
             }
 
             return respuesta;
@@ -524,6 +534,11 @@ namespace WebServiceSRCM.Areas.ApiV.Models
 
                 mensaje = "ERROR";
             }
+            finally
+            {
+                // Closing gives the connection back to the pool and rolls back what was not committed.
+                miConexion.Close();
+            }
 
             return mensaje;
         }       
@@ -597,6 +612,11 @@ namespace WebServiceSRCM.Areas.ApiV.Models
                 
                 mensaje = "ERROR";
             }
+            finally
+            {
+                // Closing gives the connection back to the pool and rolls back what was not committed.
+                miConexion.Close();
+            }
 
             return mensaje;
         }
@@ -654,6 +674,11 @@ namespace WebServiceSRCM.Areas.ApiV.Models
             {
                 l.GuardaLog("Error al consultar el total del importe de la cuenta:"+mesa,miExcepcion.Message);
                 mensaje = "ERROR";
+            }
+            finally
+            {
+                // Closing gives the connection back to the pool and rolls back what was not committed.
+                miConexion.Close();
             }
 
             return mensaje;

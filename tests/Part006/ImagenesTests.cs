@@ -1,0 +1,75 @@
+// 006 WebServiceSRCM jobs 32-33 (ApiT, 018 Obtener): the image bundles for the handhelds, the menu, the kiosk and
+// the food court are zipped with the images inside their folders, and downloaded through DescargaZip.
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using Xunit;
+
+namespace Enterprise.Tests
+{
+    [Collection("Srcm006")]
+    public class ImagenesTests
+    {
+        readonly Srcm006Host site;
+
+        public ImagenesTests(Srcm006Host site)
+        {
+            this.site = site;
+        }
+
+        static byte[] Png()
+        {
+            using (var bmp = new Bitmap(8, 8))
+            using (var ms = new MemoryStream())
+            {
+                bmp.Save(ms, ImageFormat.Png);
+                return ms.ToArray();
+            }
+        }
+
+        string[] Zip(string nombre)
+        {
+            using (var http = new HttpClient())
+            using (var zip = Ionic.Zip.ZipFile.Read(new MemoryStream(http.GetByteArrayAsync($"http://127.0.0.1:{site.Port}/Servicio/DescargaZip/{nombre}").Result)))
+                return zip.Where(e => !e.IsDirectory && e.UncompressedSize > 0).Select(e => e.FileName).ToArray();
+        }
+
+        [Fact]
+        public void ImageBundles_HoldTheImagesInsideTheirFolders()
+        {
+            byte[] png = Png();
+            string base64 = Convert.ToBase64String(png);
+            site.Sql("INSERT INTO productos (idproducto, descripcion, idgrupo, extmenu, imagen_menu, imagenmenuelectronico) VALUES ('PR9IMG', 'Con imagen', 'G9IMG', 'png', @b, @png)", "@b", base64, "@png", png);
+            site.Sql("INSERT INTO grupos (idgrupo, descripcion, extmenu, imagen_menu) VALUES ('G9IMG', 'Grupo con imagen', 'png', @b)", "@b", base64);
+            site.Sql("INSERT INTO ImagenesKiosco (PriorityOrder, TipoImagen, Imagen) VALUES (-9, 1, @b), (-9, 4, @b)", "@b", base64);
+            site.Sql("INSERT INTO formasdepago (idformadepago, descripcion, visible, visible_kiosco, imagen) VALUES ('FP9IMG', 'Con imagen', 1, 1, @hex)",
+                "@hex", System.Text.Encoding.UTF8.GetBytes(BitConverter.ToString(png).Replace("-", "")));
+            var conexion = Guid.NewGuid();
+            site.Sql("INSERT INTO ConexionKiosko (IdConexion, PriorityOrder, Nombre, Imagen) VALUES (@g, 9, 'Barra nueve', @b)", "@g", conexion, "@b", base64);
+
+            Assert.Equal("true", site.Get("/Servicio/Imagenproductos"));
+            string[] comandero = Zip("ComanderoMovil.zip");
+            Assert.Contains("Productos/PR9IMG.png", comandero);
+
+            Assert.Equal("true", site.Get("/Servicio/ImagenesMenu"));
+            string[] menu = Zip("MenuElectronico.zip");
+            Assert.Contains("Productos/PR9IMG.png", menu);
+            Assert.Contains("Grupos/G9IMG.png", menu);
+
+            Assert.Equal("true", site.Get("/Servicio/ImagenesKiosco"));
+            string[] kiosco = Zip("MenuElectronico.zip");
+            Assert.Contains("Productos/PR9IMG.png", kiosco);
+            Assert.Contains("Inicio/-9.png", kiosco);
+            Assert.Contains("FormasPago/FP9IMG.png", kiosco);
+
+            Assert.Equal("true", site.Get("/Servicio/ImagenesFoodCourt"));
+            string[] foodCourt = Zip("MenuElectronico.zip");
+            Assert.Contains($"Conexiones/{conexion}.png", foodCourt);
+            Assert.Contains("Inicio/-9.png", foodCourt);
+            Assert.DoesNotContain("Productos/PR9IMG.png", foodCourt);
+        }
+    }
+}
