@@ -44,7 +44,7 @@ GO
 CREATE TABLE parametros3 (turnoxmesero bit NULL)
 GO
 -- Products, groups, subgroups (ApiD, ApiE, ApiF, ApiH, ApiI, ApiJ)
-CREATE TABLE productos (idproducto varchar(20) NOT NULL, descripcion nvarchar(100) NULL, idgrupo varchar(10) NULL, nombrecorto nvarchar(30) NULL, usarcomedor bit NULL, extmenu varchar(10) NULL, permitirprodcompenmodif bit NULL, visible_menu bit NULL, calorias decimal(10,2) NULL, descripcion_detalle nvarchar(250) NULL)
+CREATE TABLE productos (idproducto varchar(20) NOT NULL, descripcion nvarchar(100) NULL, idgrupo varchar(10) NULL, nombrecorto nvarchar(30) NULL, usarcomedor bit NULL, extmenu varchar(10) NULL, visible_menu bit NULL, calorias decimal(10,2) NULL, descripcion_detalle nvarchar(250) NULL)
 GO
 CREATE TABLE productosdetalle (idproducto varchar(20) NOT NULL, precio money NULL, favorito bit NULL, impuesto1 decimal(10,4) NULL, impuesto2 decimal(10,4) NULL, impuesto3 decimal(10,4) NULL, bloqueado bit NULL,
  lunesinicio varchar(20) NULL, lunesfin varchar(20) NULL, preciolunes money NULL, aplicalunes bit NULL, lunesdiasalida decimal(5,0) NULL,
@@ -412,9 +412,9 @@ CREATE TABLE cheques (folio bigint IDENTITY(1,1) NOT NULL PRIMARY KEY)
 GO
 ALTER TABLE cheques ADD mesa varchar(20) NULL
 GO
-ALTER TABLE parametros3 ADD dev_monitor_tabletas bit NULL
+ALTER TABLE parametros3 ADD dev_monitor_tabletas bit NOT NULL DEFAULT 0
 GO
-ALTER TABLE parametros3 ADD dev_monitor_tabletas_tiempo int NULL
+ALTER TABLE parametros3 ADD dev_monitor_tabletas_tiempo int NOT NULL DEFAULT 0
 GO
 ALTER TABLE configuracion ADD tipopuntoselectronicos decimal(5,0) NULL
 GO

@@ -41,8 +41,8 @@ namespace Enterprise.Tests
             site.Sql("INSERT INTO parametros3 (turnoxmesero) VALUES (1)");
             foreach (var p in new[] { "PR6", "PR6B" })
             {
-                site.Sql("INSERT INTO productos (idproducto, descripcion, idgrupo, nombrecorto, usarcomedor, extmenu, permitirprodcompenmodif, visible_menu, calorias, descripcion_detalle) VALUES (@p, @d, 'G6', 'Corto', 1, NULL, 0, 1, 120.5, '')", "@p", p, "@d", "Producto " + p);
-                site.Sql("INSERT INTO productosdetalle (idproducto, precio, favorito, impuesto1, impuesto2, impuesto3, bloqueado, precioabierto, secuenciacompuesto, finalizarsecuenciacompuesto) VALUES (@p, 25.5, 0, 16, 0, 0, @b, 0, 0, 0)", "@p", p, "@b", p == "PR6B");
+                site.Sql("INSERT INTO productos (idproducto, descripcion, idgrupo, nombrecorto, usarcomedor, extmenu, visible_menu, calorias, descripcion_detalle) VALUES (@p, @d, 'G6', 'Corto', 1, NULL, 1, 120.5, '')", "@p", p, "@d", "Producto " + p);
+                site.Sql("INSERT INTO productosdetalle (idproducto, precio, favorito, impuesto1, impuesto2, impuesto3, bloqueado, precioabierto, secuenciacompuesto, finalizarsecuenciacompuesto, permitirprodcompenmodif) VALUES (@p, 25.5, 0, 16, 0, 0, @b, 0, 0, 0, 0)", "@p", p, "@b", p == "PR6B");
             }
             site.Sql("INSERT INTO productosdelivery VALUES ('PR6', 'Producto seis a domicilio', 1)");
             site.Sql("INSERT INTO ConfiguracionKiosco (UsarDescripcionDelivery) VALUES (1)");

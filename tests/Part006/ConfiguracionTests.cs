@@ -19,7 +19,7 @@ namespace Enterprise.Tests
             this.site = site;
             this.outside = outside;
             site.RegisterDevice("DEV8-C1");
-            foreach (var table in new[] { "configuracion", "parametros", "parametros2", "MercadoPagoSettings", "ConfiguracionKiosco" })
+            foreach (var table in new[] { "configuracion", "parametros", "parametros2", "parametros3", "MercadoPagoSettings", "ConfiguracionKiosco" })
                 if (OutsideServices006.EnsureRow(site, table)) added.Add(table);
             site.Sql("UPDATE MercadoPagoSettings SET idempresa = 'E8', UseMercadoPagoQRComandero = 1, UseMercadoPagoQRKiosco = 1, MercadoPagoStoreId = 'ST8', DefaultSRPaymentMethod = 'MP8'");
         }

@@ -43,9 +43,9 @@ namespace Enterprise.Tests
             byte[] png = Png();
             string base64 = Convert.ToBase64String(png);
             site.Sql("INSERT INTO productos (idproducto, descripcion, idgrupo, extmenu, imagen_menu, imagenmenuelectronico) VALUES ('PR9IMG', 'Con imagen', 'G9IMG', 'png', @b, @png)", "@b", base64, "@png", png);
-            site.Sql("INSERT INTO grupos (idgrupo, descripcion, extmenu, imagen_menu) VALUES ('G9IMG', 'Grupo con imagen', 'png', @b)", "@b", base64);
+            site.Sql("INSERT INTO grupos (idgrupo, descripcion, clasificacion, extmenu, solicitaautorizacion, color, colorletra, prioridad, servicecode, imagen_menu) VALUES ('G9IMG', 'Grupo con imagen', 1, 'png', 0, 0, 0, 9, 'SC9', @b)", "@b", base64);
             site.Sql("INSERT INTO ImagenesKiosco (PriorityOrder, TipoImagen, Imagen) VALUES (-9, 1, @b), (-9, 4, @b)", "@b", base64);
-            site.Sql("INSERT INTO formasdepago (idformadepago, descripcion, visible, visible_kiosco, imagen) VALUES ('FP9IMG', 'Con imagen', 1, 1, @hex)",
+            site.Sql("INSERT INTO formasdepago (idformadepago, descripcion, prioridadboton, visible, visible_kiosco, imagen) VALUES ('FPIMG9', 'Con imagen', 9, 1, 1, @hex)",
                 "@hex", System.Text.Encoding.UTF8.GetBytes(BitConverter.ToString(png).Replace("-", "")));
             var conexion = Guid.NewGuid();
             site.Sql("INSERT INTO ConexionKiosko (IdConexion, PriorityOrder, Nombre, Imagen) VALUES (@g, 9, 'Barra nueve', @b)", "@g", conexion, "@b", base64);
@@ -63,7 +63,7 @@ namespace Enterprise.Tests
             string[] kiosco = Zip("MenuElectronico.zip");
             Assert.Contains("Productos/PR9IMG.png", kiosco);
             Assert.Contains("Inicio/-9.png", kiosco);
-            Assert.Contains("FormasPago/FP9IMG.png", kiosco);
+            Assert.Contains("FormasPago/FPIMG9.png", kiosco);
 
             Assert.Equal("true", site.Get("/Servicio/ImagenesFoodCourt"));
             string[] foodCourt = Zip("MenuElectronico.zip");

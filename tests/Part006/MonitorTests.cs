@@ -56,7 +56,7 @@ namespace Enterprise.Tests
             }
             finally
             {
-                site.Sql("UPDATE parametros3 SET dev_monitor_tabletas = NULL, dev_monitor_tabletas_tiempo = NULL");
+                site.Sql("UPDATE parametros3 SET dev_monitor_tabletas = 0, dev_monitor_tabletas_tiempo = 0");
                 if (added) site.Sql("DELETE FROM parametros3");
             }
         }

@@ -20,7 +20,8 @@ namespace Enterprise.Tests
         {
             site.Sql("INSERT INTO productos (idproducto, descripcion, idgrupo, nombrecorto, usarcomedor, visible_menu, calorias, descripcion_detalle) VALUES (@p, @d, 'G9', @c, 1, 1, 42, @dd)",
                 "@p", id, "@d", descripcion, "@c", "Corto" + id, "@dd", "Detalle " + id);
-            site.Sql("INSERT INTO productosdetalle (idproducto, precio, impuesto1, impuesto2, impuesto3, bloqueado, permitirprodcompenmodif) VALUES (@p, @pr, 16, 0, 0, 0, 1)", "@p", id, "@pr", precio);
+            site.Sql("INSERT INTO productosdetalle (idproducto, precio, favorito, impuesto1, impuesto2, impuesto3, bloqueado, precioabierto, secuenciacompuesto, finalizarsecuenciacompuesto, permitirprodcompenmodif) VALUES (@p, @pr, 0, 16, 0, 0, 0, 0, 0, 0, 1)",
+                "@p", id, "@pr", precio);
         }
 
         static bool catalogo;
@@ -29,7 +30,7 @@ namespace Enterprise.Tests
         {
             if (catalogo) return;
             catalogo = true;
-            site.Sql("INSERT INTO grupos (idgrupo, descripcion, clasificacion) VALUES ('G9', 'Grupo nueve', 2)");
+            site.Sql("INSERT INTO grupos (idgrupo, descripcion, clasificacion, extmenu, solicitaautorizacion, color, colorletra, prioridad, servicecode) VALUES ('G9', 'Grupo nueve', 2, 'no', 0, 0, 0, 9, 'SC9')");
             Producto("PR9", "Hamburguesa nueve", 100);
             Producto("MD9", "Queso extra", 5);
             site.Sql("INSERT INTO areasrestaurant (idarearestaurant, descripcion, idtiposervicio) VALUES ('A9S', 'Salon nueve', 1), ('A9K', 'Kiosko nueve', 3)");

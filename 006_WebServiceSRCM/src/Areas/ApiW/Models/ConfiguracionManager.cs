@@ -93,6 +93,10 @@ namespace WebServiceSRCM.Areas.ApiW.Models
 
                     bool tieneMonitor = (int)cmd.ExecuteScalar() == 1;
                     string monitortablets = tieneMonitor ? ",p3.dev_monitor_tabletas " : "";
+                    if (tieneMonitor)
+                    {
+                        r2 = ", parametros3 as p3";
+                    }
 
                     cmd.CommandText = "IF Exists(select * from syscolumns as sc INNER JOIN sysobjects as so on sc.id=so.id and sc.name='dev_bloquearcaptura' and so.name='parametros3') SELECT 1  ELSE  SELECT 0 ";
 
@@ -1025,43 +1029,45 @@ namespace WebServiceSRCM.Areas.ApiW.Models
                         items.autocapturaridformadepago = reader.GetString(33);
                         items.comanderopuedevermesas = reader.GetBoolean(34);
                         items.nocantidaddecimalventa = reader.GetBoolean(35);
+                        // The optional columns follow ordinal 35 only when they were selected.
+                        int col = 36;
                         if (o == 1)
                         {
-                            items.pagarcuentacapitan = reader.GetBoolean(36);
-                            items.imprimircuentacapitan = reader.GetBoolean(37);
+                            items.pagarcuentacapitan = reader.GetBoolean(col++);
+                            items.imprimircuentacapitan = reader.GetBoolean(col++);
                         }
                         if (multiidiomasmenu == 1)
                         {
-                            items.multiidiomas_menu = reader.GetBoolean(38);
+                            items.multiidiomas_menu = reader.GetBoolean(col++);
                         }
                         if (o1 == 1)
                         {
-                            items.bloquearpago = reader.GetBoolean(39);
-                            items.bloquearpagoid = reader.GetString(40);
-                            items.bloquearpagocantidad = reader.GetDecimal(41);
+                            items.bloquearpago = reader.GetBoolean(col++);
+                            items.bloquearpagoid = reader.GetString(col++);
+                            items.bloquearpagocantidad = reader.GetDecimal(col++);
                         }
                         if (o3 == 1)
                         {
-                            items.descuentosobredescuento = reader.GetBoolean(42);
+                            items.descuentosobredescuento = reader.GetBoolean(col++);
                         }
                         if (tieneMonitor)
                         {
-                            items.monitortablets = reader.GetBoolean(43);
+                            items.monitortablets = reader.GetBoolean(col++);
                         }
                         if (o4 == 1)
                         {
-                            items.dev_bloquearcaptura = reader.GetBoolean(44);
+                            items.dev_bloquearcaptura = reader.GetBoolean(col++);
                         }
                         if (o5 == 1)
                         {
-                            items.bloquearcapturacuentacondescuento = reader.GetBoolean(45);
+                            items.bloquearcapturacuentacondescuento = reader.GetBoolean(col++);
                         }
 
                         if (versionSR.Equals("SOFTRESTAURANT10"))
                         {
-                            items.validamitad = reader.GetBoolean(46);
-                            items.turnoxmesero = reader.GetBoolean(47);
-                            items.fondofijocaja = reader.GetDecimal(48);
+                            items.validamitad = reader.GetBoolean(col++);
+                            items.turnoxmesero = reader.GetBoolean(col++);
+                            items.fondofijocaja = reader.GetDecimal(col);
                         }
 
                         items.mercadopago = mercadopago;
