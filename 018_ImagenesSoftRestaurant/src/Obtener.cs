@@ -206,7 +206,7 @@ namespace ImagenesSoftRestaurant
 
         public bool Videos()
         {            
-            // Copies every file from images\videos under the base directory. A missing source
+            // Copies every file from images/videos under the base directory. A missing source
             // folder means nothing is copied and no Videos folder is created.
             var PathVideos = System.IO.Path.Combine(rootDomain, "images", "videos");
             if (System.IO.Directory.Exists(PathVideos))
@@ -550,7 +550,7 @@ namespace ImagenesSoftRestaurant
 
         public bool crearZIP()
         {
-            // Built without a trailing backslash but matching the constructor's root, so the
+            // Built without a trailing separator but matching the constructor's root, so the
             // folder deleted at the end is the one the exports filled.
             string dirInput = esMenuElectronico ? rootDomain + "MenuElectronico" : rootDomain + "ComanderoMovil";
             string dirZip = esMenuElectronico ? rootDomain + "MenuElectronico.zip" : rootDomain + "ComanderoMovil.zip";
