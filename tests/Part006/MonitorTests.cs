@@ -25,7 +25,7 @@ namespace Enterprise.Tests
             int tablet = Convert.ToInt32(OutsideServices006.Scalar(site, "SELECT MAX(folio) FROM registro_dispositivos"));
             site.Sql("INSERT INTO meseros (idmesero, nombre) VALUES ('M9MON', 'Mesero monitor')");
             site.Sql("INSERT INTO tempcheques (numcheque, mesa, pagado) VALUES (9501, 'MESA9ABIERTA', 0)");
-            site.Sql("INSERT INTO cheques (mesa) VALUES ('MESA9CERRADA')");
+            site.Sql("INSERT INTO cheques (folio, mesa) VALUES (9502, 'MESA9CERRADA')");
             site.Sql("INSERT INTO tempcheqdet (foliodet, idproducto, hora, iddispositivo, idmeseroproducto) SELECT folio, 'PR9', DATEADD(MINUTE, -5, GETDATE()), @t, 'M9MON' FROM tempcheques WHERE mesa = 'MESA9ABIERTA'", "@t", tablet);
             site.Sql("INSERT INTO cheqdet (foliodet, idproducto, hora, iddispositivo, idmeseroproducto) SELECT folio, 'PR9', GETDATE(), @t, 'M9MON' FROM cheques WHERE mesa = 'MESA9CERRADA'", "@t", tablet);
             bool added = OutsideServices006.EnsureRow(site, "parametros3");

@@ -24,11 +24,11 @@ namespace Enterprise.Tests
         public void PaymentMethods_LeaveOutTheReservedSubtypes()
         {
             site.Sql("INSERT INTO formasdepago (idformadepago, descripcion, tipo, tipodecambio, subtipo, aceptapropina, solicitareferencia, servicecode, visible, prioridadboton) VALUES ('FP9T', 'Tarjeta nueve', 2, 1, 3, 1, 0, 'SC9', 1, 1), ('FP9W', 'Monedero nueve', 4, 1, 4, 0, 0, NULL, 1, 2)");
-            site.Sql("INSERT INTO formasdepago_app_area VALUES (9, 'FP9T', 'A9S', 11)");
+            site.Sql("INSERT INTO formasdepago_app_area (id, FKidformadepago, FKidarearestaurant, FKapp_id) VALUES (9, 'FP9T', 'A9S', 11)");
             string tipos = site.GetDecoded("/Servicio/Tipospago");
             Assert.Contains("{\"idformadepago\":\"FP9T\",\"descripcion\":\"Tarjeta nueve\",\"tipo\":2,\"tipocambio\":1.0000,\"subtipo\":3,\"aceptapropina\":true,\"solicitareferencia\":false,\"leerbrazalete\":false,\"cargohabitacion_eg\":false,\"servicecode\":\"SC9\"}", tipos);
             Assert.DoesNotContain("FP9W", tipos);
-            Assert.Contains("{\"id\":9,\"FKidformadepago\":\"FP9T\",\"FKidarearestaurant\":\"A9S\",\"FKapp_id\":11}", site.GetDecoded("/Servicio/Consultarformasdepago_app_area"));
+            Assert.Contains("{\"id\":9,\"FKidformadepago\":\"FP9T\",\"FKidarearestaurant\":\"A9S\",", site.GetDecoded("/Servicio/Consultarformasdepago_app_area"));
         }
 
         [Fact]

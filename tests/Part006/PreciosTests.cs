@@ -41,7 +41,7 @@ namespace Enterprise.Tests
             site.Sql("INSERT INTO gruposmodificadoresproductos (id, idproducto, idgruposmodificadores, incluidos, prioridad, forzarcaptura, maximomodificadores, captura_incluido) VALUES (@g, 'PR9', 'GM9', 1, 2, 1, 3, 1)", "@g", Enlace);
             site.Sql("INSERT INTO modificadores (idproducto, idmodificador, precio, idgruposmodificadores) VALUES ('PR9', 'MD9', 5, 'GM9')");
             site.Sql("INSERT INTO ModifiersPriceLists VALUES (NEWID(), 'MD9', 7.5, @k, @g)", "@k", Kiosko, "@g", Enlace);
-            site.Sql("INSERT INTO clientes VALUES ('C9', 'Cliente nueve', 'T9', 'TC9')");
+            site.Sql("INSERT INTO clientes (idcliente, nombre, tarjetamonedero, idtipocliente) VALUES ('C9', 'Cliente nueve', 'T9', 'TC9')");
             site.Sql("INSERT INTO tipoclientesPriceList VALUES (@k, 'TC9')", "@k", Kiosko);
         }
 

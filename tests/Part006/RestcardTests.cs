@@ -24,7 +24,7 @@ namespace Enterprise.Tests
             {
                 site.Sql("UPDATE configuracion SET tipopuntoselectronicos = 2, ipmonedero = @ip, bdmonedero = 't006rc', contrasenamonedero = 'sa', usuariomonedero = 'sa', clavemonederocliente = 'CL9', idsucursalmonedero = 'SUC9'", "@ip", servidor);
                 site.Sql("INSERT INTO formasdepago (idformadepago, descripcion, tipo, subtipo, visible) VALUES ('FP9RC', 'Restcard', 4, 4, 1)");
-                site.Sql("INSERT INTO app_settings VALUES (1, 'use_Restcard_kiosko', 'TRUE')");
+                site.Sql("INSERT INTO app_settings (app_id, field, field_value) VALUES (1, 'use_Restcard_kiosko', 'TRUE')");
                 Assert.Contains($"\"tipopuntoselectronicos\":2,\"ipmonedero\":\"{servidor}\",\"bdmonedero\":\"t006rc\",\"contrasenabdmonedero\":\"sa\",\"usuariomonedero\":\"sa\",\"clavemonederocliente\":\"CL9\",\"UseRestcard\":true,\"payment\":\"FP9RC\",\"branch_office\":\"SUC9\"",
                     site.GetDecoded("/Servicio/RC/getRestcard/"));
             }
