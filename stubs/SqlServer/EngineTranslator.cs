@@ -634,7 +634,10 @@ namespace SqlServerStandIn
                                     return "(" + l + " - " + r + ")";
                                 }
                             case BinaryExpressionType.Multiply: return "(" + l + " * " + r + ")";
-                            case BinaryExpressionType.Divide: return "(" + l + " / " + r + ")";
+                            case BinaryExpressionType.Divide:
+                                // T-SQL divides integers only when both sides are integer types; SQLite does so whenever both values are whole
+                                return TypeOf(b.FirstExpression) is TypeDesc dl && dl.IsNumber && !dl.IsInteger || TypeOf(b.SecondExpression) is TypeDesc dr && dr.IsNumber && !dr.IsInteger
+                                    ? "(CAST(" + l + " AS REAL) / " + r + ")" : "(" + l + " / " + r + ")";
                             case BinaryExpressionType.Modulo: return "(" + l + " % " + r + ")";
                             case BinaryExpressionType.BitwiseAnd: return "(" + l + " & " + r + ")";
                             case BinaryExpressionType.BitwiseOr: return "(" + l + " | " + r + ")";

@@ -251,6 +251,7 @@ namespace SqlServerStandIn
                         if (v is string str) return Encoding.UTF8.GetBytes(str);
                         if (v is long bl) { var x = BitConverter.GetBytes((int)bl); Array.Reverse(x); return x; }
                         throw ConvFail(v, this);
+                    case SqlType.Char: case SqlType.NChar: return Length > 0 ? ToText(v).PadRight(Length) : ToText(v);
                     default:
                         return ToText(v);
                 }
