@@ -635,13 +635,9 @@ namespace SqlServerStandIn
                                 }
                             case BinaryExpressionType.Multiply: return "(" + l + " * " + r + ")";
                             case BinaryExpressionType.Divide:
-                                {
-                                    // A decimal, money or float operand divides exactly, also when SQLite holds both values as integers.
-                                    var lt = TypeOf(b.FirstExpression);
-                                    var rt = TypeOf(b.SecondExpression);
-                                    bool exacta = (lt != null && lt.IsNumber && !lt.IsInteger) || (rt != null && rt.IsNumber && !rt.IsInteger);
-                                    return exacta ? "(CAST(" + l + " AS REAL) / " + r + ")" : "(" + l + " / " + r + ")";
-                                }
+                                // T-SQL divides integers only when both sides are integer types; SQLite does so whenever both values are whole
+                                return TypeOf(b.FirstExpression) is TypeDesc dl && dl.IsNumber && !dl.IsInteger || TypeOf(b.SecondExpression) is TypeDesc dr && dr.IsNumber && !dr.IsInteger
+                                    ? "(CAST(" + l + " AS REAL) / " + r + ")" : "(" + l + " / " + r + ")";
                             case BinaryExpressionType.Modulo: return "(" + l + " % " + r + ")";
                             case BinaryExpressionType.BitwiseAnd: return "(" + l + " & " + r + ")";
                             case BinaryExpressionType.BitwiseOr: return "(" + l + " | " + r + ")";
