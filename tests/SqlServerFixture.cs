@@ -19,14 +19,30 @@ namespace Enterprise.Tests
 
         public int Port { get; }
 
-        public SqlServerFixture()
+        /// <summary>The repository's root: the folder above the test assembly that holds Enterprise.sln.</summary>
+        public static readonly string RepoRoot = FindRepoRoot();
+
+        static string FindRepoRoot()
         {
             var root = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(root, "Enterprise.sln"))) root = Path.GetDirectoryName(root);
+            return root;
+        }
+
+        /// <summary>A loopback port that is free now.</summary>
+        public static int FreePort()
+        {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
-            Port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
+            return port;
+        }
+
+        public SqlServerFixture()
+        {
+            var root = RepoRoot;
+            Port = FreePort();
             Directory.CreateDirectory(dataDir);
             var dll = Path.Combine(root, "stubs", "SqlServer", "bin", "Debug", "SqlServerStandIn.dll");
             var script = Path.Combine(root, "database", "schema.sql");

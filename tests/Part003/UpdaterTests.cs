@@ -33,10 +33,7 @@ namespace Enterprise.Tests
             inst = Directory.CreateDirectory(Path.Combine(root, "inst")).FullName;
             iis = Directory.CreateDirectory(Path.Combine(root, "www", "ComanderoMovil", "info")).Parent.FullName;
             served = Directory.CreateDirectory(Path.Combine(root, "served")).FullName;
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
+            int port = SqlServerFixture.FreePort();
             server = new UpdateServer.FileServer(served, port);
             File.WriteAllText(Path.Combine(inst, "softrestpocketandroid.exe"), "enlace 1");
             File.WriteAllText(Path.Combine(inst, "ServiceSRAPP.dll"), "delivery 1");

@@ -18,8 +18,7 @@ namespace Enterprise.Tests
 
         public OutsideServices006()
         {
-            var root = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(root, "Enterprise.sln"))) root = Path.GetDirectoryName(root);
+            var root = SqlServerFixture.RepoRoot;
             var settings = XDocument.Load(Path.Combine(root, "006_WebServiceSRCM", "src", "Web.config")).Descendants("appSettings").Elements("add")
                 .ToDictionary(e => (string)e.Attribute("key"), e => (string)e.Attribute("value"));
             int Port(string key) => new Uri(settings[key].Replace("{0}", "x").Replace("{1}", "x")).Port;

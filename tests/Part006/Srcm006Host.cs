@@ -31,12 +31,8 @@ namespace Enterprise.Tests
 
         public Srcm006Host()
         {
-            var root = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(root, "Enterprise.sln"))) root = Path.GetDirectoryName(root);
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            Port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
+            var root = SqlServerFixture.RepoRoot;
+            Port = SqlServerFixture.FreePort();
             Sql("INSERT INTO registro_licencias (nombre, numerocontrol, contraseniacontrol, tipomodulo) VALUES (@n, 'NC-006', 'CC-006', 1)", "@n", Version);
 
             server = Process.Start(new ProcessStartInfo("bash", $"006_WebServiceSRCM/serve.sh {Port} {Db.Port} {Catalog}")

@@ -68,8 +68,7 @@ namespace Enterprise.Tests
         [Fact]
         public void Imprimir_PrintsTheRouteTextOnTheGenericaPrinter()
         {
-            var root = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(root, "Enterprise.sln"))) root = Path.GetDirectoryName(root);
+            var root = SqlServerFixture.RepoRoot;
             Process.Start("bash", Path.Combine(root, "006_WebServiceSRCM", "printer.sh")).WaitForExit();
             // cups-pdf writes each job as a PDF into ~/PDF of the user the site runs as (this one).
             var pdfs = new DirectoryInfo(Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF"));

@@ -40,10 +40,7 @@ namespace Enterprise.Tests
             File.WriteAllText(ini, "[DBSOFTRESTAURANT]\nDataSource=127.0.0.1," + db.Port + "\nCatalog=" + Database + "\nUser=sa\nPwd=c2E=\nautenticacion=0\n");
             cadena = new Cadena("DBSOFTRESTAURANT", ini);
 
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
+            int port = SqlServerFixture.FreePort();
             platform = new PlatformServer(port, PassPhrase);
             platform.Start();
 

@@ -59,10 +59,7 @@ INSERT INTO parametros(nombreimpuesto1, impuesto1, nombreimpuesto2, impuesto2, n
         {
             _db = db;
             Directory.CreateDirectory(_dir);
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            ServicesPort = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            ServicesPort = SqlServerFixture.FreePort();
             // What the AX side knows: company ACME, ERP key k1, customers C1 (changed 2024-03-01, credit
             // limit 5000) and C2 (changed 2024-03-05), product P9 (changed 2024-03-01).
             Services = new AxErpServer(ServicesPort, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AxErpServices.data.json"));

@@ -28,12 +28,8 @@ namespace Enterprise.Tests
 
         public Menu019Host()
         {
-            var root = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(root, "Enterprise.sln"))) root = Path.GetDirectoryName(root);
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            Port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
+            var root = SqlServerFixture.RepoRoot;
+            Port = SqlServerFixture.FreePort();
             server = Process.Start(new ProcessStartInfo("bash", $"019_MenuElectronico/serve.sh --port {Port} --sql 127.0.0.1,{Db.Port} --catalog {Catalog}")
             {
                 WorkingDirectory = root, UseShellExecute = false, RedirectStandardOutput = true
