@@ -4,8 +4,9 @@
  * 016_RenraVelPayments, with only the members that part calls (MIT/CPConfiguration.cs,
  * MIT/CPIntegration.cs and the screens in Aplication/). No device and no network: the pinpad reads
  * the card held in CardAtReader (set from the environment variable STANDIN_PINPAD_CARD,
- * "number;name;MM;YY"), and the gateway is a ledger kept in this process, so sales, reprints,
- * cancellations and look-ups answer from what was recorded before. Like a gateway that is not paid
+ * "number;name;MM;YY"), and the gateway is a ledger kept in this process (and in the file that
+ * STANDIN_GATEWAY_LEDGER names, if set, so that separate runs share it as the processor's records
+ * are shared), so sales, reprints, cancellations and look-ups answer from what was recorded before. Like a gateway that is not paid
  * for, it declines every charge: Authorizer returns no authorization code unless a test hands in
  * one that does.
  */
@@ -52,7 +53,8 @@ namespace cpIntegracionEMV
         public static Card CardAtReader = FromSetting(Environment.GetEnvironmentVariable("STANDIN_PINPAD_CARD"));
         /// <summary>Card number, amount, reference → authorization code; null or "" declines.</summary>
         public static Func<string, decimal, string, string> Authorizer = (number, amount, reference) => null;
-        public static readonly List<Operation> Ledger = new List<Operation>();
+        static readonly string LedgerFile = Environment.GetEnvironmentVariable("STANDIN_GATEWAY_LEDGER");
+        public static readonly List<Operation> Ledger = LoadLedger();
 
         static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
         string _url = "", _urlKey = "", _user, _pass, _publicKey = "", _keyError = "", _loginError = "", _currency;
@@ -66,6 +68,28 @@ namespace cpIntegracionEMV
             if (string.IsNullOrEmpty(s)) return null;
             var p = s.Split(';');
             return new Card { Number = p[0], Name = p.Length > 1 ? p[1] : "", ExpMonth = p.Length > 2 ? p[2] : "", ExpYear = p.Length > 3 ? p[3] : "" };
+        }
+
+        static List<Operation> LoadLedger()
+        {
+            if (string.IsNullOrEmpty(LedgerFile) || !System.IO.File.Exists(LedgerFile)) return new List<Operation>();
+            return XElement.Load(LedgerFile).Elements("op").Select(e => new Operation
+            {
+                Number = (string)e.Attribute("number"), Reference = (string)e.Attribute("reference"), Kind = (string)e.Attribute("kind"),
+                Response = (string)e.Attribute("response"), Auth = (string)e.Attribute("auth"), Merchant = (string)e.Attribute("merchant"),
+                Currency = (string)e.Attribute("currency"), Amount = (decimal)e.Attribute("amount"), When = (DateTime)e.Attribute("when"),
+                Cancelled = (bool)e.Attribute("cancelled"), Card = FromSetting((string)e.Attribute("card")) ?? new Card()
+            }).ToList();
+        }
+
+        static void SaveLedger()
+        {
+            if (string.IsNullOrEmpty(LedgerFile)) return;
+            new XElement("ledger", Ledger.Select(o => new XElement("op", new XAttribute("number", o.Number), new XAttribute("reference", o.Reference ?? ""),
+                new XAttribute("kind", o.Kind), new XAttribute("response", o.Response), new XAttribute("auth", o.Auth), new XAttribute("merchant", o.Merchant ?? ""),
+                new XAttribute("currency", o.Currency ?? ""), new XAttribute("amount", o.Amount), new XAttribute("when", o.When),
+                new XAttribute("cancelled", o.Cancelled), new XAttribute("card", string.Join(";", o.Card.Number, o.Card.Name, o.Card.ExpMonth, o.Card.ExpYear)))))
+                .Save(LedgerFile);
         }
 
         #region sign-in and settings
@@ -174,6 +198,7 @@ namespace cpIntegracionEMV
                 Merchant = merchant, Currency = _currency, Auth = auth ?? "", Response = string.IsNullOrEmpty(auth) ? "denied" : "approved", When = DateTime.Now
             };
             Ledger.Add(op);
+            SaveLedger();
             return op;
         }
 
