@@ -29,7 +29,7 @@ namespace SRLicense
                             {
                                 model.AccountId = Guid.Parse(reader.GetString(0));
                                 model.CompanyId = Guid.Parse(reader.GetString(1));
-                                model.Email = reader.GetString(2);
+                                model.Email = reader.IsDBNull(2) ? null : reader.GetString(2);
                             }
                         }
                     }

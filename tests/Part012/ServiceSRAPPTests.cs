@@ -247,6 +247,11 @@ namespace Enterprise.Tests
         [Fact]
         public void AccountSetting_IsReadFromParametros3AndTheSyncControl()
         {
+            // No sync-control row yet: the account comes back without an e-mail.
+            var bare = SRLicense.DeliverySetting.GetAccountSetting(cadena.getConnectionString());
+            Assert.Equal(Guid.Parse(Account), bare.AccountId);
+            Assert.Null(bare.Email);
+
             Sql("INSERT INTO SyncronizationControl (SyncronizationControlId, AccountId, CompanyId, Email) VALUES ('SC12', @p0, @p1, 'cuenta@restaurante.mx')", Account, Company);
 
             var setting = SRLicense.DeliverySetting.GetAccountSetting(cadena.getConnectionString());
