@@ -187,11 +187,17 @@ namespace Enterprise.Tests
             var key = Guid.NewGuid();
             platform.Applications.Add(new JObject { ["ApplicationId"] = Guid.NewGuid(), ["ApplicationKey"] = key, ["Name"] = "App siete", ["Code"] = "7" });
             platform.AddOrder(Account, Order("S-1211", 1, "D-1211", appKey: Workspace_AppsKey(key)));
+            // A key the platform does not know: the order keeps the default app, the next one goes on.
+            platform.AddOrder(Account, Order("S-1212", 1, "D-1212", appKey: Workspace_AppsKey(Guid.NewGuid())));
+            platform.AddOrder(Account, Order("S-1213", 1, "D-1213", appKey: Workspace_AppsKey(key)));
 
             ServiceSRAPP.Start.Program.RunCycle(cadena);
 
             Assert.Equal("App siete", Scalar("SELECT nombreapp FROM workspace_apps WHERE idapp = 7"));
             Assert.Equal("AR7", Scalar("SELECT idarearestaurant FROM tempcheques WHERE salerestaurantid = 'S-1211'"));
+            Assert.Equal("AR7", Scalar("SELECT idarearestaurant FROM tempcheques WHERE salerestaurantid = 'S-1213'"));
+            Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM tempcheques WHERE salerestaurantid = 'S-1212'")));
+            Assert.All(platform.Orders[Account], o => Assert.Equal(1, (int?)o["Answered"]));
         }
 
         static string Workspace_AppsKey(Guid key)

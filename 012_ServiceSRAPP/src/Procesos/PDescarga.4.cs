@@ -319,14 +319,14 @@ namespace ServiceSRAPP.Procesos
                                     this.cliente_count = 0;
 
                                     // AppIdFlow defaults to 1 and is replaced by the workspace app
-                                    // id when GetApplicationApp returns Ok for the order's
+                                    // id when GetApplicationApp returns Ok with an app for the order's
                                     // ApplicationKey. It selects the restaurant area and the
                                     // payment forms allowed for that app.
                                     int AppIdFlow = 1;
 
                                     var app = GetApplicationApp(sale.ApplicationKey, true);
 
-                                    if (app.Message.Status == Enum.CodeResponse.Ok)
+                                    if (app.Message.Status == Enum.CodeResponse.Ok && app.Object != null)
                                     {
                                         var workspace_app = (Model.Workspace_Apps)app.Object;
 
