@@ -151,6 +151,8 @@ namespace Enterprise.Tests
             Assert.Equal("MON1", Scalar("SELECT idmonitor FROM productosenproduccion WHERE folio = @p0 AND idproducto = 'P12'", folio));
             Assert.Equal("CXC", Scalar("SELECT idformadepago FROM tempchequespagos WHERE folio = @p0", folio));
             Assert.Equal(-116m, Convert.ToDecimal(Scalar("SELECT importe FROM cuentasporcobrar WHERE foliocuenta IS NOT NULL")));
+            // A traditional-credit order is booked under other, not as cash or card.
+            Assert.Equal("0 0 116", Scalar("SELECT CAST(CAST(efectivo AS int) AS varchar) + ' ' + CAST(CAST(tarjeta AS int) AS varchar) + ' ' + CAST(CAST(otros AS int) AS varchar) FROM tempcheques WHERE folio = @p0", folio));
             Assert.Equal("CXC", Scalar("SELECT idformadepago FROM PaymentMethodSRAPP WHERE PaymentMethodId = 31"));
             Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM mesasasignadas WHERE idmesa = 'M12'")));
             Assert.Equal(1, Convert.ToInt32(Scalar("SELECT estatus_ocupacion FROM mesas WHERE idmesa = 'M12'")));

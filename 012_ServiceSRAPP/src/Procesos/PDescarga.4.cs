@@ -945,7 +945,7 @@ namespace ServiceSRAPP.Procesos
                                             // Credit subtypes above the traditional one also book
                                             // the total under otros and the tip as a card tip, but
                                             // no credit row is created.
-                                            if (fp.tipo == (int)TipoFormaPago.CREDITO && fp.subtipo > (int)SubTipoFormaPago.CREDITOTRADICIONAL)
+                                            else if (fp.tipo == (int)TipoFormaPago.CREDITO && fp.subtipo > (int)SubTipoFormaPago.CREDITOTRADICIONAL)
                                             {
                                                 tempcheque.otros = sale.Total;
                                                 tempcheque.efectivo = 0;
