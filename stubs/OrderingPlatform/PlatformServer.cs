@@ -14,6 +14,8 @@
  *   GET  /api/restaurant/paymentmethods/{company}
  *   GET  /api/marketplace/application?apps=X   X = AES(Base64(JSON [guid])) with the private key
  *   POST /stand-in/orders/{account}            puts an order (a Sales JSON object) into it
+ *   POST /stand-in/paymentmethods/{company}    adds a payment method {id,PaymentMethodId,Name,IsSelected}
+ *   POST /stand-in/apps                        adds a marketplace app {ApplicationId,ApplicationKey,Name,Code}
  * It checks no AuthorizedApp header and keeps nothing on disk.
  */
 using System;
@@ -112,8 +114,10 @@ namespace OrderingPlatform
 
         object Answer(string method, string[] path, string body, string apps)
         {
-            string route = string.Join("/", path.Take(3));
-            string last = path.Length > 3 ? Uri.UnescapeDataString(path[3]) : null;
+            // The stand-in's own routes have two segments before their argument, the platform's three.
+            int segments = path[0] == "stand-in" ? 2 : 3;
+            string route = string.Join("/", path.Take(segments));
+            string last = path.Length > segments ? Uri.UnescapeDataString(path[segments]) : null;
             if (method == "GET")
             {
                 switch (path.Length == 1 && path[0] == "" ? "" : route)
@@ -138,6 +142,13 @@ namespace OrderingPlatform
             {
                 case "stand-in/orders":
                     AddOrder(last, (JObject)json);
+                    return Result(null);
+                case "stand-in/paymentmethods":
+                    if (!PaymentMethods.ContainsKey(last)) PaymentMethods[last] = new JArray();
+                    PaymentMethods[last].Add((JObject)json);
+                    return Result(null);
+                case "stand-in/apps":
+                    Applications.Add((JObject)json);
                     return Result(null);
                 case "api/sale/status":
                     foreach (var change in json["Orders"])
