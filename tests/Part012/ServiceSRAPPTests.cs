@@ -151,6 +151,8 @@ namespace Enterprise.Tests
             Assert.Equal("MON1", Scalar("SELECT idmonitor FROM productosenproduccion WHERE folio = @p0 AND idproducto = 'P12'", folio));
             Assert.Equal("CXC", Scalar("SELECT idformadepago FROM tempchequespagos WHERE folio = @p0", folio));
             Assert.Equal(-116m, Convert.ToDecimal(Scalar("SELECT importe FROM cuentasporcobrar WHERE foliocuenta IS NOT NULL")));
+            // A traditional-credit order is booked under other, not as cash or card.
+            Assert.Equal("0 0 116", Scalar("SELECT CAST(CAST(efectivo AS int) AS varchar) + ' ' + CAST(CAST(tarjeta AS int) AS varchar) + ' ' + CAST(CAST(otros AS int) AS varchar) FROM tempcheques WHERE folio = @p0", folio));
             Assert.Equal("CXC", Scalar("SELECT idformadepago FROM PaymentMethodSRAPP WHERE PaymentMethodId = 31"));
             Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM mesasasignadas WHERE idmesa = 'M12'")));
             Assert.Equal(1, Convert.ToInt32(Scalar("SELECT estatus_ocupacion FROM mesas WHERE idmesa = 'M12'")));
@@ -187,11 +189,17 @@ namespace Enterprise.Tests
             var key = Guid.NewGuid();
             platform.Applications.Add(new JObject { ["ApplicationId"] = Guid.NewGuid(), ["ApplicationKey"] = key, ["Name"] = "App siete", ["Code"] = "7" });
             platform.AddOrder(Account, Order("S-1211", 1, "D-1211", appKey: Workspace_AppsKey(key)));
+            // A key the platform does not know: the order keeps the default app, the next one goes on.
+            platform.AddOrder(Account, Order("S-1212", 1, "D-1212", appKey: Workspace_AppsKey(Guid.NewGuid())));
+            platform.AddOrder(Account, Order("S-1213", 1, "D-1213", appKey: Workspace_AppsKey(key)));
 
             ServiceSRAPP.Start.Program.RunCycle(cadena);
 
             Assert.Equal("App siete", Scalar("SELECT nombreapp FROM workspace_apps WHERE idapp = 7"));
             Assert.Equal("AR7", Scalar("SELECT idarearestaurant FROM tempcheques WHERE salerestaurantid = 'S-1211'"));
+            Assert.Equal("AR7", Scalar("SELECT idarearestaurant FROM tempcheques WHERE salerestaurantid = 'S-1213'"));
+            Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM tempcheques WHERE salerestaurantid = 'S-1212'")));
+            Assert.All(platform.Orders[Account], o => Assert.Equal(1, (int?)o["Answered"]));
         }
 
         static string Workspace_AppsKey(Guid key)
@@ -247,6 +255,11 @@ namespace Enterprise.Tests
         [Fact]
         public void AccountSetting_IsReadFromParametros3AndTheSyncControl()
         {
+            // No sync-control row yet: the account comes back without an e-mail.
+            var bare = SRLicense.DeliverySetting.GetAccountSetting(cadena.getConnectionString());
+            Assert.Equal(Guid.Parse(Account), bare.AccountId);
+            Assert.Null(bare.Email);
+
             Sql("INSERT INTO SyncronizationControl (SyncronizationControlId, AccountId, CompanyId, Email) VALUES ('SC12', @p0, @p1, 'cuenta@restaurante.mx')", Account, Company);
 
             var setting = SRLicense.DeliverySetting.GetAccountSetting(cadena.getConnectionString());
