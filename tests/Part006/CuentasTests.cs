@@ -106,7 +106,10 @@ namespace Enterprise.Tests
             site.Sql("INSERT INTO servicecodes (servicecode) VALUES ('SC7')");
             site.Sql("INSERT INTO tempcheqdet (foliodet, movimiento, cantidad, idproducto, precio, descuento) VALUES (@f, 1, 2, 'PR7S', 50, 12.5)", "@f", folio);
 
-            Assert.Contains("\"clavemesa\":\"C7A\"", site.Get("/Servicio/Cuentas/CuentasObt/M7"));
+            string lista = site.Get("/Servicio/Cuentas/CuentasObt/M7");              // each account once, with its own check
+            Assert.Contains("\"clavemesa\":\"C7A\"", lista);
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(lista, "\"numcheque\":42"));
+            Assert.DoesNotContain("\"numcheque\":41", lista);
             string cuenta = site.Get("/Servicio/Cuentas/C7A");
             Assert.Contains("\"clavemesa\":\"C7A\"", cuenta);
             Assert.Contains("\"folio\":" + folio, cuenta);
@@ -167,6 +170,9 @@ namespace Enterprise.Tests
                 "clavemesa", "[{\"clavemesa\":\"C7Q\",\"idformapago\":\"01\",\"importe\":116,\"propina\":10,\"tipodecambio\":1,\"referencia\":\"\"}]"));
             Assert.Equal(116, Accounts006.Scalar(site, "SELECT importe FROM cuentaspagos WHERE folio = @f", "@f", folio));
 
+            site.Sql("INSERT INTO cuentas (clavemesa, clavemesero, imprimir) VALUES ('C7QN', 'M7Q', 0)");   // open, no check yet
+            Assert.Equal("2", site.Get("/Servicio/Imprimir/NotaConsumoFinaliza/C7ZZ"));
+            Assert.Equal(1, Accounts006.Scalar(site, "SELECT COUNT(*) FROM cuentas WHERE clavemesa = 'C7QN'"));
             Assert.Equal("1", site.Get("/Servicio/Imprimir/NotaConsumoFinaliza/C7Q"));
             Assert.Equal(0, Accounts006.Scalar(site, "SELECT COUNT(*) FROM cuentas WHERE clavemesa = 'C7Q'"));
             Assert.Equal(0, Accounts006.Scalar(site, "SELECT COUNT(*) FROM cuentaspagos WHERE folio = @f", "@f", folio));

@@ -812,8 +812,7 @@ namespace WebServiceSRCM.Areas.ApiL.Models
             SqlDataReader reader = null;
             if (tipo == 1)
             {
-                // Tipo 1 filters by the waiter id and joins tempcheques only on the waiter column.
-                // Tipo 3 has no waiter filter and also requires c.foliocuenta to equal T.folio.
+                // Tipo 1 filters by the waiter id; like tipo 3, each account joins its own check.
                 cmd.Parameters.Add("@id", SqlDbType.NVarChar).Value = id;
 
                 // The ISNULL defaults keep the typed Get calls below from meeting NULL. A NULL
@@ -826,7 +825,7 @@ namespace WebServiceSRCM.Areas.ApiL.Models
                     + "isnull(c.idtipodescuento, '') as idtipodescuento,isnull(c.propinaincluida, 0) as propinaincluida,"
                     + "isnull(c.cargo, 0) as cargo, orden, T.fecha, isnull(T.cierre,'1/1/1') as cierre, isnull(numcheque, 0) as numcheque,"
                     +"clavemesero, c.estacion, T.salerestaurantid "
-                    + " FROM cuentas as c inner join tempcheques as T on c.clavemesero = T.idmesero WHERE clavemesero = @id";
+                    + " FROM cuentas as c inner join tempcheques as T on c.clavemesero = T.idmesero and c.foliocuenta = T.folio WHERE clavemesero = @id";
             }
             else if (tipo == 3)
             {
@@ -1271,13 +1270,13 @@ namespace WebServiceSRCM.Areas.ApiL.Models
 
         /// <summary>
         /// Deletes an account's working rows once its check is settled, returning 1 when all three
-        /// deletes ran and 0 at the first exception. There is no transaction, so each delete
-        /// commits on its own and an error keeps the deletes already done.
+        /// deletes ran, 2 when no account matches, and 0 at the first exception. There is no
+        /// transaction, so each delete commits on its own and an error keeps the deletes already done.
         /// </summary>
         public int FinalizaCuentas(string idcuenta)
         {
             int res = 0;
-            long folio = 0;
+            long folio = -1;
             //Generar una conexión
             SqlConnection cn = new SqlConnection(cadenaConexion);
             cn.Open();
@@ -1286,7 +1285,7 @@ namespace WebServiceSRCM.Areas.ApiL.Models
             try
             {
                 // foliocuenta is read as decimal, cast to int and stored in a long. With no
-                // matching account the folio stays 0, and the deletes below target folio 0.
+                // matching account the folio stays -1: nothing is deleted and 2 is returned.
                 cmd.Parameters.Add("@idcuenta", SqlDbType.VarChar).Value = idcuenta;
                 string query = "SELECT foliocuenta FROM cuentas WHERE clavemesa=@idcuenta";
                 cmd.CommandText = query;
@@ -1297,6 +1296,7 @@ namespace WebServiceSRCM.Areas.ApiL.Models
                     folio = (int)reader.GetDecimal(0);
                 }
                 reader.Close();
+                if (folio < 0) { cn.Close(); return 2; }
                 cmd.Parameters.Add("@folio", SqlDbType.BigInt).Value = folio;
 
                 // detallescuentas is matched by the check's mesa, looked up in tempcheques. This
