@@ -30,6 +30,7 @@ namespace Enterprise.Tests
             site.Sql("INSERT INTO estaciones (idestacion, idempresa, seriefolio, usarturnoestacion, estacionpocket) VALUES ('T7J', 'E7', 'S7J', 0, 0)");
             site.Sql("INSERT INTO folios (serie, ultimaorden) VALUES ('S7J', 10)");
             site.Sql("INSERT INTO productos (idproducto, descripcion) VALUES ('PR7J', 'Sopa'), ('PR7J2', 'Postre')");
+            site.Sql("INSERT INTO meseros (idmesero, nombre, tipo) VALUES ('M7J', 'Mesero J', 1)");
             long destino = Account("C7J", "PR7J");
             long origen = Account("C7K", "PR7J", "PR7J2");
 
@@ -48,17 +49,23 @@ namespace Enterprise.Tests
             Assert.Equal(8, Count("SELECT procesado FROM cuentas WHERE foliocuenta = @f", "@f", nueva));
             Assert.Equal(3, Count("SELECT COUNT(*) FROM tempcheqdet WHERE foliodet = @f AND cantidad = 1", "@f", destino));
             Assert.Equal(3, Count("SELECT COUNT(*) FROM tempcheqdet WHERE foliodet = @f AND cantidad = 1", "@f", nueva));
+            string lista = site.Get("/Servicio/Cuentas/CuentasObt/M7J");                 // the split's rows read back
+            Assert.Contains("\"clavemesa\":\"C7J-A\"", lista);
+            Assert.Contains("\"clavemesa\":\"C7J\"", lista);
+            Assert.Equal("1", site.Get("/Servicio/Cuentas/Juntar/C7J-A,C7J,M7J,TAB7"));
+            Assert.Equal(6, Count("SELECT COUNT(*) FROM tempcheqdet WHERE foliodet = @f", "@f", destino));
 
-            long porProductos = Account("C7L", "PR7J", "PR7J2");
-            site.Sql("INSERT INTO productosenproduccion (folio, movimiento, idproducto, cancelado) VALUES (@f, 2, 'PR7J2', 0)", "@f", porProductos);
+            long porProductos = Account("C7L", "PR7J", "PR7J");
+            site.Sql("INSERT INTO productosenproduccion (folio, movimiento, idproducto, cancelado) VALUES (@f, 1, 'PR7J', 0), (@f, 2, 'PR7J', 0)", "@f", porProductos);
             string cuentas = "[{\"id\":1,\"idcuenta\":\"A\",\"importe\":50,\"porcentaje\":50},{\"id\":2,\"idcuenta\":\"B\",\"importe\":50,\"porcentaje\":50}]";
-            string productos = "[{\"clave\":\"PR7J\",\"movimiento\":1,\"clavemesa\":\"A\",\"cantidad\":2},{\"clave\":\"PR7J2\",\"movimiento\":2,\"clavemesa\":\"B\",\"cantidad\":2}]";
+            string productos = "[{\"clave\":\"PR7J\",\"movimiento\":1,\"clavemesa\":\"B\",\"cantidad\":2},{\"clave\":\"PR7J\",\"movimiento\":2,\"clavemesa\":\"A\",\"cantidad\":2}]";
             string json = "[\"" + Accounts006.B64("C7L") + "\",\"" + Accounts006.B64(cuentas) + "\",\"" + Accounts006.B64(productos) + "\",\"false\"]";
             Assert.Equal("1", Accounts006.Post(site, "/Servicio/Cuentas/DividirProductos", "json", json));
             long parteB = Count("SELECT folio FROM tempcheques WHERE mesa = 'C7L-A'");
-            Assert.Equal(1, Count("SELECT COUNT(*) FROM tempcheqdet WHERE foliodet = @f AND idproducto = 'PR7J2' AND movimiento = 1", "@f", parteB));
+            Assert.Equal(1, Count("SELECT COUNT(*) FROM tempcheqdet WHERE foliodet = @f AND idproducto = 'PR7J' AND movimiento = 1", "@f", parteB));
             Assert.Equal(1, Count("SELECT COUNT(*) FROM tempcheqdet WHERE foliodet = @f", "@f", porProductos));
             Assert.Equal(1, Count("SELECT COUNT(*) FROM productosenproduccion WHERE folio = @f AND movimiento = 1", "@f", parteB));   // kitchen rows follow the item
+            Assert.Equal(1, Count("SELECT COUNT(*) FROM productosenproduccion WHERE folio = @f AND movimiento = 1", "@f", porProductos));
 
             Assert.Equal("6", Accounts006.Post(site, "/Servicio/Cuentas/DividirCuentaProductos", "json", "[]", "estacion", "T7J"));
             Assert.Equal("2", Accounts006.Post(site, "/Servicio/Cuentas/DividirCuentaImporte", "json", Accounts006.B64("[{\"id\":1,\"idcuenta\":\"C7ZZ\",\"importe\":1,\"porcentaje\":100}]"), "imprimir", "false", "estacion", "T7J"));

@@ -997,7 +997,9 @@ namespace WebServiceSRCM.Areas.ApiCuentas.Models
                                     comando.Parameters.Clear();
                                     comando.Parameters.Add("@folio", SqlDbType.Decimal).Value = det.foliodet;
                                     comando.Parameters.Add("@mov", SqlDbType.Decimal).Value = det.movimiento;
-                                    comando.Parameters.Add("@nuevoMov", SqlDbType.Decimal).Value = mov;
+                                    // On the origin folio the new number is kept negative until all accounts are done,
+                                    // so that a later account's line cannot match a row already renumbered.
+                                    comando.Parameters.Add("@nuevoMov", SqlDbType.Decimal).Value = i == 0 ? -mov : mov;
                                     comando.Parameters.Add("@maxfolio", SqlDbType.Decimal).Value = maxFolio;
                                     comando.Parameters.Add("@idproducto", SqlDbType.VarChar).Value = det.idproducto;
                                     comando.CommandText = "UPDATE productosenproduccion SET folio=@maxfolio, movimiento=@nuevoMov WHERE (cancelado=0 OR cancelado is null)  AND folio=@folio AND idproducto=@idproducto AND movimiento=@mov";
@@ -1076,6 +1078,9 @@ namespace WebServiceSRCM.Areas.ApiCuentas.Models
 
                         }
                     }
+                    comando.Parameters.Add("@origen", SqlDbType.BigInt).Value = cuentaOrigen.folio;
+                    comando.CommandText = "UPDATE productosenproduccion SET movimiento = -movimiento WHERE folio = @origen AND movimiento < 0";
+                    comando.ExecuteNonQuery();
                     // All accounts and items are committed together; a failure in any pass leaves
                     // the origin check as it was.
                     transaccion.Commit();
