@@ -706,7 +706,7 @@ CREATE TABLE WorkspaceControl (WorkspaceId uniqueidentifier NULL, idsoftrestaura
  type nvarchar(50) NULL)
 GO
 CREATE TABLE formasdepago_app_area (FKidformadepago nvarchar(10) NULL, FKidarearestaurant nvarchar(10) NULL,
- FKapp_id int NULL)
+ FKapp_id decimal(5,0) NULL)
 GO
 -- 017 PelmeLia (shift-closing report and mail: corte_correo; images in rows: ImagenesDB on productos)
 -- Several parts share these tables: each is created only where no part before made it, and each column

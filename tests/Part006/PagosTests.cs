@@ -28,7 +28,7 @@ namespace Enterprise.Tests
             string tipos = site.GetDecoded("/Servicio/Tipospago");
             Assert.Contains("{\"idformadepago\":\"FP9T\",\"descripcion\":\"Tarjeta nueve\",\"tipo\":2,\"tipocambio\":1.0000,\"subtipo\":3,\"aceptapropina\":true,\"solicitareferencia\":false,\"leerbrazalete\":false,\"cargohabitacion_eg\":false,\"servicecode\":\"SC9\"}", tipos);
             Assert.DoesNotContain("FP9W", tipos);
-            Assert.Contains("{\"id\":9,\"FKidformadepago\":\"FP9T\",\"FKidarearestaurant\":\"A9S\",", site.GetDecoded("/Servicio/Consultarformasdepago_app_area"));
+            Assert.Contains("{\"id\":9,\"FKidformadepago\":\"FP9T\",\"FKidarearestaurant\":\"A9S\",\"FKapp_id\":11}", site.GetDecoded("/Servicio/Consultarformasdepago_app_area"));
         }
 
         [Fact]
