@@ -54,6 +54,7 @@ namespace Enterprise.Tests
             Assert.Contains("\"foliodisp\":" + folio, site.GetDecoded("/Servicio/Licencia/ControlActualizado/DEV8-L1,1"));
             int next = Convert.ToInt32(OutsideServices006.Scalar(site, "SELECT MAX(folio) + 1 FROM registro_dispositivos"));
             Assert.Contains("\"foliodisp\":" + next, site.GetDecoded("/Servicio/Licencia/Control/DEV8-UNKNOWN"));
+            Assert.Equal("{\"Error\":true,\"Message\":\"Operación HTTP desconocida\"}", site.Get("/Servicio/Licencia/"));
         }
 
         [Fact]

@@ -44,7 +44,7 @@ namespace WebServiceSRCM.Areas.ApiLicencia.Controllers
             {
                 return Json(this.licenciaManager.insertarRegistro(item));
             }
-            return Json(new { Error = true, Message = "Operación HTTP desconocida" });
+            return Json(new { Error = true, Message = "Operación HTTP desconocida" }, JsonRequestBehavior.AllowGet);
         }
 
         [HttpGet]
