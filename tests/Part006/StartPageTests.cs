@@ -24,7 +24,8 @@ namespace Enterprise.Tests
             site.Sql("INSERT INTO idiomas (ididioma, descripcion, idiomadefault) VALUES (2, 'English', 1)");
             string page = site.Get("/Inicio.aspx");
 
-            Assert.Contains("Versión del sistema:9.5.0", page);          // Web.config VersionServicios
+            Assert.Contains("System version:9.5.0", page);               // Web.config VersionServicios, English labels
+            Assert.Contains(">Home<", page);
             Assert.Contains(">9.5.xx<", page);                           // softrestaurant SOFTRESTAURANT9.5PRO
             Assert.Contains("images/econfig2.png", page);                // idiomas: English is the default
             Assert.Contains("<span id=\"txtpuerto\">" + site.Port + "</span>", page);
