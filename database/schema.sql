@@ -1206,11 +1206,10 @@ GO
 -- The Restcard stand-in's card table (stubs/Restcard): the loyalty server's database, named by the RC routes
 CREATE TABLE restcard_tarjetas (clavecliente varchar(20) NOT NULL, numerotarjeta varchar(30) NOT NULL, estado int NULL, mensaje nvarchar(100) NULL, monedero money NULL, puntos int NULL, clasificacion varchar(10) NULL, nombres nvarchar(60) NULL, apaterno nvarchar(60) NULL, amaterno nvarchar(60) NULL, pin varchar(10) NULL)
 -- 015 AxInterface
--- Tables the AX/ERP integration library reads and writes. The library's own tables (AxConfig,
--- ERPConfig, ERP_settings, AxLog, AxPendientes, AxClaves) stand in both databases; the hotel
--- system's tables (INI section DBSERVIDOR) and the restaurant's (DBSOFTRESTAURANT) follow, with
--- clientes, usuarios, estaciones and turnos holding the columns of both; tables that an earlier
--- block creates get the columns 015 reads added where they are missing.
+-- Tables the AX/ERP integration library reads and writes in the restaurant's database (INI section
+-- DBSOFTRESTAURANT): its own tables (AxConfig, ERPConfig, ERP_settings, AxLog, AxPendientes, AxClaves),
+-- which the hotel system's database (DBSERVIDOR, database/hotel.sql) holds too, then the restaurant's;
+-- tables that an earlier block creates get the columns 015 reads added where they are missing.
 CREATE TABLE AxConfig (Id int NOT NULL PRIMARY KEY, BaseUri nvarchar(250) NULL, Token nvarchar(250) NULL, ApiVersion nvarchar(50) NULL, Compannia nvarchar(50) NULL, UltimaDescarga datetime NULL, IntervaloDescarga int NULL, Activo bit NULL)
 GO
 CREATE TABLE ERPConfig (id int NOT NULL PRIMARY KEY, Baseuri nvarchar(250) NULL, Compania nvarchar(50) NULL, Tiposervicio int NULL, _resource nvarchar(250) NULL, Content_Type nvarchar(100) NULL)
@@ -1223,77 +1222,11 @@ CREATE TABLE AxPendientes (NsId varchar(20) NOT NULL, IdLog int NOT NULL, Intent
 GO
 CREATE TABLE AxClaves (AxId varchar(30) NULL, NsId varchar(30) NULL, Tipo int NULL, GrupoImpuestos varchar(30) NULL)
 GO
-IF COL_LENGTH('clientes','tipocliente') IS NULL ALTER TABLE clientes ADD tipocliente int NULL
-GO
-IF COL_LENGTH('clientes','segundonombre') IS NULL ALTER TABLE clientes ADD segundonombre nvarchar(80) NULL
-GO
-IF COL_LENGTH('clientes','apellidopaterno') IS NULL ALTER TABLE clientes ADD apellidopaterno nvarchar(50) NULL
-GO
-IF COL_LENGTH('clientes','apellidomaterno') IS NULL ALTER TABLE clientes ADD apellidomaterno nvarchar(50) NULL
-GO
-IF COL_LENGTH('clientes','callecruzamientos') IS NULL ALTER TABLE clientes ADD callecruzamientos nvarchar(200) NULL
-GO
-IF COL_LENGTH('clientes','colonia') IS NULL ALTER TABLE clientes ADD colonia nvarchar(100) NULL
-GO
-IF COL_LENGTH('clientes','delegacionomunicipio') IS NULL ALTER TABLE clientes ADD delegacionomunicipio nvarchar(100) NULL
-GO
-IF COL_LENGTH('clientes','registrofiscal') IS NULL ALTER TABLE clientes ADD registrofiscal nvarchar(20) NULL
-GO
-IF COL_LENGTH('clientes','razonsocial') IS NULL ALTER TABLE clientes ADD razonsocial nvarchar(250) NULL
-GO
-IF COL_LENGTH('clientes','nombrecomercial') IS NULL ALTER TABLE clientes ADD nombrecomercial nvarchar(250) NULL
-GO
-IF COL_LENGTH('clientes','telefono') IS NULL ALTER TABLE clientes ADD telefono nvarchar(30) NULL
-GO
-IF COL_LENGTH('clientes','fax') IS NULL ALTER TABLE clientes ADD fax nvarchar(30) NULL
-GO
-IF COL_LENGTH('clientes','foto') IS NULL ALTER TABLE clientes ADD foto text NULL
-GO
 IF COL_LENGTH('clientes','fotografia') IS NULL ALTER TABLE clientes ADD fotografia text NULL
 GO
 IF COL_LENGTH('clientes','tratamientopersonal') IS NULL ALTER TABLE clientes ADD tratamientopersonal nvarchar(30) NULL
 GO
-CREATE TABLE huespedes (idhuesped varchar(15) NOT NULL PRIMARY KEY, apellidopaterno nvarchar(50) NULL, apellidomaterno nvarchar(50) NULL, nombres nvarchar(60) NULL, direccion nvarchar(200) NULL, ciudad nvarchar(30) NULL, estado nvarchar(50) NULL, idnacionalidad varchar(10) NULL, fechadenacimiento datetime NULL, sexo char(1) NULL, email nvarchar(80) NULL, telefono nvarchar(30) NULL, fax nvarchar(30) NULL, idcliente varchar(15) NULL, numerodoctoidentidad nvarchar(30) NULL, tratamientopersonal nvarchar(30) NULL)
-GO
-CREATE TABLE fotos (idfoto varchar(15) NOT NULL, foto text NULL)
-GO
-CREATE TABLE nacionalidades (idnacionalidad varchar(10) NOT NULL, descripcion nvarchar(50) NULL)
-GO
-IF COL_LENGTH('usuarios','idusuario') IS NULL ALTER TABLE usuarios ADD idusuario varchar(10) NULL
-GO
-IF COL_LENGTH('usuarios','login') IS NULL ALTER TABLE usuarios ADD login nvarchar(30) NULL
-GO
-CREATE TABLE foliohuespedes (idfoliohuespedes int NOT NULL PRIMARY KEY, folio int NULL, idhuesped varchar(15) NULL, usuario varchar(10) NULL, checkin datetime NULL, idturno int NULL, idreservacion int NULL)
-GO
-CREATE TABLE movtoshotel (clavemovi int IDENTITY(1,1) NOT NULL PRIMARY KEY, idfoliohuespedes int NULL, idreservacion int NULL, fecha datetime NULL, idcuentacontable varchar(10) NULL, cantidad decimal(12,4) NULL, impuesto1 float NULL, impuesto2 float NULL, impuesto3 float NULL, tipocuentacontable int NULL, idturno int NULL, idservicio varchar(30) NULL, idtemporada varchar(10) NULL, precio money NULL, descuento money NULL, tipodecambio money NULL, referenciapago nvarchar(50) NULL, abonoreservacion bit NULL, idhabitacion varchar(10) NULL, estatus int NULL, tipo int NULL, horamovto varchar(20) NULL, idhostal varchar(10) NULL, idusuario varchar(10) NULL, observaciones nvarchar(100) NULL, idcategoriausuario varchar(10) NULL, horamotel decimal(10,2) NULL, Enviado bit NOT NULL DEFAULT 0, IdAxAnticipos int NULL)
-GO
-CREATE TABLE cuentascontables (idcuentacontable varchar(10) NOT NULL, descripcion nvarchar(50) NULL, tipoforma int NULL, impuesto1 float NULL, impuesto2 float NULL, impuesto3 float NULL)
-GO
-IF COL_LENGTH('configuracion','ctapropina') IS NULL ALTER TABLE configuracion ADD ctapropina varchar(30) NULL
-GO
-CREATE TABLE servicios (idservicio varchar(30) NOT NULL, descripcion nvarchar(100) NULL, unidad varchar(10) NULL, clavearticulo varchar(30) NULL)
-GO
-CREATE TABLE unidadesmedida (clave varchar(10) NOT NULL, descripcion nvarchar(30) NULL)
-GO
-CREATE TABLE stockinsumos (idarticulo varchar(30) NOT NULL, idalmacen varchar(10) NULL)
-GO
-CREATE TABLE AxAnticipos (Id int NOT NULL PRIMARY KEY, Descripcion nvarchar(100) NULL, Documento nvarchar(50) NULL)
-GO
-CREATE TABLE reservacionesabonos (IdAxAnticipos int NULL, idusuario varchar(10) NULL, idreservacion int NULL, referenciaabono nvarchar(50) NULL, importe money NULL, idcuentacontable varchar(10) NULL)
-GO
-CREATE TABLE reservaciones (idreservacion int NOT NULL PRIMARY KEY, idhuesped varchar(15) NULL)
-GO
-IF COL_LENGTH('turnos','usuario') IS NULL ALTER TABLE turnos ADD usuario varchar(10) NULL
-GO
-IF COL_LENGTH('estaciones','estacion') IS NULL ALTER TABLE estaciones ADD estacion varchar(30) NULL
-GO
 IF COL_LENGTH('estaciones','idalmacen') IS NULL ALTER TABLE estaciones ADD idalmacen varchar(10) NULL
-GO
-CREATE TABLE habitacionesasignadas (idhabitacion varchar(10) NOT NULL, idfoliohuespedes int NULL, status int NULL, checkin datetime NULL)
-GO
-CREATE TABLE tarifas (idservicio varchar(30) NOT NULL, idtemporada varchar(10) NULL, idcuentacontable varchar(10) NULL)
-GO
-CREATE TABLE diastemporada (idtemporada varchar(10) NOT NULL, mes int NULL, dia varchar(2) NULL)
 GO
 CREATE TABLE Country (Code varchar(3) NOT NULL, Name nvarchar(50) NULL)
 GO

@@ -39,13 +39,15 @@ namespace Enterprise.Tests
             return port;
         }
 
-        public SqlServerFixture()
+        public SqlServerFixture() : this("schema.sql") { }
+
+        protected SqlServerFixture(string scriptName)
         {
             var root = RepoRoot;
             Port = FreePort();
             Directory.CreateDirectory(dataDir);
             var dll = Path.Combine(root, "stubs", "SqlServer", "bin", "Debug", "SqlServerStandIn.dll");
-            var script = Path.Combine(root, "database", "schema.sql");
+            var script = Path.Combine(root, "database", scriptName);
             server = Process.Start(new ProcessStartInfo("dotnet", $"\"{dll}\" --port {Port} --data \"{dataDir}\" --script \"{script}\"")
             {
                 UseShellExecute = false,

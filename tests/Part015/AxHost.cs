@@ -1,9 +1,8 @@
-// Does the calling program's part for 015 AxInterface, as the hotel system, the POS or the ERP
-// link program would: it writes the INI file whose [DBSERVIDOR] / [DBSOFTRESTAURANT] sections
-// name the database, calls SetInitConfiguration(application, iniPath) and hands the proxy back for
-// a job. Around it, each test gets its own database on the SQL Server stand-in, loaded with the
-// AxConfig / ERPConfig / ERP_settings rows that point at the AX/ERP stand-in
-// (stubs/AxErpServices), which runs in-process on a free port.
+// Around the calling program's part for 015 AxInterface, which the example does (015_AxInterface/example:
+// the INI file with its [DBSERVIDOR] / [DBSOFTRESTAURANT] section, SetInitConfiguration(application, iniPath)),
+// each test gets its own database, loaded with the AxConfig / ERPConfig / ERP_settings rows that point at
+// the AX/ERP stand-in (stubs/AxErpServices, in-process on a free port): the restaurant's on the SQL Server
+// stand-in of the test run (database/schema.sql), the hotel system's on a second one (database/hotel.sql).
 using System;
 using System.Data.SqlClient;
 using System.IO;
@@ -11,16 +10,22 @@ using System.Net;
 using System.Net.Sockets;
 using AxErpServices;
 using AxInterface;
+using AxInterfaceExample;
 using Newtonsoft.Json.Linq;
 
 namespace Enterprise.Tests
 {
+    public class HotelServerFixture : SqlServerFixture
+    {
+        public HotelServerFixture() : base("hotel.sql") { }
+    }
+
     public abstract class AxHost : IDisposable
     {
         public const int NSHoteles = 1, SoftRestaurant = 2;
 
         protected const string HotelData = @"
-INSERT INTO usuarios(usuario, idusuario, login) VALUES ('U1', 'U1', 'recepcion');
+INSERT INTO usuarios(idusuario, login) VALUES ('U1', 'recepcion');
 INSERT INTO huespedes(idhuesped, nombres, apellidopaterno, idcliente) VALUES ('H1', 'ANA', 'RUIZ', 'C1');
 INSERT INTO reservaciones(idreservacion, idhuesped) VALUES (50, 'H1');
 INSERT INTO foliohuespedes(idfoliohuespedes, folio, idhuesped, usuario, checkin, idturno, idreservacion) VALUES (100, 1520, 'H1', 'U1', '2024-03-01T12:00:00', 7, 50);
@@ -49,15 +54,18 @@ INSERT INTO estaciones(idestacion, idalmacen) VALUES ('CAJA1', 'ALM1');
 INSERT INTO areasrestaurant(idarearestaurant, descripcion) VALUES ('1', 'TERRAZA');
 INSERT INTO parametros(nombreimpuesto1, impuesto1, nombreimpuesto2, impuesto2, nombreimpuesto3, impuesto3) VALUES ('IVA:', 16, 'IEPS:', 0, 'OTRO:', 0);";
 
-        private readonly SqlServerFixture _db;
+        private readonly SqlServerFixture _db, _hotel;
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "t015-" + Guid.NewGuid().ToString("N"));
+        private SqlServerFixture _server;
         private string _database;
+        private int _application;
         protected readonly AxErpServer Services;
         protected readonly int ServicesPort;
 
-        protected AxHost(SqlServerFixture db)
+        protected AxHost(SqlServerFixture db, SqlServerFixture hotel = null)
         {
             _db = db;
+            _hotel = hotel;
             Directory.CreateDirectory(_dir);
             ServicesPort = SqlServerFixture.FreePort();
             // What the AX side knows: company ACME, ERP key k1, customers C1 (changed 2024-03-01, credit
@@ -66,9 +74,11 @@ INSERT INTO parametros(nombreimpuesto1, impuesto1, nombreimpuesto2, impuesto2, n
             Services.Start();
         }
 
-        /// <summary>Opens a fresh database for one test, loads the settings rows and the given data.</summary>
-        protected void Database(string name, string data)
+        /// <summary>Opens a fresh database of the application for one test, loads the settings rows and the given data.</summary>
+        protected void Database(int application, string name, string data)
         {
+            _application = application;
+            _server = application == NSHoteles ? _hotel : _db;
             _database = name;
             string ax = $"http://127.0.0.1:{ServicesPort}/ax/", erp = $"http://127.0.0.1:{ServicesPort}/erp/";
             for (int id = 1; id <= 6; id++)
@@ -80,39 +90,27 @@ INSERT INTO ERP_settings(Idcatalogo, descripcion, keyconfig, valueconfig, tipoco
 INSERT INTO ERP_settings(Idcatalogo, descripcion, keyconfig, valueconfig, tipoconfiguracion) VALUES (9, 'Orden', 'NumeroOrden', '0', 1);" + data);
         }
 
-        /// <summary>The calling program's part: the INI file, then SetInitConfiguration.</summary>
-        protected string Ini()
+        private string Ini()
         {
-            string path = Path.Combine(_dir, _database + ".ini"), section = "\r\nDataSource=127.0.0.1," + _db.Port + "\r\nCatalog=" + _database
-                + "\r\nUser=sa\r\nPwd=" + Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("sa")) + "\r\nautenticacion=0\r\n";
-            File.WriteAllText(path, "[DBSERVIDOR]" + section + "[DBSOFTRESTAURANT]" + section);
+            string path = Path.Combine(_dir, _database + ".ini");
+            Enlace.EscribirIni(path, _application, "127.0.0.1," + _server.Port, _database, "sa", "sa");
             return path;
         }
 
-        protected AxProxy Ax(int application)
-        {
-            var proxy = new AxProxy();
-            proxy.SetInitConfiguration(application, Ini());
-            return proxy;
-        }
+        protected AxProxy Ax() => Enlace.Ax(_application, Ini());
 
-        protected AxProxyERP Erp()
-        {
-            var proxy = new AxProxyERP();
-            proxy.SetInitConfiguration(SoftRestaurant, Ini());
-            return proxy;
-        }
+        protected AxProxyERP Erp() => Enlace.Erp(_application, Ini());
 
         protected int Sql(string sql, params object[] values)
         {
-            using (var connection = new SqlConnection(_db.ConnectionString(_database)))
+            using (var connection = new SqlConnection(_server.ConnectionString(_database)))
             using (var command = Command(connection, sql, values))
                 return command.ExecuteNonQuery();
         }
 
         protected object Scalar(string sql, params object[] values)
         {
-            using (var connection = new SqlConnection(_db.ConnectionString(_database)))
+            using (var connection = new SqlConnection(_server.ConnectionString(_database)))
             using (var command = Command(connection, sql, values))
                 return command.ExecuteScalar();
         }

@@ -17,7 +17,7 @@ namespace Enterprise.Tests
         [Fact]
         public void A_sale_is_sent_to_the_ERP_and_then_cancelled_there()
         {
-            Database("t015_erp_sale", RestaurantData);
+            Database(SoftRestaurant, "t015_erp_sale", RestaurantData);
             var proxy = Erp();
 
             var sale = proxy.CreateSaleOrderWithFolio(500, 77, 9);
@@ -38,7 +38,7 @@ namespace Enterprise.Tests
         [Fact]
         public void Queued_sales_and_cancellations_are_listed_and_a_sale_sent_by_the_batch_run_is_not_queued_again()
         {
-            Database("t015_erp_pending", RestaurantData);
+            Database(SoftRestaurant, "t015_erp_pending", RestaurantData);
             var proxy = Erp();
 
             proxy.SetSaleOrderPendingWithFolio(77, 9);
@@ -54,9 +54,37 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void Closed_checks_moved_to_cheques_are_sent_by_folio_and_from_the_queued_batch()
+        {
+            // The shift closed: checks 77 (folio 500) and 78 (folio 501) left tempcheques for cheques.
+            Database(SoftRestaurant, "t015_erp_closed", RestaurantData + @"
+DELETE FROM tempcheques;
+INSERT INTO cheques(numcheque, idcliente, usuariopago, estacion, pagado, cancelado, idturno, cierre, total, idarearestaurant, descuento, foliotempcheques) VALUES (77, 'C1', 'CAJ', 'CAJA1', 1, 0, 9, '2024-03-01T14:00:00', 232, '1', 0, 500);
+INSERT INTO cheques(numcheque, idcliente, usuariopago, estacion, pagado, cancelado, idturno, cierre, total, idarearestaurant, descuento, foliotempcheques) VALUES (78, 'C1', 'CAJ', 'CAJA1', 1, 0, 9, '2024-03-01T15:00:00', 116, '1', 0, 501);
+INSERT INTO chequespagos(folio, idformadepago, importe, propina) VALUES (1, 'EF', 232, 10);
+INSERT INTO chequespagos(folio, idformadepago, importe, propina) VALUES (2, 'EF', 116, 0);
+INSERT INTO cheqdet(foliodet, movimiento, idproducto, cantidad, precio, preciosinimpuestos, impuesto1, impuesto2, impuesto3, descuento) VALUES (1, 1, 'P1', 2, 116, 100, 16, 0, 0, 0);
+INSERT INTO cheqdet(foliodet, movimiento, idproducto, cantidad, precio, preciosinimpuestos, impuesto1, impuesto2, impuesto3, descuento) VALUES (2, 1, 'P1', 1, 116, 100, 16, 0, 0, 0);");
+            var proxy = Erp();
+            proxy.SetSaleOrderPendingWithFolio(77, 9);
+            proxy.SetSaleOrderPendingWithFolio(78, 9);
+
+            var sale = proxy.CreateSaleOrderWithFolio(500, 77, 9);
+            var batch = proxy.CreateSaleOrder(0, 9);
+
+            Assert.True(sale.Completed, sale.Message);
+            Assert.True(batch.Completed);
+            Assert.Empty(proxy.GetAllPendingSaleOrders(From, To));
+            var sent = Received().Select(x => JObject.Parse((string)x["body"])["Ventas"][0]).ToArray();
+            Assert.Equal(new[] { "77", "78" }, sent.Select(x => (string)x["NumeroOrden"]).ToArray());
+            Assert.Equal("ALM1", (string)sent[1]["Almacen"]);
+            Assert.Equal(100m, (decimal)sent[1]["Conceptos"][0]["ImporteSinImpuestos"]);
+        }
+
+        [Fact]
         public void A_cancellation_the_ERP_refuses_is_queued_as_a_cancellation()
         {
-            Database("t015_erp_refused", RestaurantData);
+            Database(SoftRestaurant, "t015_erp_refused", RestaurantData);
             var proxy = Erp();
 
             var response = proxy.CancelSaleOrder(500, 9, 77);

@@ -7,15 +7,15 @@ namespace Enterprise.Tests
 {
     /// <summary>IAxProxy jobs (Dynamics AX flows) for the hotel system and the POS.</summary>
     [Collection("SqlServer")]
-    public class AxProxyTests : AxHost
+    public class AxProxyTests : AxHost, IClassFixture<HotelServerFixture>
     {
-        public AxProxyTests(SqlServerFixture db) : base(db) { }
+        public AxProxyTests(SqlServerFixture db, HotelServerFixture hotel) : base(db, hotel) { }
 
         [Fact]
         public void ValidateConnection_is_true_while_AX_answers_and_false_with_an_error_logged_when_it_does_not()
         {
-            Database("t015_ax_connection", HotelData);
-            var proxy = Ax(NSHoteles);
+            Database(NSHoteles, "t015_ax_connection", HotelData);
+            var proxy = Ax();
             Assert.True(proxy.ValidateConnection());
 
             Services.Dispose();
@@ -26,8 +26,8 @@ namespace Enterprise.Tests
         [Fact]
         public void GetClients_saves_the_customers_changed_in_the_range_as_hotel_clients_and_guests()
         {
-            Database("t015_ax_clients", HotelData);
-            Assert.True(Ax(NSHoteles).GetClients("2024-03-01T00:00:00", "2024-03-02T00:00:00"));
+            Database(NSHoteles, "t015_ax_clients", HotelData);
+            Assert.True(Ax().GetClients("2024-03-01T00:00:00", "2024-03-02T00:00:00"));
 
             Assert.Equal("ANA", Scalar("SELECT nombre FROM clientes WHERE idcliente='C1'"));
             Assert.Equal("RUIZ", Scalar("SELECT apellidopaterno FROM huespedes WHERE idhuesped='C1'"));
@@ -39,8 +39,8 @@ namespace Enterprise.Tests
         [Fact]
         public void GetProducts_saves_products_once_with_their_AxClaves_key_for_the_sales()
         {
-            Database("t015_ax_products", RestaurantData);
-            var proxy = Ax(SoftRestaurant);
+            Database(SoftRestaurant, "t015_ax_products", RestaurantData);
+            var proxy = Ax();
             Assert.True(proxy.GetProducts("2024-03-01T00:00:00", "2024-03-02T00:00:00"));
             Assert.True(proxy.GetProducts("2024-03-01T00:00:00", "2024-03-02T00:00:00"));
 
@@ -52,9 +52,9 @@ namespace Enterprise.Tests
         [Fact]
         public void CreateSaleOrder_sends_the_folio_then_its_tip_and_marks_both_sent()
         {
-            Database("t015_ax_sale", HotelData + @"
+            Database(NSHoteles, "t015_ax_sale", HotelData + @"
 INSERT INTO movtoshotel(idfoliohuespedes, precio, tipocuentacontable, idcuentacontable, idservicio, estatus, abonoreservacion, Enviado) VALUES (100, 220, 2, 'EF', 'PAG', 1, 0, 0);");
-            var proxy = Ax(NSHoteles);
+            var proxy = Ax();
 
             var response = proxy.CreateSaleOrder(100);
 
@@ -73,8 +73,8 @@ INSERT INTO movtoshotel(idfoliohuespedes, precio, tipocuentacontable, idcuentaco
         [Fact]
         public void A_queued_folio_is_listed_and_sent_by_the_batch_run()
         {
-            Database("t015_ax_pending", HotelData);
-            var proxy = Ax(NSHoteles);
+            Database(NSHoteles, "t015_ax_pending", HotelData);
+            var proxy = Ax();
 
             proxy.SetSaleOrderPending(100);
             var pending = proxy.GetAllPendingSaleOrders(new DateTime(2024, 3, 1), new DateTime(2024, 3, 2)).Single();
@@ -89,8 +89,8 @@ INSERT INTO movtoshotel(idfoliohuespedes, precio, tipocuentacontable, idcuentaco
         [Fact]
         public void A_POS_check_queued_by_number_is_listed_and_sent_with_its_folio()
         {
-            Database("t015_ax_pos", RestaurantData);
-            var proxy = Ax(SoftRestaurant);
+            Database(SoftRestaurant, "t015_ax_pos", RestaurantData);
+            var proxy = Ax();
 
             proxy.SetSaleOrderPendingWithFolio(77);
             Assert.Equal(77, proxy.GetAllPendingSaleOrders(new DateTime(2024, 3, 1), new DateTime(2024, 3, 2)).Single().Folio);
@@ -110,15 +110,15 @@ INSERT INTO movtoshotel(idfoliohuespedes, precio, tipocuentacontable, idcuentaco
         public void InsertCustomCharge_writes_one_charge_net_of_tax_and_overwrites_it_on_the_next_call()
         {
             var today = DateTime.Now;
-            Database("t015_ax_charge", HotelData + @"
+            Database(NSHoteles, "t015_ax_charge", HotelData + @"
 INSERT INTO habitacionesasignadas(idhabitacion, idfoliohuespedes, status, checkin) VALUES ('101', 100, 1, '2024-03-01T12:00:00');
 INSERT INTO servicios(idservicio, descripcion) VALUES ('CRGAX', 'CARGO AX');
 INSERT INTO tarifas(idservicio, idtemporada, idcuentacontable) VALUES ('CRGAX', 'T1', 'CRG');
 INSERT INTO cuentascontables(idcuentacontable, descripcion, tipoforma, impuesto1, impuesto2, impuesto3) VALUES ('CRG', 'CARGO', 1, 0.16, 0, 0);
 INSERT INTO turnos(idturno, usuario, idestacion, apertura, cierre) VALUES (7, 'U1', 'E1', '2024-03-01T08:00:00', '2024-03-01T08:00:00');");
-            Sql("INSERT INTO estaciones(idestacion, serie, estacion) VALUES ('E1', 'E1', @p0)", Environment.MachineName);
+            Sql("INSERT INTO estaciones(serie, estacion) VALUES ('E1', @p0)", Environment.MachineName);
             Sql("INSERT INTO diastemporada(idtemporada, mes, dia) VALUES ('T1', @p0, @p1)", today.Month, today.Day.ToString());
-            var proxy = Ax(NSHoteles);
+            var proxy = Ax();
 
             Assert.True(proxy.InsertCustomCharge(100, 116m));
             Assert.True(proxy.InsertCustomCharge(100, 232m));
@@ -130,9 +130,9 @@ INSERT INTO turnos(idturno, usuario, idestacion, apertura, cierre) VALUES (7, 'U
         [Fact]
         public void GetCustomerTransactions_asks_to_invoice_a_sale_delivered_on_credit()
         {
-            Database("t015_ax_transactions", HotelData + @"
+            Database(NSHoteles, "t015_ax_transactions", HotelData + @"
 INSERT INTO movtoshotel(idfoliohuespedes, precio, tipocuentacontable, idcuentacontable, idservicio, estatus, abonoreservacion, Enviado) VALUES (100, 200, 2, 'CXC', 'PAG', 1, 0, 0);");
-            var proxy = Ax(NSHoteles);
+            var proxy = Ax();
             Assert.True(proxy.CreateSaleOrder(100).Completed);
 
             var transactions = proxy.GetCustomerTransactions("C1");
@@ -145,12 +145,12 @@ INSERT INTO movtoshotel(idfoliohuespedes, precio, tipocuentacontable, idcuentaco
         [Fact]
         public void Advance_and_terminal_payments_are_sent_as_journals_and_credit_the_customer()
         {
-            Database("t015_ax_payments", HotelData + @"
+            Database(NSHoteles, "t015_ax_payments", HotelData + @"
 INSERT INTO AxAnticipos(Id, Descripcion, Documento) VALUES (30, 'Anticipo reservacion 50', 'ANT-30');
 INSERT INTO reservacionesabonos(IdAxAnticipos, idusuario, idreservacion, referenciaabono, importe, idcuentacontable) VALUES (30, 'U1', 50, 'DEPOSITO', 500, 'EF');
 INSERT INTO AxAnticipos(Id, Descripcion, Documento) VALUES (31, 'Cobro terminal', 'COB-31');
 INSERT INTO movtoshotel(idfoliohuespedes, precio, tipocuentacontable, idcuentacontable, estatus, abonoreservacion, Enviado, IdAxAnticipos, referenciapago, idusuario) VALUES (100, 300, 2, 'EF', 1, 0, 0, 31, 'TPV 1', 'U1');");
-            var proxy = Ax(NSHoteles);
+            var proxy = Ax();
 
             Assert.True(proxy.CreateAdvancePayment(30).Completed);
             Assert.True(proxy.CreatePOSPayment(31).Completed);
