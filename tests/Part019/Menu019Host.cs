@@ -47,6 +47,9 @@ namespace Enterprise.Tests
             Sql("INSERT INTO grupos (idgrupo, descripcion) VALUES ('G19', 'Bebidas')");
             Sql("INSERT INTO productos (idproducto, descripcion, idgrupo, visible_menu, calorias, capturar_pendientes) VALUES ('P19', 'Limonada', 'G19', 0, 10, 1)");
             Sql("INSERT INTO productosdetalle (idproducto, bloqueado) VALUES ('P19', 0)");
+            // P19N has no menu data (visible_menu, calorias, capturar_pendientes), as 015 inserts products.
+            Sql("INSERT INTO productos (idproducto, descripcion, idgrupo) VALUES ('P19N', 'Agua', 'G19')");
+            Sql("INSERT INTO productosdetalle (idproducto, bloqueado) VALUES ('P19N', 0)");
         }
 
         /// <summary>The page or JSON answer of a route, with HTML character references decoded.</summary>

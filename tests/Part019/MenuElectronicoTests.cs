@@ -1,5 +1,5 @@
 // 019 MenuElectronico: one test a job, through the routes of the site served by serve.sh against
-// the SQL Server stand-in (Menu019Host seeds company E19, group G19 and product P19). The class
+// the SQL Server stand-in (Menu019Host seeds company E19, group G19 and products P19, P19N). The class
 // joins 006's collection: the food-court connection test talks to that running 006.
 using System;
 using System.Collections.Generic;
@@ -74,6 +74,7 @@ namespace Enterprise.Tests
             Assert.Contains("P19", site.Get("/Producto/ConsultarProductosPorGrupo?idgrupo=G19"));
             string detail = site.Get("/Producto/ConsultaProducto?idproducto=P19");
             Assert.Contains("name=\"capturar_pendientes\" type=\"hidden\" value=\"True\"", detail);
+            Assert.Contains("P19N - Agua", site.Get("/Producto/ConsultaProducto?idproducto=P19N"));
 
             string answer = site.Post("/Producto/ActualizarProducto", new Dictionary<string, string> {
                 { "idproducto", "P19" }, { "descripcion", "Limonada" }, { "idgrupo", "G19" }, { "imagen_menu", "" }, { "imagenmenuelectronico", "" },
@@ -116,11 +117,19 @@ namespace Enterprise.Tests
             Assert.Equal("#102030", site.Scalar("SELECT ColorFondo FROM ConfiguracionKiosco WHERE IdEmpresa = 'E19'"));
             Assert.Equal(true, site.Scalar("SELECT visible_kiosco FROM formasdepago WHERE idformadepago = 'EF'"));
             Assert.Equal("E19", site.Scalar("SELECT IdEmpresa FROM ImagenesKiosco WHERE TipoImagen = 3"));
+
+            // With both backgrounds images, a new kiosk background replaces only the kiosk's.
+            site.Post("/Kiosko/GuardarConfiguracion", KioskOptions("2", "2"), ("backgroundFoodCourtFile0", "patio.png", Menu019Host.Png(Color.Blue)));
+            Assert.Contains("\"Status\":true", site.Post("/Kiosko/GuardarConfiguracion", KioskOptions("2", "2"), ("backgroundFile0", "nuevo.png", Menu019Host.Png(Color.Red))));
+            Assert.Equal(1, site.Scalar("SELECT COUNT(*) FROM ImagenesKiosco WHERE TipoImagen = 3"));
+            Assert.Equal(1, site.Scalar("SELECT COUNT(*) FROM ImagenesKiosco WHERE TipoImagen = 5"));
         }
 
         [Fact]
         public void KioskImages_StartAndPromotionalWithScheduleActionAndPickers()
         {
+            // Both saves start without a kiosk configuration (the README's setup).
+            site.Sql("DELETE FROM ConfiguracionKiosco");
             Assert.Contains("Imágenes de inicio del kiosko", site.Get("/Kiosko/ImagenInicio?tipoImagen=1"));
             string uuid = Guid.NewGuid().ToString();
             Assert.Contains("data-id=\"" + uuid + "\"", site.Get("/Kiosko/NuevaImagenInicial?uuid=" + uuid));
@@ -134,6 +143,9 @@ namespace Enterprise.Tests
             Assert.Contains("\"Status\":true", saved);
             Assert.Equal(2, site.Scalar("SELECT TipoVisibilidad FROM ImagenesKiosco WHERE TipoImagen = 1"));
             Assert.Equal("08:00", site.Scalar("SELECT LunesInicio FROM ImagenesKiosco WHERE TipoImagen = 1 AND AplicaLunes = 1"));
+            Assert.Equal("E19", site.Scalar("SELECT IdEmpresa FROM ImagenesKiosco WHERE TipoImagen = 1"));
+            Assert.Equal(6, site.Scalar("SELECT SegundosTransicionInicio FROM ConfiguracionKiosco"));
+            site.Sql("DELETE FROM ConfiguracionKiosco");
 
             Assert.Contains("G19 - Bebidas", site.Get("/Kiosko/ConsultaGrupos"));
             Assert.Contains("data-id=\"P19\"", site.Get("/Kiosko/ConsultaProductos"));
@@ -144,6 +156,8 @@ namespace Enterprise.Tests
                 ("promotionalFile0-" + Guid.NewGuid(), "promo.png", Menu019Host.Png(Color.Green)));
             Assert.Contains("\"Status\":true", promo);
             Assert.Equal("G19", site.Scalar("SELECT AccionIdRelacionado FROM ImagenesKiosco WHERE TipoImagen = 2 AND AccionImagen = 2"));
+            Assert.Equal("E19", site.Scalar("SELECT IdEmpresa FROM ImagenesKiosco WHERE TipoImagen = 2"));
+            Assert.Equal(4, site.Scalar("SELECT SegundosTransicionPromocional FROM ConfiguracionKiosco"));
             Assert.Contains("data:image;base64,iVBOR", site.Get("/Kiosko/ImagenPromocional"));
         }
 
@@ -179,9 +193,10 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void ErrorPage_ShowsTheMessage()
+        public void ErrorPage_ShowsTheMessageOfAFailingAction()
         {
-            Assert.Contains("<p id=\"mensaje\">Sin conexión</p>", site.Get("/Error/Index?message=" + Uri.EscapeDataString("Sin conexión")));
+            // An unknown product has no detail to show: the action fails and the error page tells why.
+            Assert.Contains("<p id=\"mensaje\">Object reference not set to an instance of an object</p>", site.Get("/Producto/ConsultaProducto?idproducto=NOEXISTE"));
         }
     }
 }
