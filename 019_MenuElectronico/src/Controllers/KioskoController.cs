@@ -716,6 +716,8 @@ namespace MenuElectronico.Controllers
         private void GuardaImagenes(HttpRequestBase request, string idEmpresa, string noEliminar, string detalleImagenes,
             string visibilidadImagenes, int tipoFondo, int tipoFondoFoodCourt)
         {
+            // Each background type keeps only its own images.
+            string noEliminarFoodCourt = noEliminar;
             if (request.Files.Keys.Count > 0)
             {
                 IList<AccionImagenViewModel> detalle = null;
@@ -779,11 +781,18 @@ namespace MenuElectronico.Controllers
 
                     ImagenKioscoNeg.Guardar(image);
 
-                    noEliminar += image.Order + "-" + image.IdImagen + ",";
+                    if (image.TipoImagen == ETipoImagen.FondoFoodCourt)
+                    {
+                        noEliminarFoodCourt += image.Order + "-" + image.IdImagen + ",";
+                    }
+                    else
+                    {
+                        noEliminar += image.Order + "-" + image.IdImagen + ",";
+                    }
                 }
             }
             DeletePictures(idEmpresa, noEliminar, tipoFondo, detalleImagenes, visibilidadImagenes, ETipoImagen.Fondo);
-            DeletePictures(idEmpresa, noEliminar, tipoFondoFoodCourt, detalleImagenes, visibilidadImagenes, ETipoImagen.FondoFoodCourt);
+            DeletePictures(idEmpresa, noEliminarFoodCourt, tipoFondoFoodCourt, detalleImagenes, visibilidadImagenes, ETipoImagen.FondoFoodCourt);
         }
 
         /// <summary>
