@@ -241,6 +241,7 @@ namespace MenuElectronico.Controllers
                 {
                     config = new ConfiguracionKiosco()
                     {
+                        IdEmpresa = EmpresaNeg.Obtener().FirstOrDefault().idempresa,
                         UsarComerAqui = false,
                         UsarNumeroMesa = false,
                         UsarNumeroOrden = false,
@@ -288,6 +289,7 @@ namespace MenuElectronico.Controllers
                 {
                     config = new ConfiguracionKiosco()
                     {
+                        IdEmpresa = EmpresaNeg.Obtener().FirstOrDefault().idempresa,
                         UsarComerAqui = false,
                         UsarNumeroMesa = false,
                         UsarNumeroOrden = false,
