@@ -44,7 +44,7 @@ GO
 CREATE TABLE parametros3 (turnoxmesero bit NULL)
 GO
 -- Products, groups, subgroups (ApiD, ApiE, ApiF, ApiH, ApiI, ApiJ)
-CREATE TABLE productos (idproducto varchar(20) NOT NULL, descripcion nvarchar(100) NULL, idgrupo varchar(10) NULL, nombrecorto nvarchar(30) NULL, usarcomedor bit NULL, extmenu varchar(10) NULL, visible_menu bit NULL, calorias decimal(10,2) NULL, descripcion_detalle nvarchar(250) NULL)
+CREATE TABLE productos (idproducto varchar(20) NOT NULL, descripcion nvarchar(100) NULL, idgrupo varchar(10) NULL, nombrecorto nvarchar(30) NULL, usarcomedor bit NULL, extmenu varchar(10) NULL, visible_menu bit NOT NULL DEFAULT 0, calorias decimal(10,2) NOT NULL DEFAULT 0, descripcion_detalle nvarchar(250) NULL)
 GO
 CREATE TABLE productosdetalle (idproducto varchar(20) NOT NULL, precio money NULL, favorito bit NULL, impuesto1 decimal(10,4) NULL, impuesto2 decimal(10,4) NULL, impuesto3 decimal(10,4) NULL, bloqueado bit NULL,
  lunesinicio varchar(20) NULL, lunesfin varchar(20) NULL, preciolunes money NULL, aplicalunes bit NULL, lunesdiasalida decimal(5,0) NULL,
@@ -249,7 +249,7 @@ ALTER TABLE meseros ADD capturarestringidamesas bit NULL
 GO
 ALTER TABLE estaciones ADD seriefolio varchar(10) NULL
 GO
-ALTER TABLE productos ADD CAPTURAR_PENDIENTES bit NULL
+ALTER TABLE productos ADD CAPTURAR_PENDIENTES bit NOT NULL DEFAULT 0
 GO
 ALTER TABLE configuracion_ws ADD configuracion_vigencia int NULL
 GO
@@ -283,7 +283,7 @@ ALTER TABLE grupos ADD imagenmenuelectronico varbinary(max) NULL
 GO
 ALTER TABLE productos ADD imagen_menu nvarchar(max) NULL
 GO
-ALTER TABLE productos ADD capturar_pendientes bit NULL
+ALTER TABLE productos ADD capturar_pendientes bit NOT NULL DEFAULT 0
 GO
 ALTER TABLE productos ADD imagenmenuelectronico varbinary(max) NULL
 GO
