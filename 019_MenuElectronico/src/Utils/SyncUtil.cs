@@ -2,7 +2,8 @@
  * Records that the menu or kiosk data changed, so the devices that hold a copy of it (menu,
  * kiosk) know they must download it again. The mark is the app_settings row of application 19
  * (the menu and kiosk settings, where activate_food_court also lives) with field "require_sync",
- * set to TRUE after every change; the row is created the first time.
+ * set to TRUE by the saves that call it (groups, products, kiosk options and images, food-court
+ * connections); the row is created the first time.
  */
 using DominioDatos;
 using DominioDatos.LogicaNegocio;
