@@ -1,8 +1,8 @@
 /*
  * Stand-in for the ThoughtWorks QR code library, which cannot be had here. QRCodeEncoder keeps
- * the caller's settings (mode, scale, version, error correction) and hands the encoding to the
- * QRCoder package; ExceptionHandler holds the exception types that callers catch. Only the
- * members that the project's code calls are here.
+ * the caller's settings (mode, scale, version, error correction), hands the encoding to the
+ * QRCoder package and draws the modules itself; ExceptionHandler holds the exception types that
+ * callers catch. Only the members that the project's code calls are here.
  */
 using System;
 using System.Drawing;
@@ -42,9 +42,15 @@ namespace ThoughtWorks.QRCode.Codec
             {
                 using (QRCodeGenerator generator = new QRCodeGenerator())
                 using (QRCodeData data = generator.CreateQrCode(content, ecc, utf8, false, QRCodeGenerator.EciMode.Default, QRCodeVersion > 0 ? QRCodeVersion : -1))
-                using (QRCoder.QRCode code = new QRCoder.QRCode(data))
                 {
-                    return code.GetGraphic(QRCodeScale);
+                    // Each module is drawn as an exact QRCodeScale-pixel square (quiet zone included),
+                    // so the symbol stays readable at any scale, 1 pixel per module too.
+                    int size = data.ModuleMatrix.Count * QRCodeScale;
+                    Bitmap image = new Bitmap(size, size);
+                    for (int y = 0; y < size; y++)
+                        for (int x = 0; x < size; x++)
+                            image.SetPixel(x, y, data.ModuleMatrix[y / QRCodeScale][x / QRCodeScale] ? Color.Black : Color.White);
+                    return image;
                 }
             }
             catch (DataTooLongException ex)
