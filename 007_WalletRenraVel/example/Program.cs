@@ -4,9 +4,16 @@
  * App.config -> WalletExample.exe.config. Each PointOfSale method is one thing the till does and
  * returns the JSON the library answered; Main runs them once against the loyalty service.
  * It is a MarshalByRefObject so a host can run it in an AppDomain with another config.
+ * "setup" writes the config's <userSettings> where Mono reads them (see Main).
  */
 using System;
 using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Security.Cryptography;
+using System.Text;
+using System.Xml.Linq;
 using Newtonsoft.Json.Linq;
 using WalletRenraVel;
 
@@ -127,6 +134,20 @@ namespace WalletExample
 
         static void Main(string[] args)
         {
+            if (args.Length > 0 && args[0] == "setup")
+            {
+                // Mono 6.8 reads <userSettings> not from the exe config but from the user-level file
+                // <local data>/<company>/<domain>_Url_<SHA-1 of the exe's URL>/user.config.
+                Assembly exe = Assembly.GetEntryAssembly();
+                string hash = string.Concat(SHA1.Create().ComputeHash(Encoding.UTF8.GetBytes(exe.EscapedCodeBase)).Select(b => b.ToString("x2")));
+                string dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),
+                    exe.GetCustomAttribute<AssemblyCompanyAttribute>().Company, AppDomain.CurrentDomain.FriendlyName + "_Url_" + hash);
+                Directory.CreateDirectory(dir);
+                var config = XDocument.Load(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile);
+                new XDocument(new XElement("configuration", config.Root.Element("userSettings"))).Save(Path.Combine(dir, "user.config"));
+                Console.WriteLine(Path.Combine(dir, "user.config"));
+                return;
+            }
             var pos = new PointOfSale();
             string folder = args.Length > 0 ? args[0] : Environment.CurrentDirectory;
             Console.WriteLine("Mode: " + pos.Mode());

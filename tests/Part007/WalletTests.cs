@@ -1,10 +1,7 @@
 using System;
-using System.Configuration;
 using System.Drawing;
-using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Xml.Linq;
 using LoyaltyServiceStandIn;
 using Newtonsoft.Json.Linq;
 using WalletExample;
@@ -13,8 +10,10 @@ using Xunit;
 namespace Enterprise.Tests
 {
     /// <summary>
-    /// Runs the 007 example (the point-of-sale program's part) in its own AppDomain, with the
-    /// example's WalletExample.exe.config pointed at a loyalty-service stand-in on a free port.
+    /// Runs the 007 example (the point-of-sale program's part) in its own AppDomain as the program
+    /// runs: a copy of its exe, with WalletExample.exe.config beside it pointed at a loyalty-service
+    /// stand-in on a free port, is the domain's entry assembly, and its "setup" has first written
+    /// the config's &lt;userSettings&gt; into the user-level file that Mono reads them from.
     /// A fresh domain per test also starts the library's once-per-process address lookup anew.
     /// </summary>
     sealed class PosHost : IDisposable
@@ -23,18 +22,17 @@ namespace Enterprise.Tests
         public readonly PointOfSale Pos;
         public readonly string Folder = Path.Combine(Path.GetTempPath(), "t007_" + Guid.NewGuid().ToString("N"));
         readonly AppDomain domain;
-        readonly string config = Path.GetTempFileName();
 
         public PosHost(Func<string, string> editConfig = null)
         {
             string dir = Path.GetDirectoryName(new Uri(typeof(PosHost).Assembly.CodeBase).LocalPath);
+            string exe = Path.Combine(Directory.CreateDirectory(Folder).FullName, "WalletExample.exe");
+            File.Copy(Path.Combine(dir, "WalletExample.exe"), exe);
             string text = File.ReadAllText(Path.Combine(dir, "WalletExample.exe.config"));
-            File.WriteAllText(config, (editConfig == null ? text : editConfig(text)).Replace("http://127.0.0.1:5080/", Server.BaseUrl));
-            domain = AppDomain.CreateDomain("pos", null, new AppDomainSetup { ApplicationBase = dir, ConfigurationFile = config });
-            var settings = (HostSettings)domain.CreateInstanceAndUnwrap(typeof(HostSettings).Assembly.FullName, typeof(HostSettings).FullName);
-            settings.Apply(config);
-            Pos = (PointOfSale)domain.CreateInstanceAndUnwrap(typeof(PointOfSale).Assembly.FullName, typeof(PointOfSale).FullName);
-            Directory.CreateDirectory(Folder);
+            File.WriteAllText(exe + ".config", (editConfig == null ? text : editConfig(text)).Replace("http://127.0.0.1:5080/", Server.BaseUrl));
+            domain = AppDomain.CreateDomain(Path.GetFileName(Folder), null, new AppDomainSetup { ApplicationBase = dir, ConfigurationFile = exe + ".config" });
+            domain.ExecuteAssembly(exe, new[] { "setup" });
+            Pos = (PointOfSale)domain.CreateInstanceFromAndUnwrap(exe, typeof(PointOfSale).FullName);
         }
 
         public string TukiToken() => (string)JObject.Parse(Pos.TukiSignIn("caja1", "secreto"))["Token"];
@@ -43,27 +41,10 @@ namespace Enterprise.Tests
         {
             // Mono 6.8 can abort the whole process while unloading a domain: it is left to the process end.
             Server.Dispose();
-            File.Delete(config);
             Directory.Delete(Folder, true);
-        }
-    }
-
-    /// <summary>
-    /// Mono 6.8 reads client settings only from the process's own exe config (and never its
-    /// &lt;userSettings&gt;), so in a second AppDomain the library would see only its defaults. This
-    /// gives the library's settings the values of the domain's config file, as .NET Framework does.
-    /// </summary>
-    public class HostSettings : MarshalByRefObject
-    {
-        public void Apply(string configFile)
-        {
-            var settings = (SettingsBase)typeof(WalletRenraVel.TokenCash).Assembly.GetType("WalletRenraVel.Properties.Settings")
-                .GetProperty("Default").GetValue(null);
-            foreach (var setting in XDocument.Load(configFile).Root.Elements().Elements("WalletRenraVel.Properties.Settings").Elements("setting"))
-            {
-                string name = (string)setting.Attribute("name");
-                settings[name] = Convert.ChangeType(setting.Element("value").Value, settings.Properties[name].PropertyType, CultureInfo.InvariantCulture);
-            }
+            string settings = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "WalletExample");
+            foreach (string user in Directory.GetDirectories(settings, Path.GetFileName(Folder) + "_Url_*"))
+                Directory.Delete(user, true);
         }
     }
 
