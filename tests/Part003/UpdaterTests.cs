@@ -37,7 +37,7 @@ namespace Enterprise.Tests
             server = new UpdateServer.FileServer(served, port);
             File.WriteAllText(Path.Combine(inst, "softrestpocketandroid.exe"), "enlace 1");
             File.WriteAllText(Path.Combine(inst, "ServiceSRAPP.dll"), "delivery 1");
-            File.WriteAllText(Path.Combine(inst, "ServiceSRAPP.dll.config"), "<configuration />");
+            File.WriteAllText(Path.Combine(inst, "ServiceSRAPP.dll.config"), DeliveryConfig("1.0.0"));
             File.WriteAllText(Path.Combine(iis, "Web.config"), "servicios 9.5.0");
             File.WriteAllText(Path.Combine(iis, "info", "up.dll"), "app 2.0.3");
             File.WriteAllText(Path.Combine(iis, "info", "info.txt"), "{\"VersionApp\":\"2.0.3\"}");
@@ -53,11 +53,15 @@ namespace Enterprise.Tests
 
         void Serve(string name, string text) => File.WriteAllText(Path.Combine(served, name), text);
 
-        void ServeZip(string name, string entry, string text)
+        static string DeliveryConfig(string version) => $"<configuration><appSettings><add key=\"VersionDllDownload\" value=\"{version}\" /></appSettings></configuration>";
+
+        /// <summary>A zip of entries given as name, text, name, text...</summary>
+        void ServeZip(string name, params string[] entries)
         {
             using (var zip = new ZipFile())
             {
-                zip.AddEntry(entry, text);
+                for (int i = 0; i < entries.Length; i += 2)
+                    zip.AddEntry(entries[i], entries[i + 1]);
                 zip.Save(Path.Combine(served, name));
             }
         }
@@ -103,8 +107,8 @@ namespace Enterprise.Tests
             }
         }
 
-        /// <summary>The restaurant database (English by default) and its INI; the offered versions.</summary>
-        string Offer(string services, string app)
+        /// <summary>The restaurant database (English by default) and its INI; the offered versions and their change log.</summary>
+        string Offer(string services, string app, string delivery)
         {
             using (var con = new SqlConnection(site.Db.ConnectionString("t003")))
             {
@@ -113,17 +117,17 @@ namespace Enterprise.Tests
                     "IF NOT EXISTS (SELECT 1 FROM idiomas) INSERT INTO idiomas (ididioma, descripcion, idiomadefault) VALUES (2, 'English', 1)", con).ExecuteNonQuery();
             }
             Serve("versiones.txt", $"{{\"versionService\":\"{services}\",\"downloadURL1\":\"{Url("ComanderoMovil.zip")}\",\"downloadURL2\":\"{Url("EnlaceAndroid.zip")}\"," +
-                $"\"downloadURL5\":\"{Url("ServiceSRAPP.zip")}\",\"urlACCESS2\":\"{Url("cambios.txt")}\",\"VersionDllDownload\":\"1.0.0\"}}");
+                $"\"downloadURL5\":\"{Url("ServiceSRAPP.zip")}\",\"urlACCESS2\":\"{Url("cambios.txt")}\",\"VersionDllDownload\":\"{delivery}\"}}");
             Serve("info.txt", "{\"VersionApp\":\"" + app + "\"}");
+            Serve("cambios.txt", "9.6.0: nuevos reportes");
             return CadenaTests.WriteIni("127.0.0.1," + site.Db.Port, "t003");
         }
 
         [Fact]
         public void Checks_the_versions_at_start_and_shows_the_wizard_in_the_database_language()
         {
-            Serve("cambios.txt", "9.6.0: nuevos reportes");
             // An older app than the installed one (2.0.3) is no update.
-            string ini = Offer("9.6.0", "1.9.0");
+            string ini = Offer("9.6.0", "1.9.0", "1.0.0");
 
             var ui = Run(Install(ini), d => d.Start(false));
 
@@ -141,8 +145,9 @@ namespace Enterprise.Tests
         [Fact]
         public void Says_the_system_is_up_to_date_when_nothing_newer_is_offered()
         {
-            // 006 answers 9.5.0; the installed app is 2.0.3, the delivery libraries 1.0.0.
-            var ui = Run(Install(Offer("9.5.0", "2.0.3")), d => d.Start(false));
+            // 006 answers 9.5.0; the installed app is 2.0.3, the delivery libraries 1.0.0. Versions are
+            // compared part by part, a missing part counting as 0: 9.4.12 is older, 1.0 the same.
+            var ui = Run(Install(Offer("9.4.12", "2.0.3", "1.0")), d => d.Start(false));
 
             Assert.Equal("False", ui["Principal"]);
             Assert.Equal("The system is up to date.", ui["lblnoseencontraron"]);
@@ -155,10 +160,9 @@ namespace Enterprise.Tests
             ServeZip("ComanderoMovil.zip", "ComanderoMovil/Web.config", "servicios 9.6.0");
             ServeZip("EnlaceAndroid.zip", "softrestpocketandroid.exe", "enlace 2");
             ServeZip("ServiceSRAPP.zip", "ServiceSRAPP.dll", "delivery 2");
-            // The box that offers the services' page is closed, not accepted: under Mono 6.8 Process.Start
-            // of a URL fails (its shell execute gives up before it runs xdg-open), so the page opens on Windows only.
+            // The box that offers the services' page is accepted (the page opens through xdg-open here).
             string fin = "La instalación ha finalizado. Se abrirá la página de configuración de los servicios.";
-            var ui = Run(Install("SoftRestaurant.ini"), d => d.Update(fin, new object[] { "1.0.0", "1.1.0", true, Url("ServiceSRAPP.zip"), "9.5.0", "9.6.0",
+            var ui = Run(Install("SoftRestaurant.ini"), d => d.Update(new object[] { "1.0.0", "1.1.0", true, Url("ServiceSRAPP.zip"), "9.5.0", "9.6.0",
                 Url("EnlaceAndroid.zip"), Url("ComanderoMovil.zip"), iis, "http://localhost:" + site.Port, "2.0.3", "2.0.3", true, false, 1 }));
 
             Assert.Equal(fin, ui["messages"]);
@@ -170,18 +174,23 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void Updates_the_app_package_from_the_wizard()
+        public void Updates_the_app_package_and_delivery_from_the_wizard()
         {
-            // 006 answers 9.5.0: only the app is newer.
-            string ini = Offer("9.5.0", "2.1.0");
+            // 006 answers 9.5.0: the app and the delivery libraries are newer; the delivery zip brings its config.
+            string ini = Offer("9.5.0", "2.1.0", "1.1.0");
             Serve("up.dll", "app 2.1.0");
+            ServeZip("ServiceSRAPP.zip", "ServiceSRAPP.dll", "delivery 2", "ServiceSRAPP.dll.config", DeliveryConfig("1.1.0"));
 
             var ui = Run(Install(ini), d => d.Start(true));
+            var again = Run(Install(ini), d => d.Start(false));
 
             Assert.Equal("The download finished successfully.", ui["messages"]);
             Assert.Equal("Process completed.", ui["lblMensajeDescargando"]);
             Assert.Equal("{\"VersionApp\":\"2.1.0\"}", File.ReadAllText(Path.Combine(iis, "info", "info.txt")));
             Assert.Equal("app 2.1.0", File.ReadAllText(Path.Combine(iis, "info", "up.dll")));
+            Assert.Equal("delivery 2", File.ReadAllText(Path.Combine(inst, "ServiceSRAPP.dll")));
+            // The next start finds everything installed.
+            Assert.Equal("False", again["Principal"]);
         }
 
         [Fact]
@@ -200,11 +209,10 @@ namespace Enterprise.Tests
     }
 
     /// <summary>Drives the updater's forms inside the test's AppDomain: pumps the window messages,
-    /// answers each message box (Yes to a question, else OK; the one given is closed) and reads the controls back.</summary>
+    /// answers each message box (Yes to a question, else OK) and reads the controls back.</summary>
     public class UpdaterDriver : MarshalByRefObject
     {
         readonly List<string> messages = new List<string>();
-        string closed;
         readonly System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 20 };
 
         public UpdaterDriver()
@@ -214,8 +222,7 @@ namespace Enterprise.Tests
                 foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
                 {
                     messages.Add((string)Field(box, "msgbox_text"));
-                    box.DialogResult = (MessageBoxButtons)Field(box, "msgbox_buttons") == MessageBoxButtons.YesNo ? DialogResult.Yes
-                        : messages.Last() == closed ? DialogResult.Cancel : DialogResult.OK;
+                    box.DialogResult = (MessageBoxButtons)Field(box, "msgbox_buttons") == MessageBoxButtons.YesNo ? DialogResult.Yes : DialogResult.OK;
                 }
             };
             answer.Start();
@@ -255,9 +262,8 @@ namespace Enterprise.Tests
             return ui;
         }
 
-        public Dictionary<string, string> Update(string close, object[] args)
+        public Dictionary<string, string> Update(object[] args)
         {
-            closed = close;
             var principal = (Form)Activator.CreateInstance(typeof(WindowsFormsApplication1.Principal), args);
             principal.Show();
             Application.DoEvents();
