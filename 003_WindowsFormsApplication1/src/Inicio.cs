@@ -207,7 +207,7 @@ namespace WindowsFormsApplication1
 
                         if (routes_list.versionService != null)
                         {
-                            if (versionactualServicios.Length != routes_list.versionService.Length || mComparaVersiones(versionactualServicios, routes_list.versionService))
+                            if (mComparaVersiones(versionactualServicios, routes_list.versionService))
                             {
                                 versionNuevaServicios = routes_list.versionService;
                                 URL1 = routes_list.downloadURL2;
@@ -269,7 +269,7 @@ namespace WindowsFormsApplication1
 
                         if (routes_list.VersionDllDownload != null)
                         {
-                            if (versionactualdelivery.Length != routes_list.VersionDllDownload.Length || mComparaVersiones(versionactualdelivery, routes_list.VersionDllDownload))
+                            if (mComparaVersiones(versionactualdelivery, routes_list.VersionDllDownload))
                             {
                                 URLDELIVERY = routes_list.downloadURL5;
                                 versionnuevadelivery = routes_list.VersionDllDownload;
@@ -312,16 +312,14 @@ namespace WindowsFormsApplication1
             string[] va = versionActual.Split('.');
             string[] vn = versionNueva.Split('.');
 
-            if (va.Length == vn.Length)
+            //parte por parte; la que falta cuenta como 0
+            for (int i = 0; i < Math.Max(va.Length, vn.Length); i++)
             {
-                for (int i = 0; i < vn.Length; i++)
+                int versionn = i < vn.Length ? Convert.ToInt32(vn[i]) : 0;
+                int versiona = i < va.Length ? Convert.ToInt32(va[i]) : 0;
+                if (versionn != versiona)
                 {
-                    int versionn = Convert.ToInt32(vn[i]);
-                    int versiona = Convert.ToInt32(va[i]);
-                    if (versionn != versiona)
-                    {
-                        return versionn > versiona;
-                    }
+                    return versionn > versiona;
                 }
             }
             return false;
