@@ -436,7 +436,21 @@ namespace WindowsFormsApplication1
                 DialogResult ressultado = MessageBox.Show(ActualizadorSRM.Resources.StringResources.sInstalacionFin, ActualizadorSRM.Resources.StringResources.sImportante);
                 if (ressultado == DialogResult.OK)
                 {
-                    Process.Start(webService + "/Inicio.aspx");
+                    //Mono no abre una url con Process.Start; xdg-open si. Si no se abre, la instalacion termina igual.
+                    try
+                    {
+                        if (Environment.OSVersion.Platform == PlatformID.Unix)
+                        {
+                            Process.Start(new ProcessStartInfo("xdg-open", webService + "/Inicio.aspx") { UseShellExecute = false });
+                        }
+                        else
+                        {
+                            Process.Start(webService + "/Inicio.aspx");
+                        }
+                    }
+                    catch (Exception)
+                    {
+                    }
                 }
 
                 this.imgServicioEnlaceAdvertencia.Visible = false;
