@@ -46,6 +46,7 @@ namespace WindowsFormsApplication1
         String VersionAPPActual = "";
         String VersionAPPnueva = "";
         String versionActualizador = "";
+        bool salir; //una verificacion fallo y su mensaje cerro el programa
 
        #endregion
 
@@ -176,6 +177,7 @@ namespace WindowsFormsApplication1
             {
                 if (MessageBox.Show(ActualizadorSRM.Resources.StringResources.sNoServices) == DialogResult.OK)
                 {
+                    salir = true;
                     Application.Exit();
                 }
             }
@@ -232,6 +234,7 @@ namespace WindowsFormsApplication1
                 {
                     if (MessageBox.Show(ActualizadorSRM.Resources.StringResources.sNoAccesoService) == DialogResult.OK)
                     {
+                        salir = true;
                         Application.Exit();
                     }
                 }
@@ -296,6 +299,7 @@ namespace WindowsFormsApplication1
                 {
                     if (MessageBox.Show(ActualizadorSRM.Resources.StringResources.sNoAccesoService) == DialogResult.OK)
                     {
+                        salir = true;
                         Application.Exit();
                     }
                 }
@@ -442,8 +446,16 @@ namespace WindowsFormsApplication1
 
             verificarProceso("softrestpocketandroid");
             Boolean servicios = VerificaActualizacionServicios();
+            if (salir)
+            {
+                return;
+            }
             Boolean app = VerificaActualizacionAPP();
             Boolean VerifDelivery = VerificaActualizarDelivery();
+            if (salir)
+            {
+                return;
+            }
 
             if (servicios || app || VerifDelivery)
             {
