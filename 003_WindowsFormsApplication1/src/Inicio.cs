@@ -46,6 +46,7 @@ namespace WindowsFormsApplication1
         String VersionAPPActual = "";
         String VersionAPPnueva = "";
         String versionActualizador = "";
+        bool salir; //una verificacion fallo y su mensaje cerro el programa
 
        #endregion
 
@@ -176,6 +177,7 @@ namespace WindowsFormsApplication1
             {
                 if (MessageBox.Show(ActualizadorSRM.Resources.StringResources.sNoServices) == DialogResult.OK)
                 {
+                    salir = true;
                     Application.Exit();
                 }
             }
@@ -207,7 +209,7 @@ namespace WindowsFormsApplication1
 
                         if (routes_list.versionService != null)
                         {
-                            if (versionactualServicios.Length != routes_list.versionService.Length || mComparaVersiones(versionactualServicios, routes_list.versionService))
+                            if (mComparaVersiones(versionactualServicios, routes_list.versionService))
                             {
                                 versionNuevaServicios = routes_list.versionService;
                                 URL1 = routes_list.downloadURL2;
@@ -232,6 +234,7 @@ namespace WindowsFormsApplication1
                 {
                     if (MessageBox.Show(ActualizadorSRM.Resources.StringResources.sNoAccesoService) == DialogResult.OK)
                     {
+                        salir = true;
                         Application.Exit();
                     }
                 }
@@ -269,7 +272,7 @@ namespace WindowsFormsApplication1
 
                         if (routes_list.VersionDllDownload != null)
                         {
-                            if (versionactualdelivery.Length != routes_list.VersionDllDownload.Length || mComparaVersiones(versionactualdelivery, routes_list.VersionDllDownload))
+                            if (mComparaVersiones(versionactualdelivery, routes_list.VersionDllDownload))
                             {
                                 URLDELIVERY = routes_list.downloadURL5;
                                 versionnuevadelivery = routes_list.VersionDllDownload;
@@ -296,6 +299,7 @@ namespace WindowsFormsApplication1
                 {
                     if (MessageBox.Show(ActualizadorSRM.Resources.StringResources.sNoAccesoService) == DialogResult.OK)
                     {
+                        salir = true;
                         Application.Exit();
                     }
                 }
@@ -312,16 +316,14 @@ namespace WindowsFormsApplication1
             string[] va = versionActual.Split('.');
             string[] vn = versionNueva.Split('.');
 
-            if (va.Length == vn.Length)
+            //parte por parte; la que falta cuenta como 0
+            for (int i = 0; i < Math.Max(va.Length, vn.Length); i++)
             {
-                for (int i = 0; i < vn.Length; i++)
+                int versionn = i < vn.Length ? Convert.ToInt32(vn[i]) : 0;
+                int versiona = i < va.Length ? Convert.ToInt32(va[i]) : 0;
+                if (versionn != versiona)
                 {
-                    int versionn = Convert.ToInt32(vn[i]);
-                    int versiona = Convert.ToInt32(va[i]);
-                    if (versionn != versiona)
-                    {
-                        return versionn > versiona;
-                    }
+                    return versionn > versiona;
                 }
             }
             return false;
@@ -444,8 +446,16 @@ namespace WindowsFormsApplication1
 
             verificarProceso("softrestpocketandroid");
             Boolean servicios = VerificaActualizacionServicios();
+            if (salir)
+            {
+                return;
+            }
             Boolean app = VerificaActualizacionAPP();
             Boolean VerifDelivery = VerificaActualizarDelivery();
+            if (salir)
+            {
+                return;
+            }
 
             if (servicios || app || VerifDelivery)
             {
