@@ -109,7 +109,7 @@ namespace Telerik.Reporting.Processing
                         continue;
                     List<Prim> prims = new List<Prim>();
                     double h = LayoutChildren(section.Items, ctx, mL, y, section.Height.ToPoints(), prims);
-                    if (section.Style.BackgroundColor.HasValue)
+                    if (section.Style.BackgroundColor.HasValue && section.Style.BackgroundColor.Value.A > 0)
                         detail.Add(new Prim { X = mL, Y = y, W = result.PageWidth - mL - ps.Margins.Right.ToPoints(), H = h, Fill = section.Style.BackgroundColor });
                     detail.AddRange(prims);
                     y += h;
@@ -260,7 +260,7 @@ namespace Telerik.Reporting.Processing
             if (!visible)
                 return 0;
 
-            box = new Prim { X = x, Y = y, W = w, H = h, Fill = fill == Color.Transparent ? null : fill };
+            box = new Prim { X = x, Y = y, W = w, H = h, Fill = fill.HasValue && fill.Value.A > 0 ? fill : null };
             Borders(item, box);
             int at = output.Count;
             bool drawBox = box.Fill.HasValue || box.BorderTop || box.BorderBottom || box.BorderLeft || box.BorderRight;

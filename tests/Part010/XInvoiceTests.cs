@@ -49,6 +49,25 @@ namespace Enterprise.Tests
             return sb.ToString();
         }
 
+        /// <summary>What a command-line tool (poppler's) writes.</summary>
+        static string Tool(string tool, string args)
+        {
+            var p = Process.Start(new ProcessStartInfo(tool, args) { UseShellExecute = false, RedirectStandardOutput = true });
+            string output = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            return output;
+        }
+
+        /// <summary>The share of dark pixels in a rectangle (points from the top left) of a PDF's first page.</summary>
+        static double DarkShare(string pdf, int x, int y, int w, int h)
+        {
+            string pgm = pdf + ".pgm";
+            Tool("pdftoppm", string.Format("-r 72 -gray -f 1 -l 1 -x {0} -y {1} -W {2} -H {3} -singlefile {4} {5}", x, y, w, h, pdf, pdf));
+            byte[] bytes = File.ReadAllBytes(pgm);
+            File.Delete(pgm);
+            return bytes.Skip(bytes.Length - w * h).Count(b => b < 128) / (double)(w * h);
+        }
+
         [Fact]
         public void Reads_a_stamped_invoice_with_the_original_string_of_its_stamp()
         {
@@ -80,6 +99,9 @@ namespace Enterprise.Tests
                 Assert.Contains("SON: UN MIL CIENTO SESENTA PESOS, 05/100 MXN", text);
                 Assert.Contains(mini ? "002-IVA Tasa 16.00" : "002 - IVA Tasa 16.00", text);
                 Assert.DoesNotContain("#ERROR#", text);
+                // The header's certificate numbers and dates have no background: dark text on white, no black bars.
+                if (!mini)
+                    Assert.InRange(DarkShare(pdf, 240, 40, 350, 55), 0, 0.2);
                 reader.Close();
                 File.Delete(pdf);
             }
