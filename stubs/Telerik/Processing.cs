@@ -210,9 +210,9 @@ namespace Telerik.Reporting.Processing
     {
         internal static void Paint(Graphics g, List<Prim> page)
         {
-            // Points are mapped to device pixels by a world transform, so text and boxes scale alike.
-            g.PageUnit = GraphicsUnit.Pixel;
-            g.ScaleTransform(g.DpiX / 72f, g.DpiY / 72f);
+            // Each page starts from no transform, in points (fonts too, as world units); the device maps them.
+            g.ResetTransform();
+            g.PageUnit = GraphicsUnit.Point;
             foreach (Prim p in page)
             {
                 RectangleF r = new RectangleF((float)p.X, (float)p.Y, (float)p.W, (float)p.H);
@@ -244,7 +244,7 @@ namespace Telerik.Reporting.Processing
                                 g.FillRectangle(Brushes.Black, r.X + c * module, r.Y + row * module, module, module);
                 }
                 if (p.Lines != null)
-                    using (System.Drawing.Font font = new System.Drawing.Font(FontFamily.GenericSansSerif, (float)p.FontSize, p.Bold ? FontStyle.Bold : FontStyle.Regular, GraphicsUnit.Pixel))
+                    using (System.Drawing.Font font = new System.Drawing.Font(FontFamily.GenericSansSerif, (float)p.FontSize, p.Bold ? FontStyle.Bold : FontStyle.Regular, GraphicsUnit.World))
                     using (SolidBrush brush = new SolidBrush(p.TextColor))
                     using (StringFormat format = new StringFormat(StringFormatFlags.NoClip | StringFormatFlags.NoWrap))
                     {

@@ -1,9 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using DorsaRia.XInvoice.Example;
@@ -58,6 +61,24 @@ namespace Enterprise.Tests
             return output;
         }
 
+        /// <summary>The words of a PDF as (page, text, top, height) in points (pdftotext -bbox).</summary>
+        static List<Tuple<int, string, double, double>> Words(string pdf)
+        {
+            var words = new List<Tuple<int, string, double, double>>();
+            int page = 0;
+            foreach (Match m in Regex.Matches(Tool("pdftotext", "-bbox " + pdf + " -"), "<page |<word xMin=\"[^\"]+\" yMin=\"([^\"]+)\" xMax=\"[^\"]+\" yMax=\"([^\"]+)\">([^<]*)</word>"))
+            {
+                if (!m.Groups[3].Success)
+                    page++;
+                else
+                {
+                    double top = double.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture);
+                    words.Add(Tuple.Create(page, WebUtility.HtmlDecode(m.Groups[3].Value), top, double.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture) - top));
+                }
+            }
+            return words;
+        }
+
         /// <summary>The share of dark pixels in a rectangle (points from the top left) of a PDF's first page.</summary>
         static double DarkShare(string pdf, int x, int y, int w, int h)
         {
@@ -108,19 +129,35 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void Prints_through_the_report_processor_on_the_chosen_printer()
+        public void Prints_on_the_chosen_printer_the_pages_as_laid_out()
         {
+            // generica is the PDF queue of 006_WebServiceSRCM/printer.sh: cups-pdf writes each job into ~/PDF.
+            var pdfs = new DirectoryInfo(Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF"));
             foreach (bool mini in new[] { false, true })
             {
-                var cfdi = new DorsaRia.XInvoice.CFDIControl { UriXml = Xml };
-                bool printed = mini ? cfdi.ImprimirMiniprinter(false, 2, "") : cfdi.Imprimir(false, 2, "");
-                // This machine has no printer: the laid-out report reaches System.Drawing.Printing,
-                // which refuses it; with a printer the job is printed.
-                if (!printed)
+                string tag = "IMPRESO" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpperInvariant(), printed = null;
+                var since = DateTime.Now.AddSeconds(-1);
+                // Long observations take the letter layout onto a second page.
+                string observaciones = tag + string.Concat(Enumerable.Repeat("\nSIN CEBOLLA", mini ? 0 : 30));
+                var cfdi = new DorsaRia.XInvoice.CFDIControl { UriXml = Xml, Observaciones = observaciones };
+                Assert.True(mini ? cfdi.ImprimirMiniprinter(false, 1, "generica") : cfdi.Imprimir(false, 1, "generica"), cfdi.DetalleError);
+                for (var until = DateTime.Now.AddSeconds(60); printed == null; Thread.Sleep(500))
                 {
-                    Assert.Equal("No printers are installed.", cfdi.MensajeError);
-                    Assert.Contains("Telerik.Reporting.Processing.ReportProcessor.PrintReport", cfdi.DetalleError);
+                    Assert.True(DateTime.Now < until, "no page with " + tag + " came out of the generica queue");
+                    pdfs.Refresh();
+                    printed = pdfs.Exists ? pdfs.GetFiles("*.pdf").Where(f => f.LastWriteTime >= since).Select(f => f.FullName).FirstOrDefault(f => Tool("pdftotext", f + " -").Contains(tag)) : null;
                 }
+                string pdf = Path.Combine(Path.GetTempPath(), "t010_" + tag + ".pdf");
+                Assert.Equal("", PuntoDeVenta.GuardarPdf(Xml, pdf, mini, observaciones: observaciones));
+                // The printed words stand on the page and at the place and size the report's own PDF has them, down to its last one.
+                var expected = Words(pdf);
+                var actual = Words(printed);
+                Assert.Equal(expected.Last().Item1, actual.Max(w => w.Item1));
+                foreach (var word in new[] { expected.First(w => w.Item2 == tag), expected.First(w => w.Item2.StartsWith("5F8A2C1E")), expected.Last() })
+                    Assert.True(actual.Any(w => w.Item1 == word.Item1 && w.Item2 == word.Item2 && Math.Abs(w.Item3 - word.Item3) < 5 && Math.Abs(w.Item4 - word.Item4) < 1),
+                        string.Format("{0} printed elsewhere than page {1}, {2:F0} pt from the top, {3:F1} pt high", word.Item2, word.Item1, word.Item3, word.Item4));
+                File.Delete(pdf);
+                File.Delete(printed);
             }
         }
 
