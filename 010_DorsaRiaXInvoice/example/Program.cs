@@ -51,7 +51,7 @@ namespace DorsaRia.XInvoice.Example
 
         /// <summary>
         /// Checks INE complement data before it is stamped; each entity is "clave|ámbito|contabilidades"
-        /// (e.g. "JAL|Local|123,456"). On Windows, Capturar lets the user fill in the same data.
+        /// (e.g. "JAL|Local|123,456"). On Windows, INEControl.Show opens a dialog to fill in the same data.
         /// </summary>
         public static bool ValidarINE(string tipoProceso, string tipoComite, int idContabilidad, params string[] entidades)
         {
@@ -82,7 +82,17 @@ namespace DorsaRia.XInvoice.Example
             switch (cmd)
             {
                 case "leer":
-                    Comprobante c = PuntoDeVenta.Leer(args[1]);
+                    Comprobante c;
+                    try
+                    {
+                        c = PuntoDeVenta.Leer(args[1]);
+                    }
+                    catch (Exception e)
+                    {
+                        // Answered like the library's own methods: the innermost exception's message.
+                        error = e.GetBaseException().Message;
+                        break;
+                    }
                     Console.WriteLine("{0}{1} {2} {3} {4:N2}", c.Serie, c.Folio, c.Emisor.Rfc, c.TimbreFiscalDigital.UUID, c.Total);
                     Console.WriteLine(c.TFDCadenaOriginal);
                     return 0;
