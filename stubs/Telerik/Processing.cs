@@ -57,6 +57,10 @@ namespace Telerik.Reporting.Processing
                 int page = 0;
                 document.PrintPage += (sender, e) =>
                 {
+                    // Mono reuses one printer surface for every page: each page starts from a reset transform
+                    // in the printer's own units, points (Mono draws printer text in points whatever the page unit).
+                    e.Graphics.ResetTransform();
+                    e.Graphics.PageUnit = GraphicsUnit.Point;
                     GdiPainter.Paint(e.Graphics, laid.Pages[page]);
                     page++;
                     e.HasMorePages = page < laid.Pages.Count;
@@ -208,11 +212,9 @@ namespace Telerik.Reporting.Processing
     /// <summary>Paints a laid-out page with System.Drawing (printer pages and viewer bitmaps).</summary>
     internal static class GdiPainter
     {
+        /// <summary>Paints in world units that the caller maps to points (fonts too).</summary>
         internal static void Paint(Graphics g, List<Prim> page)
         {
-            // Each page starts from no transform, in points (fonts too, as world units); the device maps them.
-            g.ResetTransform();
-            g.PageUnit = GraphicsUnit.Point;
             foreach (Prim p in page)
             {
                 RectangleF r = new RectangleF((float)p.X, (float)p.Y, (float)p.W, (float)p.H);
@@ -272,6 +274,9 @@ namespace Telerik.Reporting.Processing
             using (Graphics g = Graphics.FromImage(bitmap))
             {
                 g.Clear(System.Drawing.Color.White);
+                // Points are mapped to the bitmap's pixels by a world transform, so text and boxes scale alike.
+                g.PageUnit = GraphicsUnit.Pixel;
+                g.ScaleTransform(g.DpiX / 72f, g.DpiY / 72f);
                 Paint(g, laid.Pages[page]);
             }
             return bitmap;
