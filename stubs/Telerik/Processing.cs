@@ -57,6 +57,10 @@ namespace Telerik.Reporting.Processing
                 int page = 0;
                 document.PrintPage += (sender, e) =>
                 {
+                    // Mono reuses one printer surface for every page: each page starts from a reset transform
+                    // in the printer's own units, points (Mono draws printer text in points whatever the page unit).
+                    e.Graphics.ResetTransform();
+                    e.Graphics.PageUnit = GraphicsUnit.Point;
                     GdiPainter.Paint(e.Graphics, laid.Pages[page]);
                     page++;
                     e.HasMorePages = page < laid.Pages.Count;
@@ -208,11 +212,9 @@ namespace Telerik.Reporting.Processing
     /// <summary>Paints a laid-out page with System.Drawing (printer pages and viewer bitmaps).</summary>
     internal static class GdiPainter
     {
+        /// <summary>Paints in world units that the caller maps to points (fonts too).</summary>
         internal static void Paint(Graphics g, List<Prim> page)
         {
-            // Points are mapped to device pixels by a world transform, so text and boxes scale alike.
-            g.PageUnit = GraphicsUnit.Pixel;
-            g.ScaleTransform(g.DpiX / 72f, g.DpiY / 72f);
             foreach (Prim p in page)
             {
                 RectangleF r = new RectangleF((float)p.X, (float)p.Y, (float)p.W, (float)p.H);
@@ -244,7 +246,7 @@ namespace Telerik.Reporting.Processing
                                 g.FillRectangle(Brushes.Black, r.X + c * module, r.Y + row * module, module, module);
                 }
                 if (p.Lines != null)
-                    using (System.Drawing.Font font = new System.Drawing.Font(FontFamily.GenericSansSerif, (float)p.FontSize, p.Bold ? FontStyle.Bold : FontStyle.Regular, GraphicsUnit.Pixel))
+                    using (System.Drawing.Font font = new System.Drawing.Font(FontFamily.GenericSansSerif, (float)p.FontSize, p.Bold ? FontStyle.Bold : FontStyle.Regular, GraphicsUnit.World))
                     using (SolidBrush brush = new SolidBrush(p.TextColor))
                     using (StringFormat format = new StringFormat(StringFormatFlags.NoClip | StringFormatFlags.NoWrap))
                     {
@@ -272,6 +274,9 @@ namespace Telerik.Reporting.Processing
             using (Graphics g = Graphics.FromImage(bitmap))
             {
                 g.Clear(System.Drawing.Color.White);
+                // Points are mapped to the bitmap's pixels by a world transform, so text and boxes scale alike.
+                g.PageUnit = GraphicsUnit.Pixel;
+                g.ScaleTransform(g.DpiX / 72f, g.DpiY / 72f);
                 Paint(g, laid.Pages[page]);
             }
             return bitmap;
