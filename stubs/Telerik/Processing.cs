@@ -54,6 +54,10 @@ namespace Telerik.Reporting.Processing
                 document.PrinterSettings = printerSettings;
                 document.DocumentName = report.Name ?? report.GetType().Name;
                 document.PrintController = new StandardPrintController();
+                // The report's own paper (a receipt's roll, a letter sheet), in hundredths of an inch.
+                document.DefaultPageSettings.PaperSize = new PaperSize(report.PageSettings.PaperKind.ToString(),
+                    (int)Math.Round(laid.PageWidth * 100 / 72), (int)Math.Round(laid.PageHeight * 100 / 72));
+                document.DefaultPageSettings.Landscape = false;
                 int page = 0;
                 document.PrintPage += (sender, e) =>
                 {

@@ -150,6 +150,9 @@ namespace Enterprise.Tests
                 string pdf = Path.Combine(Path.GetTempPath(), "t010_" + tag + ".pdf");
                 Assert.Equal("", PuntoDeVenta.GuardarPdf(Xml, pdf, mini, observaciones: observaciones));
                 // The printed words stand on the page and at the place and size the report's own PDF has them, down to its last one.
+                // On the report's own paper: the receipt's roll is not cut at a sheet's foot.
+                var (paper, sheet) = (new PdfReader(pdf).GetPageSize(1), new PdfReader(printed).GetPageSize(1));
+                Assert.True(Math.Abs(paper.Width - sheet.Width) < 1 && Math.Abs(paper.Height - sheet.Height) < 1, sheet + " is not " + paper);
                 var expected = Words(pdf);
                 var actual = Words(printed);
                 Assert.Equal(expected.Last().Item1, actual.Max(w => w.Item1));
