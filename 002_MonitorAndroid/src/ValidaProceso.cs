@@ -167,6 +167,8 @@ namespace MonitorAndroid
                     Console.WriteLine("Exception Roolback Type: {0}", ex2.GetType());
                     Console.WriteLine("Mensaje: {0}", ex2.Message);
                 }
+                cnnTemp.Close();
+                throw;
             }
 
             cnnTemp.Close();

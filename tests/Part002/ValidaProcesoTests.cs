@@ -64,5 +64,13 @@ namespace Enterprise.Tests
             Exec(cs, "INSERT INTO detallescuentas (hora, enviadosr) VALUES (@v, NULL)", DateTime.Now.AddMinutes(-10));
             Assert.True(new ValidaProceso().VerificaNoProcesados(cs));
         }
+
+        [Fact]
+        public void VerificaNoProcesados_ReportsAFailedCountInsteadOfNothingPending()
+        {
+            string cs = db.ConnectionString("t002_sinlineas");
+            Exec(cs, "DROP TABLE detallescuentas", 0);
+            Assert.Throws<SqlException>(() => new ValidaProceso().VerificaNoProcesados(cs));
+        }
     }
 }
