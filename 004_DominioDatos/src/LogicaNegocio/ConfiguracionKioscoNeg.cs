@@ -44,7 +44,7 @@ namespace DominioDatos.LogicaNegocio
                 // only the defaults below: for example UsarParaLlevar and UsarPagarEnCaja are
                 // true, both colors are #000000 and both keyboard types are 1. The caller's own
                 // reference is left unchanged.
-                if (configuracion.IdEmpresa == null) {
+                if (string.IsNullOrEmpty(configuracion.IdEmpresa)) {
                     configuracion = new ConfiguracionKiosco {
                         IdEmpresa = EmpresaNeg.Obtener().FirstOrDefault().idempresa,
                         UsarComerAqui = false,
