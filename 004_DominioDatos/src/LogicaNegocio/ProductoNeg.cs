@@ -48,10 +48,9 @@ namespace DominioDatos.LogicaNegocio
                     if (!string.IsNullOrEmpty(producto.idgrupo))
                         predicate = predicate.And(x => x.idgrupo == producto.idgrupo);
 
-                    // The columns are upper-cased before Contains, while filtro is used exactly as
-                    // given.
+                    // The columns and filtro are both upper-cased before Contains.
                     if (!string.IsNullOrEmpty(filtro))
-                        predicate = predicate.And(x => x.idproducto.ToUpper().Contains(filtro) || x.descripcion.ToUpper().Contains(filtro));
+                        predicate = predicate.And(x => x.idproducto.ToUpper().Contains(filtro.ToUpper()) || x.descripcion.ToUpper().Contains(filtro.ToUpper()));
 
                     query = query.Where(predicate);
 
