@@ -95,7 +95,7 @@ namespace DominioDatos
             {
                 // Builds a separate factory only so that DroopCreateSchema runs; that factory is
                 // not stored in SFactory.
-                cfg().ExposeConfiguration(DroopCreateSchema).BuildSessionFactory();
+                cfg().ExposeConfiguration(DroopCreateSchema).BuildSessionFactory().Dispose();
             }
 
             catch (Exception e) { throw new Exception("NHBD.BorrarYCrearBD", e); }
