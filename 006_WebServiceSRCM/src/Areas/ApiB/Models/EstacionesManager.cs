@@ -84,6 +84,7 @@ namespace WebServiceSRCM.Areas.ApiB.Models
                 catch (Exception ex)
                 {
                     l.GuardaLog("Consultando Estaciones", ex.Message);
+                    estaciones.Clear();
                     Console.WriteLine("Error de commit: {0}", ex.GetType());
                     Console.WriteLine(" Mensaje: {0}", ex.Message);
                     try
