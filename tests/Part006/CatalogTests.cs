@@ -92,6 +92,15 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void Catalogs_KeepAUserWithoutProfile()
+        {
+            site.RegisterDevice("DEV6-C");
+            site.Sql("INSERT INTO usuarios (usuario, nombre, contraseña, administrador) VALUES ('U6N', 'Usuario sin perfil', @pwd, 0)", "@pwd", CryptoWx.Cifrado.Encripta("clave", "CLAVE_DE_CIFRADO"));
+
+            Assert.Contains("\"Idmesero\":\"U6N\",\"nombre\":\"Usuario sin perfil\"", site.GetDecoded("/Servicio/Meseros/DEV6-C,true,false"));
+        }
+
+        [Fact]
         public void Gate_RefusesAnUnknownDevice_AndTheSwitchEmptiesTheCatalogs()
         {
             site.RegisterDevice("DEV6-B");

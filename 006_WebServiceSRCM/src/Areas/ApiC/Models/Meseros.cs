@@ -52,7 +52,7 @@ namespace WebServiceSRCM.Areas.ApiC.Models
                 try
                 {
                     var consulta =  "SELECT (1)identificador,idmesero,nombre,contraseña, tipo,isnull(perfil,'vacio')perfil FROM meseros WHERE tipo in (1,3) and visible=1";
-                    consulta += "UNION SELECT (2)identificador,usuario,nombre, contraseña,administrador,perfil FROM usuarios";
+                    consulta += "UNION SELECT (2)identificador,usuario,nombre, contraseña,administrador,isnull(perfil,'vacio')perfil FROM usuarios";
                     comando.CommandText = consulta;
                     SqlDataReader informacion = comando.ExecuteReader();
                     while (informacion.Read())
