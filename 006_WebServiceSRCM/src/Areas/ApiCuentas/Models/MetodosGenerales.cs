@@ -3,9 +3,9 @@
  * tables, all as raw SQL over SqlConnection. The two shift methods return the id of an open shift,
  * or 0 when none matches or a SqlException was logged. EjecutarComandoSR10 only prepares a command
  * that the caller supplies. UpdateEncryptedTable builds UPDATE statements from the column map that
- * MyStructEncrypt returns, and sends each one through EjecutaConsultaEncrypt.
- * EjecutaConsultaEncrypt uses the static connection string that is built from configuration when
- * the class is first used.
+ * MyStructEncrypt returns, and sends them with the key opening through EjecutaEncryptYValores on one
+ * connection. EjecutaConsultaEncrypt and EjecutaEncryptYValores use the static connection string
+ * that is built from configuration when the class is first used.
  */
 using DorsaRia.XData;
 using System;
@@ -38,8 +38,8 @@ namespace WebServiceSRCM.Areas.ApiCuentas.Models
         /// </summary>
         public static string ignorar10 = ConfigurationManager.AppSettings["Ignora10"];
         /// <summary>
-        /// Only EjecutaConsultaEncrypt reads this field. The other methods take a parameter of the
-        /// same name, which hides it.
+        /// Only EjecutaConsultaEncrypt and EjecutaEncryptYValores read this field. The other methods
+        /// take a parameter of the same name, which hides it.
         /// </summary>
         static string cadenaConexion = cc.getConnectionString();
 
@@ -107,9 +107,12 @@ namespace WebServiceSRCM.Areas.ApiCuentas.Models
                 Logs logs = new Logs();
                 logs.GuardaLog("Verifica turno", ex.Message);
             }
-            // This line is also reached after a logged SqlException, so the connection is closed
-            // and 0 is returned in that case.
-            conexion.Close();
+            finally
+            {
+                // The connection is closed in every case, and 0 is returned after a logged
+                // SqlException.
+                conexion.Close();
+            }
             return foliotur;
         }
 
@@ -143,7 +146,10 @@ namespace WebServiceSRCM.Areas.ApiCuentas.Models
                 Logs logs = new Logs();
                 logs.GuardaLog("Verifica turno", ex.Message);
             }
-            conexion.Close();
+            finally
+            {
+                conexion.Close();
+            }
             return foliotur;
         }
 
@@ -306,11 +312,10 @@ namespace WebServiceSRCM.Areas.ApiCuentas.Models
                     mQueryDefaultValues += " WHERE " + qField + " ='" + mValueFilterSql + "' AND " + mWHERE;
                 }
 
-                EjecutaConsultaEncrypt("OPEN SYMMETRIC KEY " + mSymKey + " DECRYPTION BY CERTIFICATE " + mCertificate + ";");
                 // The encrypting update reads the plain columns, so it must run before the update
-                // that sets them to zero. In the other order, zeros would be encrypted.
-                EjecutaConsultaEncrypt(mQueryEncrypt);
-                EjecutaConsultaEncrypt(mQueryDefaultValues);
+                // that sets them to zero. In the other order, zeros would be encrypted. All three
+                // statements share one session so the key stays open for the updates.
+                EjecutaEncryptYValores("OPEN SYMMETRIC KEY " + mSymKey + " DECRYPTION BY CERTIFICATE " + mCertificate + ";", mQueryEncrypt, mQueryDefaultValues);
             }
         }
 
@@ -330,6 +335,31 @@ namespace WebServiceSRCM.Areas.ApiCuentas.Models
                     sqlCommand.CommandText = query;
                     sqlCommand.ExecuteNonQuery();
                     cn.Close();
+                }
+                catch (Exception ex)
+                {
+                    Logs logs = new Logs();
+                    logs.GuardaLog("Error al ejecutar encriptado", ex.Message);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Runs the statements in order on one connection and stops at the first one that fails.
+        /// </summary>
+        private static void EjecutaEncryptYValores(string abrirLlave, string queryEncrypt, string queryValores)
+        {
+            using (SqlConnection cn = new SqlConnection(cadenaConexion))
+            {
+                try
+                {
+                    cn.Open();
+                    SqlCommand sqlCommand = cn.CreateCommand();
+                    foreach (string query in new[] { abrirLlave, queryEncrypt, queryValores })
+                    {
+                        sqlCommand.CommandText = query;
+                        sqlCommand.ExecuteNonQuery();
+                    }
                 }
                 catch (Exception ex)
                 {
