@@ -123,6 +123,8 @@ namespace WebServiceSRCM.Areas.ApiD.Models
                     {
                         l.GuardaLog("Rollback Productos", ex2.Message);
                     }
+                    connection.Close();
+                    throw;
                 }
             }
             connection.Close();
@@ -178,7 +180,7 @@ namespace WebServiceSRCM.Areas.ApiD.Models
                             {
                                 // Consulta si configuracion tiene usar descripcion delivery
                                 command.CommandText = "select UsarDescripcionDelivery from ConfiguracionKiosco";
-                                if ((Boolean)command.ExecuteScalar())
+                                if ((command.ExecuteScalar() as Boolean?) == true)
                                 {
                                     descripcion = "ISNULL(NULLIF(descripcion_detalle, ''),rtrim(ltrim(ISNULL(pdv.descripcion,'')))) as descripcion_detalle";
                                     joindeliverry = "left join productosdelivery pdv on pdv.idproducto=pd.idproducto and idapp=1 ";
@@ -220,8 +222,12 @@ namespace WebServiceSRCM.Areas.ApiD.Models
                         if (string.Equals(iscurrentPriceList, "0"))
                         {
                             command.CommandText = "select top 1 FKPriceList from areasrestaurant as area  inner join SalesAreaPriceList as areaprice on area.idarearestaurant=areaprice.FKIdarearestaurant where idtiposervicio=3 order by idarearestaurant";
-                            iscurrentPriceList = command.ExecuteScalar().ToString();
+                            object priceList = command.ExecuteScalar();
+                            if (priceList == null || priceList == DBNull.Value) use_PL = "FALSE"; else iscurrentPriceList = priceList.ToString();
                         }
+                    }
+                    if (string.Equals(use_PL, cadTipoPrecio))
+                    {
                         retailColumns = ",ppl.ProductPriceListId,ppl.Price,ppl.IsOpenPrice,ppl.isUse,ppl.FKPriceList,ROUND(ppl.Price * (1 + (pd.impuesto1 + pd.impuesto2 + pd.impuesto3) / 100), 2)  AS newPrice";
                         innerRetail = " inner join ProductPriceLists  as ppl on  p.idproducto=ppl.idproducto ";
                         isretailuse = " and ppl.FKPriceList=@fkpricelist and ppl.isuse=1";
@@ -288,24 +294,25 @@ namespace WebServiceSRCM.Areas.ApiD.Models
                             producto.calorias = dataReader.GetDecimal(50);
                             if (idetiqueta == 1)
                             {
-                                producto.id_etiqueta = dataReader.GetString(51);
+                                producto.id_etiqueta = dataReader.GetString(dataReader.GetOrdinal("id_etiqueta"));
                             }
                             if (idetiquetadescripcion == 1)
                             {
-                                producto.id_etiqueta_descripcion = dataReader.GetString(52);
+                                producto.id_etiqueta_descripcion = dataReader.GetString(dataReader.GetOrdinal("id_etiqueta_descripcion"));
                             }
                             if (string.Equals(use_PL, cadTipoPrecio))
                             {
-                                producto.productpricelistid = dataReader.GetGuid(53).ToString();
-                                producto.price = dataReader.GetDecimal(54);
-                                producto.isopenprice = dataReader.GetBoolean(55);
-                                producto.isuse = dataReader.GetBoolean(56);
-                                producto.fkpricelist = dataReader.GetGuid(57).ToString();
-                                producto.newprice = dataReader.GetDecimal(58);
+                                int pl = dataReader.GetOrdinal("ProductPriceListId");
+                                producto.productpricelistid = dataReader.GetGuid(pl).ToString();
+                                producto.price = dataReader.GetDecimal(pl + 1);
+                                producto.isopenprice = dataReader.GetBoolean(pl + 2);
+                                producto.isuse = dataReader.GetBoolean(pl + 3);
+                                producto.fkpricelist = dataReader.GetGuid(pl + 4).ToString();
+                                producto.newprice = dataReader.GetDecimal(pl + 5);
 
                                 if (producto.isuse == true)
                                 {
-                                    producto.precio = dataReader.GetDecimal(58);
+                                    producto.precio = dataReader.GetDecimal(pl + 5);
                                 }
                             }
                             productos.Add(producto);
