@@ -92,12 +92,16 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void Catalogs_KeepAUserWithoutProfile()
+        public void Catalogs_KeepAUserWithoutProfile_AndAGroupWithoutAuthorizationFlag()
         {
             site.RegisterDevice("DEV6-C");
             site.Sql("INSERT INTO usuarios (usuario, nombre, contraseña, administrador) VALUES ('U6N', 'Usuario sin perfil', @pwd, 0)", "@pwd", CryptoWx.Cifrado.Encripta("clave", "CLAVE_DE_CIFRADO"));
+            site.Sql("INSERT INTO productos (idproducto, descripcion, idgrupo, visible_menu) VALUES ('PR6N', 'Producto sin bandera', 'G6N', 1)");
+            site.Sql("INSERT INTO productosdetalle (idproducto, precio, bloqueado) VALUES ('PR6N', 10, 0)");
+            site.Sql("INSERT INTO grupos (idgrupo, descripcion, clasificacion, color, colorletra) VALUES ('G6N', 'Grupo sin bandera', 1, 0, 0)");
 
             Assert.Contains("\"Idmesero\":\"U6N\",\"nombre\":\"Usuario sin perfil\"", site.GetDecoded("/Servicio/Meseros/DEV6-C,true,false"));
+            Assert.Contains("\"Idgrupo\":\"G6N\"", site.GetDecoded("/Servicio/GruposMenu/DEV6-C,true,false"));
         }
 
         [Fact]

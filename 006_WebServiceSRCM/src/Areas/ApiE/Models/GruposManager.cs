@@ -68,6 +68,8 @@ namespace WebServiceSRCM.Areas.ApiE.Models
                     {
                         l.GuardaLog("Rollback Grupos", ex2.Message);
                     }
+                    sql.Close();
+                    throw;
                 }
             }
             sql.Close();
@@ -106,7 +108,7 @@ namespace WebServiceSRCM.Areas.ApiE.Models
                             producto.Descripcion = dr.GetString(1);
                             producto.Clasificacion = dr.GetDecimal(2);
                             producto.extension = "";
-                            producto.solicitaautorizacion = dr.GetBoolean(4);
+                            producto.solicitaautorizacion = (!dr.IsDBNull(4)) && dr.GetBoolean(4);
                             producto.color = convierteFoxaRGB((int)dr.GetDecimal(5));
                             producto.colorletra = convierteFoxaRGB((int)dr.GetDecimal(6));
                             producto.prioridad = (int)dr.GetDecimal(7);
@@ -126,7 +128,7 @@ namespace WebServiceSRCM.Areas.ApiE.Models
                 catch (Exception ex)
                 {
                     l.GuardaLog("Obtener Grupos Menu", ex.Message);
-                    return list;
+                    throw;
                 }
             }
         }
