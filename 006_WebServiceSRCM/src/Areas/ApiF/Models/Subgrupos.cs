@@ -117,6 +117,9 @@ namespace WebServiceSRCM.Areas.ApiF.Models
                     {
                         l.GuardaLog("Rollback Subgrupos", e2.Message);
                     }
+
+                    sqlCon.Close();
+                    throw;
                 }                
             }
             
