@@ -65,5 +65,33 @@ namespace Enterprise.Tests
             Assert.Equal("[{\"cantidad\":2,\"idproducto\":\"PR7G\",\"idproductocompuesto\":\"\",\"idgruposmodificadores\":\"GM7\",\"capturados\":0}]",
                 site.Get("/Servicio/Detalles/Pendientes/C7G").Replace(".0000", ""));
         }
+
+        [Fact]
+        public void Batches_QueueNewLinesBesideRepeats_KeepTheSlipOfALostLine_AndDiscountBesideACancellation()
+        {
+            site.Sql("INSERT INTO meseros (idmesero, nombre, tipo) VALUES ('M7N', 'Mesero lotes', 1)");
+            site.Sql("INSERT INTO cuentas (clavemesa, clavemesero, estacion, clavearea, imprimir, salerestaurantid) VALUES ('C7N', 'M7N', 'T7', 'AR7', 0, ''), ('C7NT', 'M7N', 'T7', 'AR7', 1, 'SR-7')");
+            site.Sql("INSERT INTO productos (idproducto, descripcion, idgrupo) VALUES ('PR7N', 'Producto N', 'G7'), ('PR7N2', 'Producto N2', 'G7')");
+            site.Sql("INSERT INTO productosdetalle (idproducto, precio, bloqueado) VALUES ('PR7N', 30, 0), ('PR7N2', 30, 0)");
+            Func<string, string, string> batch = (first, second) => first.TrimEnd(']') + "," + second.TrimStart('[');
+            Func<string, string, string> post = (lines, slip) => Accounts006.Post(site, "/Servicio/Detalles/DetalleIns", "idcuenta", lines, "idmesero", "M7N", "sistema", "3", "iddispositivo", "7", "idcomanda", slip);
+
+            Assert.Equal("[\"1\"]", post(Line("C7N", "PR7N", 1), "0"));
+            Assert.Equal("[\"1\"]", post(batch(Line("C7N", "PR7N2", 1), Line("C7N", "PR7N", 1)), "0"));   // a new line, then the one already sent
+            Assert.Equal(2, Accounts006.Scalar(site, "SELECT COUNT(*) FROM cuentas_procesar WHERE idcuenta = 'C7N'"));
+            Assert.Equal(2, Accounts006.Scalar(site, "SELECT COUNT(*) FROM tempnotificaciones WHERE idcuenta = 'C7N'"));
+
+            site.Sql("UPDATE configuracion SET usarcomandas = 1");
+            site.Sql("INSERT INTO comandas (folio, usado, idmesero) VALUES ('F7N', 0, 'M7N')");
+            Func<string, string> onSlip = lines => lines.Replace("\"comanda\":\"\"", "\"comanda\":\"F7N\"");
+            Assert.Equal("[\"0\"]", post(onSlip(batch(Line("C7N", "PR7N", 3), Line("C7N", "PR7N2", 3).Replace("2026-01-02 12:00:00", "12:00 p. m."))), "1"));
+            Assert.Equal(0, Accounts006.Scalar(site, "SELECT COUNT(*) FROM comandas WHERE folio = 'F7N' AND usado = 1"));   // the second line was not stored
+
+            site.Sql("INSERT INTO detallescuentas (clavemesa, clave, movimiento, cantidad) VALUES ('C7NT', 'PR7N', 1, 1), ('C7NT', 'PR7N2', 2, 1)");
+            Assert.Equal("1", Accounts006.Post(site, "/Servicio/Detalles/Actualizar", "detalles",
+                "[{\"clavemesa\":\"C7NT\",\"clave\":\"" + Accounts006.B64("PR7N") + "\",\"movimiento\":1,\"cantidad\":0,\"cantidadcancelado\":1,\"procesado\":1,\"usuariocancelar\":\"M7N\",\"saledetailid\":\"SD-7\"},"
+                + "{\"clavemesa\":\"C7NT\",\"clave\":\"" + Accounts006.B64("PR7N2") + "\",\"movimiento\":2,\"cantidad\":1,\"descuento\":10,\"procesado\":1,\"usuariodescuento\":\"M7N\"}]"));
+            Assert.Equal(10, Accounts006.Scalar(site, "SELECT descuento FROM detallescuentas WHERE clavemesa = 'C7NT' AND movimiento = 2"));
+        }
     }
 }

@@ -80,6 +80,7 @@ namespace WebServiceSRCM.Areas.ApiG.Models
                 }
 
                 int valida_folio = 1;
+                bool marcarFolio = false;
 
                 // The slip is checked only when the request flag det.idcomanda is exactly 1 and
                 // configuracion.usarcomandas is true; otherwise valida_folio stays 1, and the
@@ -91,9 +92,8 @@ namespace WebServiceSRCM.Areas.ApiG.Models
 
                     if (valida_folio == 1)
                     {
-                        // The slip is marked as used before GuardaDetalles runs, so it stays
-                        // consumed even if none of the rows are inserted afterwards.
-                        actualizaFolio(deta[0].comanda, deta[0].idcuenta);
+                        // The slip is marked as used only after GuardaDetalles returns "1".
+                        marcarFolio = true;
                     }
                 }
 
@@ -101,7 +101,12 @@ namespace WebServiceSRCM.Areas.ApiG.Models
                 {
                     // GuardaDetalles returns "1" or "0", so on this path the list always holds
                     // exactly one element.
-                    respuestas.Add(GuardaDetalles(deta, deta[0].idcuenta, idmesero, sistema_envio, iddispositivo));
+                    string resultadoGuardado = GuardaDetalles(deta, deta[0].idcuenta, idmesero, sistema_envio, iddispositivo);
+                    respuestas.Add(resultadoGuardado);
+                    if (marcarFolio && resultadoGuardado == "1")
+                    {
+                        actualizaFolio(deta[0].comanda, deta[0].idcuenta);
+                    }
                 }
                 else
                 {
@@ -119,10 +124,10 @@ namespace WebServiceSRCM.Areas.ApiG.Models
 
         /// <summary>
         /// Inserts each item on one shared connection, giving every item a fresh command so its
-        /// parameters start empty. guardado records only the outcome of the last item that got past
-        /// the product check: 1 inserted, 2 duplicate, 0 nothing. For example, items A (new) then B
-        /// (duplicate) leave guardado at 2, so the result is "1" but no queue entry or notification
-        /// is made. With B (duplicate) then A (new), guardado ends at 1 and the account is queued.
+        /// parameters start empty. guardado is 1 once any item was inserted, otherwise 2 when a
+        /// duplicate was found, and 0 when neither happened. For example, items A (new) then B
+        /// (duplicate), or B then A, both leave guardado at 1 and the account is queued. Any item
+        /// that throws makes the result "0".
         /// </summary>
         private string GuardaDetalles(List<Detalles2> deta, string idcuenta, string idmesero, int sistema_envio, int iddispositivo)
         {
@@ -133,6 +138,7 @@ namespace WebServiceSRCM.Areas.ApiG.Models
                 Accion a = new Accion();
                 conexion.Open();
                 int guardado = 0;
+                bool fallo = false;
                 // The notification heading gets "MESA " only when the key contains none of MESA,
                 // CUENTA or TABLE: key "12" gives "LA MESA 12 ORDENÓ:&t", while key "CUENTA 5"
                 // gives "LA CUENTA 5 ORDENÓ:&t".
@@ -150,6 +156,7 @@ namespace WebServiceSRCM.Areas.ApiG.Models
                     using (SqlCommand comando = new SqlCommand())
                     {
                         comando.Connection = conexion;
+                        SqlDataReader drCuenta = null;
 
                         // In a batch of exactly one item the separator flag is always cleared
                         // before it is stored; in larger batches the flag is kept as sent.
@@ -252,7 +259,7 @@ namespace WebServiceSRCM.Areas.ApiG.Models
                                 comando.Parameters.Add("@idunico", SqlDbType.VarChar).Value = item.idunico;
 
                                 comando.CommandText = q1;
-                                SqlDataReader drCuenta = comando.ExecuteReader();
+                                drCuenta = comando.ExecuteReader();
 
                                 if (drCuenta != null)
                                 {
@@ -376,10 +383,14 @@ namespace WebServiceSRCM.Areas.ApiG.Models
                                         }
                                         else
                                         {
-                                            // A duplicate sets guardado to 2 and writes the item's
+                                            // A duplicate sets guardado to 2 unless a row was
+                                            // already inserted, and writes the item's
                                             // a.Desencripta(idproducto) value through l.GuardaLog,
                                             // so no error is returned for it.
-                                            guardado = 2;
+                                            if (guardado == 0)
+                                            {
+                                                guardado = 2;
+                                            }
                                             string idproductoDup = a.Desencripta(item.idproducto);
                                             l.GuardaLog("NO SE GUARDO 1 MOD", "NO SE GUARDO POR QUE YA EXISTE,IDPRODUCTO: " + idproductoDup);
                                         }
@@ -390,6 +401,11 @@ namespace WebServiceSRCM.Areas.ApiG.Models
                         catch (Exception ex)
                         {
                             response = "0";
+                            fallo = true;
+                            if (drCuenta != null && !drCuenta.IsClosed)
+                            {
+                                drCuenta.Close();
+                            }
                             l.GuardaLog("Guardar Detalles", ex.Message);
                         }
                     }
@@ -398,11 +414,11 @@ namespace WebServiceSRCM.Areas.ApiG.Models
                 // The connection is closed before the queue step because insertaCuentasProcesar
                 // opens its own connection.
                 conexion.Close();
-                // "1" results when the last outcome was a duplicate, or when a row was inserted
-                // and the queue entry succeeded. The && means the queue is written only when
+                // "1" results when no item threw and either only duplicates were found, or a row
+                // was inserted and the queue entry succeeded. The queue is written whenever
                 // guardado is 1. The item count passed on is deta.Count, which also counts skipped
                 // items. If nothing was inserted or detected as a duplicate, response stays "0".
-                if (guardado == 2 || (guardado == 1 && insertaCuentasProcesar(deta[0].idcuenta, deta[0].idcomanda, deta.Count)))
+                if ((guardado == 2 || (guardado == 1 && insertaCuentasProcesar(deta[0].idcuenta, deta[0].idcomanda, deta.Count))) && !fallo)
                 {
                     response = "1";
                 }
@@ -432,7 +448,6 @@ namespace WebServiceSRCM.Areas.ApiG.Models
         public int ActualizaDetalles(string json)
         {
             SqlConnection conexion = new SqlConnection(cadenaConexion);
-            conexion.Open();
             int response = 0;
             string usuario = ""; string clavemesa = "";
             bool cancelaciones = false;
@@ -442,6 +457,7 @@ namespace WebServiceSRCM.Areas.ApiG.Models
             Accion a = new Accion();
             JavaScriptSerializer objSerial = new JavaScriptSerializer();
             detalle = objSerial.Deserialize<List<ApiDetalles.Models.ActualizaDetalle>>(json);
+            conexion.Open();
             SqlTransaction tran = null;
             try
             {
@@ -502,6 +518,7 @@ namespace WebServiceSRCM.Areas.ApiG.Models
                     // and that item does not switch on cancelaciones. Once cancelaciones is true,
                     // it stays true for the rest of the batch.
                     clavemesa = item.clavemesa;
+                    bool esCancelacion = false;
                     if (!item.usuariodescuento.Equals(""))
                     {
                         usuario = item.usuariodescuento;
@@ -509,10 +526,11 @@ namespace WebServiceSRCM.Areas.ApiG.Models
                     else if (!item.usuariocancelar.Equals(""))
                     {
                         cancelaciones = true;
+                        esCancelacion = true;
                         usuario = item.usuariocancelar;
                     }
 
-                    if (cancelaciones)
+                    if (esCancelacion)
                     {
                         // The account's salerestaurantid is read inside the same transaction; if
                         // more than one row matches, the last one read wins, and the value carries
@@ -576,6 +594,7 @@ namespace WebServiceSRCM.Areas.ApiG.Models
                     }
                 }
             }
+            conexion.Close();
             // The queue entry's slip value is -2 for a normal update and -3 when the first item's
             // procesado is 3; only the first item is consulted.
             int idcomanda = -2;
@@ -595,7 +614,6 @@ namespace WebServiceSRCM.Areas.ApiG.Models
             {
                 response = 0;
             }
-            conexion.Close();
             //Guarda en la bitacora
             if (response == 1)
             {
@@ -1134,7 +1152,7 @@ namespace WebServiceSRCM.Areas.ApiG.Models
 
         /// <summary>
         /// Runs in two steps. First, the account's waiter must own at least one slip row, otherwise
-        /// the result is 5. Then the folio is looked up by number alone: not found gives 6, used
+        /// the result is 5. Then the folio is looked up among that waiter's slips: not found gives 6, used
         /// gives 7, free gives 1. Example: the waiter owns slips 100 to 110 and folio "105" has
         /// usado 0, which gives 1. A null folio or an exception gives 0.
         /// </summary>
@@ -1159,12 +1177,12 @@ namespace WebServiceSRCM.Areas.ApiG.Models
                             // on the same connection.
                             drResult.Close();
                             comando.Parameters.Clear();
-                            // This lookup filters by folio only, while actualizaFolio marks the
-                            // folio used only for the account's waiter, so a folio found here
-                            // under another waiter passes with 1 but is not marked.
-                            query = "SELECT usado FROM comandas WHERE folio = @folio";
+                            // This lookup filters by folio and the account's waiter, the same
+                            // rows actualizaFolio marks, so a folio held by another waiter gives 6.
+                            query = "SELECT usado FROM comandas WHERE folio = @folio AND idmesero = (SELECT TOP 1 clavemesero from cuentas where clavemesa = @clavemesa)";
                             comando = new SqlCommand(query, cone);
                             comando.Parameters.Add("@folio", SqlDbType.VarChar).Value = foliocomanda;
+                            comando.Parameters.Add("@clavemesa", SqlDbType.VarChar).Value = clavemesa;
                             drResult = comando.ExecuteReader();
                             if (drResult != null)
                             {
@@ -1413,10 +1431,11 @@ namespace WebServiceSRCM.Areas.ApiG.Models
                 try
                 {
                     SqlCommand comando = cone.CreateCommand();
+                    comando.Transaction = cone.BeginTransaction();
                     // The next id is 1 for an empty table and otherwise the highest id plus one:
-                    // ids 1 to 7 give 8. The read and the insert below are separate statements
-                    // with no transaction between them.
-                    comando.CommandText = "SELECT CASE WHEN (SELECT COUNT(*) from cuentas_procesar) = 0 THEN 1 ELSE (SELECT TOP 1 id FROM cuentas_procesar order by id DESC) +1 END AS [idincremental]";
+                    // ids 1 to 7 give 8. The read and the insert below run in one transaction
+                    // that holds a table lock, so concurrent calls take turns.
+                    comando.CommandText = "SELECT CASE WHEN (SELECT COUNT(*) from cuentas_procesar WITH (TABLOCKX, HOLDLOCK)) = 0 THEN 1 ELSE (SELECT TOP 1 id FROM cuentas_procesar WITH (TABLOCKX, HOLDLOCK) order by id DESC) +1 END AS [idincremental]";
                     SqlDataReader drResult = comando.ExecuteReader();
                     int id_incremental = 1;
                     if (drResult.HasRows && drResult.Read())
@@ -1431,6 +1450,7 @@ namespace WebServiceSRCM.Areas.ApiG.Models
                     comando.Parameters.Add("@idcomanda", SqlDbType.VarChar).Value = idcomanda;
                     comando.Parameters.Add("@productos", SqlDbType.Int).Value = productos;
                     comando.ExecuteNonQuery();
+                    comando.Transaction.Commit();
                     response = true;
                 }
                 catch (SqlException ex)
