@@ -47,11 +47,12 @@ namespace WebServiceSRCM.Areas.ApiH.Models
             command.Transaction = trans;
             if (areg == 0)
             {
+                SqlDataReader reader = null;
                 try
                 {
                     string sql = "SELECT idgruposiclasificacion, descripcion FROM gruposiclasificacion ";
                     command.CommandText = sql;
-                    SqlDataReader reader = command.ExecuteReader(System.Data.CommandBehavior.SingleResult);
+                    reader = command.ExecuteReader(System.Data.CommandBehavior.SingleResult);
                     while (reader.Read())
                     {
                         Gclas gcl = new Gclas();
@@ -69,6 +70,10 @@ namespace WebServiceSRCM.Areas.ApiH.Models
                 catch (Exception ex)
                 {
                     l.GuardaLog("Grupos Clasificacion", ex.Message);
+                    if (reader != null && !reader.IsClosed)
+                    {
+                        reader.Close();
+                    }
                     try
                     {
                         trans.Rollback();
@@ -77,6 +82,8 @@ namespace WebServiceSRCM.Areas.ApiH.Models
                     {
                         l.GuardaLog("Rollback Grupos Clasificacion",ex2.Message);    
                     }
+                    conn.Close();
+                    throw;
                 }
 
             }
