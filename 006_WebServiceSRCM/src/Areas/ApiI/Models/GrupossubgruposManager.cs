@@ -39,6 +39,8 @@ namespace WebServiceSRCM.Areas.ApiI.Models
             List<Grupossubgrupos> grupossubgrupos = new List<Grupossubgrupos>();
 
             SqlConnection conn = new SqlConnection(cadenaConexion);
+            try
+            {
             conn.Open();
             SqlCommand command = conn.CreateCommand();
             SqlTransaction trans = conn.BeginTransaction();
@@ -51,7 +53,8 @@ namespace WebServiceSRCM.Areas.ApiI.Models
                 {
                     string sql = "SELECT idgrupo, idsubgrupo FROM grupossubgrupos ";
                     command.CommandText = sql;
-                    SqlDataReader reader = command.ExecuteReader(System.Data.CommandBehavior.SingleResult);
+                    using (SqlDataReader reader = command.ExecuteReader(System.Data.CommandBehavior.SingleResult))
+                    {
                     while (reader.Read())
                     {
                         Grupossubgrupos gsg = new Grupossubgrupos();
@@ -62,6 +65,7 @@ namespace WebServiceSRCM.Areas.ApiI.Models
                         grupossubgrupos.Add(gsg);
                     }
                     reader.Close();
+                    }
                     command.ExecuteNonQuery();
                     trans.Commit();
                     System.Console.WriteLine("Se ejecuto correctamente la transacción");
@@ -77,10 +81,15 @@ namespace WebServiceSRCM.Areas.ApiI.Models
                     {
                         l.GuardaLog(" Rollback GruposSubgrupos",ex2.Message);
                     }
+                    throw;
                 }
 
             }
-            conn.Close();
+            }
+            finally
+            {
+                conn.Close();
+            }
             return grupossubgrupos;
         }
     }
