@@ -118,6 +118,7 @@ namespace WebServiceSRCM.Areas.ApiIdiomas.Models
                     catch (Exception e)
                     {
                         l.GuardaLog("Obtener Idiomas", e.Message);
+                        throw;
                     }
                 }
             }
@@ -167,6 +168,7 @@ namespace WebServiceSRCM.Areas.ApiIdiomas.Models
                     catch (Exception e)
                     {
                         l.GuardaLog("Obtener Etiquetas idiomas", e.Message);
+                        throw;
                     }
                 }
             }
