@@ -76,6 +76,8 @@ namespace WebServiceSRCM.Areas.ApiJ.Models
                     {
                         l.GuardaLog("Rollback SubgruposProductos",ex2.Message);
                     }
+                    conn.Close();
+                    throw;
                 }
 
             }
