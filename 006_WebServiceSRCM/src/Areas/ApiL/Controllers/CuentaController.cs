@@ -91,7 +91,7 @@ namespace WebServiceSRCM.Areas.ApiL.Controllers
             {
                 return Json(cuentaManager.InsertarCuentasPagos(item));
             }
-            return Json(new { Error = true, Message = "Operación HTTP desconocida" });
+            return Json(new { Error = true, Message = "Operación HTTP desconocida" }, JsonRequestBehavior.AllowGet);
         }
 
         [HttpGet]
