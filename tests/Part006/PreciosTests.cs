@@ -56,6 +56,9 @@ namespace Enterprise.Tests
             Assert.Contains($"{{\"FKPriceList\":\"{Kiosko}\",\"idcliente\":\"C9\",\"nombre\":\"Cliente nueve\"", site.GetDecoded("/Servicio/LP/getPriceListkioskoclient/T9"));
             Assert.Contains("\"idproducto\":\"PR9\"", site.GetDecoded("/Servicio/LP/getProductByFKPriceList/" + Salon));
             Assert.Contains("\"newPrice\":116", site.GetDecoded("/Servicio/LP/getProductPriceListkiosko/"));
+            site.Sql("INSERT INTO productosdetalle (idproducto, precio, bloqueado) VALUES ('PR9N', 20, 0)");     // no tax rates
+            site.Sql("INSERT INTO ProductPriceLists VALUES (NEWID(), 20, 0, 1, 'PR9N', @k)", "@k", Kiosko);
+            Assert.Contains("\"idproducto\":\"PR9N\"", site.GetDecoded("/Servicio/LP/getProductPriceListkiosko/"));
             string todos = site.GetDecoded("/Servicio/LP/getAllProducts/");
             Assert.Contains("\"descripción\":\"Hamburguesa nueve\",\"newPrice\":116", todos);
             Assert.Contains("\"nombregrupo\":\"Grupo nueve\"", todos);

@@ -315,7 +315,7 @@ namespace WebServiceSRCM.Areas.ApiListaPrecios.Models
                     pric.isUse = reader.IsDBNull(3) ? false : (reader.GetBoolean(3));
                     pric.idproducto = reader.IsDBNull(4) ? "" : reader.GetString(4);
                     pric.FKPriceList = reader.GetGuid(5);
-                    pric.newPrice = reader.GetDecimal(6);
+                    pric.newPrice = reader.IsDBNull(6) ? 0 : reader.GetDecimal(6);
                     LStOpe.Add(pric);
                 }
 
