@@ -191,17 +191,25 @@ namespace WebServiceSRCM.Areas.ApiM.Models
         public String ObteneFecha()
         {
             SqlConnection conexion = new SqlConnection(cadenaConexion);
-            conexion.Open();
-            String consulta = "SELECT convert(varchar, getdate(), 120)";
             String fecha = "";
-            SqlCommand command = new SqlCommand(consulta, conexion);
-            SqlDataReader reader = command.ExecuteReader(System.Data.CommandBehavior.SingleResult);
-            if (reader.Read())
+            SqlDataReader reader = null;
+            try
             {
-                fecha = reader.GetString(0);
+                conexion.Open();
+                String consulta = "SELECT convert(varchar, getdate(), 120)";
+                SqlCommand command = new SqlCommand(consulta, conexion);
+                reader = command.ExecuteReader(System.Data.CommandBehavior.SingleResult);
+                if (reader.Read())
+                {
+                    fecha = reader.GetString(0);
+                }
             }
-            reader.Close();
-            conexion.Close();
+            finally
+            {
+                if (reader != null)
+                    reader.Close();
+                conexion.Close();
+            }
             return fecha;
         }
 
@@ -245,7 +253,11 @@ namespace WebServiceSRCM.Areas.ApiM.Models
             pd.DocumentName = "ticket_demo.prn";
             pd.PrintPage += (sender1, e1) =>
             {
-                e1.Graphics.DrawString(text, new System.Drawing.Font("Times New Roman", 12), new System.Drawing.SolidBrush(System.Drawing.Color.Black), new System.Drawing.RectangleF(0, 0, pd.DefaultPageSettings.PrintableArea.Width, pd.DefaultPageSettings.PrintableArea.Height));
+                using (System.Drawing.Font fuente = new System.Drawing.Font("Times New Roman", 12))
+                using (System.Drawing.SolidBrush brocha = new System.Drawing.SolidBrush(System.Drawing.Color.Black))
+                {
+                    e1.Graphics.DrawString(text, fuente, brocha, new System.Drawing.RectangleF(0, 0, pd.DefaultPageSettings.PrintableArea.Width, pd.DefaultPageSettings.PrintableArea.Height));
+                }
             };
 
             try
@@ -255,6 +267,10 @@ namespace WebServiceSRCM.Areas.ApiM.Models
             catch (Exception ex)
             {
                 return "Error: " + ex.Message;
+            }
+            finally
+            {
+                pd.Dispose();
             }
             return "OK";
         }
