@@ -41,6 +41,10 @@ namespace Enterprise.Tests
             site.Sql("INSERT INTO cheques (folio, mesa) VALUES (9502, 'MESA9CERRADA')");
             site.Sql("INSERT INTO tempcheqdet (foliodet, idproducto, hora, iddispositivo, idmeseroproducto) SELECT folio, 'PR9MON', DATEADD(MINUTE, -5, GETDATE()), @t, 'M9MON' FROM tempcheques WHERE mesa = 'MESA9ABIERTA'", "@t", tablet);
             site.Sql("INSERT INTO cheqdet (foliodet, idproducto, hora, iddispositivo, idmeseroproducto) SELECT folio, 'PR9MON', GETDATE(), @t, 'M9MON' FROM cheques WHERE mesa = 'MESA9CERRADA'", "@t", tablet);
+            // A line of a product missing from productos, and a second tablet whose last order is a day and a half hour old.
+            site.Sql("INSERT INTO tempcheques (numcheque, mesa, pagado) VALUES (9503, 'MESA9SINPRODUCTO', 0)");
+            site.Sql("INSERT INTO tempcheqdet (foliodet, idproducto, hora, iddispositivo, idmeseroproducto) SELECT folio, 'PR9BORRADO', DATEADD(MINUTE, -10, GETDATE()), @t, 'M9MON' FROM tempcheques WHERE mesa = 'MESA9SINPRODUCTO'", "@t", tablet);
+            site.Sql("INSERT INTO tempcheqdet (foliodet, idproducto, hora, iddispositivo, idmeseroproducto) SELECT folio, 'PR9MON', DATEADD(MINUTE, -1470, GETDATE()), @t, 'M9MON' FROM tempcheques WHERE mesa = 'MESA9SINPRODUCTO'", "@t", tablet + 900000);
             bool added = OutsideServices006.EnsureRow(site, "parametros3");
             try
             {
@@ -49,6 +53,7 @@ namespace Enterprise.Tests
 
                 string monitor = site.Get("/Monitor.aspx");
                 Assert.Matches($"<td>{tablet}</td><td>M9MON-Mesero monitor</td><td>[^<]+</td><td>5 minutos</td>", monitor);
+                Assert.Matches($"<td>{tablet + 900000}</td><td>M9MON-Mesero monitor</td><td>[^<]+</td><td>1 d&#237;a</td>", monitor);
 
                 // The row's Detalles button opens that tablet's details (a redirect to MonitorDetalles.aspx).
                 var boton = Hidden(monitor);
@@ -57,6 +62,7 @@ namespace Enterprise.Tests
                 string detalles = Post("/Monitor.aspx", boton);
                 Assert.Contains($"<option selected=\"selected\" value=\"{tablet}\">", detalles);
                 Assert.Contains("MESA9ABIERTA", detalles);
+                Assert.Contains("MESA9SINPRODUCTO", detalles);
                 Assert.DoesNotContain("MESA9CERRADA", detalles);
 
                 var form = Hidden(detalles);

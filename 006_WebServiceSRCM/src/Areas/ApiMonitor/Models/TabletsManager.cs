@@ -109,7 +109,7 @@ namespace WebServiceSRCM.Areas.ApiMonitor.Models
                                     desFecha += "s";
                                 }
 
-                                if (Horas > 0)
+                                if (Horas >= 60)
                                 {
                                     Horas = Horas / 60;
                                     desFecha += " y " + Horas.ToString() + " hora";
@@ -211,7 +211,7 @@ namespace WebServiceSRCM.Areas.ApiMonitor.Models
                             td.idcuenta = informacion.GetString(1);
                             td.hora = informacion.GetDateTime(2).ToString();
                             td.idproducto = informacion.GetString(3);
-                            td.descripcion = informacion.GetString(4);
+                            td.descripcion = informacion.IsDBNull(4) ? "" : informacion.GetString(4);
                             DetallesTablet.Add(td);
                         }
 
