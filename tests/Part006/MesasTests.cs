@@ -19,12 +19,16 @@ namespace Enterprise.Tests
             site.Sql("INSERT INTO grupos (idgrupo, descripcion) VALUES ('G7F', 'Grupo favorito')");
             site.Sql("INSERT INTO subgrupos (idsubgrupo, descripcion) VALUES ('S7F', 'Sub favorito')");
             site.Sql("INSERT INTO subgruposproductos (idsubgrupo, idproducto) VALUES ('S7F', 'PR7F')");
+            site.Sql("INSERT INTO productos (idproducto, descripcion, idgrupo) VALUES ('PR7FSG', 'Favorito sin grupo', 'G7FSG')");
+            site.Sql("INSERT INTO productosdetalle (idproducto, precio, favorito, bloqueado) VALUES ('PR7FSG', 10, 1, 0)");
             site.Sql("INSERT INTO estaciones (idestacion, bloqueararearestaurant, estacionpocket) VALUES ('T7O', 0, 1)");
             site.Sql("INSERT INTO gruposdeproductosvisibles VALUES ('T7O', 'G7F', 1, 0, 1, 1, 1, 1, 1, 0, 0, " +
                 "'08:00', '23:00', 0, '08:00', '23:00', 0, '08:00', '23:00', 0, '08:00', '23:00', 0, '08:00', '02:00', 1, '', '', 0, '', '', 0)");
 
             Assert.Contains("{\"idgrupo\":\"G7F\",\"descripciongrupo\":\"Grupo favorito\",\"idsubgrupo\":\"S7F\",\"descripcionsubgrupo\":\"Sub favorito\",\"idproducto\":\"PR7F\"}",
                 site.GetDecoded("/Servicio/Favoritos/DEV7F,true,false"));
+            Assert.Contains("{\"idgrupo\":\"G7FSG\",\"descripciongrupo\":\"\",\"idsubgrupo\":\"\",\"descripcionsubgrupo\":\"\",\"idproducto\":\"PR7FSG\"}",
+                site.GetDecoded("/Servicio/Favoritos/DEV7F,true,false"));                                   // its group is not in grupos
             string visibles = site.GetDecoded("/Servicio/Grupovisible/DEV7F,true,false");
             Assert.Contains("\"idestacion\":\"T7O\",\"idgrupo\":\"G7F\",\"visible\":true,\"visiblesiempre\":false,\"apLunes\":true", visibles);
             Assert.Contains("\"viernesfin\":\"02:00\",\"viernesdiafin\":1", visibles);

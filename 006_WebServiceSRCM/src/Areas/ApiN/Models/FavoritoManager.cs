@@ -38,7 +38,7 @@ namespace WebServiceSRCM.Areas.ApiN.Models
                         Favorito fav = new Favorito();
                         fav = new Favorito();
                         fav.idgrupo = reader.GetString(3);
-                        fav.descripciongrupo = reader.GetString(4);
+                        fav.descripciongrupo = reader.IsDBNull(4) ? "" : reader.GetString(4);
                         fav.idsubgrupo = reader.GetString(1);
                         fav.descripcionsubgrupo = reader.GetString(2);
                         fav.idproducto = reader.GetString(0);
@@ -59,6 +59,8 @@ namespace WebServiceSRCM.Areas.ApiN.Models
                     {
                         l.GuardaLog("Rollback Favoritos", e3.Message);
                     }
+                    conexion.Close();
+                    throw;
                 }
             }
             conexion.Close();
