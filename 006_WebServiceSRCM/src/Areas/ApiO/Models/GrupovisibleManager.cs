@@ -87,6 +87,8 @@ namespace WebServiceSRCM.Areas.ApiO.Models
                     {
                         l.GuardaLog("Rollback Grupos Visibles", e3.Message);
                     }
+                    conexion.Close();
+                    throw;
                 }
             }
             conexion.Close();
