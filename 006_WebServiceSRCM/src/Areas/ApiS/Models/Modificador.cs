@@ -26,7 +26,7 @@ namespace WebServiceSRCM.Areas.ApiS.Models
         public Modificador()
         {
             this.idproducto = "";
-            this.idgruposmodificadores = "";
+            this.idmodificador = "";
             this.precio = 0;
             this.idgruposmodificadores = "";
             this.descripcion = "";
