@@ -67,7 +67,7 @@ namespace WebServiceSRCM.Areas.ApiT.Controllers
                 baseDirectory += System.IO.Path.DirectorySeparatorChar;
             }
             string fullPath = System.IO.Path.GetFullPath(System.IO.Path.Combine(baseDirectory, fileName ?? string.Empty));
-            if (!fullPath.StartsWith(baseDirectory, StringComparison.OrdinalIgnoreCase))
+            if (!fullPath.StartsWith(baseDirectory, StringComparison.OrdinalIgnoreCase) || !fullPath.EndsWith(".zip", StringComparison.OrdinalIgnoreCase) || !System.IO.File.Exists(fullPath))
             {
                 return HttpNotFound();
             }
