@@ -77,6 +77,9 @@ namespace WebServiceSRCM.Areas.ApiU.Models
                     l.GuardaLog("Rollback Obtener Descuentos", ex1.Message);
 
                 }
+
+                myConnection.Close();
+                throw;
             }
 
             myConnection.Close();
