@@ -500,15 +500,13 @@ namespace WebServiceSRCM.Areas.ApiV.Models
                 servicecode = string.Equals(NO_SERVICE_CODE, servicecode) ? "" : servicecode;
                 transactionid_cancelled = string.Equals(TRANSACTION_CANCELED_EMPTY, transactionid_cancelled) ? "" : transactionid_cancelled;
                 guestid = string.Equals(GUEST_ID_EMPTY, guestid) ? "" : guestid;
-                // The current time is converted to UTC and written as ISO-8601 with milliseconds
-                // and a trailing Z. The string goes into a DateTime parameter, so it is converted
-                // back to a date when the command runs.
+                // The current time is converted to UTC, and that UTC DateTime goes into the
+                // DateTime parameter.
                 DateTime fecha = DateTime.Now;
                 fecha = fecha.ToUniversalTime();
-                string fecha_claro = fecha.ToString("yyyy'-'MM'-'dd'T'HH':'mm':'ss'.'fff'Z'");
 
                 sqlCmd.Parameters.Add("@folio", SqlDbType.BigInt).Value = folio;
-                sqlCmd.Parameters.Add("@fecha", SqlDbType.DateTime).Value = fecha_claro;
+                sqlCmd.Parameters.Add("@fecha", SqlDbType.DateTime).Value = fecha;
                 sqlCmd.Parameters.Add("@idformadepago", SqlDbType.VarChar).Value = idformadepago;
                 sqlCmd.Parameters.Add("@servicecode", SqlDbType.VarChar).Value = servicecode;
                 sqlCmd.Parameters.Add("@amount", SqlDbType.Decimal).Value = amount;
