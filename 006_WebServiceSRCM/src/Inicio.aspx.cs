@@ -55,6 +55,10 @@ namespace WebServiceSRCM
             {
                 onlineDB = 0;
             }
+            finally
+            {
+                cnn_.Close();
+            }
 
             if (idiomadefault == 2)
             {
@@ -186,15 +190,20 @@ namespace WebServiceSRCM
             qrcode.Renderer = new ZXing.Rendering.BitmapRenderer();
             qrcode.Options = encodingOptions;
             qrcode.Format = BarcodeFormat.QR_CODE;
-            System.Drawing.Bitmap result = qrcode.Write(json);
-            Bitmap bitmap = new Bitmap(System.Drawing.Image.FromFile(HttpContext.Current.Server.MapPath("~/images/logosrmanita.png")));
-            Graphics g = Graphics.FromImage(result);
-            g.DrawImage(bitmap,new Point((result.Width - bitmap.Width) / 2, (result.Height - bitmap.Height) / 2));
-            using (MemoryStream ms = new MemoryStream())
+            using (System.Drawing.Bitmap result = qrcode.Write(json))
+            using (System.Drawing.Image logo = System.Drawing.Image.FromFile(HttpContext.Current.Server.MapPath("~/images/logosrmanita.png")))
+            using (Bitmap bitmap = new Bitmap(logo))
             {
-                result.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
-                byte[] byteImage = ms.ToArray();
-                imageQR.ImageUrl = "data:image/png;base64," + Convert.ToBase64String(byteImage);
+                using (Graphics g = Graphics.FromImage(result))
+                {
+                    g.DrawImage(bitmap,new Point((result.Width - bitmap.Width) / 2, (result.Height - bitmap.Height) / 2));
+                }
+                using (MemoryStream ms = new MemoryStream())
+                {
+                    result.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
+                    byte[] byteImage = ms.ToArray();
+                    imageQR.ImageUrl = "data:image/png;base64," + Convert.ToBase64String(byteImage);
+                }
             }
         }
     }
