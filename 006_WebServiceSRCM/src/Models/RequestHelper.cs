@@ -111,7 +111,7 @@ namespace WebServiceSRCM.Models
                 WebRequestService = WebRequest.Create(postURL) as HttpWebRequest;
                 WebRequestService.Method = TypeRequest;
                 WebRequestService.ContentType = "application/x-www-form-urlencoded";
-                WebRequestService.ContentLength = Data.Length;
+                WebRequestService.ContentLength = Encoding.UTF8.GetByteCount(Data);
                 WebRequestService.UserAgent = "Mozilla/5.0 (Windows; U; Windows NT 5.1; en-US; rv:1.9.0.1) Gecko/2008070208 Firefox/3.0.1";
                 WebRequestService.Accept = "application/json,text/html,application/xhtml+xml,application/xml;q=0.9,*/*;q=0.8";
 
@@ -176,14 +176,22 @@ namespace WebServiceSRCM.Models
 
                 var taskManager = httpClientService.PostAsync(request, entidad);
 
-                Response = taskManager.Result.Content.ReadAsStringAsync().Result.ToString();
-                StatusResponse = Convert.ToInt32(taskManager.Result.StatusCode);
+                using (var respuesta = taskManager.Result)
+                {
+                    Response = respuesta.Content.ReadAsStringAsync().Result.ToString();
+                    StatusResponse = Convert.ToInt32(respuesta.StatusCode);
+                }
 
                 return true;
             }
             catch (Exception ex)
             {
                 throw new Exception("Exception", ex);
+            }
+            finally
+            {
+                if (httpClientService != null)
+                    httpClientService.Dispose();
             }
         }
 
@@ -203,13 +211,21 @@ namespace WebServiceSRCM.Models
                 httpClientService.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
 
                 var taskManager = httpClientService.PutAsJsonAsync(request, entity);
-                Response = taskManager.Result.Content.ReadAsStringAsync().Result.ToString();
-                StatusResponse = Convert.ToInt32(taskManager.Result.StatusCode);
+                using (var respuesta = taskManager.Result)
+                {
+                    Response = respuesta.Content.ReadAsStringAsync().Result.ToString();
+                    StatusResponse = Convert.ToInt32(respuesta.StatusCode);
+                }
                 return true;
             }
             catch (Exception ex)
             {
                 throw new Exception("Exception", ex);
+            }
+            finally
+            {
+                if (httpClientService != null)
+                    httpClientService.Dispose();
             }
         }
 
