@@ -75,7 +75,8 @@ namespace WebServiceSRCM
 
         private void cargaDatosGrid()
         {
-            this.iddispositivo = Convert.ToInt32(this.DropDownList1.SelectedValue);
+            int idseleccionado;
+            this.iddispositivo = int.TryParse(this.DropDownList1.SelectedValue, out idseleccionado) ? idseleccionado : -1;
 
             if (this.iddispositivo >= 0)
             {
@@ -87,7 +88,11 @@ namespace WebServiceSRCM
                 {
                     if (!string.IsNullOrEmpty(this.TextBox1.Text))
                     {
-                        fechaseleccionada = DateTime.Parse(TextBox1.Text);
+                        DateTime fechaescrita;
+                        if (DateTime.TryParse(TextBox1.Text, out fechaescrita))
+                        {
+                            fechaseleccionada = fechaescrita;
+                        }
                     }
 
                     this.TextBox1_CalendarExtender.SelectedDate = this.fechaseleccionada;

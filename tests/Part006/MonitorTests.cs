@@ -76,6 +76,8 @@ namespace Enterprise.Tests
                 form["RadioButtonList1"] = "2";
                 form["TextBox1"] = DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd");
                 Assert.DoesNotContain("MESA9CERRADA", Post("/MonitorDetalles.aspx?iddispositivo=" + tablet, form));
+                form["TextBox1"] = "ayer";                                                   // not a date: today's lines
+                Assert.Contains("MESA9CERRADA", Post("/MonitorDetalles.aspx?iddispositivo=" + tablet, form));
             }
             finally
             {
