@@ -1227,14 +1227,16 @@ namespace WalletRenraVel
                 // Timeout is in milliseconds, so the request gives up after 30 seconds and the
                 // catch returns an empty path.
                 request.Timeout = 30000;
-                System.Net.WebResponse response = request.GetResponse();
-                Stream stream = response.GetResponseStream();
+                using (System.Net.WebResponse response = request.GetResponse())
+                using (Stream stream = response.GetResponseStream())
                 // Image.FromStream decodes whatever image format the server sent. Save without a
                 // format writes it in the image's own format where an encoder exists, and falls
                 // back to PNG otherwise.
-                img = Image.FromStream(stream);
-                img.Save(fullPath);
-                response.Close();
+                using (img = Image.FromStream(stream))
+                {
+                    img.Save(fullPath);
+                    response.Close();
+                }
                 // imagePath is set only after Save succeeds, so any earlier exception leaves it
                 // empty for the catch to return.
                 imagePath = fullPath;
@@ -1281,16 +1283,19 @@ namespace WalletRenraVel
                 // The .jpg extension matches the Jpeg format passed to Save below, and path is
                 // joined with a literal backslash as in DownloadImage.
                 fullQrCodePath =  $"{path}\\{name}.jpg";
-                QRCodeGenerator qrGenerator = new QRCodeGenerator();
+                using (QRCodeGenerator qrGenerator = new QRCodeGenerator())
                 // ECC level Q lets a scanner read the code with roughly a quarter of its modules
                 // damaged, at the cost of a denser symbol than the lower levels.
-                QRCodeData qrCodeData = qrGenerator.CreateQrCode(text, QRCodeGenerator.ECCLevel.Q);
-                QRCode qrCode = new QRCode(qrCodeData);
+                using (QRCodeData qrCodeData = qrGenerator.CreateQrCode(text, QRCodeGenerator.ECCLevel.Q))
+                using (QRCode qrCode = new QRCode(qrCodeData))
                 // GetGraphic(20) draws 20 pixels per module, and the Bitmap constructor then
                 // scales that image to 350 by 350 pixels, so the saved size is fixed whatever the
                 // length of the text.
-                Bitmap qrCodeImage = new Bitmap(qrCode.GetGraphic(20), 350, 350);
-                qrCodeImage.Save(fullQrCodePath, ImageFormat.Jpeg);
+                using (Bitmap qrGraphic = qrCode.GetGraphic(20))
+                using (Bitmap qrCodeImage = new Bitmap(qrGraphic, 350, 350))
+                {
+                    qrCodeImage.Save(fullQrCodePath, ImageFormat.Jpeg);
+                }
 
             }
             catch (Exception Ex)
