@@ -462,7 +462,7 @@ namespace DorsaRia.XInvoice
             // Accepts only the top-row and keypad digit keys; every other key is marked handled so
             // the text box ignores it. The box's MaxLength keeps the identifier to six digits,
             // which Save_Click parses with int.TryParse.
-            if ( (e.Key >= Key.D0 && e.Key <= Key.D9) || (e.Key >= Key.NumPad0 && e.Key <= Key.NumPad9) )
+            if ( ((e.Key >= Key.D0 && e.Key <= Key.D9) && (Keyboard.Modifiers & ModifierKeys.Shift) == 0) || (e.Key >= Key.NumPad0 && e.Key <= Key.NumPad9) )
             {
                 e.Handled = false;
             }
