@@ -247,8 +247,9 @@ namespace DorsaRia.XInvoice
                     txtBox.SetBinding(TextBox.TextProperty, new Binding("Contabilidad[" + index + "]") { });
                 }
             }
-            // (row - 3) / 2 + 1 is the slot the deleted row was bound to, e.g. 1 for row 4.
-            Contabilidad.RemoveAt((row - 3) / 2 + 1);
+            // index + 1 is the slot just past the last moved row: the deleted row's own slot when
+            // nothing moved, otherwise the stale tail slot.
+            Contabilidad.RemoveAt(index + 1);
             // The content row is removed before its spacer so that row - 1 still points at the
             // spacer.
             uxEntityGrid.RowDefinitions.RemoveAt(row);
@@ -266,7 +267,7 @@ namespace DorsaRia.XInvoice
         /// </summary>
         private void Contability_KeyDown(object sender, System.Windows.Input.KeyEventArgs e)
         {
-            if ((e.Key >= System.Windows.Input.Key.D0 && e.Key <= System.Windows.Input.Key.D9) ||
+            if ((e.Key >= System.Windows.Input.Key.D0 && e.Key <= System.Windows.Input.Key.D9 && (System.Windows.Input.Keyboard.Modifiers & System.Windows.Input.ModifierKeys.Shift) == 0) ||
                 (e.Key >= System.Windows.Input.Key.NumPad0 && e.Key <= System.Windows.Input.Key.NumPad9))
             {
                 e.Handled = false;
