@@ -262,7 +262,7 @@ namespace DorsaRia.XInvoice
 			{
 				// Millions from 2 up to below 10^12 are split the same way; the remainder is the
 				// value minus the whole millions.
-				Num2Text = DoubleToText(System.Math.Truncate(value / 1000000)) + " MILLONES ";
+				Num2Text = DoubleToText(System.Math.Truncate(value / 1000000)) + " MILLONES";
 				if ((value - System.Math.Truncate(value / 1000000) * 1000000) > 0) Num2Text = Num2Text + " " + DoubleToText(value - System.Math.Truncate(value / 1000000) * 1000000);
 			}
 			else if (value == 1000000000000) Num2Text = "UN BILLON";
@@ -324,14 +324,14 @@ namespace DorsaRia.XInvoice
 		protected string InformacionQR(Comprobante cfdi)
 		{
 			string uuid = cfdi.TimbreFiscalDigital != null ? cfdi.TimbreFiscalDigital.UUID.ToUpper() : string.Empty;
-			string url = "https://verificacfdi.facturaelectronica.sat.gob.mx/default.aspx?id=" + uuid + "&re=" + cfdi.Emisor.Rfc;//UUID%real&re=RFC%Emisor
+			string url = "https://verificacfdi.facturaelectronica.sat.gob.mx/default.aspx?id=" + uuid + "&re=" + Uri.EscapeDataString(cfdi.Emisor.Rfc);//UUID%real&re=RFC%Emisor
 			// A receiver with the generic foreign RFC goes in nr as its tax registration number;
 			// when that number is empty, the generic RFC is used instead. Any other receiver goes
 			// in rr.
 			if (cfdi.Receptor.Rfc == SAT.RFCExtranjero)
 				url += "&nr=" + (string.IsNullOrEmpty(cfdi.Receptor.NumRegIdTrib) ? SAT.RFCExtranjero : cfdi.Receptor.NumRegIdTrib);
 			else
-				url += "&rr=" + cfdi.Receptor.Rfc;
+				url += "&rr=" + Uri.EscapeDataString(cfdi.Receptor.Rfc);
 			// The format drops trailing zeros and keeps at most six decimals, so 1500.50 gives
 			// 1500.5. fe takes the last eight characters of the seal, or the whole seal if it is
 			// shorter, because Math.Max keeps the start index at zero or above.
