@@ -93,6 +93,7 @@ namespace DorsaRia.XInvoice
 		}
 
 		#region Utilerias
+		private static readonly Dictionary<string, XmlSerializer> _serializadores = new Dictionary<string, XmlSerializer>();
 		/// <summary>
 		/// Empty input yields null. A given root attribute overrides the root name and namespace of
 		/// T.
@@ -105,7 +106,17 @@ namespace DorsaRia.XInvoice
 			if (root == null)
 				serializer = new XmlSerializer(typeof(T));
 			else
-				serializer = new XmlSerializer(typeof(T), root);
+			{
+				string clave = typeof(T).AssemblyQualifiedName + "|" + root.ElementName + "|" + root.Namespace;
+				lock (_serializadores)
+				{
+					if (!_serializadores.TryGetValue(clave, out serializer))
+					{
+						serializer = new XmlSerializer(typeof(T), root);
+						_serializadores[clave] = serializer;
+					}
+				}
+			}
 			using (StringReader sr = new StringReader(data))
 				return (T)serializer.Deserialize(sr);
 		}
