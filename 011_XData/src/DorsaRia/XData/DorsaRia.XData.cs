@@ -208,7 +208,10 @@ namespace DorsaRia.XData
 										XElement xElements6 = new XElement(xNamespace + StringResolver.ar(1298336562));
 										xElements6.Add(xElements5);
 										xElements2.Add(xElements6);
-										xElements1.ReplaceWith(xElements2);
+										if (xElements1 != null)
+										{
+											xElements1.ReplaceWith(xElements2);
+										}
 									}
 								}
 							}
@@ -399,7 +402,7 @@ namespace DorsaRia.XData
 			string str = parser.RewriteEncryptedQuery(query, pwdEncrypted);
 			using (DataConnection dataConnection = new DataConnection(true))
 			{
-				System.Data.DataSet dataSet = dataConnection.QueryDataSet(query);
+				System.Data.DataSet dataSet = dataConnection.QueryDataSet(str);
 				if (dataSet.Tables.Count > 0)
 				{
 					dataSet.Tables[0].TableName = name;
@@ -415,7 +418,7 @@ namespace DorsaRia.XData
 			string str = parser.RewriteEncryptedQuery(query, pwdEncrypted);
 			using (DataConnection dataConnection = new DataConnection(true))
 			{
-				return dataConnection.QueryXml(query, name);
+				return dataConnection.QueryXml(str, name);
 			}
 		}
 
