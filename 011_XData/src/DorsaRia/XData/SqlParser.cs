@@ -332,6 +332,7 @@ namespace DorsaRia.XData
             string newStrSql = strSql;
             string fromConst = StringResolver.ar(1298334457);
             DataManager dataManager = new DataManager();
+            _tableValue = new string[0];
             // The split is done on upper-cased text and is used only to find tables, so newStrSql
             // keeps its original case.
             string[] lstFromTables = newStrSql.ToUpper().Split(new string[] { StringResolver.ar(1298334452) }, StringSplitOptions.None);
@@ -406,7 +407,7 @@ namespace DorsaRia.XData
                 // Counts stars as the number of pieces minus one. Example: "a*b*c" splits into 3
                 // pieces, giving 2.
                 int _chkCountString = newStrSql.Split(c).Length - 1;
-                if (_chkCountString >= 1)
+                if (_chkCountString >= 1 && _tableValue.Length > 0)
                 {
 
                     string viewField = string.Empty;
