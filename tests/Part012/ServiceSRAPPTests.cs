@@ -184,6 +184,20 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void DownloadCycle_LinksThePaymentOfAnOrderWithoutLinesToItsCheck()
+        {
+            platform.PaymentMethods[Company] = JArray.Parse("[{\"id\":1,\"PaymentMethodId\":31,\"Name\":\"CREDITO APP\",\"IsSelected\":true}]");
+            var order = Order("S-1231", 1, "D-1231", payment: JArray.Parse("[{\"PaymentReferenceID\":\"31\",\"PaymentReference\":\"CREDITO APP\",\"Reference\":\"R-3\"}]"));
+            order["SaleDetail"] = new JArray();
+            platform.AddOrder(Account, order);
+
+            ServiceSRAPP.Start.Program.RunCycle(cadena);
+
+            var folio = Convert.ToInt64(Scalar("SELECT folio FROM tempcheques WHERE salerestaurantid = 'S-1231'"));
+            Assert.Equal(folio, Convert.ToInt64(Scalar("SELECT folio FROM tempchequespagos WHERE idformadepago = 'CXC' AND folio IN (0, @p0)", folio)));
+        }
+
+        [Fact]
         public void DownloadCycle_ResolvesTheOrdersMarketplaceAppAndItsArea()
         {
             var key = Guid.NewGuid();

@@ -211,8 +211,7 @@ namespace ServiceSRAPP.Consultas
                     {
 
                         // Each detail line is tied to the check through foliodet. The local folio
-                        // is set only here, so the payment and card rows below get 0 when there
-                        // are no detail lines or salerestaurantid is blank. Convert.ToInt32 throws
+                        // is set here and again before the payment step. Convert.ToInt32 throws
                         // on a folio above the int range, and the catch then returns false.
                         Listtempcheqdet.ForEach(detail =>
                         {
@@ -272,20 +271,22 @@ namespace ServiceSRAPP.Consultas
                             }
 
                         });
+                        dbInsert.SaveChanges();
 
                     }
 
 
+                    folio = tempcheques.folio;
                     if (tempchequespagos != null && result)
                     {
-                        // Only a new payment is written, keyed by the folio taken from the detail
-                        // lines. The bulk-insert result is not assigned to result.
+                        // Only a new payment is written, keyed by the check's folio. The
+                        // bulk-insert result is assigned to result.
                         if (tempchequespagos.IsNew)
                         {
                             tempchequespagos.folio = folio;
                             List<Tempchequespagos> tempchequespagosList = new List<Tempchequespagos>();
                             tempchequespagosList.Add(tempchequespagos);
-                            InsercionMasiva.ExecuteBulkInsert<Tempchequespagos>(dbInsert, ref tempchequespagosList, false, transaction, null);
+                            result = InsercionMasiva.ExecuteBulkInsert<Tempchequespagos>(dbInsert, ref tempchequespagosList, false, transaction, null);
                         }
                     }
 
@@ -298,7 +299,7 @@ namespace ServiceSRAPP.Consultas
                             tempnumerotarjetas.foliocuenta = folio;
                             List<Tempnumerostarjetas> tempnumerotarjetasList = new List<Tempnumerostarjetas>();
                             tempnumerotarjetasList.Add(tempnumerotarjetas);
-                            InsercionMasiva.ExecuteBulkInsert<Tempnumerostarjetas>(dbInsert, ref tempnumerotarjetasList, false, transaction, null);
+                            result = InsercionMasiva.ExecuteBulkInsert<Tempnumerostarjetas>(dbInsert, ref tempnumerotarjetasList, false, transaction, null);
                         }
                     }
 
