@@ -1,6 +1,6 @@
 /*
  * Maps a line of an open account in the detallescuentas table, with product code, description,
- * price, quantity, comment, timing and routing fields, keyed in this mapping by clavemesa.
+ * price, quantity, comment, timing and routing fields, keyed in this mapping by clavemesa and movimiento.
  */
 using System;
 using System.ComponentModel.DataAnnotations;
@@ -61,7 +61,8 @@ namespace ServiceSRAPP.Model
         [Column(TypeName = "numeric")]
         public decimal? descuento { get; set; }
 
-        [Column(TypeName = "numeric")]
+        [Key]
+        [Column(TypeName = "numeric", Order = 2)]
         public decimal movimiento { get; set; }
 
         /// <summary>
