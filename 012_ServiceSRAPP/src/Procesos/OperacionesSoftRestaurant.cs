@@ -161,8 +161,8 @@ namespace ServiceSRAPP.Procesos
                     resp = InsercionMasiva.ExecuteBulkInsert<DetallesCuentas>(_dbEnvioeDelivery, ref detalles, false, transaction, "");
                 }
             }
-            // Returns true in every case, including when a bulk insert returned false.
-            return true;
+            // Returns false when a bulk insert returned false, otherwise true.
+            return resp;
         }
         // Limpiar cuentas en SRM
         public void FinalizaCuentaSRM(List<String> folios)
