@@ -870,10 +870,10 @@ namespace ServiceSRAPP.Procesos
                 }
                 else  //<-- para consulta de tipo descuento
                 {
-                    sql = "SELECT ISNULL(MAX(idtipodescuento) +1,1) FROM tipodescuento";
+                    sql = "SELECT CAST(ISNULL(MAX(idtipodescuento) +1,1) AS bigint) FROM tipodescuento";
                 }
 
-                int numpassed = db.Database.SqlQuery<int>(sql).FirstOrDefault();
+                long? numpassed = db.Database.SqlQuery<long?>(sql).FirstOrDefault();
                 if (!string.IsNullOrEmpty(numpassed.ToString()))
                 {
                     result =  numpassed.ToString();   
