@@ -252,6 +252,23 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void QrMenuUpload_StoresThePlatformIdOfACapturedLineWithoutComment()
+        {
+            string open = Guid.NewGuid().ToString();
+            platform.AddOrder(Account, new JObject { ["SaleRestaurantId"] = open, ["Answered"] = 1 });
+            Sql("INSERT INTO productos (idproducto, descripcion, idgrupo) VALUES ('P12C', 'AGUA', 'G12B')");
+            Sql("INSERT INTO WorkspaceControl (WorkspaceId, idsoftrestaurant, type) VALUES (@p0, 'P12C', 'Productos')", Guid.NewGuid());
+            Sql("INSERT INTO tempcheques (salerestaurantid, mesa, pagado, cancelado, descuento) VALUES (@p0, 'M22', 0, 0, 0)", open);
+            long folio = Convert.ToInt64(Scalar("SELECT folio FROM tempcheques WHERE salerestaurantid = @p0", open));
+            Sql("INSERT INTO tempcheqdet (foliodet, movimiento, cantidad, precio, idproducto, modificador, comentario, procesadosrx) VALUES (@p0, 1, 1, 15, 'P12C', 0, NULL, 0)", folio);
+
+            ServiceSRAPP.Start.Program.RunCycle(cadena);
+
+            var line = platform.Orders[Account].Single(o => (string)o["SaleRestaurantId"] == open)["SaleDetail"].Single();
+            Assert.Equal((string)line["SaleDetailsId"], Scalar("SELECT saledetailid FROM tempcheqdet WHERE foliodet = @p0 AND procesadosrx = 1", folio));
+        }
+
+        [Fact]
         public void Licence_IsRefusedForAnotherAppAMissingAndAnExpiredLicence_AndTheStartStopsThere()
         {
             string cs = cadena.getConnectionString();

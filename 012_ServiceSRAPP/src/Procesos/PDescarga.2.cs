@@ -111,7 +111,7 @@ namespace ServiceSRAPP.Procesos
                             if (result.Object != null) {
                                 var detallesRespuesta = JsonConvert.DeserializeObject<Entity.Sales>(result.Object.ToString());
                                 foreach(var item in detallesRespuesta.SaleDetail.OrderByDescending(x =>x.PriorityOrder)) {
-                                    commandUpdate.AppendLine(string.Format(ObtenerClaves.Setting("SQLUpdateTempCheqdet"), item.SaleDetailsId.ToString(), item.PriorityOrder.ToString(), sale.Folio.ToString(), item.Comments.ToString().Replace("'", "''")));
+                                    commandUpdate.AppendLine(string.Format(ObtenerClaves.Setting("SQLUpdateTempCheqdet"), item.SaleDetailsId.ToString(), item.PriorityOrder.ToString(), sale.Folio.ToString(), (item.Comments ?? string.Empty).ToString().Replace("'", "''")));
                                 }
                             }
                             this.EnviaNotificacionComedor(sale.SaleId, 4, "Productos capturados desde Soft Restaurant");
@@ -209,7 +209,7 @@ namespace ServiceSRAPP.Procesos
                         var descuentocompleto = pedido.First().descuento;
                         if(descuentocompleto > 0)
                         {
-                            decimal Cfinaltax = decimal.One + ((impuestos.impuesto1 + impuestos.impuesto2 + impuestos.impuesto3) / 100);
+                            decimal Cfinaltax = impuestos == null ? decimal.One : decimal.One + ((impuestos.impuesto1 + impuestos.impuesto2 + impuestos.impuesto3) / 100);
                             descuentocompleto = pedido.First().descuentoimporte;
                             descuento = descuentocompleto.Value * Cfinaltax;
                         }
@@ -289,7 +289,7 @@ namespace ServiceSRAPP.Procesos
                         var descuentocompleto = pedido.First().descuento;
                         if(descuentocompleto > 0)
                         {
-                            decimal Cfinaltax = decimal.One + ((impuestos.impuesto1 + impuestos.impuesto2 + impuestos.impuesto3) / 100);
+                            decimal Cfinaltax = impuestos == null ? decimal.One : decimal.One + ((impuestos.impuesto1 + impuestos.impuesto2 + impuestos.impuesto3) / 100);
                             descuentocompleto = pedido.First().descuentoimporte;
                             descuento = descuentocompleto.Value * Cfinaltax;
                         }
