@@ -69,7 +69,7 @@ namespace ServiceSRAPP.Procesos
                         // Turns the three tax percentages into a gross-up factor so the check
                         // discount includes tax. For example, taxes of 16, 0 and 0 give 1.16, and
                         // a descuentoimporte of 50 becomes a Disccount of 58.
-                        decimal total = 1 + (impuesto.impuesto1 + impuesto.impuesto2 + impuesto.impuesto3) / 100;
+                        decimal total = impuesto == null ? 1 : 1 + (impuesto.impuesto1 + impuesto.impuesto2 + impuesto.impuesto3) / 100;
                         descuento = (decimal)item.descuentoimporte * total;
                     }
 
@@ -136,6 +136,7 @@ namespace ServiceSRAPP.Procesos
                 // on the next call.
                 db = null;
                 var solvemypr = ex.Message;
+                logger.Error(ex);
             }
             catch (Exception ex)
             {
@@ -288,8 +289,12 @@ namespace ServiceSRAPP.Procesos
                                 objResult = JsonConvert.DeserializeObject<ModelResult>(str);
                             }
                     }
-                    // When the server status is not Ok, nothing is stored and resultApp stays
-                    // null. The method still ends with status Ok and a null Object.
+                    // When the server status is not Ok, nothing is stored and the server reply is
+                    // returned with its own status.
+                    if (objResult.Message.Status != CodeResponse.Ok)
+                    {
+                        return objResult;
+                    }
                     if (objResult.Message.Status == CodeResponse.Ok)
                     {
                         var resultApplicationDecode = en.DecodeBase64(caesar.Decrypt(objResult.Object.ToString(), privateKeyDecode));
@@ -328,8 +333,8 @@ namespace ServiceSRAPP.Procesos
                     }
                 }
 
-                // Reached on every path that did not throw, whether or not the marketplace was
-                // called.
+                // Reached on every path that did not throw or return a non-Ok server reply,
+                // whether or not the marketplace was called.
                 objResult.Message.Status = CodeResponse.Ok;
                 objResult.Object = resultApp;
             }
