@@ -309,7 +309,7 @@ namespace ServiceSRAPP.Procesos
             catch(Exception ex)
             {
                 db = null;
-                db = new ContextDB(connenctionString);
+                db = this.db = new ContextDB(connenctionString);
                 logger.Error(ex,"Excepcion al insertar metodos de pagos ServiciosSRX metodo InsertUpdatePaymentMethod()");
             }
         }
@@ -554,20 +554,19 @@ namespace ServiceSRAPP.Procesos
                     addressrepaso.Iddireccion = string.IsNullOrEmpty(data.iddireccion) ? cortarClave(data.dineraddressid, 13):data.iddireccion;
                     addressrepaso.ZipCode = string.IsNullOrEmpty(data.codigopostal) ? "" :data.codigopostal;
                     addressrepaso.DinerAddressId = string.IsNullOrEmpty(data.dineraddressid)?"":data.dineraddressid;
-
-                    // Incoming values are set to empty strings only when a stored row exists, so
-                    // both sides compare the same way.
-                    if (string.IsNullOrEmpty(dinerAddressid)) dinerAddressid = "";
-                    if (string.IsNullOrEmpty(interseccion)) interseccion = "";
-                    if (string.IsNullOrEmpty(referencia)) referencia = "";
-                    if (string.IsNullOrEmpty(ciudad)) ciudad = "";
-                    if (string.IsNullOrEmpty(numeroInterno)) numeroInterno = "";
-                    if (string.IsNullOrEmpty(calle)) calle = "";
-                    if (string.IsNullOrEmpty(numero)) numero = "";
-                    if (string.IsNullOrEmpty(municipio)) municipio = "";
-                    if (string.IsNullOrEmpty(identificador)) identificador = "";
-                    if (string.IsNullOrEmpty(cp)) cp = "";
                 }
+
+                // Incoming values are set to empty strings, so both sides compare the same way.
+                if (string.IsNullOrEmpty(dinerAddressid)) dinerAddressid = "";
+                if (string.IsNullOrEmpty(interseccion)) interseccion = "";
+                if (string.IsNullOrEmpty(referencia)) referencia = "";
+                if (string.IsNullOrEmpty(ciudad)) ciudad = "";
+                if (string.IsNullOrEmpty(numeroInterno)) numeroInterno = "";
+                if (string.IsNullOrEmpty(calle)) calle = "";
+                if (string.IsNullOrEmpty(numero)) numero = "";
+                if (string.IsNullOrEmpty(municipio)) municipio = "";
+                if (string.IsNullOrEmpty(identificador)) identificador = "";
+                if (string.IsNullOrEmpty(cp)) cp = "";
                 // The caller always gets an Address back through the ref parameter, holding the
                 // stored values or empty when no row was found.
                 address = addressrepaso;
@@ -673,7 +672,7 @@ namespace ServiceSRAPP.Procesos
                     idtipodescuento = count.idtipodescuento;
                     // Keeps the first match and deletes any other row with the same description,
                     // so a single discount type with this description remains.
-                    var deletecmd = db.Database.ExecuteSqlCommand("delete from tipodescuento where idtipodescuento != " + count.idtipodescuento + " AND desc_tipodescuento = '" + desc_tipodescuento + "'");
+                    var deletecmd = db.Database.ExecuteSqlCommand("delete from tipodescuento where idtipodescuento != @idtipodescuento AND desc_tipodescuento = '" + desc_tipodescuento + "'", new SqlParameter("@idtipodescuento", count.idtipodescuento));
                     logger.Info("Tipos de descuento eliminados: " + deletecmd.ToString());
                 }
                 if (!exists)
