@@ -50,6 +50,7 @@ namespace encryptor
             }
             catch (Exception)
             {
+                throw;
             }
 
 
@@ -188,11 +189,14 @@ namespace encryptor
             MemoryStream memoria = new MemoryStream(mensajeEncriptado);
             CryptoStream descifrado = new CryptoStream(memoria, descifrador, CryptoStreamMode.Read);
 
-            i = descifrado.Read(mensajeMostrar, 0, mensajeMostrar.Length);
+            int leidos;
+            while (i < mensajeMostrar.Length && (leidos = descifrado.Read(mensajeMostrar, i, mensajeMostrar.Length - i)) > 0)
+                i += leidos;
 
             memoria.Close();
             descifrado.Close();
 
+            Array.Resize(ref mensajeMostrar, i);
             return mensajeMostrar;
         }
 
