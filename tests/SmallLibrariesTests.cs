@@ -23,6 +23,14 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void Encryptor_dataEncrypt_without_a_client_key_uses_the_built_in_key_that_keyDecrypt_opens()
+        {
+            string cipher = encryptor.encryptor.dataEncrypt("llave 9");
+            Assert.NotEqual("", cipher);
+            Assert.Equal("llave 9", encryptor.encryptor.keyDecrypt(cipher));
+        }
+
+        [Fact]
         public void BaseConv_Desencripta_reverses_Encripta()
         {
             var accion = new baseConv.Accion();

@@ -29,6 +29,10 @@ namespace encryptor
                 {
                     passwordBytes = System.Text.Encoding.ASCII.GetBytes(llaveCliente);
                 }
+                else
+                {
+                    passwordBytes = System.Text.Encoding.ASCII.GetBytes(clave);
+                }
                 byte[] textByte = System.Text.Encoding.UTF8.GetBytes(textoCifrar);
 
                 RijndaelManaged rijndael = new RijndaelManaged();
