@@ -1,3 +1,4 @@
+using TaldaRia.Domain.Models.Shared;
 using Xunit;
 
 namespace Enterprise.Tests
@@ -28,6 +29,14 @@ namespace Enterprise.Tests
             string cipher = encryptor.encryptor.dataEncrypt("llave 9");
             Assert.NotEqual("", cipher);
             Assert.Equal("llave 9", encryptor.encryptor.keyDecrypt(cipher));
+        }
+
+        [Fact]
+        public void ConnectionStringSettings_keeps_an_equals_sign_inside_a_value()
+        {
+            var settings = ConnectionStringSettings.ConvertToDatabaseSettings("Server=a;Database=b;User Id=c;Password=p=q;");
+            Assert.Equal("p=q", settings.Password);
+            Assert.Equal("c", settings.UserName);
         }
 
         [Fact]

@@ -24,7 +24,7 @@ namespace TaldaRia.Domain.Models.Shared
                 if (varStringArray[i].Length > 0)
                 {
                     var param = varStringArray[i].Replace(";", "");
-                    var par = param.Split('='); 
+                    var par = param.Split(new[] { '=' }, 2); 
                     // A non-empty segment without '=' has no par[1] and throws
                     // IndexOutOfRangeException.
                     data[i] =par[1];
