@@ -40,6 +40,14 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void GenerateCode_NextKey_keeps_the_width_of_a_zero_padded_number()
+        {
+            Assert.Equal("010", GenerateCode.NextKey("009"));
+            Assert.Equal("AB10", GenerateCode.NextKey("AB09"));
+            Assert.Equal("008", GenerateCode.NextKey("007"));
+        }
+
+        [Fact]
         public void BaseConv_Desencripta_reverses_Encripta()
         {
             var accion = new baseConv.Accion();

@@ -99,14 +99,12 @@ namespace TaldaRia.Domain.Models.Shared
         /// <returns></returns>
         private static string NextLeftZero(string number)
         {
-            // Collects only the zeros that come before the first non-zero character.
+            // Collects the zeros that the incremented number needs to keep the original width.
             var nextCeroKey = string.Empty;
-            foreach (var item in number)
+            var width = Convert.ToString(Convert.ToInt64(number) + 1).Length;
+            for (int i = width; i < number.Length; i++)
             {
-                if (item == '0')
-                    nextCeroKey = nextCeroKey + item.ToString();
-                else
-                    break;
+                nextCeroKey = nextCeroKey + "0";
             }
 
             return nextCeroKey;
