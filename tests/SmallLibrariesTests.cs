@@ -48,6 +48,19 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void PaginationHelper_marks_a_page_active_and_links_back_to_the_first_page()
+        {
+            // 3 pages: index 3 lies past the last one and is reset to 1.
+            Assert.Contains("<li class='active'><a href='javascript:void(0)'>2</a></li>", PaginationHelper.Render(3, 10, 30).ToString());
+            string second = PaginationHelper.Render(1, 10, 200).ToString();
+            Assert.Contains("data-index='0'>Anterior</a>", second);
+            string last = PaginationHelper.Render(19, 10, 200).ToString();
+            Assert.Contains("data-index='15'>16</a>", last);
+            Assert.DoesNotContain("...</li>", last);
+            Assert.Contains("value='0'", PaginationHelper.Render(0, 10, 0).ToString());
+        }
+
+        [Fact]
         public void BaseConv_Desencripta_reverses_Encripta()
         {
             var accion = new baseConv.Accion();

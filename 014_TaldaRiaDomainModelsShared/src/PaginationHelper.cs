@@ -48,6 +48,11 @@ namespace TaldaRia.Domain.Models.Shared
         private static int TotalPages = 0;
 
         /// <summary>
+        /// Serialises access to the shared fields
+        /// </summary>
+        private static readonly object SyncRoot = new object();
+
+        /// <summary>
         /// The Render
         /// </summary>
         /// <param name="currentPage">The currentPage<see cref="int"/></param>
@@ -56,12 +61,15 @@ namespace TaldaRia.Domain.Models.Shared
         /// <returns>The <see cref="HtmlString"/></returns>
         public static HtmlString Render(int currentPage, int pageSize, int totalItems)
         {
-            PageIndex = currentPage;
-            PageSize = pageSize;
-            TotalItems = totalItems;
-            CreateLink();
+            lock (SyncRoot)
+            {
+                PageIndex = currentPage;
+                PageSize = pageSize;
+                TotalItems = totalItems;
+                CreateLink();
 
-            return new HtmlString(Response);
+                return new HtmlString(Response);
+            }
         }
 
         /// <summary>
@@ -79,8 +87,9 @@ namespace TaldaRia.Domain.Models.Shared
 
 
 
-            // An index beyond the page count is reset to 1 before any link is built.
-            if (TotalPages < PageIndex)
+            // An index at or beyond the page count is reset to 1 before any link is built; index 0
+            // stays, also with no items.
+            if (TotalPages <= PageIndex && PageIndex > 0)
             {
                 PageIndex = 1;
             }
@@ -90,7 +99,7 @@ namespace TaldaRia.Domain.Models.Shared
             // yields an empty list.
             if (TotalPages > 10)
             {
-                if (PageIndex > 1 && TotalItems > 10)
+                if (PageIndex > 0 && TotalItems > 10)
                 {
                     links.Append("<li><a href='javascript:void(0)' class='btnPage'  data-index='" + (PageIndex - 1) + "'>Anterior</a></li>");
                 }
@@ -117,12 +126,12 @@ namespace TaldaRia.Domain.Models.Shared
 
 
                 // Near the end the window is pushed left by the overshoot: with 20 pages, index 19
-                // gives 17 to 21, which is moved to 16 to 20. Both shifts keep exactly Range
+                // gives 17 to 21, which is moved to 15 to 19. Both shifts keep exactly Range
                 // entries, which the rangeValues[Range - 1] lookup below relies on.
-                if (maxValue > TotalPages)
+                if (maxValue > TotalPages - 1)
                 {
-                    minValue = minValue - (maxValue - TotalPages);
-                    maxValue = TotalPages;
+                    minValue = minValue - (maxValue - (TotalPages - 1));
+                    maxValue = TotalPages - 1;
                 }
 
 
@@ -134,7 +143,7 @@ namespace TaldaRia.Domain.Models.Shared
                     // later.
                     if (rangeValues[0] > 2 && i == rangeValues[0])
                     {
-                        links.Append("<li class='disabled'><a href='javascript:void(0)'>...</li>");
+                        links.Append("<li class='disabled'><a href='javascript:void(0)'>...</a></li>");
                     }
 
                     // Index 0 and the last index are always shown, so both stay reachable from any
