@@ -111,7 +111,7 @@ namespace AxInterface.Data
                         }
                         else
                         {
-                            prop.SetValue(newObject, Convert.ChangeType(row[col], prop.PropertyType), null);
+                            prop.SetValue(newObject, Convert.ChangeType(row[col], Nullable.GetUnderlyingType(prop.PropertyType) ?? prop.PropertyType), null);
                         }
                     }
                 }
