@@ -30,8 +30,8 @@ namespace AxInterface.Domain.Repositories
         private readonly SqlDbContext _dbContext;
         /// <summary>
         /// Cache for GetSRTipoCliente, keyed by type description (or by GnalTipoCliente for the
-        /// general type). It lives as long as this repository and is never cleared, so a type found
-        /// or created once is not queried again.
+        /// general type). It is cleared at the start of each SaveSoftRestaurant batch, so a type
+        /// found or created once is not queried again within that batch.
         /// </summary>
         private IDictionary<string, string> _cacheClienteTipos;
 
@@ -206,6 +206,7 @@ namespace AxInterface.Domain.Repositories
         public int SaveSoftRestaurant(IEnumerable<ClientModel> clients)
         {
             int insertedRows = 0;
+            _cacheClienteTipos.Clear();
             using (DbTransaction transaction = _dbContext.CreateTransaction())
             {
                 foreach (var client in clients)
@@ -306,7 +307,7 @@ namespace AxInterface.Domain.Repositories
         /// GnalTipoCliente after making sure that row exists. Otherwise the id is looked up by
         /// description and, when missing, a new row is inserted with the next numeric id. Results
         /// are kept in _cacheClienteTipos, so each description reaches the database once per
-        /// repository.
+        /// batch.
         /// </summary>
         private string GetSRTipoCliente(string tipo)
         {
