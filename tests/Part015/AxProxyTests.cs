@@ -107,6 +107,18 @@ INSERT INTO movtoshotel(idfoliohuespedes, precio, tipocuentacontable, idcuentaco
         }
 
         [Fact]
+        public void A_tip_for_a_folio_that_does_not_exist_sends_nothing_and_logs_no_error()
+        {
+            Database(NSHoteles, "t015_ax_tip_none", HotelData);
+
+            var response = Ax().CreateTipPayment(999);
+
+            Assert.False(response.Completed);
+            Assert.Empty(Received());
+            Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM AxLog")));
+        }
+
+        [Fact]
         public void InsertCustomCharge_writes_one_charge_net_of_tax_and_overwrites_it_on_the_next_call()
         {
             var today = DateTime.Now;

@@ -99,6 +99,10 @@ namespace AxInterface.Domain.Repositories
         {
             string sqlMaster = @"SELECT u.login AS Usuario, RTRIM(CONCAT('Diario de propinas Hotel ', h.nombres, ' ', h.apellidopaterno)) AS Descripcion, CONCAT('NSHP-', idfoliohuespedes) AS Documento FROM foliohuespedes AS fh INNER JOIN usuarios AS u on fh.usuario=u.idusuario LEFT JOIN huespedes AS h ON fh.idhuesped=h.idhuesped WHERE fh.idfoliohuespedes=@IdOrden";
             var paymentModel = _dbContext.GetWithQuery<PaymentModel>(sqlMaster, Parameter.Set("IdOrden", orderId)).FirstOrDefault();
+            if (paymentModel == null)
+            {
+                return null;
+            }
             // The tip service key is read on every call and matched against
             // movtoshotel.idservicio.
             string ctaPropina = _dbContext.GetScalar<string>("SELECT ctapropina FROM configuracion");
