@@ -107,6 +107,18 @@ INSERT INTO movtoshotel(idfoliohuespedes, precio, tipocuentacontable, idcuentaco
         }
 
         [Fact]
+        public void A_POS_check_number_used_again_in_a_later_shift_is_queued_with_the_shift_of_its_newest_check()
+        {
+            Database(SoftRestaurant, "t015_ax_pos_reused", RestaurantData + @"
+INSERT INTO cheques(numcheque, pagado, cancelado, idturno, foliotempcheques) VALUES (88, 1, 0, 4, 400);
+INSERT INTO cheques(numcheque, pagado, cancelado, idturno, foliotempcheques) VALUES (88, 1, 0, 9, 501);");
+
+            Ax().SetSaleOrderPendingWithFolio(88);
+
+            Assert.Equal(9, Convert.ToInt32(Scalar("SELECT idturno FROM AxPendientes WHERE NsId='501'")));
+        }
+
+        [Fact]
         public void A_tip_for_a_folio_that_does_not_exist_sends_nothing_and_logs_no_error()
         {
             Database(NSHoteles, "t015_ax_tip_none", HotelData);

@@ -418,7 +418,7 @@ namespace AxInterface.Domain.Repositories
             {
                 id = _dbContext.GetScalar<long>("SELECT TOP(1) foliotempcheques FROM cheques WHERE numcheque=@Folio ORDER BY folio DESC;",
                     Parameter.Set("Folio", folio));
-                idturno = _dbContext.GetScalar<int>("SELECT CAST(idturno AS int) FROM cheques WHERE numcheque=@Folio", Parameter.Set("Folio", folio));
+                idturno = _dbContext.GetScalar<int>("SELECT TOP(1) CAST(idturno AS int) FROM cheques WHERE numcheque=@Folio ORDER BY folio DESC;", Parameter.Set("Folio", folio));
             }
             else
             {
