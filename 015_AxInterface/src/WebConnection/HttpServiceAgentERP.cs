@@ -121,14 +121,14 @@ namespace AxInterface.WebConnection
             // Content_Type is parsed into the Accept header outside the try block, so a malformed
             // media type throws FormatException directly instead of the wrapped
             // HttpRequestException.
-            ConfigureHeaders(Content_Type); // Include headers for this request
-
             string requestUri = AddParametersToUri(action);
+            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Get, requestUri);
+            ConfigureHeaders(request.Headers, Content_Type); // Include headers for this request
 
             try
             {
                 // An error status is returned, not thrown; check Successful on the result.
-                using (HttpResponseMessage response = await _httpClient.GetAsync(requestUri).ConfigureAwait(false))
+                using (HttpResponseMessage response = await _httpClient.SendAsync(request).ConfigureAwait(false))
                 {
                     return await ReadResponseAsync(response);
                 }
@@ -145,9 +145,9 @@ namespace AxInterface.WebConnection
         /// <param name="action">The relative url path</param>
         public HttpResult Get(string action, string Content_Type)
         {
-            ConfigureHeaders(Content_Type); // Include headers for this request
-
             string requestUri = AddParametersToUri(action);
+            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Get, requestUri);
+            ConfigureHeaders(request.Headers, Content_Type); // Include headers for this request
 
             try
             {
@@ -155,7 +155,7 @@ namespace AxInterface.WebConnection
                 // continuations do not depend on the caller's synchronization context.
                 return AsyncHelper.Run<HttpResult>(async () =>
                 {
-                    using (HttpResponseMessage response = await _httpClient.GetAsync(requestUri).ConfigureAwait(false))
+                    using (HttpResponseMessage response = await _httpClient.SendAsync(request).ConfigureAwait(false))
                     {
                         return await ReadResponseAsync(response);
                     }
@@ -174,9 +174,9 @@ namespace AxInterface.WebConnection
         /// <param name="body">The body content object (will be serialized)</param>
         public async Task<HttpResult> PostAsync(string action, object body, string Content_Type)
         {
-            ConfigureHeaders(Content_Type); // Include headers for this request
-
             string requestUri = AddParametersToUri(action);
+            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, requestUri);
+            ConfigureHeaders(request.Headers, Content_Type); // Include headers for this request
 
             try
             {
@@ -185,7 +185,8 @@ namespace AxInterface.WebConnection
                 // throws inside the try and is wrapped.
                 using (HttpContent content = new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, Content_Type))
                 {
-                    using (HttpResponseMessage response = await _httpClient.PostAsync(requestUri, content).ConfigureAwait(false))
+                    request.Content = content;
+                    using (HttpResponseMessage response = await _httpClient.SendAsync(request).ConfigureAwait(false))
                     {
                         return await ReadResponseAsync(response);
                     }
@@ -204,9 +205,9 @@ namespace AxInterface.WebConnection
         /// <param name="body">The body content object (will be serialized)</param>
         public HttpResult Post(string action, object body, string Content_Type)
         {
-            ConfigureHeaders(Content_Type); // Include headers for this request
-
             string requestUri = AddParametersToUri(action);
+            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, requestUri);
+            ConfigureHeaders(request.Headers, Content_Type); // Include headers for this request
 
             try
             {
@@ -214,7 +215,8 @@ namespace AxInterface.WebConnection
                 {
                     using (HttpContent content = new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, Content_Type))
                     {
-                        using (HttpResponseMessage response = await _httpClient.PostAsync(requestUri, content).ConfigureAwait(false))
+                        request.Content = content;
+                        using (HttpResponseMessage response = await _httpClient.SendAsync(request).ConfigureAwait(false))
                         {
                             return await ReadResponseAsync(response);
                         }
@@ -286,6 +288,15 @@ namespace AxInterface.WebConnection
             foreach (KeyValuePair<string, string> setting in _headers)
             {
                 _httpClient.DefaultRequestHeaders.Add(setting.Key, setting.Value);
+            }
+        }
+
+        private void ConfigureHeaders(HttpRequestHeaders headers, string Content_Type)
+        {
+            headers.Accept.Add(new MediaTypeWithQualityHeaderValue(Content_Type));
+            foreach (KeyValuePair<string, string> setting in _headers)
+            {
+                headers.Add(setting.Key, setting.Value);
             }
         }
 
