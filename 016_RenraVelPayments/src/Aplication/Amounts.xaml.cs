@@ -60,9 +60,11 @@ namespace RenraVel.Payments.Aplication
 
             decimal _Current = this.Amount;
 
-            // Only "$" is stripped before parsing. Text that does not parse throws FormatException
-            // out of this handler, because nothing here catches it.
-            decimal _Amount = Convert.ToDecimal(txtImporte.Text.Replace("$", ""));
+            // Only "$" is stripped before parsing. Text that does not parse leaves the keypad
+            // starting at the stored Amount.
+            decimal _Amount;
+            if (!decimal.TryParse(txtImporte.Text.Replace("$", ""), out _Amount))
+                _Amount = _Current;
 
             // The keypad opens with what the box shows rather than the stored ceiling. For
             // example, with Amount 100 and the box at "$80.00", the keypad opens at 80.
@@ -132,6 +134,12 @@ namespace RenraVel.Payments.Aplication
                 MessageBox.Show("La cantidad ingresada NO tiene el formato correcto. \n Vuelva a ingresar la cantidad.", "Información", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                 // After a parse failure, the box is reset to the stored Amount as currency and
                 // focused again for a new entry.
+                txtImporte.Text = Amount.ToString("C");
+                txtImporte.Focus();
+            }
+            catch (OverflowException)
+            {
+                MessageBox.Show("La cantidad ingresada NO tiene el formato correcto. \n Vuelva a ingresar la cantidad.", "Información", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                 txtImporte.Text = Amount.ToString("C");
                 txtImporte.Focus();
             }
