@@ -31,9 +31,9 @@ namespace RenraVel.Payments.Aplication
                 return;
             }
 
-            // MaxLength already stops longer codes, so only short entries need checking. A 3-digit
+            // MaxLength already stops longer codes, so short or non-digit entries need checking. Such an
             // entry is cleared and the box is focused again.
-            if (txtCvv.Text.Length < 4)
+            if (txtCvv.Text.Length < 4 || !Regex.IsMatch(txtCvv.Text, @"^[0-9]+\z"))
             {
                 txtCvv.Text = "";
                 System.Windows.Forms.MessageBox.Show("El código de verificación debe ser de 4 dígitos, ingrese de nuevo y vuelva a intentar.", "Información American Express", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
