@@ -69,10 +69,10 @@ namespace RenraVel.Payments.Aplication
                     {
                         tbStatus.Text = "";
                         tbStatus.Inlines.Add(new Run("COBRO DECLINADO, NO SE REALIZO EL CARGO A LA TARJETA") { Foreground = Brushes.Red, FontWeight = FontWeights.Bold, FontSize = 20 });
-                        // The current clock is written as dd/MM/yyyy with a 12-hour "hh" and no
-                        // AM/PM marker, so 15:05 shows as 03:05.
+                        // The current clock is written as dd/MM/yyyy with a 24-hour "HH", so 15:05
+                        // shows as 15:05.
                         tbTx_Amount.Text = currenAmount.ToString("C");
-                        tbDateTime.Text = DateTime.Now.ToString("dd/MM/yyyy hh:mm:ss");
+                        tbDateTime.Text = DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss");
                         tbCC_name.Text = _card.Name;
                         if (!_card.Card_Number.Equals(""))
                         {
@@ -97,7 +97,7 @@ namespace RenraVel.Payments.Aplication
                     tbStatus.Text = "";
                     tbStatus.Inlines.Add(new Run("OCURRIO UN ERROR EN LA SOLCITUD DE COBRO, NO SE REALIZO EL CARGO A LA TARJETA") { Foreground = Brushes.Red, FontWeight = FontWeights.Bold, FontSize = 14 });
                     tbTx_Amount.Text = currenAmount.ToString("C");
-                    tbDateTime.Text = DateTime.Now.ToString("dd/MM/yyyy hh:mm:ss");
+                    tbDateTime.Text = DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss");
                     tbCC_name.Text = _card.Name;
                     if (!_card.Card_Number.Equals(""))
                     {
