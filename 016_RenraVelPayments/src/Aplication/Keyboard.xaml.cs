@@ -103,8 +103,8 @@ namespace RenraVel.Payments.Aplication
         /// <summary>
         /// Worked example from a starting display of "$12.50". Pressing 7 finds _FirstClick false,
         /// clears the display and gives "$7". Pressing 5 appends to "$75", then "." gives "$75.",
-        /// and a second "." is ignored. A display that parses to 0 is also wiped before appending,
-        /// so "0" followed by 5 gives "$5", not "$05".
+        /// and a second "." is ignored. A display that parses to 0 and has no point is also wiped
+        /// before a digit is appended, so "0" followed by 5 gives "$5", not "$05".
         /// </summary>
         private void setNumber(string Value)
         {
@@ -138,8 +138,8 @@ namespace RenraVel.Payments.Aplication
 
                 if (valor == "0.")
                 {
-                    // After "$0.", keys append directly and skip the zero-wipe below. Otherwise
-                    // "$0." would parse as 0 and be cleared, and "$0." followed by 5 gives "$0.5".
+                    // After "$0.", keys append directly and skip the zero-wipe below, so "$0."
+                    // followed by 5 gives "$0.5".
                     tbCantidad.Text = "$" + tbCantidad.Text.Replace("$", "") + Value;
                     return;
                 }
@@ -151,7 +151,7 @@ namespace RenraVel.Payments.Aplication
                     // An empty display skips this block and the key is simply appended.
                     decimal _ConvertAmount = Convert.ToDecimal(valor);
                     //si es el primer click se eliminan todas las propiedades de la caja de texto
-                    if (tbCantidad.Text == "Cantidad" || !_FirstClick || _ConvertAmount.Equals(0))
+                    if (tbCantidad.Text == "Cantidad" || !_FirstClick || (_ConvertAmount.Equals(0) && !valor.Contains(".") && Value != "."))
                     {
                         tbCantidad.Text = "";
                         _FirstClick = true;
