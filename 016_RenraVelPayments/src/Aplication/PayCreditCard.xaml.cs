@@ -148,6 +148,7 @@ namespace RenraVel.Payments.Aplication
                         lblInformacion.Inlines.Add(new Run("\nSeleccione de el botón leer tarjeta para continuar."));
                         CPConfiguration.CpIntegracionEMV.dbgEndOperation();
                         CPConfiguration.CpIntegracionEMV.dbgClearDLL();
+                        this.btnReadCard.IsEnabled = true;
                         return;
                     }
 
@@ -637,7 +638,7 @@ namespace RenraVel.Payments.Aplication
                     }
                     else
                     {
-                        CurrentTransaction.ErrorFirma = "No se pudo obtener la firma desde el dispositivo.\n" + CPConfiguration.FirmaTouch.Error;
+                        CurrentTransaction.ErrorFirma = "No se pudo obtener la firma desde el dispositivo.\n" + l_TextoHex;
                         return false;
                     }
                 }
