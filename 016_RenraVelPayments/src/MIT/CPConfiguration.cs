@@ -344,7 +344,7 @@ namespace RenraVel.Payments.MIT
             {
                 trans.RspDsError = CpIntegracionEMV.getRspDsError() == null ? "" : CpIntegracionEMV.getRspDsError();
             }
-            trans.RspXML = CpIntegracionEMV.getRspXML();
+            trans.RspXML = CpIntegracionEMV.getRspXML() == null ? "" : CpIntegracionEMV.getRspXML();
         }
 
         /// <summary>
