@@ -19,9 +19,11 @@ namespace RenraVel.Payments.Utilities
         public static void serializationClass<T>(T Class, string path)
         {
             XmlSerializer xmlSerializer = new XmlSerializer(typeof(T));
-            TextWriter textWriter = new StreamWriter(path);
-            xmlSerializer.Serialize(textWriter, Class);
-            textWriter.Close();
+            using (TextWriter textWriter = new StreamWriter(path))
+            {
+                xmlSerializer.Serialize(textWriter, Class);
+                textWriter.Close();
+            }
         }
 
         public static string Serialize<T>(this T value)
