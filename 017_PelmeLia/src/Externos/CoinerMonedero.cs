@@ -122,38 +122,39 @@ namespace Externos
                 //atrapamos las execpciones de la libreria
                 catch (ThoughtWorks.QRCode.ExceptionHandler.AlignmentPatternNotFoundException ex)
                 {
-                    throw ex;
+                    throw;
                 }
                 catch (ThoughtWorks.QRCode.ExceptionHandler.DecodingFailedException ex)
                 {
-                    throw ex;
+                    throw;
                 }
                 catch (ThoughtWorks.QRCode.ExceptionHandler.FinderPatternNotFoundException ex)
                 {
-                    throw ex;
+                    throw;
                 }
                 catch (ThoughtWorks.QRCode.ExceptionHandler.InvalidDataBlockException ex)
                 {
-                    throw ex;
+                    throw;
                 }
                 catch (ThoughtWorks.QRCode.ExceptionHandler.InvalidVersionException ex)
                 {
-                    throw ex;
+                    throw;
                 }
                 catch (ThoughtWorks.QRCode.ExceptionHandler.SymbolNotFoundException ex)
                 {
-                    throw ex;
+                    throw;
                 }
                 catch (ThoughtWorks.QRCode.ExceptionHandler.VersionInformationException ex)
                 {
-                    throw ex;
+                    throw;
                 }
                 catch (Exception ex)
                 {
-                    throw ex;
+                    throw;
                 }
 
                 // Generamos imagen de QRCode, la imagen se generara en el path con formato elegido
+                using (img)
                 switch (formatoImg)
                 {
                     // 1 saves JPEG, 2 BMP, 3 GIF and 4 PNG. Any other value saves no file, yet the
@@ -315,8 +316,8 @@ namespace Externos
                 if (lnLen > 0)
                 {
                     // A single cents digit is padded, so "7" becomes "70". More than two digits
-                    // are kept as they are, because PadRight never truncates.
-                    lsCentavos = lsCentavos.PadRight(2, '0');
+                    // are cut to the first two.
+                    lsCentavos = lsCentavos.PadRight(2, '0').Substring(0, 2);
                 }
                 else
                 {
