@@ -20,6 +20,7 @@ namespace PelmeLia.Controles
         /// to color2 at the bottom.
         /// </summary>
         private float _angulo = 90;
+        private Bitmap _fondo;
 
         public Color color1
         {
@@ -70,8 +71,13 @@ namespace PelmeLia.Controles
             Graphics grafi = Graphics.FromImage(imagen_fondo);
 
             grafi.FillRectangle(brocha, new Rectangle(0, 0, this.Width, this.Height));
+            grafi.Dispose();
+            brocha.Dispose();
 
+            Bitmap fondo_anterior = _fondo;
+            _fondo = imagen_fondo;
             this.BackgroundImage = imagen_fondo;
+            if (fondo_anterior != null) fondo_anterior.Dispose();
             this.BackgroundImageLayout = ImageLayout.Stretch;
         }
         #endregion
