@@ -263,6 +263,8 @@ namespace PelmeLia
                                                 // uncancelled checks. Each is rounded to 2 decimals
                                                 // with midpoints away from zero, so 12.345 becomes
                                                 // 12.35.
+                                                if (dscheques.Tables[0].Select("pagado=1 and cancelado=0").Length > 0)
+                                                {
                                                 descuentobebidas = Math.Round(Convert.ToDecimal(dscheques.Tables[0].Compute("sum(totaldescuentobebidas)", "pagado=1 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
                                                 cortesiabebidas = Math.Round(Convert.ToDecimal(dscheques.Tables[0].Compute("sum(totalcortesiabebidas)", "pagado=1 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
                                                 descuentoalimentos = Math.Round(Convert.ToDecimal(dscheques.Tables[0].Compute("sum(totaldescuentoalimentos)", "pagado=1 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
@@ -283,6 +285,7 @@ namespace PelmeLia
                                                 // rounded once after the subtraction.
                                                 totalsinimpuestos = (Math.Round(Convert.ToDecimal(dscheques.Tables[0].Compute("sum(subtotal)", "pagado=1 and cancelado=0")) - Convert.ToDecimal(dscheques.Tables[0].Compute("sum(descuentoimporte)", "pagado=1 and cancelado=0")), 2, MidpointRounding.AwayFromZero));
                                                 subtotalcondescuento = (Math.Round(Convert.ToDecimal(dscheques.Tables[0].Compute("sum(subtotalcondescuento)", "pagado=1 and cancelado=0")), 2, MidpointRounding.AwayFromZero));
+                                                }
 
                                                 System.IO.File.AppendAllText(@"C:\renravel\log_correos.txt", DateTime.Now.ToShortDateString() + "-" + DateTime.Now.ToShortTimeString() + "cheques OK.\n");
 
@@ -291,19 +294,19 @@ namespace PelmeLia
                                                 // cantidadotros. Detail rows are joined to product,
                                                 // check and group. Only cancelled checks are
                                                 // excluded, so units on unpaid checks count too.
-                                                DataSet dsbebidas = conexion.seleccionasqlds("SELECT ISNULL(SUM(" + archivocheqdet + ".cantidad),0) as cantidad FROM productos INNER JOIN " + archivocheqdet + " ON Productos.idproducto=" + archivocheqdet + ".idproducto INNER JOIN " + archivocheques + " ON " + archivocheques + ".folio = " + archivocheqdet + ".foliodet INNER JOIN grupos ON Grupos.idgrupo=Productos.idgrupo WHERE idturno=" + idTurno + " AND CAST(" + archivocheques + ".cancelado as int)=0 AND grupos.clasificacion=1");
+                                                DataSet dsbebidas = conexion.seleccionasqlds("SELECT ISNULL(SUM(" + archivocheqdet + ".cantidad),0) as cantidad FROM productos INNER JOIN " + archivocheqdet + " ON Productos.idproducto=" + archivocheqdet + ".idproducto INNER JOIN " + archivocheques + " ON " + archivocheques + ".folio = " + archivocheqdet + ".foliodet INNER JOIN grupos ON Grupos.idgrupo=Productos.idgrupo WHERE idturno=" + idTurno + " AND CAST(" + archivocheques + ".cancelado as int)=0 AND " + archivocheques + ".idempresa='" + empresaidsql + "' AND grupos.clasificacion=1");
                                                 if (dsbebidas.Tables[0].Rows.Count > 0)
                                                 {
                                                     cantidadbebidas = Convert.ToDecimal(dsbebidas.Tables[0].Rows[0]["cantidad"]);
                                                 }
                                                 //cantidad alimentos
-                                                DataSet dsalimentos = conexion.seleccionasqlds("SELECT ISNULL(SUM(" + archivocheqdet + ".cantidad),0) as cantidad FROM productos INNER JOIN " + archivocheqdet + " ON Productos.idproducto=" + archivocheqdet + ".idproducto INNER JOIN " + archivocheques + " ON " + archivocheques + ".folio = " + archivocheqdet + ".foliodet INNER JOIN grupos ON Grupos.idgrupo=Productos.idgrupo WHERE idturno=" + idTurno + " AND CAST(" + archivocheques + ".cancelado as int)=0 AND grupos.clasificacion=2");
+                                                DataSet dsalimentos = conexion.seleccionasqlds("SELECT ISNULL(SUM(" + archivocheqdet + ".cantidad),0) as cantidad FROM productos INNER JOIN " + archivocheqdet + " ON Productos.idproducto=" + archivocheqdet + ".idproducto INNER JOIN " + archivocheques + " ON " + archivocheques + ".folio = " + archivocheqdet + ".foliodet INNER JOIN grupos ON Grupos.idgrupo=Productos.idgrupo WHERE idturno=" + idTurno + " AND CAST(" + archivocheques + ".cancelado as int)=0 AND " + archivocheques + ".idempresa='" + empresaidsql + "' AND grupos.clasificacion=2");
                                                 if (dsalimentos.Tables[0].Rows.Count > 0)
                                                 {
                                                     cantidadalimentos = Convert.ToDecimal(dsalimentos.Tables[0].Rows[0]["cantidad"]);
                                                 }
                                                 //cantidad otros
-                                                DataSet dsotros = conexion.seleccionasqlds("SELECT ISNULL(SUM(" + archivocheqdet + ".cantidad),0) as cantidad FROM productos INNER JOIN " + archivocheqdet + " ON Productos.idproducto=" + archivocheqdet + ".idproducto INNER JOIN " + archivocheques + " ON " + archivocheques + ".folio = " + archivocheqdet + ".foliodet INNER JOIN grupos ON Grupos.idgrupo=Productos.idgrupo WHERE idturno=" + idTurno + " AND CAST(" + archivocheques + ".cancelado as int)=0 AND grupos.clasificacion=3");
+                                                DataSet dsotros = conexion.seleccionasqlds("SELECT ISNULL(SUM(" + archivocheqdet + ".cantidad),0) as cantidad FROM productos INNER JOIN " + archivocheqdet + " ON Productos.idproducto=" + archivocheqdet + ".idproducto INNER JOIN " + archivocheques + " ON " + archivocheques + ".folio = " + archivocheqdet + ".foliodet INNER JOIN grupos ON Grupos.idgrupo=Productos.idgrupo WHERE idturno=" + idTurno + " AND CAST(" + archivocheques + ".cancelado as int)=0 AND " + archivocheques + ".idempresa='" + empresaidsql + "' AND grupos.clasificacion=3");
                                                 if (dsotros.Tables[0].Rows.Count > 0)
                                                 {
                                                     cantidadotros = Convert.ToDecimal(dsotros.Tables[0].Rows[0]["cantidad"]);
