@@ -168,8 +168,9 @@ namespace PelmeLia
             try
             {
                 Rectangle rect = Screen.PrimaryScreen.Bounds;
-                Bitmap bmp = new Bitmap(rect.Width, rect.Height);
-                Graphics g = Graphics.FromImage(bmp);
+                using (Bitmap bmp = new Bitmap(rect.Width, rect.Height))
+                using (Graphics g = Graphics.FromImage(bmp))
+                {
                 // GetDC(0) returns the device context of the whole screen. It is released with
                 // ReleaseDC, and the bitmap's HDC with ReleaseHdc, before the bitmap is saved.
                 int hdc = GetDC(0);
@@ -200,6 +201,7 @@ namespace PelmeLia
                 } while (File.Exists(this._pictureName));
 
                 bmp.Save(this._pictureName, System.Drawing.Imaging.ImageFormat.Png);
+                }
             }
             catch
             {
@@ -261,12 +263,12 @@ namespace PelmeLia
             {
                 StringBuilder sb = new StringBuilder();
                 sb.AppendLine(GetExceptionTargetSite(e.InnerException));
-                sb.AppendLine("   " + e.TargetSite.Name.ToString());
+                sb.AppendLine("   " + (e.TargetSite != null ? e.TargetSite.Name : string.Empty));
                 return sb.ToString();
             }
             else
             {
-                return "   " + e.TargetSite.Name.ToString();
+                return "   " + (e.TargetSite != null ? e.TargetSite.Name : string.Empty);
             }
         }
 
