@@ -84,7 +84,8 @@ namespace PelmeLia
                 // The extension above is taken without its dot, so C:\fotos\logo.png gives png; a
                 // null path throws there and the method returns 0. The connection is only created
                 // here and opens after the file is read.
-                SqlConnection cn = new SqlConnection((new StringConnectionHandler(encabezado, rutaini)).getConnectionString());
+                using (SqlConnection cn = new SqlConnection((new StringConnectionHandler(encabezado, rutaini)).getConnectionString()))
+                {
 
                 // An empty path skips all database work yet still returns 1.
                 if (rutaimagen != string.Empty)
@@ -95,9 +96,16 @@ namespace PelmeLia
                     System.IO.FileAccess.Read);
                     // The whole file is loaded into memory and sent as one value; its length must
                     // fit in an int for the read.
-                    byte[] imgbytes = new byte[filestream.Length];
-                    filestream.Read(imgbytes, 0, System.Convert.ToInt32(filestream.Length));
-                    filestream.Close();
+                    byte[] imgbytes;
+                    try
+                    {
+                        imgbytes = new byte[filestream.Length];
+                        filestream.Read(imgbytes, 0, System.Convert.ToInt32(filestream.Length));
+                    }
+                    finally
+                    {
+                        filestream.Close();
+                    }
 
                     //Objeto de conexión a la base de datos
 
@@ -127,6 +135,7 @@ namespace PelmeLia
                     cn.Close();
                     cn.Dispose();
 
+                }
                 }
 
                 return 1;
@@ -189,7 +198,8 @@ namespace PelmeLia
             // matching rows; like insertaImagen, it returns 1 even when no row matches.
             try
             {
-                SqlConnection cn = new SqlConnection((new StringConnectionHandler(encabezado, rutaini)).getConnectionString());
+                using (SqlConnection cn = new SqlConnection((new StringConnectionHandler(encabezado, rutaini)).getConnectionString()))
+                {
                 cn.Open();
                 SqlCommand cmd = new SqlCommand();
                 cmd.Connection = cn;
@@ -199,6 +209,7 @@ namespace PelmeLia
                 cmd.Dispose();
                 cn.Close();
                 cn.Dispose();
+                }
                 return 1;
 
             }
@@ -248,8 +259,14 @@ namespace PelmeLia
                     // file.
                     System.IO.FileStream fs = new System.IO.FileStream(
                         rutaimagen + id + "_" + "." + tbl.Rows[0][columnaext].ToString(), System.IO.FileMode.Create);
-                    fs.Write(mybyte, 0, mybyte.Length);
-                    fs.Close();
+                    try
+                    {
+                        fs.Write(mybyte, 0, mybyte.Length);
+                    }
+                    finally
+                    {
+                        fs.Close();
+                    }
                     fs = null;
                 }
 
