@@ -224,7 +224,7 @@ namespace PelmeLia
                                     vendetes = vendetes + System.Math.Round(miprecio, 2, System.MidpointRounding.AwayFromZero);
                                 }
                                 System.IO.File.AppendAllText("C:\\renravel\\log_correos.txt", System.DateTime.Now.ToShortDateString() + "-" + System.DateTime.Now.ToShortTimeString() + "Se agrupan los impuestos calculaivaservicio.\n");
-                                DataRow[] drimpuestosactuales = dsimpuestos.Tables[0].Select("impuesto1=" + imp1.ToString());
+                                DataRow[] drimpuestosactuales = dsimpuestos.Tables[0].Select("impuesto1=" + imp1.ToString(System.Globalization.CultureInfo.InvariantCulture));
                                 // When a row for this rate exists, every row whose impuesto1
                                 // equals imp1 gets this ticket's tax and sales added.
                                 if (drimpuestosactuales.Length > 0)
