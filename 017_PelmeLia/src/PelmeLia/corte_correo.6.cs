@@ -27,6 +27,11 @@ namespace PelmeLia
 {
     public partial class corte_correo : InterFaceCorteSend
     {
+        private static decimal DecimalOCero(object suma)
+        {
+            return suma is DBNull ? 0 : Convert.ToDecimal(suma);
+        }
+
         /// <summary>
         /// Writes only into reporte.ReportParameters and into instance fields; it returns nothing.
         /// dsCheques is edited in place: canceled rows are zeroed, so the caller's DataSet sees
@@ -61,9 +66,8 @@ namespace PelmeLia
 
             // Everything below runs only when dsCheques has at least one row; with an empty table
             // only the header and date parameters are set. The filtered sums that follow pass
-            // Compute's result straight to Convert.ToDecimal, and Compute returns DBNull when no
-            // row matches. So at least one unpaid, uncanceled check is needed for them to produce
-            // a number.
+            // Compute's result to DecimalOCero, and Compute returns DBNull when no row matches.
+            // So a shift without unpaid, uncanceled checks gives 0 for them.
             if (dsCheques.Tables[0].Rows.Count > 0)
             {
 
@@ -71,37 +75,37 @@ namespace PelmeLia
 
 
 
-                descuentobebidas = Math.Round(Convert.ToDecimal(dsCheques.Tables[0].Compute("sum(totaldescuentobebidas)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
+                descuentobebidas = Math.Round(DecimalOCero(dsCheques.Tables[0].Compute("sum(totaldescuentobebidas)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
                 // Each category total is summed over unpaid, uncanceled checks only and rounded to
                 // two places with midpoint away from zero, so 12.345 becomes 12.35.
-                cortesiabebidas = Math.Round(Convert.ToDecimal(dsCheques.Tables[0].Compute("sum(totalcortesiabebidas)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
+                cortesiabebidas = Math.Round(DecimalOCero(dsCheques.Tables[0].Compute("sum(totalcortesiabebidas)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
 
                 //ALIMENTOS
-                descuentoalimentos = Math.Round(Convert.ToDecimal(dsCheques.Tables[0].Compute("sum(totaldescuentoalimentos)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
-                cortesiaalimentos = Math.Round(Convert.ToDecimal(dsCheques.Tables[0].Compute("sum(totalcortesiaalimentos)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
+                descuentoalimentos = Math.Round(DecimalOCero(dsCheques.Tables[0].Compute("sum(totaldescuentoalimentos)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
+                cortesiaalimentos = Math.Round(DecimalOCero(dsCheques.Tables[0].Compute("sum(totalcortesiaalimentos)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
 
                 //OTROS
-                descuentootros = Math.Round(Convert.ToDecimal(dsCheques.Tables[0].Compute("sum(totaldescuentootros)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
-                cortesiaotros = Math.Round(Convert.ToDecimal(dsCheques.Tables[0].Compute("sum(totalcortesiaotros)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
+                descuentootros = Math.Round(DecimalOCero(dsCheques.Tables[0].Compute("sum(totaldescuentootros)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
+                cortesiaotros = Math.Round(DecimalOCero(dsCheques.Tables[0].Compute("sum(totalcortesiaotros)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
 
                 // Combined discount and courtesy amount for the open checks, used later as
                 // VentaTSDescuentos.
-                totaldescuentoycortesiasinimpuesto = Math.Round(Convert.ToDecimal(dsCheques.Tables[0].Compute("sum(totaldescuentoycortesia)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
-                alimentos = Math.Round(Convert.ToDecimal(dsCheques.Tables[0].Compute("sum(totalalimentossindescuentos)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
-                bebidas = Math.Round(Convert.ToDecimal(dsCheques.Tables[0].Compute("sum(totalbebidassindescuentos)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
-                otros = Math.Round(Convert.ToDecimal(dsCheques.Tables[0].Compute("sum(totalotrossindescuentos)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
+                totaldescuentoycortesiasinimpuesto = Math.Round(DecimalOCero(dsCheques.Tables[0].Compute("sum(totaldescuentoycortesia)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
+                alimentos = Math.Round(DecimalOCero(dsCheques.Tables[0].Compute("sum(totalalimentossindescuentos)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
+                bebidas = Math.Round(DecimalOCero(dsCheques.Tables[0].Compute("sum(totalbebidassindescuentos)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
+                otros = Math.Round(DecimalOCero(dsCheques.Tables[0].Compute("sum(totalotrossindescuentos)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
                 // The category total is built from the three already-rounded category sums. It is
                 // the base for the category percentages below.
                 sumabebalimotros = Math.Round(alimentos + bebidas + otros, 2, MidpointRounding.AwayFromZero);
-                ivaimporte = Math.Round(Convert.ToDecimal(dsCheques.Tables[0].Compute("sum(totalimpuesto1)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
-                ventasindescuento = Math.Round(Convert.ToDecimal(dsCheques.Tables[0].Compute("sum(totalsindescuento)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
+                ivaimporte = Math.Round(DecimalOCero(dsCheques.Tables[0].Compute("sum(totalimpuesto1)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
+                ventasindescuento = Math.Round(DecimalOCero(dsCheques.Tables[0].Compute("sum(totalsindescuento)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
 
                 // Subtracts the summed discount amounts from the summed subtotals before rounding
                 // once. For example, 1000.004 minus 50.001 gives 950.003, which prints as 950.00.
-                totalsinimpuestos = Math.Round(Convert.ToDecimal(dsCheques.Tables[0].Compute("sum(subtotal)", "pagado=0 and cancelado=0")) - Convert.ToDecimal(dsCheques.Tables[0].Compute("sum(descuentoimporte)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
+                totalsinimpuestos = Math.Round(DecimalOCero(dsCheques.Tables[0].Compute("sum(subtotal)", "pagado=0 and cancelado=0")) - DecimalOCero(dsCheques.Tables[0].Compute("sum(descuentoimporte)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
 
                 // Net sale after discounts, shown later as VentaTSVentaNeta.
-                subtotalcondescuento = Math.Round(Convert.ToDecimal(dsCheques.Tables[0].Compute("sum(subtotalcondescuento)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
+                subtotalcondescuento = Math.Round(DecimalOCero(dsCheques.Tables[0].Compute("sum(subtotalcondescuento)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
                 // Counts units sold in classification 1 for this shift, joining detail lines to
                 // their check, product and group. Only checks with cancelado and pagado both 0 are
                 // included. ISNULL makes the query return 0 instead of NULL when nothing matches,
@@ -285,10 +289,11 @@ namespace PelmeLia
                 // The row must be added before the Rows[0] reads further down.
                 dsNuevo.Tables[0].Rows.Add(row2);
 
-                // These two are rounded to decimalespdv places rather than to two. They sum over
-                // all rows, with canceled rows already zeroed.
+                // These two are rounded to decimalespdv places rather than to two. propinatotal
+                // sums over all rows, with canceled rows already zeroed; totalventa sums over
+                // unpaid, uncanceled checks only.
                 propinatotal = Math.Round(Convert.ToDecimal(dsCheques.Tables[0].Compute("sum(propina)", "")), decimalespdv, MidpointRounding.AwayFromZero);
-                totalventa = Math.Round(Convert.ToDecimal(dsCheques.Tables[0].Compute("sum(total)", "")), decimalespdv, MidpointRounding.AwayFromZero);
+                totalventa = Math.Round(DecimalOCero(dsCheques.Tables[0].Compute("sum(total)", "pagado=0 and cancelado=0")), decimalespdv, MidpointRounding.AwayFromZero);
                 // A check with a discount strictly between 0 and 100 counts as discounted; exactly
                 // 100 counts as a courtesy. A discount of 25 is counted here, and 100 is counted
                 // on the next line.
@@ -372,8 +377,7 @@ namespace PelmeLia
 
 
 
-                // Here totalventa sums total across all non-canceled checks. The other four values
-                // come from unpaid, uncanceled checks only.
+                // All five values come from unpaid, uncanceled checks only.
                 reporte.ReportParameters["VentaTSSubtotal"].Value = String.Format("{0:c}", ventasindescuento);
                 reporte.ReportParameters["VentaTSDescuentos"].Value = String.Format("{0:c}", totaldescuentoycortesiasinimpuesto);
                 reporte.ReportParameters["VentaTSVentaNeta"].Value = String.Format("{0:c}", subtotalcondescuento);
