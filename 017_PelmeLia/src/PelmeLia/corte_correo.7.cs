@@ -198,7 +198,7 @@ namespace PelmeLia
             {
                 resultado = resultado + "<tr><td>FOLIO INICIAL FACTURA:</td><td align=\"right\">" + string.Format("{0:c}", minfoliofac) + "</td></tr>";
             }
-            if (!string.IsNullOrEmpty(minfoliofac))
+            if (!string.IsNullOrEmpty(maxfoliofac))
             {
                 resultado = resultado + "<tr><td>FOLIO FINAL FACTURA:</td><td align=\"right\">" + string.Format("{0:c}", maxfoliofac) + "</td></tr>";
             }
