@@ -95,24 +95,24 @@ namespace PelmeLia
                 // These sums use the filter pagado=0 and cancelado=0, so cancelled checks are
                 // excluded here even though they are still in the table. AwayFromZero rounding
                 // turns 2.345 into 2.35, where the default banker's rounding would give 2.34.
-                descuentobebidas = Math.Round(System.Convert.ToDecimal(ds.Tables[0].Compute("sum(totaldescuentobebidas)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
-                cortesiabebidas = Math.Round(System.Convert.ToDecimal(ds.Tables[0].Compute("sum(totalcortesiabebidas)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
+                descuentobebidas = Math.Round(DecimalOCero(ds.Tables[0].Compute("sum(totaldescuentobebidas)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
+                cortesiabebidas = Math.Round(DecimalOCero(ds.Tables[0].Compute("sum(totalcortesiabebidas)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
 
-                descuentoalimentos = Math.Round(System.Convert.ToDecimal(ds.Tables[0].Compute("sum(totaldescuentoalimentos)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
-                cortesiaalimentos = Math.Round(System.Convert.ToDecimal(ds.Tables[0].Compute("sum(totalcortesiaalimentos)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
+                descuentoalimentos = Math.Round(DecimalOCero(ds.Tables[0].Compute("sum(totaldescuentoalimentos)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
+                cortesiaalimentos = Math.Round(DecimalOCero(ds.Tables[0].Compute("sum(totalcortesiaalimentos)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
 
-                descuentootros = Math.Round(System.Convert.ToDecimal(ds.Tables[0].Compute("sum(totaldescuentootros)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
-                cortesiaotros = Math.Round(System.Convert.ToDecimal(ds.Tables[0].Compute("sum(totalcortesiaotros)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
+                descuentootros = Math.Round(DecimalOCero(ds.Tables[0].Compute("sum(totaldescuentootros)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
+                cortesiaotros = Math.Round(DecimalOCero(ds.Tables[0].Compute("sum(totalcortesiaotros)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
 
                 // The combined discount-and-courtesy total is printed later as the "- DESCUENTOS"
                 // line of the sales panel.
-                totaldescuentoycortesiasinimpuesto = Math.Round(System.Convert.ToDecimal(ds.Tables[0].Compute("sum(totaldescuentoycortesia)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
+                totaldescuentoycortesiasinimpuesto = Math.Round(DecimalOCero(ds.Tables[0].Compute("sum(totaldescuentoycortesia)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
 
                 // These are the category sales before discounts; the three amounts feed both the
                 // product-type lines and the percentage base sumabebalimotros.
-                alimentos = Math.Round(System.Convert.ToDecimal(ds.Tables[0].Compute("sum(totalalimentossindescuentos)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
-                bebidas = Math.Round(System.Convert.ToDecimal(ds.Tables[0].Compute("sum(totalbebidassindescuentos)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
-                otros = Math.Round(System.Convert.ToDecimal(ds.Tables[0].Compute("sum(totalotrossindescuentos)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
+                alimentos = Math.Round(DecimalOCero(ds.Tables[0].Compute("sum(totalalimentossindescuentos)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
+                bebidas = Math.Round(DecimalOCero(ds.Tables[0].Compute("sum(totalbebidassindescuentos)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
+                otros = Math.Round(DecimalOCero(ds.Tables[0].Compute("sum(totalotrossindescuentos)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
                 // sumabebalimotros is the denominator for the product-type percentages. For
                 // example, 500 + 300 + 200 gives 1000, so food shows 50%.
                 sumabebalimotros = Math.Round(alimentos + bebidas + otros, 2, MidpointRounding.AwayFromZero);
@@ -120,16 +120,16 @@ namespace PelmeLia
 
                 // ivaimporte is the filtered tax sum printed as IMPUESTOS TOTAL, separate from the
                 // per-rate lines that calculaivaservicio produces.
-                ivaimporte = Math.Round(System.Convert.ToDecimal(ds.Tables[0].Compute("sum(totalimpuesto1)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
+                ivaimporte = Math.Round(DecimalOCero(ds.Tables[0].Compute("sum(totalimpuesto1)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
 
-                ventasindescuento = Math.Round(System.Convert.ToDecimal(ds.Tables[0].Compute("sum(totalsindescuento)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
+                ventasindescuento = Math.Round(DecimalOCero(ds.Tables[0].Compute("sum(totalsindescuento)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
                 // Subtotals and discount amounts are summed separately and subtracted before one
                 // rounding, so the result is rounded once rather than per check.
-                totalsinimpuestos = Math.Round(System.Convert.ToDecimal(ds.Tables[0].Compute("sum(subtotal)", "pagado=0 and cancelado=0")) - System.Convert.ToDecimal(ds.Tables[0].Compute("sum(descuentoimporte)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
-                subtotalcondescuento = Math.Round(System.Convert.ToDecimal(ds.Tables[0].Compute("sum(subtotalcondescuento)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
+                totalsinimpuestos = Math.Round(DecimalOCero(ds.Tables[0].Compute("sum(subtotal)", "pagado=0 and cancelado=0")) - DecimalOCero(ds.Tables[0].Compute("sum(descuentoimporte)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
+                subtotalcondescuento = Math.Round(DecimalOCero(ds.Tables[0].Compute("sum(subtotalcondescuento)", "pagado=0 and cancelado=0")), 2, MidpointRounding.AwayFromZero);
 
                 // sumacantidad
-                sql2 = "SELECT ISNULL(SUM(tempcheqdet.cantidad),0) as cantidad FROM productos INNER JOIN  tempcheqdet ON Productos.idproducto=tempcheqdet.idproducto INNER JOIN tempcheques ON tempcheques.folio = tempcheqdet.foliodet INNER JOIN grupos ON Grupos.idgrupo=Productos.idgrupo WHERE idturno=" + idturno.ToString() + " AND CAST(tempcheques.cancelado as int)=0 AND CAST(tempcheques.pagado as int)=0 AND grupos.clasificacion=1";
+                sql2 = "SELECT ISNULL(SUM(tempcheqdet.cantidad),0) as cantidad FROM productos INNER JOIN  tempcheqdet ON Productos.idproducto=tempcheqdet.idproducto INNER JOIN tempcheques ON tempcheques.folio = tempcheqdet.foliodet INNER JOIN grupos ON Grupos.idgrupo=Productos.idgrupo WHERE idturno=" + idturno.ToString() + " AND CAST(tempcheques.cancelado as int)=0 AND CAST(tempcheques.pagado as int)=0 AND tempcheques.idempresa='" + dsEmpresa[0]["idempresa"].ToString().Replace("'", "''") + "' AND grupos.clasificacion=1";
                 // Each quantity query joins detail lines to products and groups, filters by the
                 // idturno argument and one grupos.clasificacion value, and uses ISNULL(SUM, 0) so
                 // a row with 0 comes back even when nothing matches. Value 1 feeds
@@ -143,7 +143,7 @@ namespace PelmeLia
                     cantidadbebidas = System.Convert.ToDecimal(dsCantidad.Tables[0].Rows[0]["cantidad"]);
                 }
 
-                sql2 = "SELECT ISNULL(SUM(tempcheqdet.cantidad),0) as cantidad FROM productos INNER JOIN  tempcheqdet ON Productos.idproducto=tempcheqdet.idproducto INNER JOIN tempcheques ON tempcheques.folio = tempcheqdet.foliodet INNER JOIN grupos ON Grupos.idgrupo=Productos.idgrupo WHERE idturno=" + idturno.ToString() + " AND CAST(tempcheques.cancelado as int)=0 AND CAST(tempcheques.pagado as int)=0 AND grupos.clasificacion=2";
+                sql2 = "SELECT ISNULL(SUM(tempcheqdet.cantidad),0) as cantidad FROM productos INNER JOIN  tempcheqdet ON Productos.idproducto=tempcheqdet.idproducto INNER JOIN tempcheques ON tempcheques.folio = tempcheqdet.foliodet INNER JOIN grupos ON Grupos.idgrupo=Productos.idgrupo WHERE idturno=" + idturno.ToString() + " AND CAST(tempcheques.cancelado as int)=0 AND CAST(tempcheques.pagado as int)=0 AND tempcheques.idempresa='" + dsEmpresa[0]["idempresa"].ToString().Replace("'", "''") + "' AND grupos.clasificacion=2";
                 dsCantidad = conexion.seleccionasqlds(sql2);
 
                 if (dsCantidad.Tables[0].Rows.Count > 0)
@@ -151,7 +151,7 @@ namespace PelmeLia
                     cantidadalimentos = System.Convert.ToDecimal(dsCantidad.Tables[0].Rows[0]["cantidad"]);
                 }
 
-                sql2 = "SELECT ISNULL(SUM(tempcheqdet.cantidad),0) as cantidad FROM productos INNER JOIN  tempcheqdet ON Productos.idproducto=tempcheqdet.idproducto INNER JOIN tempcheques ON tempcheques.folio = tempcheqdet.foliodet INNER JOIN grupos ON Grupos.idgrupo=Productos.idgrupo WHERE idturno=" + idturno.ToString() + " AND CAST(tempcheques.cancelado as int)=0 AND CAST(tempcheques.pagado as int)=0 AND grupos.clasificacion=3";
+                sql2 = "SELECT ISNULL(SUM(tempcheqdet.cantidad),0) as cantidad FROM productos INNER JOIN  tempcheqdet ON Productos.idproducto=tempcheqdet.idproducto INNER JOIN tempcheques ON tempcheques.folio = tempcheqdet.foliodet INNER JOIN grupos ON Grupos.idgrupo=Productos.idgrupo WHERE idturno=" + idturno.ToString() + " AND CAST(tempcheques.cancelado as int)=0 AND CAST(tempcheques.pagado as int)=0 AND tempcheques.idempresa='" + dsEmpresa[0]["idempresa"].ToString().Replace("'", "''") + "' AND grupos.clasificacion=3";
                 dsCantidad = conexion.seleccionasqlds(sql2);
 
                 if (dsCantidad.Tables[0].Rows.Count > 0)
