@@ -245,6 +245,7 @@ namespace PelmeLia
                        // With no recipients configured, no files are generated, nothing is sent
                        // and the result stays 0.
                        System.IO.File.AppendAllText(@"C:\renravel\log_correos.txt", DateTime.Now.ToShortDateString() + "-" + DateTime.Now.ToShortTimeString() + "No se cuenta con destinatarios configurados.");
+                       ObjDBsenderEmailCorte.cerrarsql();
                     }
                 }
                 else
