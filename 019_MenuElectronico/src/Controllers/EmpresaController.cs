@@ -77,6 +77,7 @@ namespace MenuElectronico.Controllers
         public ActionResult Configuracion()
         {
             Empresa emp = EmpresaNeg.Obtener().FirstOrDefault();
+            if (emp == null) return View(new Empresa());
             emp.nombre_menu = string.IsNullOrWhiteSpace(emp.nombre_menu) ? encryptor.encryptor.dataDecrypt(emp.nombre, encryptor.encryptor.keyDecrypt(emp.a86ed5f9d02ec5b3)) : emp.nombre_menu;
             return View(emp);
         }
@@ -108,8 +109,8 @@ namespace MenuElectronico.Controllers
                 string[] extensionesAceptadas = new string[] { ".jpg", ".png", ".gif", ".jpeg", ".bmp", ".JPG", ".PNG", ".GIF", ".JPEG", ".BMP" };
 
                 //VERIFICAR SI ES TIPO IMAGEN         
-                var extension = file.FileName.Substring(file.FileName.LastIndexOf("."));
-                if (!extensionesAceptadas.Contains(file.FileName.Substring(file.FileName.LastIndexOf("."))))
+                var extension = file.FileName.LastIndexOf(".") >= 0 ? file.FileName.Substring(file.FileName.LastIndexOf(".")) : "";
+                if (!extensionesAceptadas.Contains(extension))
                 {
                     throw new ArgumentException("La extensión de la imagen no es válida.");
                 }
