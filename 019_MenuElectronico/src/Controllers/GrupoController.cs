@@ -88,8 +88,8 @@ namespace MenuElectronico.Controllers
                 string[] extensionesAceptadas = new string[] { ".jpg", ".png", ".gif", ".jpeg", ".bmp", ".JPG", ".PNG", ".GIF", ".JPEG", ".BMP" };
 
                 //VERIFICAR SI ES TIPO IMAGEN           
-                var extension = file.FileName.Substring(file.FileName.LastIndexOf("."));
-                if (!extensionesAceptadas.Contains(file.FileName.Substring(file.FileName.LastIndexOf("."))))
+                var extension = file.FileName.LastIndexOf(".") >= 0 ? file.FileName.Substring(file.FileName.LastIndexOf(".")) : "";
+                if (!extensionesAceptadas.Contains(extension))
                 {
                     throw new ArgumentException("La extensión de la imagen no es válida.");
                 }
