@@ -539,8 +539,8 @@ namespace MenuElectronico.Controllers
         public PartialViewResult ConsultaProductos()
         {
             List<Grupo> gruposConsulta = GrupoNeg.Obtener(new Grupo(), null);
-            List<Producto> productoConsulta = ProductoNeg.Obtener(
-                new Producto() { idgrupo = (gruposConsulta.FirstOrDefault()).idgrupo }, false, null);
+            List<Producto> productoConsulta = gruposConsulta.Any() ? ProductoNeg.Obtener(
+                new Producto() { idgrupo = (gruposConsulta.FirstOrDefault()).idgrupo }, false, null) : new List<Producto>();
             List<string> listaIds = ProductoNeg.ObtenerIdGrupos();
 
             ViewBag.listaGrupo = new SelectList(
@@ -814,7 +814,7 @@ namespace MenuElectronico.Controllers
                     {
                         using (var stream = new MemoryStream(Convert.FromBase64String(imgStr)))
                         {
-                            Image.FromStream(stream);
+                            Image.FromStream(stream).Dispose();
                         }
                     }
                     catch (Exception)
