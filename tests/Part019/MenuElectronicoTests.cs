@@ -88,6 +88,22 @@ namespace Enterprise.Tests
             Assert.StartsWith("iVBOR", (string)site.Scalar("SELECT imagen_menu FROM productos WHERE idproducto = 'P19'"));
         }
 
+        [Fact]
+        public void ImageUploads_WithoutExtension_AreRefusedForTheirExtension()
+        {
+            // A picture file whose name has no dot gets the extension message on each page that uploads one.
+            const string refused = "<p id=\"mensaje\" data-estatus=\"False\">La extensión de la imagen no es válida.</p>";
+            Assert.Contains(refused, site.Post("/Grupo/ActualizarGrupo", new Dictionary<string, string> {
+                { "idgrupo", "G19" }, { "descripcion", "Bebidas" }, { "imagen_menu", "" }, { "imagenmenuelectronico", "" }, { "visible_menu", "true" } },
+                ("file", "g19", Menu019Host.Png(Color.Green))));
+            Assert.Contains(refused, site.Post("/Producto/ActualizarProducto", new Dictionary<string, string> {
+                { "idproducto", "P19" }, { "descripcion", "Limonada" }, { "idgrupo", "G19" }, { "imagen_menu", "" }, { "imagenmenuelectronico", "" } },
+                ("file", "p19", Menu019Host.Png(Color.Yellow))));
+            Assert.Contains(refused, site.Post("/Empresa/ActualizarEmpresa", new Dictionary<string, string> {
+                { "idempresa", "E19" }, { "nombre", "" }, { "nombre_menu", "Menu diecinueve" } },
+                ("files", "logo", Menu019Host.Png(Color.Red)), ("files", "", new byte[0])));
+        }
+
         static Dictionary<string, string> KioskOptions(string tipoFondo, string foodCourtTipoFondo) => new Dictionary<string, string> {
             { "UsarComerAqui", "true" }, { "UsarParaLlevar", "false" }, { "UsarNumeroMesa", "true" }, { "UsarNumeroOrden", "false" },
             { "UsarPagarEnCaja", "true" }, { "UsarPagarAqui", "false" }, { "UsarFoodCourt", "true" }, { "DesglosarProductosTicketPagarCaja", "false" },

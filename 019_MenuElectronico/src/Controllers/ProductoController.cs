@@ -13,7 +13,7 @@ namespace MenuElectronico.Controllers
         public ActionResult Index()
         {
             var Grupos = GrupoNeg.Obtener(new Grupo(), null);
-            var productos = ProductoNeg.Obtener(new Producto { idgrupo = Grupos.FirstOrDefault().idgrupo }, false);
+            var productos = ProductoNeg.Obtener(new Producto { idgrupo = Grupos.Select(x => x.idgrupo).FirstOrDefault() }, false);
             var listaIds = ProductoNeg.ObtenerIdGrupos();
             ViewBag.listaGrupo = new SelectList(Grupos.Where(x => listaIds.Contains(x.idgrupo)).ToList(), "idgrupo", "clave_descripcion");
             return View(productos);
@@ -83,7 +83,7 @@ namespace MenuElectronico.Controllers
                 int maxContentLength = 1024 * 1024 * 4; //Tamaño máximo 4 MB
                 var extensionesValidas = new string[] { ".jpg", ".png", ".gif", ".jpeg", ".bmp", ".JPG", ".PNG", ".GIF", ".JPEG", ".BMP" };
 
-                if (!extensionesValidas.Contains(file.FileName.Substring(file.FileName.LastIndexOf("."))))
+                if (file.FileName.LastIndexOf(".") < 0 || !extensionesValidas.Contains(file.FileName.Substring(file.FileName.LastIndexOf("."))))
                 {
                     throw new ArgumentException("La extensión de la imagen no es válida.");
                 }
@@ -138,11 +138,9 @@ namespace MenuElectronico.Controllers
         {
             // Convert Base64 String to byte[]
             byte[] imageBytes = Convert.FromBase64String(base64String);
-            using (var ms = new MemoryStream(imageBytes, 0, imageBytes.Length))
-            {
-                // Convert byte[] to Image
-                return System.Drawing.Image.FromStream(ms, true);
-            }
+            var ms = new MemoryStream(imageBytes, 0, imageBytes.Length);
+            // Convert byte[] to Image
+            return System.Drawing.Image.FromStream(ms, true);
         }
 
         private string getImage(byte[] imagenMenuElectronico)
