@@ -434,21 +434,21 @@ namespace WalletRenraVel
                     // characters a file name cannot contain makes Save throw and return empty.
                     destFile = string.Format("{0}\\{1}.jpg", path, token);
 
-                    var qrGenerator = new QRCodeGenerator();
+                    using (var qrGenerator = new QRCodeGenerator())
                     // Error-correction level Q lets a QR code still be read with roughly a quarter
                     // of its codewords damaged, at the cost of a denser symbol; -1 leaves the QR
                     // version to be chosen from the token's length.
-                    var qrCodeData = qrGenerator.CreateQrCode(token, QRCodeGenerator.ECCLevel.Q, false, false, QRCodeGenerator.EciMode.Default, -1);
-
-                    var qrCode = new QRCode(qrCodeData);
-
+                    using (var qrCodeData = qrGenerator.CreateQrCode(token, QRCodeGenerator.ECCLevel.Q, false, false, QRCodeGenerator.EciMode.Default, -1))
+                    using (var qrCode = new QRCode(qrCodeData))
                     // GetGraphic(20) draws 20 pixels per module, and this Bitmap constructor then
                     // scales the result to exactly 350 by 350, so a longer token with more modules
                     // prints with smaller modules.
-                    var qrCodeImage = new Bitmap(qrCode.GetGraphic(20), 350, 350);
-
-                    // Saved as JPEG, matching the .jpg name.
-                    qrCodeImage.Save(destFile, ImageFormat.Jpeg);
+                    using (var qrGraphic = qrCode.GetGraphic(20))
+                    using (var qrCodeImage = new Bitmap(qrGraphic, 350, 350))
+                    {
+                        // Saved as JPEG, matching the .jpg name.
+                        qrCodeImage.Save(destFile, ImageFormat.Jpeg);
+                    }
                 }
                 catch (Exception exception)
                 {
