@@ -21,7 +21,7 @@ namespace ServiceSRAPP.Enum
 
     public enum ETipoVentaRapida { PagarSeRecoge = 1, AbiertosMesas = 2 }
 
-    // tempcheques.descuentocriterio: 1 = amount, 2 = percentage (PDescarga.4.cs).
+    // tempcheques.descuentocriterio: 1 = amount, 2 = percentage (PDescarga.ProcesarOrderDownload.cs).
     public enum CriterioDescuento { DescuentoEnPorcentaje = 2 }
 
     public enum TipoFormaPago { CREDITO = 4 }
