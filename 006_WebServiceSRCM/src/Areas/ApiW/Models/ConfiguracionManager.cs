@@ -190,15 +190,15 @@ namespace WebServiceSRCM.Areas.ApiW.Models
                     #endregion
 
                     bool service_palace = false;
-                    string sql_0vjibayramat = "select service_palace from parametros3 ";
-                    cmd.CommandText = sql_0vjibayramat;
-                    SqlDataReader x_0vjibayramat = cmd.ExecuteReader(System.Data.CommandBehavior.SingleResult);
+                    string sqlServicePalace = "select service_palace from parametros3 ";
+                    cmd.CommandText = sqlServicePalace;
+                    SqlDataReader xServicePalace = cmd.ExecuteReader(System.Data.CommandBehavior.SingleResult);
                         
-                    if (x_0vjibayramat.Read())
+                    if (xServicePalace.Read())
                     {
-                        service_palace = !x_0vjibayramat.IsDBNull(0) ? x_0vjibayramat.GetBoolean(0) : false;
+                        service_palace = !xServicePalace.IsDBNull(0) ? xServicePalace.GetBoolean(0) : false;
                     }
-                    x_0vjibayramat.Close();
+                    xServicePalace.Close();
 
                     #region SRPago
 
@@ -255,23 +255,23 @@ namespace WebServiceSRCM.Areas.ApiW.Models
                     #region activar_codi_srm
                     
                     string activar_codi_srm = "";
-                    SqlDataReader r1_r6cjwefgtkh = null;
+                    SqlDataReader activarCodiReader = null;
                     cmd.Parameters.Add("@activar_codi_srm", System.Data.SqlDbType.NVarChar).Value = "activar_codi_srm";
                     string wsFilteractivar_codi_srm = "  field=@activar_codi_srm";
                     string sqlactivar_codi_srm = "SELECT field_value FROM app_settings WHERE app_id=1 AND " + wsFilteractivar_codi_srm;
                     try
                     {
                         cmd.CommandText = sqlactivar_codi_srm;
-                        r1_r6cjwefgtkh = cmd.ExecuteReader();
-                        if (r1_r6cjwefgtkh.Read())
+                        activarCodiReader = cmd.ExecuteReader();
+                        if (activarCodiReader.Read())
                         {
-                            activar_codi_srm = r1_r6cjwefgtkh.IsDBNull(0) ? F : r1_r6cjwefgtkh.GetString(0);
+                            activar_codi_srm = activarCodiReader.IsDBNull(0) ? F : activarCodiReader.GetString(0);
                         }
-                        r1_r6cjwefgtkh.Close();
+                        activarCodiReader.Close();
                     }
                     catch (Exception ex)
                     {
-                        if (r1_r6cjwefgtkh != null && !r1_r6cjwefgtkh.IsClosed) r1_r6cjwefgtkh.Close();
+                        if (activarCodiReader != null && !activarCodiReader.IsClosed) activarCodiReader.Close();
                         l.GuardaLog("No se consulto CoDi porque no existe la columna en app_settings", ex.Message);
                     }
                     
@@ -282,23 +282,23 @@ namespace WebServiceSRCM.Areas.ApiW.Models
                     string idformadepagocodi = "";
                     if (!string.IsNullOrEmpty(activar_codi_srm))
                     {
-                        SqlDataReader r1_3shm190c6i7 = null;
+                        SqlDataReader idFormaDePagoCodiReader = null;
                         cmd.Parameters.Add("@idformadepagocodi", System.Data.SqlDbType.NVarChar).Value = "idformadepagocodi";
                         string wsFilteridformadepagocodi = "  field=@idformadepagocodi";
                         string sqlidformadepagocodi = "SELECT field_value FROM app_settings WHERE app_id=2 AND " + wsFilteridformadepagocodi;
                         try
                         {
                             cmd.CommandText = sqlidformadepagocodi;
-                            r1_3shm190c6i7 = cmd.ExecuteReader();
-                            if (r1_3shm190c6i7.Read())
+                            idFormaDePagoCodiReader = cmd.ExecuteReader();
+                            if (idFormaDePagoCodiReader.Read())
                             {
-                                idformadepagocodi = r1_3shm190c6i7.IsDBNull(0) ? "" : r1_3shm190c6i7.GetString(0);
+                                idformadepagocodi = idFormaDePagoCodiReader.IsDBNull(0) ? "" : idFormaDePagoCodiReader.GetString(0);
                             }
-                            r1_3shm190c6i7.Close();
+                            idFormaDePagoCodiReader.Close();
                         }
                         catch (Exception ex)
                         {
-                            if (r1_3shm190c6i7 != null && !r1_3shm190c6i7.IsClosed) r1_3shm190c6i7.Close();
+                            if (idFormaDePagoCodiReader != null && !idFormaDePagoCodiReader.IsClosed) idFormaDePagoCodiReader.Close();
                             l.GuardaLog("No se consulto CoDi porque no existe la columna en app_settings", ex.Message);
                         }
                     }
@@ -311,7 +311,7 @@ namespace WebServiceSRCM.Areas.ApiW.Models
                     string username_netpaymini = "";
                     string pass_netpaymini = "";
                     string idformapagonetpaymini = "";
-                    SqlDataReader r1_p2qcfgn4p3 = null, r1_pxebz7weno = null, r1_cj2mz2c4tt = null, r1_15zshg9hzpb = null;
+                    SqlDataReader activarNetpayMiniReader = null, netpayUsernameReader = null, netpayPasswordReader = null, idFormaDePagoNetpayReader = null;
                     cmd.Parameters.Add("@activar_netpaymini_srm", System.Data.SqlDbType.NVarChar).Value = "activar_netpaymini_srm";
                     string wsFilteractivar_netpaymini_srm = "  field=@activar_netpaymini_srm";
                     string sqlactivar_netpaymini_srm = "SELECT field_value FROM app_settings WHERE app_id=1 AND " + wsFilteractivar_netpaymini_srm;
@@ -319,54 +319,54 @@ namespace WebServiceSRCM.Areas.ApiW.Models
                     try
                     {
                         cmd.CommandText = sqlactivar_netpaymini_srm;
-                        r1_p2qcfgn4p3 = cmd.ExecuteReader();
-                        if (r1_p2qcfgn4p3.Read())
+                        activarNetpayMiniReader = cmd.ExecuteReader();
+                        if (activarNetpayMiniReader.Read())
                         {
-                            activar_netpaymini_srm = r1_p2qcfgn4p3.IsDBNull(0) ? F : r1_p2qcfgn4p3.GetString(0);
+                            activar_netpaymini_srm = activarNetpayMiniReader.IsDBNull(0) ? F : activarNetpayMiniReader.GetString(0);
                         }
-                        r1_p2qcfgn4p3.Close();
+                        activarNetpayMiniReader.Close();
                         if (activar_netpaymini_srm.Equals(T))
                         {
                             cmd.Parameters.Add("@netpay_username", System.Data.SqlDbType.NVarChar).Value = "netpay_username";
                             string wsFilternetpay_username = "  field=@netpay_username";
                             string sqlnetpay_username = "SELECT field_value FROM app_settings WHERE app_id=2 AND " + wsFilternetpay_username;
                             cmd.CommandText = sqlnetpay_username;
-                            r1_pxebz7weno = cmd.ExecuteReader();
-                            if (r1_pxebz7weno.Read())
+                            netpayUsernameReader = cmd.ExecuteReader();
+                            if (netpayUsernameReader.Read())
                             {
-                                username_netpaymini = r1_pxebz7weno.IsDBNull(0) ? "" : r1_pxebz7weno.GetString(0);
+                                username_netpaymini = netpayUsernameReader.IsDBNull(0) ? "" : netpayUsernameReader.GetString(0);
                             }
-                            r1_pxebz7weno.Close();
+                            netpayUsernameReader.Close();
                             
                             cmd.Parameters.Add("@netpay_password", System.Data.SqlDbType.NVarChar).Value = "netpay_password";
                             string wsFilternetpay_password = "  field=@netpay_password";
                             string sqlnetpay_password = "SELECT field_value FROM app_settings WHERE app_id=2 AND " + wsFilternetpay_password;
                             cmd.CommandText = sqlnetpay_password;
-                            r1_cj2mz2c4tt = cmd.ExecuteReader();
-                            if (r1_cj2mz2c4tt.Read())
+                            netpayPasswordReader = cmd.ExecuteReader();
+                            if (netpayPasswordReader.Read())
                             {
-                                pass_netpaymini = r1_cj2mz2c4tt.IsDBNull(0) ? "" : r1_cj2mz2c4tt.GetString(0);
+                                pass_netpaymini = netpayPasswordReader.IsDBNull(0) ? "" : netpayPasswordReader.GetString(0);
                             }
-                            r1_cj2mz2c4tt.Close();
+                            netpayPasswordReader.Close();
                             
                             cmd.Parameters.Add("@idformadepagonetpay", System.Data.SqlDbType.NVarChar).Value = "idformadepagonetpay";
                             string wsFilteridformadepagonetpay = "  field=@idformadepagonetpay";
                             string sqlidformadepagonetpay = "SELECT field_value FROM app_settings WHERE app_id=2 AND " + wsFilteridformadepagonetpay;
                             cmd.CommandText = sqlidformadepagonetpay;
-                            r1_15zshg9hzpb = cmd.ExecuteReader();
-                            if (r1_15zshg9hzpb.Read())
+                            idFormaDePagoNetpayReader = cmd.ExecuteReader();
+                            if (idFormaDePagoNetpayReader.Read())
                             {
-                                idformapagonetpaymini = r1_15zshg9hzpb.IsDBNull(0) ? "" : r1_15zshg9hzpb.GetString(0);
+                                idformapagonetpaymini = idFormaDePagoNetpayReader.IsDBNull(0) ? "" : idFormaDePagoNetpayReader.GetString(0);
                             }
-                            r1_15zshg9hzpb.Close();
+                            idFormaDePagoNetpayReader.Close();
                         }
                     }
                     catch (Exception ex)
                     {
-                        if (r1_p2qcfgn4p3 != null && !r1_p2qcfgn4p3.IsClosed) r1_p2qcfgn4p3.Close();
-                        if (r1_pxebz7weno != null && !r1_pxebz7weno.IsClosed) r1_pxebz7weno.Close();
-                        if (r1_cj2mz2c4tt != null && !r1_cj2mz2c4tt.IsClosed) r1_cj2mz2c4tt.Close();
-                        if (r1_15zshg9hzpb != null && !r1_15zshg9hzpb.IsClosed) r1_15zshg9hzpb.Close();
+                        if (activarNetpayMiniReader != null && !activarNetpayMiniReader.IsClosed) activarNetpayMiniReader.Close();
+                        if (netpayUsernameReader != null && !netpayUsernameReader.IsClosed) netpayUsernameReader.Close();
+                        if (netpayPasswordReader != null && !netpayPasswordReader.IsClosed) netpayPasswordReader.Close();
+                        if (idFormaDePagoNetpayReader != null && !idFormaDePagoNetpayReader.IsClosed) idFormaDePagoNetpayReader.Close();
                         l.GuardaLog("No se consulto CoDi porque no existe la columna en app_settings", ex.Message);
                     }
                     
@@ -375,23 +375,23 @@ namespace WebServiceSRCM.Areas.ApiW.Models
                     #region apptotem
 
                     string urlPaymentRegister = "";
-                    SqlDataReader r1_tq9s0w1do2h = null;
+                    SqlDataReader urlServicePaymentsReader = null;
                     cmd.Parameters.Add("@urlService_payments", System.Data.SqlDbType.NVarChar).Value = "urlService_payments";
                     string wsFilterurlService_payments = "  field=@urlService_payments";
                     string sqlurlService_payments = "SELECT field_value FROM app_settings WHERE app_id=2 AND " + wsFilterurlService_payments;
                     try
                     {
                         cmd.CommandText = sqlurlService_payments;
-                        r1_tq9s0w1do2h = cmd.ExecuteReader();
-                        if (r1_tq9s0w1do2h.Read())
+                        urlServicePaymentsReader = cmd.ExecuteReader();
+                        if (urlServicePaymentsReader.Read())
                         {
-                            urlPaymentRegister = r1_tq9s0w1do2h.IsDBNull(0) ? F : r1_tq9s0w1do2h.GetString(0);
+                            urlPaymentRegister = urlServicePaymentsReader.IsDBNull(0) ? F : urlServicePaymentsReader.GetString(0);
                         }
-                        r1_tq9s0w1do2h.Close();
+                        urlServicePaymentsReader.Close();
                     }
                     catch (Exception ex)
                     {
-                        if (r1_tq9s0w1do2h != null && !r1_tq9s0w1do2h.IsClosed) r1_tq9s0w1do2h.Close();
+                        if (urlServicePaymentsReader != null && !urlServicePaymentsReader.IsClosed) urlServicePaymentsReader.Close();
                         l.GuardaLog("No se consulto UrlPayment porque no existe la columna en app_settings", ex.Message);
                     }
 
@@ -400,18 +400,18 @@ namespace WebServiceSRCM.Areas.ApiW.Models
                     #region dev_brazalete_solicitahuesped
 
                     bool dev_brazalete_solicitahuesped = false;
-                    string sql_x1zi9d6gobjg = "select dev_brazalete_solicitahuesped from parametros3";
-                    cmd.CommandText = sql_x1zi9d6gobjg;
-                    SqlDataReader x_x1zi9d6gobjg = cmd.ExecuteReader(System.Data.CommandBehavior.SingleResult);
+                    string sqlDevBrazaleteSolicitaHuesped = "select dev_brazalete_solicitahuesped from parametros3";
+                    cmd.CommandText = sqlDevBrazaleteSolicitaHuesped;
+                    SqlDataReader xDevBrazaleteSolicitaHuesped = cmd.ExecuteReader(System.Data.CommandBehavior.SingleResult);
 
-                    if (x_x1zi9d6gobjg.Read())
+                    if (xDevBrazaleteSolicitaHuesped.Read())
                     {
-                        dev_brazalete_solicitahuesped = !x_x1zi9d6gobjg.IsDBNull(0) ? x_x1zi9d6gobjg.GetBoolean(0) : false;
+                        dev_brazalete_solicitahuesped = !xDevBrazaleteSolicitaHuesped.IsDBNull(0) ? xDevBrazaleteSolicitaHuesped.GetBoolean(0) : false;
                     }
 
-                    if (!x_x1zi9d6gobjg.IsClosed)
+                    if (!xDevBrazaleteSolicitaHuesped.IsClosed)
                     {
-                        x_x1zi9d6gobjg.Close();
+                        xDevBrazaleteSolicitaHuesped.Close();
                     }
 
                     #endregion
@@ -420,7 +420,7 @@ namespace WebServiceSRCM.Areas.ApiW.Models
 
                     string api_key = "";
                     
-                    SqlDataReader r1_rm9gn7qg5wdq = null;
+                    SqlDataReader apiKeyReader = null;
                     cmd.Parameters.Add("@api_key", System.Data.SqlDbType.NVarChar).Value = "api_key";
                     string wsFilterapi_key = "  field=@api_key";
                     string sqlapi_key = "SELECT field_value FROM app_settings WHERE app_id=11 AND " + wsFilterapi_key;
@@ -428,16 +428,16 @@ namespace WebServiceSRCM.Areas.ApiW.Models
                     try
                     {
                         cmd.CommandText = sqlapi_key;
-                        r1_rm9gn7qg5wdq = cmd.ExecuteReader();
-                        if (r1_rm9gn7qg5wdq.Read())
+                        apiKeyReader = cmd.ExecuteReader();
+                        if (apiKeyReader.Read())
                         {
-                            api_key = r1_rm9gn7qg5wdq.IsDBNull(0) ? "" : r1_rm9gn7qg5wdq.GetString(0);
+                            api_key = apiKeyReader.IsDBNull(0) ? "" : apiKeyReader.GetString(0);
                         }
-                        r1_rm9gn7qg5wdq.Close();
+                        apiKeyReader.Close();
                     }
                     catch (Exception ex)
                     {
-                        if (r1_rm9gn7qg5wdq != null && !r1_rm9gn7qg5wdq.IsClosed) r1_rm9gn7qg5wdq.Close();
+                        if (apiKeyReader != null && !apiKeyReader.IsClosed) apiKeyReader.Close();
                         l.GuardaLog("No se consulto apikey porque no existe la columna en app_settings", ex.Message);
                     }
 
@@ -447,7 +447,7 @@ namespace WebServiceSRCM.Areas.ApiW.Models
                     
                     string ip_system = "";
 
-                    SqlDataReader r1_3otpk3ww0qmh = null;
+                    SqlDataReader urlServiceReader = null;
                     cmd.Parameters.Add("@urlservice", System.Data.SqlDbType.NVarChar).Value = "urlservice";
                     string wsFilterurlservice = "  field=@urlservice";
                     string sqlurlservice = "SELECT field_value FROM app_settings WHERE app_id=11 AND " + wsFilterurlservice;
@@ -455,16 +455,16 @@ namespace WebServiceSRCM.Areas.ApiW.Models
                     try
                     {
                         cmd.CommandText = sqlurlservice;
-                        r1_3otpk3ww0qmh = cmd.ExecuteReader();
-                        if (r1_3otpk3ww0qmh.Read())
+                        urlServiceReader = cmd.ExecuteReader();
+                        if (urlServiceReader.Read())
                         {
-                            ip_system = r1_3otpk3ww0qmh.IsDBNull(0) ? "" : r1_3otpk3ww0qmh.GetString(0);
+                            ip_system = urlServiceReader.IsDBNull(0) ? "" : urlServiceReader.GetString(0);
                         }
-                        r1_3otpk3ww0qmh.Close();
+                        urlServiceReader.Close();
                     }
                     catch (Exception ex)
                     {
-                        if (r1_3otpk3ww0qmh != null && !r1_3otpk3ww0qmh.IsClosed) r1_3otpk3ww0qmh.Close();
+                        if (urlServiceReader != null && !urlServiceReader.IsClosed) urlServiceReader.Close();
                         l.GuardaLog("No se consulto urlservice porque no existe la columna en app_settings", ex.Message);
                     }
                     
@@ -474,7 +474,7 @@ namespace WebServiceSRCM.Areas.ApiW.Models
 
                     var withPark = "";
 
-                    SqlDataReader r1_taulpn0zyic = null;
+                    SqlDataReader withParkReader = null;
                     cmd.Parameters.Add("@withPark", System.Data.SqlDbType.NVarChar).Value = "withPark";
                     string wsFilterwithPark = "  field=@withPark";
                     string sqlwithPark = "SELECT field_value FROM app_settings WHERE app_id=11 AND " + wsFilterwithPark;
@@ -482,16 +482,16 @@ namespace WebServiceSRCM.Areas.ApiW.Models
                     try
                     {
                         cmd.CommandText = sqlwithPark;
-                        r1_taulpn0zyic = cmd.ExecuteReader();
-                        if (r1_taulpn0zyic.Read())
+                        withParkReader = cmd.ExecuteReader();
+                        if (withParkReader.Read())
                         {
-                            withPark = r1_taulpn0zyic.IsDBNull(0) ? "" : r1_taulpn0zyic.GetString(0);
+                            withPark = withParkReader.IsDBNull(0) ? "" : withParkReader.GetString(0);
                         }
-                        r1_taulpn0zyic.Close();
+                        withParkReader.Close();
                     }
                     catch (Exception ex)
                     {
-                        if (r1_taulpn0zyic != null && !r1_taulpn0zyic.IsClosed) r1_taulpn0zyic.Close();
+                        if (withParkReader != null && !withParkReader.IsClosed) withParkReader.Close();
                         l.GuardaLog("No se consulto withPark porque no existe la columna en app_settings", ex.Message);
                     }
 
@@ -501,7 +501,7 @@ namespace WebServiceSRCM.Areas.ApiW.Models
 
                     var visitor_nomenclature = "";
 
-                    SqlDataReader r1_yt9mx9cgpol7 = null;
+                    SqlDataReader visitorNomenclatureReader = null;
                     cmd.Parameters.Add("@visitor_nomenclature", System.Data.SqlDbType.NVarChar).Value = "visitor_nomenclature";
                     string wsFiltervisitor_nomenclature = "  field=@visitor_nomenclature";
                     string sqlvisitor_nomenclature = "SELECT field_value FROM app_settings WHERE app_id=11 AND " + wsFiltervisitor_nomenclature;
@@ -509,16 +509,16 @@ namespace WebServiceSRCM.Areas.ApiW.Models
                     try
                     {
                         cmd.CommandText = sqlvisitor_nomenclature;
-                        r1_yt9mx9cgpol7 = cmd.ExecuteReader();
-                        if (r1_yt9mx9cgpol7.Read())
+                        visitorNomenclatureReader = cmd.ExecuteReader();
+                        if (visitorNomenclatureReader.Read())
                         {
-                            visitor_nomenclature = r1_yt9mx9cgpol7.IsDBNull(0) ? "" : r1_yt9mx9cgpol7.GetString(0);
+                            visitor_nomenclature = visitorNomenclatureReader.IsDBNull(0) ? "" : visitorNomenclatureReader.GetString(0);
                         }
-                        r1_yt9mx9cgpol7.Close();
+                        visitorNomenclatureReader.Close();
                     }
                     catch (Exception ex)
                     {
-                        if (r1_yt9mx9cgpol7 != null && !r1_yt9mx9cgpol7.IsClosed) r1_yt9mx9cgpol7.Close();
+                        if (visitorNomenclatureReader != null && !visitorNomenclatureReader.IsClosed) visitorNomenclatureReader.Close();
                         l.GuardaLog("No se consulto visitor_nomenclature porque no existe la columna en app_settings", ex.Message);
                     }
 
@@ -528,7 +528,7 @@ namespace WebServiceSRCM.Areas.ApiW.Models
 
                     var id_servicio_sr = "";
 
-                    SqlDataReader r1_2cq2pun5f4 = null;
+                    SqlDataReader idServicioSrReader = null;
                     cmd.Parameters.Add("@id_servicio_sr", System.Data.SqlDbType.NVarChar).Value = "id_servicio_sr";
                     string wsFilterid_servicio_sr = "  field=@id_servicio_sr";
                     string sqlid_servicio_sr = "SELECT field_value FROM app_settings WHERE app_id=11 AND " + wsFilterid_servicio_sr;
@@ -536,16 +536,16 @@ namespace WebServiceSRCM.Areas.ApiW.Models
                     try
                     {
                         cmd.CommandText = sqlid_servicio_sr;
-                        r1_2cq2pun5f4 = cmd.ExecuteReader();
-                        if (r1_2cq2pun5f4.Read())
+                        idServicioSrReader = cmd.ExecuteReader();
+                        if (idServicioSrReader.Read())
                         {
-                            id_servicio_sr = r1_2cq2pun5f4.IsDBNull(0) ? "" : r1_2cq2pun5f4.GetString(0);
+                            id_servicio_sr = idServicioSrReader.IsDBNull(0) ? "" : idServicioSrReader.GetString(0);
                         }
-                        r1_2cq2pun5f4.Close();
+                        idServicioSrReader.Close();
                     }
                     catch (Exception ex)
                     {
-                        if (r1_2cq2pun5f4 != null && !r1_2cq2pun5f4.IsClosed) r1_2cq2pun5f4.Close();
+                        if (idServicioSrReader != null && !idServicioSrReader.IsClosed) idServicioSrReader.Close();
                         l.GuardaLog("No se consulto id_servicio_sr porque no existe la columna en app_settings", ex.Message);
                     }
 
@@ -555,7 +555,7 @@ namespace WebServiceSRCM.Areas.ApiW.Models
 
                     var facilityId = "";
 
-                    SqlDataReader r1_vnuksqt0xx4 = null;
+                    SqlDataReader facilityIdReader = null;
                     cmd.Parameters.Add("@facilityId", System.Data.SqlDbType.NVarChar).Value = "facilityId";
                     string wsFilterfacilityId = "  field=@facilityId";
                     string sqlfacilityId = "SELECT field_value FROM app_settings WHERE app_id=11 AND " + wsFilterfacilityId;
@@ -563,16 +563,16 @@ namespace WebServiceSRCM.Areas.ApiW.Models
                     try
                     {
                         cmd.CommandText = sqlfacilityId;
-                        r1_vnuksqt0xx4 = cmd.ExecuteReader();
-                        if (r1_vnuksqt0xx4.Read())
+                        facilityIdReader = cmd.ExecuteReader();
+                        if (facilityIdReader.Read())
                         {
-                            facilityId = r1_vnuksqt0xx4.IsDBNull(0) ? "" : r1_vnuksqt0xx4.GetString(0);
+                            facilityId = facilityIdReader.IsDBNull(0) ? "" : facilityIdReader.GetString(0);
                         }
-                        r1_vnuksqt0xx4.Close();
+                        facilityIdReader.Close();
                     }
                     catch (Exception ex)
                     {
-                        if (r1_vnuksqt0xx4 != null && !r1_vnuksqt0xx4.IsClosed) r1_vnuksqt0xx4.Close();
+                        if (facilityIdReader != null && !facilityIdReader.IsClosed) facilityIdReader.Close();
                         l.GuardaLog("No se consulto facilityId porque no existe la columna en app_settings", ex.Message);
                     }
 
@@ -582,7 +582,7 @@ namespace WebServiceSRCM.Areas.ApiW.Models
 
                     var use_pricing_groups = "";
 
-                    SqlDataReader r1_japlqnfzf4t1 = null;
+                    SqlDataReader usePricingGroupsReader = null;
                     cmd.Parameters.Add("@use_pricing_groups", System.Data.SqlDbType.NVarChar).Value = "use_pricing_groups";
                     string wsFilteruse_pricing_groups = "  field=@use_pricing_groups";
                     string sqluse_pricing_groups = "SELECT field_value FROM app_settings WHERE app_id=11 AND " + wsFilteruse_pricing_groups;
@@ -590,16 +590,16 @@ namespace WebServiceSRCM.Areas.ApiW.Models
                     try
                     {
                         cmd.CommandText = sqluse_pricing_groups;
-                        r1_japlqnfzf4t1 = cmd.ExecuteReader();
-                        if (r1_japlqnfzf4t1.Read())
+                        usePricingGroupsReader = cmd.ExecuteReader();
+                        if (usePricingGroupsReader.Read())
                         {
-                            use_pricing_groups = r1_japlqnfzf4t1.IsDBNull(0) ? "" : r1_japlqnfzf4t1.GetString(0);
+                            use_pricing_groups = usePricingGroupsReader.IsDBNull(0) ? "" : usePricingGroupsReader.GetString(0);
                         }
-                        r1_japlqnfzf4t1.Close();
+                        usePricingGroupsReader.Close();
                     }
                     catch (Exception ex)
                     {
-                        if (r1_japlqnfzf4t1 != null && !r1_japlqnfzf4t1.IsClosed) r1_japlqnfzf4t1.Close();
+                        if (usePricingGroupsReader != null && !usePricingGroupsReader.IsClosed) usePricingGroupsReader.Close();
                         l.GuardaLog("No se consulto use_pricing_groups porque no existe la columna en app_settings", ex.Message);
                     }
 
@@ -609,7 +609,7 @@ namespace WebServiceSRCM.Areas.ApiW.Models
 
                     var request_tag_srm = "";
 
-                    SqlDataReader r1_ta2c8x3aucho = null;
+                    SqlDataReader requestTagSrmReader = null;
                     cmd.Parameters.Add("@request_tag_srm", System.Data.SqlDbType.NVarChar).Value = "request_tag_srm";
                     string wsFilterrequest_tag_srm = "  field=@request_tag_srm";
                     string sqlrequest_tag_srm = "SELECT field_value FROM app_settings WHERE app_id=11 AND " + wsFilterrequest_tag_srm;
@@ -617,16 +617,16 @@ namespace WebServiceSRCM.Areas.ApiW.Models
                     try
                     {
                         cmd.CommandText = sqlrequest_tag_srm;
-                        r1_ta2c8x3aucho = cmd.ExecuteReader();
-                        if (r1_ta2c8x3aucho.Read())
+                        requestTagSrmReader = cmd.ExecuteReader();
+                        if (requestTagSrmReader.Read())
                         {
-                            request_tag_srm = r1_ta2c8x3aucho.IsDBNull(0) ? "" : r1_ta2c8x3aucho.GetString(0);
+                            request_tag_srm = requestTagSrmReader.IsDBNull(0) ? "" : requestTagSrmReader.GetString(0);
                         }
-                        r1_ta2c8x3aucho.Close();
+                        requestTagSrmReader.Close();
                     }
                     catch (Exception ex)
                     {
-                        if (r1_ta2c8x3aucho != null && !r1_ta2c8x3aucho.IsClosed) r1_ta2c8x3aucho.Close();
+                        if (requestTagSrmReader != null && !requestTagSrmReader.IsClosed) requestTagSrmReader.Close();
                         l.GuardaLog("No se consulto request_tag_srm porque no existe la columna en app_settings", ex.Message);
                     }
 
@@ -668,7 +668,7 @@ namespace WebServiceSRCM.Areas.ApiW.Models
 
                     var message_nfc_required = "";
 
-                    SqlDataReader r1_hjq2vgj9hipr = null;
+                    SqlDataReader messageNfcRequiredReader = null;
                     cmd.Parameters.Add("@message_nfc_required", System.Data.SqlDbType.NVarChar).Value = "message_nfc_required";
                     string wsFiltermessage_nfc_required = "  field=@message_nfc_required";
                     string sqlmessage_nfc_required = "SELECT field_value FROM app_settings WHERE app_id=11 AND " + wsFiltermessage_nfc_required;
@@ -676,16 +676,16 @@ namespace WebServiceSRCM.Areas.ApiW.Models
                     try
                     {
                         cmd.CommandText = sqlmessage_nfc_required;
-                        r1_hjq2vgj9hipr = cmd.ExecuteReader();
-                        if (r1_hjq2vgj9hipr.Read())
+                        messageNfcRequiredReader = cmd.ExecuteReader();
+                        if (messageNfcRequiredReader.Read())
                         {
-                            message_nfc_required = r1_hjq2vgj9hipr.IsDBNull(0) ? "" : r1_hjq2vgj9hipr.GetString(0);
+                            message_nfc_required = messageNfcRequiredReader.IsDBNull(0) ? "" : messageNfcRequiredReader.GetString(0);
                         }
-                        r1_hjq2vgj9hipr.Close();
+                        messageNfcRequiredReader.Close();
                     }
                     catch (Exception ex)
                     {
-                        if (r1_hjq2vgj9hipr != null && !r1_hjq2vgj9hipr.IsClosed) r1_hjq2vgj9hipr.Close();
+                        if (messageNfcRequiredReader != null && !messageNfcRequiredReader.IsClosed) messageNfcRequiredReader.Close();
                         l.GuardaLog("No se consulto message_nfc_required porque no existe la columna en app_settings", ex.Message);
                     }
 
@@ -695,7 +695,7 @@ namespace WebServiceSRCM.Areas.ApiW.Models
 
                     var isEP = "";
 
-                    SqlDataReader r1_mxlyd5hf82f05z = null;
+                    SqlDataReader isEpReader = null;
                     cmd.Parameters.Add("@isEP", System.Data.SqlDbType.NVarChar).Value = "isEP";
                     string wsFilterisEP = "  field=@isEP";
                     string sqlisEP = "SELECT field_value FROM app_settings WHERE app_id=11 AND " + wsFilterisEP;
@@ -703,16 +703,16 @@ namespace WebServiceSRCM.Areas.ApiW.Models
                     try
                     {
                         cmd.CommandText = sqlisEP;
-                        r1_mxlyd5hf82f05z = cmd.ExecuteReader();
-                        if (r1_mxlyd5hf82f05z.Read())
+                        isEpReader = cmd.ExecuteReader();
+                        if (isEpReader.Read())
                         {
-                            isEP = r1_mxlyd5hf82f05z.IsDBNull(0) ? "" : r1_mxlyd5hf82f05z.GetString(0);
+                            isEP = isEpReader.IsDBNull(0) ? "" : isEpReader.GetString(0);
                         }
-                        r1_mxlyd5hf82f05z.Close();
+                        isEpReader.Close();
                     }
                     catch (Exception ex)
                     {
-                        if (r1_mxlyd5hf82f05z != null && !r1_mxlyd5hf82f05z.IsClosed) r1_mxlyd5hf82f05z.Close();
+                        if (isEpReader != null && !isEpReader.IsClosed) isEpReader.Close();
                         l.GuardaLog("No se consulto isEP porque no existe la columna en app_settings", ex.Message);
                     }
 
@@ -722,7 +722,7 @@ namespace WebServiceSRCM.Areas.ApiW.Models
 
                     var currency_MXN = "";
 
-                    SqlDataReader r1_buhsnfkocsd = null;
+                    SqlDataReader currencyMxnReader = null;
                     cmd.Parameters.Add("@currency_MXN", System.Data.SqlDbType.NVarChar).Value = "currency_MXN";
                     string wsFiltercurrency_MXN = "  field=@currency_MXN";
                     string sqlcurrency_MXN = "SELECT field_value FROM app_settings WHERE app_id=11 AND " + wsFiltercurrency_MXN;
@@ -730,16 +730,16 @@ namespace WebServiceSRCM.Areas.ApiW.Models
                     try
                     {
                         cmd.CommandText = sqlcurrency_MXN;
-                        r1_buhsnfkocsd = cmd.ExecuteReader();
-                        if (r1_buhsnfkocsd.Read())
+                        currencyMxnReader = cmd.ExecuteReader();
+                        if (currencyMxnReader.Read())
                         {
-                            currency_MXN = r1_buhsnfkocsd.IsDBNull(0) ? "" : r1_buhsnfkocsd.GetString(0);
+                            currency_MXN = currencyMxnReader.IsDBNull(0) ? "" : currencyMxnReader.GetString(0);
                         }
-                        r1_buhsnfkocsd.Close();
+                        currencyMxnReader.Close();
                     }
                     catch (Exception ex)
                     {
-                        if (r1_buhsnfkocsd != null && !r1_buhsnfkocsd.IsClosed) r1_buhsnfkocsd.Close();
+                        if (currencyMxnReader != null && !currencyMxnReader.IsClosed) currencyMxnReader.Close();
                         l.GuardaLog("No se consulto currency_MXN porque no existe la columna en app_settings", ex.Message);
                     }
 
@@ -749,7 +749,7 @@ namespace WebServiceSRCM.Areas.ApiW.Models
 
                     var use_PL = "";
 
-                    SqlDataReader r1_f3ovmfglaf = null;
+                    SqlDataReader usePlReader = null;
                     cmd.Parameters.Add("@use_PL", System.Data.SqlDbType.NVarChar).Value = "use_PL";
                     string wsFilteruse_PL = "  field=@use_PL";
                     string sqluse_PL = "SELECT field_value FROM app_settings WHERE app_id=1 AND " + wsFilteruse_PL;
@@ -757,16 +757,16 @@ namespace WebServiceSRCM.Areas.ApiW.Models
                     try
                     {
                         cmd.CommandText = sqluse_PL;
-                        r1_f3ovmfglaf = cmd.ExecuteReader();
-                        if (r1_f3ovmfglaf.Read())
+                        usePlReader = cmd.ExecuteReader();
+                        if (usePlReader.Read())
                         {
-                            use_PL = r1_f3ovmfglaf.IsDBNull(0) ? "" : r1_f3ovmfglaf.GetString(0);
+                            use_PL = usePlReader.IsDBNull(0) ? "" : usePlReader.GetString(0);
                         }
-                        r1_f3ovmfglaf.Close();
+                        usePlReader.Close();
                     }
                     catch (Exception ex)
                     {
-                        if (r1_f3ovmfglaf != null && !r1_f3ovmfglaf.IsClosed) r1_f3ovmfglaf.Close();
+                        if (usePlReader != null && !usePlReader.IsClosed) usePlReader.Close();
                         l.GuardaLog("No se consulto use_PL porque no existe la columna en app_settings", ex.Message);
                     }
 
@@ -775,23 +775,23 @@ namespace WebServiceSRCM.Areas.ApiW.Models
                     #region activar_smartpayment_srm
 
                     string activar_smartpayment_srm = "";
-                    SqlDataReader r1_3wed8ezacy = null;
+                    SqlDataReader activarSmartPaymentReader = null;
                     cmd.Parameters.Add("@activar_smartpayment_srm", System.Data.SqlDbType.NVarChar).Value = "activar_smartpayment_srm";
                     string wsFilteractivar_smartpayment_srm = "  field=@activar_smartpayment_srm";
                     string sqlactivar_smartpayment_srm = "SELECT field_value FROM app_settings WHERE app_id=1 AND " + wsFilteractivar_smartpayment_srm;
                     try
                     {
                         cmd.CommandText = sqlactivar_smartpayment_srm;
-                        r1_3wed8ezacy = cmd.ExecuteReader();
-                        if (r1_3wed8ezacy.Read())
+                        activarSmartPaymentReader = cmd.ExecuteReader();
+                        if (activarSmartPaymentReader.Read())
                         {
-                            activar_smartpayment_srm = r1_3wed8ezacy.IsDBNull(0) ? F : r1_3wed8ezacy.GetString(0);
+                            activar_smartpayment_srm = activarSmartPaymentReader.IsDBNull(0) ? F : activarSmartPaymentReader.GetString(0);
                         }
-                        r1_3wed8ezacy.Close();
+                        activarSmartPaymentReader.Close();
                     }
                     catch (Exception ex)
                     {
-                        if (r1_3wed8ezacy != null && !r1_3wed8ezacy.IsClosed) r1_3wed8ezacy.Close();
+                        if (activarSmartPaymentReader != null && !activarSmartPaymentReader.IsClosed) activarSmartPaymentReader.Close();
                         l.GuardaLog("No se consulto SmartPayment porque no existe la columna en app_settings", ex.Message);
                     }
 
@@ -803,7 +803,7 @@ namespace WebServiceSRCM.Areas.ApiW.Models
                     var apikeysmartpayment = "";
                     if (!string.IsNullOrEmpty(activar_smartpayment_srm))
                     {
-                        SqlDataReader r1_aztxt3m6jh7cb = null;
+                        SqlDataReader smartPaymentReader = null;
                         cmd.Parameters.Add("@idformadepagosmart", System.Data.SqlDbType.NVarChar).Value = "idformadepagosmart";
                         cmd.Parameters.Add("@apikeysmart", System.Data.SqlDbType.NVarChar).Value = "apikeysmart";
                         string wsFiltersmartpayment = "  field in (@idformadepagosmart,@apikeysmart)";
@@ -811,24 +811,24 @@ namespace WebServiceSRCM.Areas.ApiW.Models
                         try
                         {
                             cmd.CommandText = sqlsmartpayment;
-                            r1_aztxt3m6jh7cb = cmd.ExecuteReader();
-                            while (r1_aztxt3m6jh7cb.Read())
+                            smartPaymentReader = cmd.ExecuteReader();
+                            while (smartPaymentReader.Read())
                             {
-                                var field = r1_aztxt3m6jh7cb.IsDBNull(1) ? "" : r1_aztxt3m6jh7cb.GetString(1);
+                                var field = smartPaymentReader.IsDBNull(1) ? "" : smartPaymentReader.GetString(1);
                                 if (field.ToLower().Equals("idformadepagosmart"))
                                 {
-                                    idformadepagosmartpayment = r1_aztxt3m6jh7cb.IsDBNull(0) ? "" : r1_aztxt3m6jh7cb.GetString(0);
+                                    idformadepagosmartpayment = smartPaymentReader.IsDBNull(0) ? "" : smartPaymentReader.GetString(0);
                                 }
                                 else if (field.ToLower().Equals("apikeysmart"))
                                 {
-                                    apikeysmartpayment = r1_aztxt3m6jh7cb.IsDBNull(0) ? "" : r1_aztxt3m6jh7cb.GetString(0);
+                                    apikeysmartpayment = smartPaymentReader.IsDBNull(0) ? "" : smartPaymentReader.GetString(0);
                                 }
                             }
-                            r1_aztxt3m6jh7cb.Close();
+                            smartPaymentReader.Close();
                         }
                         catch (Exception ex)
                         {
-                            if (r1_aztxt3m6jh7cb != null && !r1_aztxt3m6jh7cb.IsClosed) r1_aztxt3m6jh7cb.Close();
+                            if (smartPaymentReader != null && !smartPaymentReader.IsClosed) smartPaymentReader.Close();
                             l.GuardaLog("No se consulto SmartPayment porque no existe la columna en app_settings", ex.Message);
                         }
                     }
@@ -839,27 +839,27 @@ namespace WebServiceSRCM.Areas.ApiW.Models
                     var idformadepagosmart_credito = "";
                     if (!string.IsNullOrEmpty(activar_smartpayment_srm))
                     {
-                        SqlDataReader r1_45p02lfbo2v9 = null;
+                        SqlDataReader idFormaDePagoSmartCreditoReader = null;
                         cmd.Parameters.Add("@idformadepagosmart_credito", System.Data.SqlDbType.NVarChar).Value = "idformadepagosmart_credito";
                         string wsFilteridformadepagosmart_credito = "  field=@idformadepagosmart_credito";
                         string sqlidformadepagosmart_credito = "SELECT field_value,field FROM app_settings WHERE app_id=2 AND " + wsFilteridformadepagosmart_credito;
                         try
                         {
                             cmd.CommandText = sqlidformadepagosmart_credito;
-                            r1_45p02lfbo2v9 = cmd.ExecuteReader();
-                            while (r1_45p02lfbo2v9.Read())
+                            idFormaDePagoSmartCreditoReader = cmd.ExecuteReader();
+                            while (idFormaDePagoSmartCreditoReader.Read())
                             {
-                                var field = r1_45p02lfbo2v9.IsDBNull(1) ? "" : r1_45p02lfbo2v9.GetString(1);
+                                var field = idFormaDePagoSmartCreditoReader.IsDBNull(1) ? "" : idFormaDePagoSmartCreditoReader.GetString(1);
                                 if (field.ToLower().Equals("idformadepagosmart_credito"))
                                 {
-                                    idformadepagosmart_credito = r1_45p02lfbo2v9.IsDBNull(0) ? "" : r1_45p02lfbo2v9.GetString(0);
+                                    idformadepagosmart_credito = idFormaDePagoSmartCreditoReader.IsDBNull(0) ? "" : idFormaDePagoSmartCreditoReader.GetString(0);
                                 }                              
                             }
-                            r1_45p02lfbo2v9.Close();
+                            idFormaDePagoSmartCreditoReader.Close();
                         }
                         catch (Exception ex)
                         {
-                            if (r1_45p02lfbo2v9 != null && !r1_45p02lfbo2v9.IsClosed) r1_45p02lfbo2v9.Close();
+                            if (idFormaDePagoSmartCreditoReader != null && !idFormaDePagoSmartCreditoReader.IsClosed) idFormaDePagoSmartCreditoReader.Close();
                             l.GuardaLog("No se consulto SmartPayment porque no existe la columna en app_settings", ex.Message);
                         }
                     }
@@ -881,23 +881,23 @@ namespace WebServiceSRCM.Areas.ApiW.Models
 
                     #region getnet
                     string activar_getnet_srm = "";
-                    SqlDataReader r1_t5prb1dpev = null;
+                    SqlDataReader activarGetnetReader = null;
                     cmd.Parameters.Add("@activar_getnet_srm", System.Data.SqlDbType.NVarChar).Value = "activar_getnet_srm";
                     string wsFilteractivar_getnet_srm = "  field=@activar_getnet_srm";
                     string sqlactivar_getnet_srm = "SELECT field_value FROM app_settings WHERE app_id=1 AND " + wsFilteractivar_getnet_srm;
                     try
                     {
                         cmd.CommandText = sqlactivar_getnet_srm;
-                        r1_t5prb1dpev = cmd.ExecuteReader();
-                        if (r1_t5prb1dpev.Read())
+                        activarGetnetReader = cmd.ExecuteReader();
+                        if (activarGetnetReader.Read())
                         {
-                            activar_getnet_srm = r1_t5prb1dpev.IsDBNull(0) ? F : r1_t5prb1dpev.GetString(0);
+                            activar_getnet_srm = activarGetnetReader.IsDBNull(0) ? F : activarGetnetReader.GetString(0);
                         }
-                        r1_t5prb1dpev.Close();
+                        activarGetnetReader.Close();
                     }
                     catch (Exception ex)
                     {
-                        if (r1_t5prb1dpev != null && !r1_t5prb1dpev.IsClosed) r1_t5prb1dpev.Close();
+                        if (activarGetnetReader != null && !activarGetnetReader.IsClosed) activarGetnetReader.Close();
                         l.GuardaLog("No se consulto Getnet porque no existe la columna en app_settings", ex.Message);
                     }
 
@@ -906,7 +906,7 @@ namespace WebServiceSRCM.Areas.ApiW.Models
 
                     if (!string.IsNullOrEmpty(activar_getnet_srm))
                     {
-                        SqlDataReader r1_937e2zi54mz3 = null;
+                        SqlDataReader getnetReader = null;
                         cmd.Parameters.Add("@idformadepagogetnet", System.Data.SqlDbType.NVarChar).Value = "idformadepagogetnet";
                         cmd.Parameters.Add("@apikeygetnet", System.Data.SqlDbType.NVarChar).Value = "apikeygetnet";
                         string wsFiltergetnet = "  field in (@idformadepagogetnet,@apikeygetnet)";
@@ -914,24 +914,24 @@ namespace WebServiceSRCM.Areas.ApiW.Models
                         try
                         {
                             cmd.CommandText = sqlgetnet;
-                            r1_937e2zi54mz3 = cmd.ExecuteReader();
-                            while (r1_937e2zi54mz3.Read())
+                            getnetReader = cmd.ExecuteReader();
+                            while (getnetReader.Read())
                             {
-                                var field = r1_937e2zi54mz3.IsDBNull(1) ? "" : r1_937e2zi54mz3.GetString(1);
+                                var field = getnetReader.IsDBNull(1) ? "" : getnetReader.GetString(1);
                                 if (field.ToLower().Equals("idformadepagogetnet"))
                                 {
-                                    idformadepagogetnet = r1_937e2zi54mz3.IsDBNull(0) ? "" : r1_937e2zi54mz3.GetString(0);
+                                    idformadepagogetnet = getnetReader.IsDBNull(0) ? "" : getnetReader.GetString(0);
                                 }
                                 else if (field.ToLower().Equals("apikeygetnet"))
                                 {
-                                    apikeygetnet = r1_937e2zi54mz3.IsDBNull(0) ? "" : r1_937e2zi54mz3.GetString(0);
+                                    apikeygetnet = getnetReader.IsDBNull(0) ? "" : getnetReader.GetString(0);
                                 }
                             }
-                            r1_937e2zi54mz3.Close();
+                            getnetReader.Close();
                         }
                         catch (Exception ex)
                         {
-                            if (r1_937e2zi54mz3 != null && !r1_937e2zi54mz3.IsClosed) r1_937e2zi54mz3.Close();
+                            if (getnetReader != null && !getnetReader.IsClosed) getnetReader.Close();
                             l.GuardaLog("No se consulto Getnet porque no existe la columna en app_settings", ex.Message);
                         }
                     }
@@ -942,7 +942,7 @@ namespace WebServiceSRCM.Areas.ApiW.Models
 
                     var trxUrlApi = "";
 
-                    SqlDataReader r1_soaft7nqpvcd = null;
+                    SqlDataReader trxUrlApiReader = null;
                     cmd.Parameters.Add("@trxUrlApi", System.Data.SqlDbType.NVarChar).Value = "trxUrlApi";
                     string wsFiltertrxUrlApi = "  field=@trxUrlApi";
                     string sqltrxUrlApi = "SELECT field_value FROM app_settings WHERE app_id=2 AND " + wsFiltertrxUrlApi;
@@ -950,39 +950,39 @@ namespace WebServiceSRCM.Areas.ApiW.Models
                     try
                     {
                         cmd.CommandText = sqltrxUrlApi;
-                        r1_soaft7nqpvcd = cmd.ExecuteReader();
-                        if (r1_soaft7nqpvcd.Read())
+                        trxUrlApiReader = cmd.ExecuteReader();
+                        if (trxUrlApiReader.Read())
                         {
-                            trxUrlApi = r1_soaft7nqpvcd.IsDBNull(0) ? "" : r1_soaft7nqpvcd.GetString(0);
+                            trxUrlApi = trxUrlApiReader.IsDBNull(0) ? "" : trxUrlApiReader.GetString(0);
                         }
-                        r1_soaft7nqpvcd.Close();
+                        trxUrlApiReader.Close();
                     }
                     catch (Exception ex)
                     {
-                        if (r1_soaft7nqpvcd != null && !r1_soaft7nqpvcd.IsClosed) r1_soaft7nqpvcd.Close();
+                        if (trxUrlApiReader != null && !trxUrlApiReader.IsClosed) trxUrlApiReader.Close();
                         l.GuardaLog("No se consulto Getnet porque no existe la columna en app_settings", ex.Message);
                     }
                     #endregion
 
                     #region formasdepago_area_app
                     string formasdepago_area_app = "";
-                    SqlDataReader r1_h3pa5hpbcruj = null;
+                    SqlDataReader formasDePagoAreaAppReader = null;
                     cmd.Parameters.Add("@formasdepago_area_app", System.Data.SqlDbType.NVarChar).Value = "formasdepago_area_app";
                     string wsFilterformasdepago_area_app = "  field=@formasdepago_area_app";
                     string sqlformasdepago_area_app = "SELECT field_value FROM app_settings WHERE app_id=1 AND " + wsFilterformasdepago_area_app;
                     try
                     {
                         cmd.CommandText = sqlformasdepago_area_app;
-                        r1_h3pa5hpbcruj = cmd.ExecuteReader();
-                        if (r1_h3pa5hpbcruj.Read())
+                        formasDePagoAreaAppReader = cmd.ExecuteReader();
+                        if (formasDePagoAreaAppReader.Read())
                         {
-                            formasdepago_area_app = r1_h3pa5hpbcruj.IsDBNull(0) ? F : r1_h3pa5hpbcruj.GetString(0);
+                            formasdepago_area_app = formasDePagoAreaAppReader.IsDBNull(0) ? F : formasDePagoAreaAppReader.GetString(0);
                         }
-                        r1_h3pa5hpbcruj.Close();
+                        formasDePagoAreaAppReader.Close();
                     }
                     catch (Exception ex)
                     {
-                        if (r1_h3pa5hpbcruj != null && !r1_h3pa5hpbcruj.IsClosed) r1_h3pa5hpbcruj.Close();
+                        if (formasDePagoAreaAppReader != null && !formasDePagoAreaAppReader.IsClosed) formasDePagoAreaAppReader.Close();
                         l.GuardaLog("No se consulto Formas de pago por area y aplicacion porque no existe la columna en app_settings", ex.Message);
                     }
                     #endregion
