@@ -25,10 +25,9 @@ namespace WebServiceSRCM.Areas.ApiE.Controllers
             Accion accion = new Accion();
             ValidacionesBD cn = new ValidacionesBD();
             var jsondata = new JavaScriptSerializer().Serialize(Json(gruposManager.ObtenerGrupos(), JsonRequestBehavior.AllowGet).Data);
-            var acvasdacas = (jsondata);
-            var acva = accion.Encripta(acvasdacas);
+            var cifrado = accion.Encripta(jsondata);
             if (cn.Registro(id, 1) || existe.Equals("false") || activado.Equals("true"))
-                return acva;
+                return cifrado;
             else
                 return "errorsql";
         }
@@ -38,10 +37,9 @@ namespace WebServiceSRCM.Areas.ApiE.Controllers
             Accion accion = new Accion();
             ValidacionesBD cn = new ValidacionesBD();
             var jsondata = new JavaScriptSerializer().Serialize(Json(gruposManager.obtenerGruposMenu(), JsonRequestBehavior.AllowGet).Data);
-            var acvasdacas = (jsondata);
-            var acva = accion.Encripta(acvasdacas);
+            var cifrado = accion.Encripta(jsondata);
             if (cn.Registro(id, 1) || existe.Equals("false") || activado.Equals("true"))
-                return acva;
+                return cifrado;
             else
                 return "errorsql";
         }

@@ -30,8 +30,8 @@ namespace WebServiceSRCM.Areas.ApiNotificacion.Controllers
         public string updateNotificacion(string notificacion)
         {
             baseConv.Accion a = new baseConv.Accion();
-            string dsd = new JavaScriptSerializer().Serialize(Json(manager.updateNotificacion(notificacion, 2), JsonRequestBehavior.AllowGet).Data);
-            return a.Encripta(dsd);
+            string json = new JavaScriptSerializer().Serialize(Json(manager.updateNotificacion(notificacion, 2), JsonRequestBehavior.AllowGet).Data);
+            return a.Encripta(json);
         }
 
         public JsonResult insertNotificacion(Notificacion notificacion)

@@ -26,9 +26,9 @@ namespace WebServiceSRCM.Areas.ApiRescard.Controllers
             Accion accion = new Accion();
             ValidacionesBD cn = new ValidacionesBD();
             var jsondata = Json(restcardmanager.obtenerconfiguracion(), JsonRequestBehavior.AllowGet).Data;
-            var acvasdacas = new JavaScriptSerializer { MaxJsonLength = 86753090 }.Serialize(jsondata);
-            var acva = accion.Encripta(acvasdacas);
-            return acva;
+            var json = new JavaScriptSerializer { MaxJsonLength = 86753090 }.Serialize(jsondata);
+            var cifrado = accion.Encripta(json);
+            return cifrado;
         }
 
         [HttpGet]
@@ -38,9 +38,9 @@ namespace WebServiceSRCM.Areas.ApiRescard.Controllers
             Accion accion = new Accion();
             ValidacionesBD cn = new ValidacionesBD();
             var jsondata = Json(restcardmanager.existetarjeta(ip, bd, username, password, numerotarjeta, clavclimone), JsonRequestBehavior.AllowGet).Data;
-            var acvasdacas = new JavaScriptSerializer { MaxJsonLength = 86753090 }.Serialize(jsondata);
-            var acva = accion.Encripta(acvasdacas);
-            return acva;
+            var json = new JavaScriptSerializer { MaxJsonLength = 86753090 }.Serialize(jsondata);
+            var cifrado = accion.Encripta(json);
+            return cifrado;
 
         }
         [HttpGet]
