@@ -11,35 +11,35 @@ internal sealed class TokenState {
 	public TokenState() {
 	}
 
-	internal int af() {
+	internal int GetStart() {
 		return tokenStart;
 	}
 
-	internal void af(int value) {
+	internal void SetStart(int value) {
 		tokenStart = value;
 	}
 
-	internal int ag() {
+	internal int GetEnd() {
 		return tokenEnd;
 	}
 
-	internal void ag(int value) {
+	internal void SetEnd(int value) {
 		tokenEnd = value;
 	}
 
-	internal string cw() {
+	internal string GetText() {
 		return tokenText;
 	}
 
-	internal void af(string value) {
+	internal void SetText(string value) {
 		tokenText = value;
 	}
 
-	internal Microsoft.SqlServer.Management.SqlParser.Parser.Tokens cx() {
+	internal Microsoft.SqlServer.Management.SqlParser.Parser.Tokens GetKind() {
 		return tokenKind;
 	}
 
-	internal void af(Microsoft.SqlServer.Management.SqlParser.Parser.Tokens value) {
+	internal void SetKind(Microsoft.SqlServer.Management.SqlParser.Parser.Tokens value) {
 		tokenKind = value;
 	}
 }

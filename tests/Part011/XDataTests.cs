@@ -31,8 +31,8 @@ namespace Enterprise.Tests
             }
         }
 
-        // The rewrite (SqlParser.RewriteEncryptedQuery) replaces the span af()..ag() of each column token and
-        // tells columns, AS and separators apart by cx(); its hidden strings keep the rest from running here.
+        // The rewrite (SqlParser.RewriteEncryptedQuery) replaces the span GetStart()..GetEnd() of each column token and
+        // tells columns, AS and separators apart by GetKind(); its hidden strings keep the rest from running here.
         [Fact]
         public void SqlParser_token_list_gives_spans_texts_and_kinds_the_rewrite_relies_on()
         {
@@ -46,13 +46,13 @@ namespace Enterprise.Tests
             var tokens = ((IEnumerable)analyze.Invoke(parser, new object[] { sql })).Cast<object>().ToList();
 
             Assert.Equal(new[] { "SELECT", "c", ".", "total", "AS", "t", ",", "[propina]", "FROM", "cheques", "c", "WHERE", "c", ".", "total", ">=", "10", ";" },
-                tokens.Select(t => (string)get(t, "cw")).ToArray());
+                tokens.Select(t => (string)get(t, "GetText")).ToArray());
             foreach (object t in tokens)
             {
-                int start = (int)get(t, "af"), end = (int)get(t, "ag");
-                Assert.Equal(get(t, "cw"), sql.Substring(start, end - start));
+                int start = (int)get(t, "GetStart"), end = (int)get(t, "GetEnd");
+                Assert.Equal(get(t, "GetText"), sql.Substring(start, end - start));
             }
-            Func<int, int> kind = i => Convert.ToInt32(get(tokens[i], "cx"));
+            Func<int, int> kind = i => Convert.ToInt32(get(tokens[i], "GetKind"));
             Assert.Equal(171, kind(3));
             Assert.Equal(201, kind(4));
             Assert.Equal(171, kind(7));

@@ -26,7 +26,7 @@ namespace DorsaRia.XData
     {
         #region "Define Constant."
         /// <summary>
-        /// Token-kind numbers compared with the int value of each token's cx();
+        /// Token-kind numbers compared with the int value of each token's GetKind();
         /// RewriteEncryptedQuery branches on which of the three kinds a token has.
         /// </summary>
         private const int IdentifierTokenType = 171;
@@ -159,17 +159,17 @@ namespace DorsaRia.XData
                 {
                     // Any identifier equal to a keyword table name sets the flag that selects the
                     // return value, whether or not a column is later replaced.
-                    if ((int)cmdLex.cx() == IdentifierTokenType && lstTblInKW.Contains(cmdLex.cw().ToLower()))
+                    if ((int)cmdLex.GetKind() == IdentifierTokenType && lstTblInKW.Contains(cmdLex.GetText().ToLower()))
                     {
                         blnFlagIview = true;
                     }
 
-                    if ((int)cmdLex.cx() == IdentifierTokenType && lstTblFldInKW.Contains(cmdLex.cw().ToLower()))
+                    if ((int)cmdLex.GetKind() == IdentifierTokenType && lstTblFldInKW.Contains(cmdLex.GetText().ToLower()))
                     {
                         // A matching column directly after an identifier or alias-kind token is
                         // left unchanged. The index is advanced here because continue skips the
                         // increment at the bottom of the loop.
-                        if (OldcmdLex != null && ((int)OldcmdLex.cx() == AliasTokenType || (int)OldcmdLex.cx() == IdentifierTokenType))
+                        if (OldcmdLex != null && ((int)OldcmdLex.GetKind() == AliasTokenType || (int)OldcmdLex.GetKind() == IdentifierTokenType))
                         {
                             OldcmdLex = cmdLex;
                             iLoopIndex++;
@@ -181,7 +181,7 @@ namespace DorsaRia.XData
                         // Every row for this column name is collected, one per table it is listed
                         // under.
                         var items = from kw in this.KWordIsEncryptColumn
-                                    where kw.PrimaryText() == cmdLex.cw().ToLower()
+                                    where kw.PrimaryText() == cmdLex.GetText().ToLower()
                                     select kw;
                         // Each row is checked against the query's tables. When several pass,
                         // chkCol ends as the last passing row.
@@ -214,13 +214,13 @@ namespace DorsaRia.XData
                             // text or a two-token sequence equal to another resolved text each
                             // force the flag true.
                             xblnFieldValue = (xblnFieldValue) ?
-                            xblnFieldValue : ChkValueIsOperatorType(lstCmdLexical[iLoopIndex + 1].cw());
+                            xblnFieldValue : ChkValueIsOperatorType(lstCmdLexical[iLoopIndex + 1].GetText());
 
-                            xblnFieldValue = ((int)lstCmdLexical[iLoopIndex + 1].cx() == AliasTokenType) ? true : xblnFieldValue;
-                            xblnFieldValue = (lstCmdLexical[iLoopIndex + 1].cw() == StringResolver.ar(1298337128)) ? true : xblnFieldValue;
+                            xblnFieldValue = ((int)lstCmdLexical[iLoopIndex + 1].GetKind() == AliasTokenType) ? true : xblnFieldValue;
+                            xblnFieldValue = (lstCmdLexical[iLoopIndex + 1].GetText() == StringResolver.ar(1298337128)) ? true : xblnFieldValue;
                             // Joins the next two token texts, using an empty second part when that
                             // token would lie past the end of the list.
-                            xblnFieldValue = ((lstCmdLexical[iLoopIndex + 1].cw() + ((iLoopIndex + 2) > lstCmdLexical.Count - 1 ? string.Empty : lstCmdLexical[iLoopIndex + 2].cw())) == StringResolver.ar(1298337120)) ? true : xblnFieldValue;
+                            xblnFieldValue = ((lstCmdLexical[iLoopIndex + 1].GetText() + ((iLoopIndex + 2) > lstCmdLexical.Count - 1 ? string.Empty : lstCmdLexical[iLoopIndex + 2].GetText())) == StringResolver.ar(1298337120)) ? true : xblnFieldValue;
 
                             if (xblnFieldValue)
                             {
@@ -240,17 +240,17 @@ namespace DorsaRia.XData
                                     + chkCol.QuaternaryText() + StringResolver.ar(1298337082) + chkCol.PrimaryText();
                             }
                             // The span starts at iLoopStr plus strlen when a prefix is pending,
-                            // otherwise plus this token's af() value, and ends at iLoopStr plus
-                            // its ag() value. strlen came from the earlier token of the prefix, so
+                            // otherwise plus this token's GetStart() value, and ends at iLoopStr plus
+                            // its GetEnd() value. strlen came from the earlier token of the prefix, so
                             // the prefix falls inside the replaced span.
                             strSql2 = ExtHelper.ReplaceAt(strSql2,
-                            iLoopStr + ((strSpRpcSql != string.Empty) ? strlen : cmdLex.af()),
-                            iLoopStr + cmdLex.ag(), tmpViewQuery);
+                            iLoopStr + ((strSpRpcSql != string.Empty) ? strlen : cmdLex.GetStart()),
+                            iLoopStr + cmdLex.GetEnd(), tmpViewQuery);
                             // Adds how much longer the text became: the replacement length minus
                             // the prefix and the token text it covers. Example: a 40-character
                             // replacement over a 6-character token with no prefix shifts later
                             // positions by 34.
-                            iLoopStr += tmpViewQuery.Length - ((strSpRpcSql != string.Empty) ? strSpRpcSql.Length : 0) - cmdLex.cw().Length;
+                            iLoopStr += tmpViewQuery.Length - ((strSpRpcSql != string.Empty) ? strSpRpcSql.Length : 0) - cmdLex.GetText().Length;
                             // The prefix was folded into this replacement, so it is cleared and
                             // used only once.
                             strSpRpcSql = string.Empty;
@@ -259,23 +259,23 @@ namespace DorsaRia.XData
                     else
                     {
                         // A resolved connector token after an identifier starts a pending prefix
-                        // from both texts. strlen keeps the earlier token's af() value so the next
+                        // from both texts. strlen keeps the earlier token's GetStart() value so the next
                         // replacement also covers it.
-                        if (cmdLex.cw() == StringResolver.ar(1298335926) && (int)OldcmdLex.cx() == IdentifierTokenType)
+                        if (cmdLex.GetText() == StringResolver.ar(1298335926) && (int)OldcmdLex.GetKind() == IdentifierTokenType)
                         {
-                            strSpRpcSql = OldcmdLex.cw() + cmdLex.cw();
-                            strlen = OldcmdLex.af();
+                            strSpRpcSql = OldcmdLex.GetText() + cmdLex.GetText();
+                            strlen = OldcmdLex.GetStart();
                         }
-                        else if (cmdLex.cw() == StringResolver.ar(1298337078) || (int)cmdLex.cx() == SeparatorTokenType)
+                        else if (cmdLex.GetText() == StringResolver.ar(1298337078) || (int)cmdLex.GetKind() == SeparatorTokenType)
                         {
                             strSpRpcSql = string.Empty;
-                            xblnFieldValue = ((int)cmdLex.cx() == SeparatorTokenType) ? true : xblnFieldValue;
+                            xblnFieldValue = ((int)cmdLex.GetKind() == SeparatorTokenType) ? true : xblnFieldValue;
                         }
-                        else if (cmdLex.cw().ToUpper() == StringResolver.ar(1298337038) || cmdLex.cw().ToUpper() == StringResolver.ar(1298337028) || cmdLex.cw().ToUpper() == StringResolver.ar(1298337040) || cmdLex.cw().ToUpper() == StringResolver.ar(1298334444))
+                        else if (cmdLex.GetText().ToUpper() == StringResolver.ar(1298337038) || cmdLex.GetText().ToUpper() == StringResolver.ar(1298337028) || cmdLex.GetText().ToUpper() == StringResolver.ar(1298337040) || cmdLex.GetText().ToUpper() == StringResolver.ar(1298334444))
                         {
                             xblnFieldValue = true;
                         }
-                        else if (cmdLex.cw() == StringResolver.ar(1298337128))
+                        else if (cmdLex.GetText() == StringResolver.ar(1298337128))
                         {
                             strSpRpcSql = string.Empty;
                             xblnFieldValue = false;
@@ -311,11 +311,11 @@ namespace DorsaRia.XData
                 != Tokens.EOF)
             {
                 TokenState Tkn = new TokenState();
-                Tkn.af(tokenStart);
-                Tkn.ag(tokenEnd + 1);
-                Tkn.af(strSql.Substring(tokenStart,
+                Tkn.SetStart(tokenStart);
+                Tkn.SetEnd(tokenEnd + 1);
+                Tkn.SetText(strSql.Substring(tokenStart,
                     tokenEnd - tokenStart + 1));
-                Tkn.af(token);
+                Tkn.SetKind(token);
 
                 lstTkn.Add(Tkn);
             }
