@@ -37,8 +37,7 @@ namespace DorsaRia.XData
 		public static string GetSetting(CONFIG_KEY key)
 		{
 			string str = string.Empty;
-			CONFIG_KEY cONFIGKEYs = key;
-			switch (cONFIGKEYs)
+			switch (key)
 			{
 				case CONFIG_KEY.INI_FOLDER:
                 {
@@ -56,8 +55,7 @@ namespace DorsaRia.XData
                     break;
                 }
 			}
-			string str1 = str;
-			return str1;
+			return str;
 		}
 
 		public static string Setting(string key)
@@ -72,8 +70,7 @@ namespace DorsaRia.XData
 				configuration = ConfigurationManager.OpenExeConfiguration(typeof(AppConfig).Assembly.Location);
 			}
 			AppSettingsSection section = (AppSettingsSection)configuration.GetSection(StringResolver.ar(1298336447));
-			string value = section.Settings[key].Value;
-			return value;
+			return section.Settings[key].Value;
 		}
 	}
 
@@ -137,8 +134,7 @@ namespace DorsaRia.XData
 					}
 				}
 			}
-			System.Data.DataSet dataSet1 = dataSet;
-			return dataSet1;
+			return dataSet;
 		}
 
 		public System.Data.DataSet mQueryDataSet(string sqlQuery)
@@ -157,8 +153,7 @@ namespace DorsaRia.XData
 					}
 				}
 			}
-			System.Data.DataSet dataSet1 = dataSet;
-			return dataSet1;
+			return dataSet;
 		}
 
 		public string QueryXml(string sqlQuery, string optionalName = null)
@@ -216,8 +211,7 @@ namespace DorsaRia.XData
 								}
 							}
 						}
-						string str1 = xDocument.ToString();
-						document = str1;
+						document = xDocument.ToString();
 					}
 				}
 			}
@@ -254,33 +248,31 @@ namespace DorsaRia.XData
 		public DataManager()
 		{
 			parser = new SqlParser();
-			string str = FindIniPath();
-			DataConnection.ConnectionString = BuildConnectionString(str);
+			DataConnection.ConnectionString = BuildConnectionString(FindIniPath());
 		}
 
 		private string FindIniPath()
 		{
 			string[] logicalDrives = Environment.GetLogicalDrives();
-			for (int i = 0; i < (int)logicalDrives.Length; i++)
+			for (int i = 0; i < logicalDrives.Length; i++)
 			{
 				string str = Path.Combine(logicalDrives[i], StringResolver.ar(1298336515));
 				if (Directory.Exists(str))
 				{
 					DirectoryInfo directoryInfo = new DirectoryInfo(str);
 					DirectoryInfo[] directories = directoryInfo.GetDirectories();
-					for (int j = 0; j < (int)directories.Length; j++)
+					for (int j = 0; j < directories.Length; j++)
 					{
 						DirectoryInfo directoryInfo1 = directories[j];
 						if (AppConfig.GetSetting(CONFIG_KEY.INI_FOLDER).Equals(directoryInfo1.Name, StringComparison.InvariantCultureIgnoreCase))
 						{
 							FileInfo[] files = directoryInfo1.GetFiles(StringResolver.ar(1298336534));
-							for (int k = 0; k < (int)files.Length; k++)
+							for (int k = 0; k < files.Length; k++)
 							{
 								FileInfo fileInfo = files[k];
 								if (fileInfo.Name.Equals(AppConfig.GetSetting(CONFIG_KEY.INI_NAME)))
 								{
-									string fullName = fileInfo.FullName;
-									return fullName;
+									return fileInfo.FullName;
 								}
 							}
 						}
@@ -305,8 +297,7 @@ namespace DorsaRia.XData
 			sqlConnectionStringBuilder.UserID = iniProfiler.IniReadValue(setting, StringResolver.ar(1298335960));
 			sqlConnectionStringBuilder.Password = ExtHelper.FromBase64(iniProfiler.IniReadValue(setting, StringResolver.ar(1298335959)));
 			sqlConnectionStringBuilder.IntegratedSecurity = false;
-			string connectionString = sqlConnectionStringBuilder.ConnectionString;
-			return connectionString;
+			return sqlConnectionStringBuilder.ConnectionString;
 		}
 
 		public string GetFieldsTable(string tabla, string aliastabla)
@@ -315,8 +306,7 @@ namespace DorsaRia.XData
 			string str1 = string.Concat(StringResolver.ar(1298335917), tabla.Trim());
 			System.Data.DataTable dataTable = null;
 			System.Data.SqlClient.SqlDataAdapter sqlDataAdapter = new System.Data.SqlClient.SqlDataAdapter();
-			string str2 = FindIniPath();
-			System.Data.SqlClient.SqlConnection sqlConnection = new System.Data.SqlClient.SqlConnection(BuildConnectionString(str2));
+			System.Data.SqlClient.SqlConnection sqlConnection = new System.Data.SqlClient.SqlConnection(BuildConnectionString(FindIniPath()));
 			using (DorsaRia.XData.DataConnection dataConnection = new DorsaRia.XData.DataConnection(true))
 			{
 				using (System.Data.SqlClient.SqlCommand sqlCommand = sqlConnection.CreateCommand())
@@ -330,8 +320,7 @@ namespace DorsaRia.XData
 			List<string> strs = new List<string>();
 			if (dataTable.Columns.Count > 0)
 			{
-				System.Data.DataColumnCollection columns = dataTable.Columns;
-				foreach (System.Data.DataColumn column in columns)
+				foreach (System.Data.DataColumn column in dataTable.Columns)
 				{
 					strs.Add(column.ColumnName);
 				}
@@ -340,8 +329,7 @@ namespace DorsaRia.XData
 			{
 				str = string.Concat(str, aliastabla.Trim(), StringResolver.ar(1298335926), str3, StringResolver.ar(1298335886));
 			}
-			string str4 = str.Trim().Substring(0, str.Length - 2);
-			return str4;
+			return str.Trim().Substring(0, str.Length - 2);
 		}
 
 		public bool ExistedfieldEncryptedTable(string TableName, string PrimaryName, string EncryptedName)
@@ -356,8 +344,7 @@ namespace DorsaRia.XData
 					flag = true;
 				}
 			}
-			bool flag1 = flag;
-			return flag1;
+			return flag;
 		}
 
 		public string GetQuery_VIEW(string tableViewName)
@@ -386,15 +373,12 @@ namespace DorsaRia.XData
 					}
 				}
 			}
-			string str2 = str;
-			return str2;
+			return str;
 		}
 
 		public string GetEncryptedQuery(string query, string pwdEncrypted)
 		{
-			string str = parser.RewriteEncryptedQuery(query, pwdEncrypted);
-			string str1 = str;
-			return str1;
+			return parser.RewriteEncryptedQuery(query, pwdEncrypted);
 		}
 
 		public System.Data.DataSet ExecuteQuery(string query, string name, string pwdEncrypted)
@@ -406,8 +390,7 @@ namespace DorsaRia.XData
 				if (dataSet.Tables.Count > 0)
 				{
 					dataSet.Tables[0].TableName = name;
-					System.Data.DataSet dataSet1 = dataSet;
-					return dataSet1;
+					return dataSet;
 				}
 			}
 			return null;
@@ -438,14 +421,12 @@ namespace DorsaRia.XData
 	{
 		public static string ReplaceAt(this string str, int init, int end, string replace)
 		{
-			string str1 = str.Remove(init, Math.Min(end - init, str.Length - init)).Insert(init, replace);
-			return str1;
+			return str.Remove(init, Math.Min(end - init, str.Length - init)).Insert(init, replace);
 		}
 
 		public static string FromBase64(this string str)
 		{
-			string str1 = Encoding.UTF8.GetString(Convert.FromBase64String(str));
-			return str1;
+			return Encoding.UTF8.GetString(Convert.FromBase64String(str));
 		}
 	}
 
@@ -571,8 +552,7 @@ namespace DorsaRia.XData
 		{
 			StringBuilder stringBuilder = new StringBuilder(255);
 			IniProfiler.ReadProfileString(Section, Key, string.Empty, stringBuilder, 255, path);
-			string str = stringBuilder.ToString();
-			return str;
+			return stringBuilder.ToString();
 		}
 	}
 
