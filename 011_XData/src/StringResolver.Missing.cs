@@ -1,4 +1,4 @@
-// The missing half of StringResolver. Its lookup member and the data behind it are not in the first commit;
+// The missing half of StringResolver. Its lookup member and the data behind it are not in the source we have;
 // the hidden strings are not decoded and nothing stands in their place, so every call fails plainly.
 using System;
 
