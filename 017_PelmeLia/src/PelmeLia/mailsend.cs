@@ -329,7 +329,7 @@ namespace PelmeLia
             }
 
             // Recipient rejections and other failures are handled by separate catches, and only
-            // the general one sets Err.
+            // the general one and a failed resend set Err.
             try
             {
                 smtpServer.Send(mail);
@@ -340,17 +340,17 @@ namespace PelmeLia
                 // exception are logged first, without a timestamp.
                 string logToFile = ex.Message + " " + ex.InnerException + " ";
 
-                for (int j = 0; j < ex.FailedRecipient.Length; j++)
+                for (int j = 0; j < ex.InnerExceptions.Length; j++)
                 {
-                    logToFile += " " + ex.FailedRecipient[j];                  
+                    logToFile += " " + ex.InnerExceptions[j].FailedRecipient;                  
                 }
 
                 File.AppendAllText(@"C:\renravel\log_correos.txt", logToFile);
 
-                // Each inner exception covers one rejected recipient. A busy or unavailable
-                // mailbox blocks the thread for five seconds and resends the whole message to
-                // every recipient. Other status codes append a timestamped line naming that
-                // recipient.
+                // Each inner exception covers one rejected recipient. The first busy or unavailable
+                // mailbox blocks the thread for five seconds and resends the whole message once to
+                // every recipient; a resend that fails again is handled like the general catch.
+                // Other status codes before it append a timestamped line naming that recipient.
                 for (int i = 0; i < ex.InnerExceptions.Length; i++)
                 {
                     SmtpStatusCode status = ex.InnerExceptions[i].StatusCode;
@@ -358,7 +358,20 @@ namespace PelmeLia
                     if (status == SmtpStatusCode.MailboxBusy || status == SmtpStatusCode.MailboxUnavailable)
                     {
                         Thread.Sleep(5000);
-                        smtpServer.Send(mail);
+                        try
+                        {
+                            smtpServer.Send(mail);
+                        }
+                        catch (System.Exception e)
+                        {
+                            Err = e.Message;
+                            InnerErr = e.StackTrace;
+
+                            File.AppendAllText(@"C:\renravel\log_correos.txt", System.DateTime.Now.ToShortDateString() + " " + System.DateTime.Now.ToShortTimeString() + "  " + e.Message + " INNER: " + e.InnerException + " STRCK:" + e.StackTrace + " TYPE:" + e.GetType().Name + "\\n");
+
+                            result = 1;
+                        }
+                        break;
                     }
                     else
                     {
@@ -392,8 +405,9 @@ namespace PelmeLia
         public int SendMailWithAttanchmentsSegmented(string mailto, string mailtocc, string mailtobcc, string mailfrom, string mostrarcomo, string asunto, bool isHTMLBody,
             string mensaje, string smtphost, int port, bool autentificacion, string password, bool habilitarSSL, string pathimageBottom, string attanchments)
         {
-            // result becomes 1 once any send reaches the general catch, and it is never reset. One
-            // failure among many addresses still yields 1, while Err keeps only the last message.
+            // result becomes 1 once any send reaches the general catch or a resend to a busy or
+            // unavailable mailbox fails, and it is never reset. One failure among many addresses
+            // still yields 1, while Err keeps only the last message.
             int result = 0;
 
             Err = "";
@@ -489,9 +503,9 @@ namespace PelmeLia
                     {
                         string logToFile = ex.Message + " " + ex.InnerException + " ";
 
-                        for (int j = 0; j < ex.FailedRecipient.Length; j++)
+                        for (int j = 0; j < ex.InnerExceptions.Length; j++)
                         {
-                            logToFile += " " + ex.FailedRecipient[j];
+                            logToFile += " " + ex.InnerExceptions[j].FailedRecipient;
                         }
 
                         File.AppendAllText(@"C:\renravel\log_correos.txt", logToFile);
@@ -503,7 +517,20 @@ namespace PelmeLia
                             if (status == SmtpStatusCode.MailboxBusy || status == SmtpStatusCode.MailboxUnavailable)
                             {
                                 Thread.Sleep(5000);
-                                smtpServer.Send(mail);
+                                try
+                                {
+                                    smtpServer.Send(mail);
+                                }
+                                catch (System.Exception e)
+                                {
+                                    Err = e.Message;
+                                    InnerErr = e.StackTrace;
+
+                                    File.AppendAllText(@"C:\renravel\log_correos.txt", System.DateTime.Now.ToShortDateString() + " " + System.DateTime.Now.ToShortTimeString() + " " + emai[i] + "  " + e.Message + " INNER: " + e.InnerException + " STRCK:" + e.StackTrace + " TYPE:" + e.GetType().Name + "\\n");
+
+                                    result = 1;
+                                }
+                                break;
                             }
                             else
                             {
