@@ -362,23 +362,25 @@ namespace ImagenesSoftRestaurant
                                 pic = Leer["imagenmenuelectronico"] as byte[];
                                 imagenBD = System.Text.Encoding.Default.GetString(pic);
 
-                                // Raw bytes that already form an image keep the extmenu extension.
-                                // Otherwise the bytes are read as base64 text and the extension
-                                // comes from that text.
+                                // Raw bytes that already form an image keep the extmenu extension
+                                // and are written as they are. Otherwise the bytes are read as
+                                // base64 text and the extension comes from that text.
                                 if (!ValidateImage(pic))
                                 {
                                     extension = getExtension(imagenBD);
                                 }
 
-                                Generar(id, extension, convertirImagen(pic, imagenBD, extension), path);
+                                Generar(id, extension, ValidateImage(pic) ? pic : convertirImagen(pic, imagenBD, extension), path);
                                 
                             }
                         }
                         else
                         {
+                            // Raw image bytes are written as they are; bytes of base64 text are
+                            // decoded, both with the extmenu extension.
                             pic = Leer["imagenmenuelectronico"] as byte[];
-                            imagenBD = pic.ToString();
-                            Generar(id, extension, convertirImagen(pic,imagenBD,extension), path);
+                            imagenBD = System.Text.Encoding.Default.GetString(pic);
+                            Generar(id, extension, ValidateImage(pic) ? pic : convertirImagen(pic,imagenBD,extension), path);
                         }
 
                     }
@@ -399,8 +401,10 @@ namespace ImagenesSoftRestaurant
         }
 
         /// <summary>
-        /// Reports whether GDI+ can build a Bitmap from the bytes. Any exception, including one
-        /// from null or empty input, gives false. The bitmap is disposed immediately.
+        /// Reports whether GDI+ can build a Bitmap from the bytes and read its size (libgdiplus
+        /// builds one from some non-image bytes, such as base64 text, that fails on first use). Any
+        /// exception, including one from null or empty input, gives false. The bitmap is disposed
+        /// immediately.
         /// </summary>
         private bool ValidateImage(byte [] picData)
         {
@@ -408,7 +412,7 @@ namespace ImagenesSoftRestaurant
             {
                 using (var ms = new System.IO.MemoryStream(picData))
                     using (var bmp = new Bitmap(ms))
-                        return true;
+                        return bmp.Width > 0;
             }
             catch
             {

@@ -71,5 +71,22 @@ namespace Enterprise.Tests
             Assert.Contains("Inicio/-9.png", foodCourt);
             Assert.DoesNotContain("Productos/PR9IMG.png", foodCourt);
         }
+
+        [Fact]
+        public void ImagesStoredAsFileBytes_AreExportedInMenuAndHandheldModes()
+        {
+            // As 017's ImagenesDB.insertaImagen stores a picture: the file's bytes and its extension.
+            site.Sql("INSERT INTO productos (idproducto, descripcion, idgrupo, extmenu, imagenmenuelectronico) VALUES ('PR9RAW', 'Archivo', 'G9IMG', 'png', @png)", "@png", Png());
+
+            var comandero = new ImagenesSoftRestaurant.Obtener(site.Db.ConnectionString(Srcm006Host.Catalog), false);
+            comandero.Productos();
+            string carpeta = AppDomain.CurrentDomain.BaseDirectory + "ComanderoMovil";   // as Obtener builds it
+            using (var bmp = new Bitmap(Path.Combine(carpeta, "Productos", "PR9RAW.png")))
+                Assert.Equal(8, bmp.Width);
+            Directory.Delete(carpeta, true);
+
+            Assert.Equal("true", site.Get("/Servicio/ImagenesMenu"));
+            Assert.Contains("Productos/PR9RAW.png", Zip("MenuElectronico.zip"));
+        }
     }
 }
