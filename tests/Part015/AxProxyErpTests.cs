@@ -82,6 +82,19 @@ INSERT INTO cheqdet(foliodet, movimiento, idproducto, cantidad, precio, preciosi
         }
 
         [Fact]
+        public void A_sale_the_ERP_already_holds_is_answered_as_completed()
+        {
+            Database(SoftRestaurant, "t015_erp_again", RestaurantData);
+            var proxy = Erp();
+
+            Assert.True(proxy.CreateSaleOrderWithFolio(500, 77, 9).Completed);
+            var again = proxy.CreateSaleOrderWithFolio(500, 77, 9);
+
+            Assert.True(again.Completed, again.Message);
+            Assert.NotNull(again.RequestBody);
+        }
+
+        [Fact]
         public void A_cancellation_the_ERP_refuses_is_queued_as_a_cancellation()
         {
             Database(SoftRestaurant, "t015_erp_refused", RestaurantData);

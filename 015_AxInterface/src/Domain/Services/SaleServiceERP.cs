@@ -305,11 +305,10 @@ namespace AxInterface.Domain.Services
                     else
                     {
                         log.SaveError(EServiceTypeerp.SaleOrder, "Ocurrió un error general al procesar la solicitud.", ex, idturno, orden, orderId, 4, orderId, application);
-
+                        // Only other failures are rethrown; a duplicate-order reply returns the
+                        // completed response.
+                        throw ex;
                     }
-                    // Both branches rethrow, so the caller sees the exception even when the order
-                    // was marked sent.
-                    throw ex;
                 }
             }
 
