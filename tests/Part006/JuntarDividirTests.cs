@@ -60,6 +60,9 @@ namespace Enterprise.Tests
             string cuentas = "[{\"id\":1,\"idcuenta\":\"A\",\"importe\":50,\"porcentaje\":50},{\"id\":2,\"idcuenta\":\"B\",\"importe\":50,\"porcentaje\":50}]";
             string productos = "[{\"clave\":\"PR7J\",\"movimiento\":1,\"clavemesa\":\"B\",\"cantidad\":2},{\"clave\":\"PR7J\",\"movimiento\":2,\"clavemesa\":\"A\",\"cantidad\":2}]";
             string json = "[\"" + Accounts006.B64("C7L") + "\",\"" + Accounts006.B64(cuentas) + "\",\"" + Accounts006.B64(productos) + "\",\"false\"]";
+            string repetido = "[{\"clave\":\"PR7J\",\"movimiento\":1,\"clavemesa\":\"B\",\"cantidad\":1},{\"clave\":\"PR7J\",\"movimiento\":1,\"clavemesa\":\"A\",\"cantidad\":1}]";
+            Assert.Equal("5", Accounts006.Post(site, "/Servicio/Cuentas/DividirProductos", "json", json.Replace(Accounts006.B64(productos), Accounts006.B64(repetido))));   // item 2 left out
+            Assert.Equal(2, Count("SELECT COUNT(*) FROM tempcheqdet WHERE foliodet = @f", "@f", porProductos));
             Assert.Equal("1", Accounts006.Post(site, "/Servicio/Cuentas/DividirProductos", "json", json));
             long parteB = Count("SELECT folio FROM tempcheques WHERE mesa = 'C7L-A'");
             Assert.Equal(1, Count("SELECT COUNT(*) FROM tempcheqdet WHERE foliodet = @f AND idproducto = 'PR7J' AND movimiento = 1", "@f", parteB));

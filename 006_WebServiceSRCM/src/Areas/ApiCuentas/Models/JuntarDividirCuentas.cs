@@ -643,12 +643,11 @@ namespace WebServiceSRCM.Areas.ApiCuentas.Models
             List<Tempcheqdet> detalles = consultaTempcheqdet(cuentaOrigen.folio);
             if (detalles.Count == 0) { return 3; }
 
-            // The coverage check runs only when the counts differ, which happens when one stored
-            // item was sent more than once to be shared between accounts.
-            if (detalles.Count != productos.Count)
+            // The coverage check runs for every request; one stored item may be sent more than
+            // once to be shared between accounts.
             {
                 List<Detalles> detallesNoRepetidos = new List<Detalles>();
-                //Sabemos que hay diferentes cantidades de productos, nos fijamos que los productos sean los mismos
+                //Nos fijamos que los productos sean los mismos
                 foreach (Detalles item in productos)
                 {
                     bool existe = false;
