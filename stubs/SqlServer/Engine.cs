@@ -99,7 +99,7 @@ namespace SqlServerStandIn
 
         int depth;
         internal long RowCount;
-        internal object ScopeIdentity;
+        internal object ScopeIdentity, LastIdentity;   // SCOPE_IDENTITY() (this batch) and @@IDENTITY (the session)
         bool fmtOnly;
         long schemaVersion = -1;
         readonly Dictionary<string, TableSchema> schemas = new Dictionary<string, TableSchema>(StringComparer.OrdinalIgnoreCase);
@@ -233,6 +233,7 @@ namespace SqlServerStandIn
                 string near = Regex.Match(e.Message, "near (.*?)\\.?$").Groups[1].Value;
                 throw new SqlServerError(102, near.Length > 0 ? $"Incorrect syntax near {near}." : e.Message, 15);
             }
+            ScopeIdentity = null;   // a new batch is a new scope
             var vars = new Dictionary<string, Variable>(StringComparer.OrdinalIgnoreCase);
             if (parameters != null)
                 foreach (var p in parameters)
@@ -365,7 +366,7 @@ namespace SqlServerStandIn
                             using var cmd = Conn.CreateCommand();
                             cmd.CommandText = "SELECT last FROM __ss_identity WHERE tbl = @t";
                             cmd.Parameters.AddWithValue("@t", table.Name);
-                            ScopeIdentity = cmd.ExecuteScalar();
+                            LastIdentity = ScopeIdentity = cmd.ExecuteScalar();
                         }
                         return Count(n);
                     }

@@ -593,7 +593,7 @@ namespace SqlServerStandIn
                     switch (g.Name.ToUpperInvariant())
                     {
                         case "@@ROWCOUNT": return Bind(s.RowCount);
-                        case "@@IDENTITY": return Bind(s.ScopeIdentity);
+                        case "@@IDENTITY": return Bind(s.LastIdentity);
                         case "@@TRANCOUNT": return Bind(s.TransactionDepth);
                         case "@@VERSION": return Str("Microsoft SQL Server 2012 (stand-in on SQLite)");
                         case "@@SERVERNAME": case "@@SERVICENAME": return "'localhost'";
