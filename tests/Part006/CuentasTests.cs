@@ -6,6 +6,8 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Net.Http;
+using System.Reflection;
+using System.Runtime.Serialization;
 using System.Text;
 using Xunit;
 
@@ -223,6 +225,29 @@ namespace Enterprise.Tests
             string espera = site.GetDecoded("/Servicio/Cuentas/FolioCuentaEspera/" + folio);
             string impresion = System.Text.RegularExpressions.Regex.Match(espera, "\"Objeto\":\"([^\"]+)\"").Groups[1].Value;
             Assert.Equal("{\"DatosImpresion\":\"ORDEN 7\",\"PieImpresion\":\"GRACIAS\"}", Encoding.UTF8.GetString(Convert.FromBase64String(impresion)));
+        }
+
+        [Fact]
+        public void QuickSaleCheck_TakesOrderShiftAndFolio()
+        {
+            var type = typeof(WebServiceSRCM.Areas.ApiL.Models.CuentaRapidaManager);
+            object manager = FormatterServices.GetUninitializedObject(type);
+            Func<string, object[], int> call = (name, args) => (int)type.GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(manager, args);
+            site.Sql("INSERT INTO folios (serie, ultimaorden) VALUES ('S7R', 41)");
+            site.Sql("INSERT INTO estaciones (idestacion, idempresa, usarturnoestacion) VALUES ('T7R', 'E7R', 0)");
+            site.Sql("INSERT INTO turnos (idturno, apertura, idestacion, idempresa) VALUES (7702, GETDATE(), 'T7R', 'E7R')");
+            using (var con = new SqlConnection(site.Db.ConnectionString(Srcm006Host.Catalog)))
+            {
+                con.Open();
+                var tx = con.BeginTransaction();
+                int orden = call("ObtenerUltimaOrden", new object[] { con, tx, "S7R" });
+                int turno = call("ObtenerIdTurno", new object[] { con, tx, "T7R", "E7R" });
+                int folio = call("InsertaTempCheque", new object[] { con, tx, "S7R", 0m, DateTime.Now, orden, "E7R", turno, "AR7", 1, "T7R" });
+                tx.Commit();
+                Assert.Equal(42, orden);
+                Assert.Equal(7702, turno);
+                Assert.Equal(folio, Accounts006.Scalar(site, "SELECT folio FROM tempcheques WHERE seriefolio = 'S7R' AND orden = 42 AND idturno = 7702"));
+            }
         }
     }
 }

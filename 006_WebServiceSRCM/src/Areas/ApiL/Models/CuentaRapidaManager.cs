@@ -507,8 +507,9 @@ namespace WebServiceSRCM.Areas.ApiL.Models
         /// <summary>
         /// Returns the id of the open shift (opened and not yet closed) for the company and the
         /// station. When the station's usarturnoestacion is 2, its cajacomandero is used as the
-        /// station instead. The scalar is unboxed straight to int, so a missing shift makes the
-        /// cast throw; with several open shifts, ExecuteScalar takes the first row's value.
+        /// station instead. The bigint scalar is unboxed as long and narrowed to int, so a missing
+        /// shift makes the unboxing throw; with several open shifts, ExecuteScalar takes the first
+        /// row's value.
         /// </summary>
         private int ObtenerIdTurno(SqlConnection connection, SqlTransaction transaction, string idEstacion, string idEmpresa)
         {
@@ -524,7 +525,7 @@ namespace WebServiceSRCM.Areas.ApiL.Models
 
                 cmd.CommandText = "SELECT idturno FROM turnos WHERE cierre is null AND apertura is not null AND idestacion=(select CASE WHEN usarturnoestacion = 2 THEN cajacomandero ELSE idestacion END as estacion from estaciones where idestacion=@estacion) AND idempresa=@empresa";
 
-                idTurno = (int)cmd.ExecuteScalar();
+                idTurno = (int)(long)cmd.ExecuteScalar();
             }
 
             return idTurno;
@@ -614,8 +615,8 @@ namespace WebServiceSRCM.Areas.ApiL.Models
         /// <summary>
         /// Returns the next order number for a series, one past the stored ultimaorden: a stored 41
         /// gives 42 and a null column gives 1. It does not save the new value; ActualizaUltimaOrden
-        /// writes it and takes the same connection and transaction. An unknown series makes the int
-        /// cast throw.
+        /// writes it and takes the same connection and transaction. The numeric scalar is unboxed as
+        /// decimal, so an unknown series makes the unboxing throw.
         /// </summary>
         private int ObtenerUltimaOrden(SqlConnection connection, SqlTransaction transaction, string serie)
         {
@@ -629,7 +630,7 @@ namespace WebServiceSRCM.Areas.ApiL.Models
 
                 cmd.CommandText = "SELECT isnull(ultimaorden,0) as ultimaorden FROM folios WHERE serie=@seriefolio";
 
-                ultimaOrden = (int)cmd.ExecuteScalar();
+                ultimaOrden = (int)(decimal)cmd.ExecuteScalar();
             }
 
             ultimaOrden++;
@@ -676,7 +677,7 @@ namespace WebServiceSRCM.Areas.ApiL.Models
                 cmd.Parameters.Add("@descuento", SqlDbType.Decimal).Value = descuento;
                 cmd.Parameters.Add("@fecha", SqlDbType.DateTime).Value = fecha;
                 cmd.Parameters.Add("@mesa", SqlDbType.VarChar).Value = string.Empty;
-                cmd.Parameters.Add("@mesero", SqlDbType.DateTime).Value = string.Empty;
+                cmd.Parameters.Add("@mesero", SqlDbType.VarChar).Value = string.Empty;
                 cmd.Parameters.Add("@numpersonas", SqlDbType.Int).Value = 1;
                 cmd.Parameters.Add("@impresiones", SqlDbType.Int).Value = 1;
                 cmd.Parameters.Add("@tiposervicio", SqlDbType.Int).Value = 3;
@@ -712,20 +713,11 @@ namespace WebServiceSRCM.Areas.ApiL.Models
                 cmd.Parameters.Add("@idpagodesc", SqlDbType.VarChar).Value = string.Empty;
                 cmd.Parameters.Add("@titularmonedero", SqlDbType.VarChar).Value = string.Empty;
 
-                cmd.CommandText = "INSERT INTO tempcheques (numcheque,seriefolio,descuento,fecha,mesa,idmesero,nopersonas,impresiones,tipodeservicio,orden,idcliente,impreso,pagado,cambio,idempresa,idturno,comentariodescuento,usuariodescuento,idtipodescuento,numerotarjeta,puntosmonederogenerados,tarjetadescuento,usuariopago,observaciones,descuentoimporte,cargo,idarearestaurant,campoadicional1,tipoventarapida,descuentomonedero,iddireccion,telefonousadodomicilio,cambiorepartidor,descuentocriterio,estacion,usuarioapertura,idformadepagoDescuento,titulartarjetamonedero) values (@numcheque,@seriefolio,@descuento,@fecha,@mesa,@mesero,@numpersonas,@impresiones,@tiposervicio,@orden,@cliente,@impreso,@pagado,@cambio,@empresa,@turno,@comdesc,@usuariodesc,@iddesc,@numtarjeta,@ptosgenerados,@tarjetadesc,@usuariopago,@observaciones,@descimporte,@cargo,@idarea,@campoad1,@tipoventarapida,@descmone,@direccion,@teldom,@cambiorepartidor,@desccriterio,@estacion,@usuarioapertura,@idpagodesc,@titularmonedero)";
+                cmd.CommandText = "INSERT INTO tempcheques (numcheque,seriefolio,descuento,fecha,mesa,idmesero,nopersonas,impresiones,tipodeservicio,orden,idcliente,impreso,pagado,cambio,idempresa,idturno,comentariodescuento,usuariodescuento,idtipodescuento,numerotarjeta,puntosmonederogenerados,tarjetadescuento,usuariopago,observaciones,descuentoimporte,cargo,idarearestaurant,campoadicional1,tipoventarapida,descuentomonedero,iddireccion,telefonousadodomicilio,cambiorepartidor,descuentocriterio,estacion,usuarioapertura,idformadepagoDescuento,titulartarjetamonedero) values (@numcheque,@seriefolio,@descuento,@fecha,@mesa,@mesero,@numpersonas,@impresiones,@tiposervicio,@orden,@cliente,@impreso,@pagado,@cambio,@empresa,@turno,@comdesc,@usuariodesc,@iddesc,@numtarjeta,@ptosgenerados,@tarjetadesc,@usuariopago,@observaciones,@descimporte,@cargo,@idarea,@campoad1,@tipoventarapida,@descmone,@direccion,@teldom,@cambiorepartidor,@desccriterio,@estacion,@usuarioapertura,@idpagodesc,@titularmonedero); SELECT SCOPE_IDENTITY() as maxfolio";
 
-                cmd.ExecuteNonQuery();
-            }
-
-            // The folio is read through SCOPE_IDENTITY by a second command on the same connection
-            // and transaction, and is unboxed directly to int.
-            using (SqlCommand cmdFolio = connection.CreateCommand())
-            {
-                cmdFolio.Connection = connection;
-                cmdFolio.Transaction = transaction;
-                cmdFolio.CommandText = "SELECT SCOPE_IDENTITY() as maxfolio";
-
-                folio = (int)cmdFolio.ExecuteScalar();
+                // SCOPE_IDENTITY is read in the same batch as the insert (in a later batch it is
+                // NULL) and comes back as numeric, so it is converted to int.
+                folio = Convert.ToInt32(cmd.ExecuteScalar());
             }
 
 
