@@ -379,7 +379,7 @@ namespace WindowsFormsApplication1
         private void CompletadoServicios(object sender, AsyncCompletedEventArgs e)
         {
             this.sw.Reset();
-            if (e.Cancelled)
+            if (e.Cancelled || e.Error != null)
             {
                 this.btnActualizar.Enabled = true;
                 this.pBarActualizacion.Value = 0;
@@ -387,7 +387,7 @@ namespace WindowsFormsApplication1
                 this.webClient = null;
                 this.procesando = false;
                 RevertirCambios(1);
-				MessageBox.Show(ActualizadorSRM.Resources.StringResources.sProcesoCancelado);
+				MessageBox.Show(e.Cancelled ? ActualizadorSRM.Resources.StringResources.sProcesoCancelado : ActualizadorSRM.Resources.StringResources.sNoConexion);
             }
             else
             {
@@ -405,12 +405,12 @@ namespace WindowsFormsApplication1
             this.sw.Reset();
             this.lblDescargado.Visible = true;
             this.lblSpeed.Visible = true;
-            if (e.Cancelled)
+            if (e.Cancelled || e.Error != null)
             {
                 this.btnActualizar.Enabled = true;
                 this.procesando = false;
                 RevertirCambios(1);
-				MessageBox.Show(ActualizadorSRM.Resources.StringResources.sProcesoCancelado);
+				MessageBox.Show(e.Cancelled ? ActualizadorSRM.Resources.StringResources.sProcesoCancelado : ActualizadorSRM.Resources.StringResources.sNoConexion);
             }
             else
             {
@@ -480,12 +480,12 @@ namespace WindowsFormsApplication1
             this.sw.Reset();
             this.lblDescargado.Visible = false;
             this.lblSpeed.Visible = false;
-            if (e.Cancelled)
+            if (e.Cancelled || e.Error != null)
             {
                 this.btnActualizar.Enabled = true;
                 this.procesando = false;
                 RevertirCambios(2);
-                DialogResult resultado = MessageBox.Show(ActualizadorSRM.Resources.StringResources.sProcesoCancelado);
+                DialogResult resultado = MessageBox.Show(e.Cancelled ? ActualizadorSRM.Resources.StringResources.sProcesoCancelado : ActualizadorSRM.Resources.StringResources.sNoConexion);
 
                 if (resultado == DialogResult.OK)
                 {
@@ -532,12 +532,12 @@ namespace WindowsFormsApplication1
             this.sw.Reset();
             this.lblDescargado.Visible = false;
             this.lblSpeed.Visible = false;
-            if (e.Cancelled)
+            if (e.Cancelled || e.Error != null)
             {
                 this.btnActualizar.Enabled = true;
                 this.procesando = false;
                 RevertirCambios(3);
-                MessageBox.Show(ActualizadorSRM.Resources.StringResources.sProcesoCancelado);
+                MessageBox.Show(e.Cancelled ? ActualizadorSRM.Resources.StringResources.sProcesoCancelado : ActualizadorSRM.Resources.StringResources.sNoConexion);
             }
             else
             {

@@ -174,6 +174,29 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void A_package_missing_on_the_server_undoes_the_update_and_says_so()
+        {
+            // The server answers 404 for the link package: nothing is installed, as after a cancel.
+            ServeZip("ComanderoMovil.zip", "ComanderoMovil/Web.config", "servicios 9.6.0");
+            ServeZip("ServiceSRAPP.zip", "ServiceSRAPP.dll", "delivery 2");
+            var ui = Run(Install("SoftRestaurant.ini"), d => d.Update(new object[] { "1.0.0", "1.1.0", true, Url("ServiceSRAPP.zip"), "9.5.0", "9.6.0",
+                Url("EnlaceAndroid.zip"), Url("ComanderoMovil.zip"), iis, "http://localhost:" + site.Port, "2.0.3", "2.0.3", true, false, 1 }));
+
+            Assert.Equal("No hay conexión con el servidor de actualizaciones.", ui["messages"]);
+            Assert.Equal("", ui["lblMensajeDescargando"]);
+            Assert.Equal("servicios 9.5.0", File.ReadAllText(Path.Combine(iis, "Web.config")));
+            Assert.Equal("enlace 1", File.ReadAllText(Path.Combine(inst, "softrestpocketandroid.exe")));
+            Assert.Equal("delivery 1", File.ReadAllText(Path.Combine(inst, "ServiceSRAPP.dll")));
+
+            // The same for the app package (up.dll is not served).
+            ui = Run(Install("SoftRestaurant.ini"), d => d.Update(new object[] { "1.0.0", "1.0.0", false, Url("ServiceSRAPP.zip"), "9.5.0", "9.5.0",
+                Url("EnlaceAndroid.zip"), Url("ComanderoMovil.zip"), iis, "http://localhost:" + site.Port, "2.0.3", "2.1.0", false, true, 1 }));
+
+            Assert.Equal("No hay conexión con el servidor de actualizaciones.", ui["messages"]);
+            Assert.Equal("app 2.0.3", File.ReadAllText(Path.Combine(iis, "info", "up.dll")));
+        }
+
+        [Fact]
         public void Updates_the_app_package_and_delivery_from_the_wizard()
         {
             // 006 answers 9.5.0: the app and the delivery libraries are newer; the delivery zip brings its config.
@@ -268,7 +291,8 @@ namespace Enterprise.Tests
             principal.Show();
             Application.DoEvents();
             Actualizar(principal);
-            var ui = Read(principal, "lblMensajeDescargando");
+            // A failed or cancelled app download ends the program (its windows are gone).
+            var ui = Read(principal, principal.IsDisposed ? new string[0] : new[] { "lblMensajeDescargando" });
             principal.Close();
             return ui;
         }
