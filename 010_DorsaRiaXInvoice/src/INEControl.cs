@@ -563,14 +563,14 @@ namespace DorsaRia.XInvoice
         }
 
         /// <summary>
-        /// Clears and rebuilds _entidades from the rows on every call, so after a failure the list
-        /// holds only the rows accepted before it. Index 0 of both combo boxes is the "SELECCIONE"
-        /// placeholder and counts as no selection. Checking stops at the first failing field, and
-        /// the message is shown next to it.
+        /// Rebuilds the entity list from the rows on every call and keeps it in _entidades only when
+        /// every check passes, so after a failure _entidades still holds the earlier list. Index 0
+        /// of both combo boxes is the "SELECCIONE" placeholder and counts as no selection. Checking
+        /// stops at the first failing field, and the message is shown next to it.
         /// </summary>
         internal bool PreValidaciones()
         {
-            _entidades.Clear();
+            List<Entidad> entidades = new List<Entidad>();
 
             try
             {
@@ -621,14 +621,14 @@ namespace DorsaRia.XInvoice
                             }
                         }
                         //---------------------- VALIDACIONES PARA EL CAMPO "CONTABILIDAD" ----------------------
-                        if(uxCommitteeType.SelectedValue.ToString() == "Ejecutivo Estatal" && _entidades.Contains(entity.ClaveEntidad))
+                        if(uxCommitteeType.SelectedValue.ToString() == "Ejecutivo Estatal" && entidades.Contains(entity.ClaveEntidad))
                         {
                             ShowPopup(element, "El valor del campo \"Clave\" no debe repetirse en las Entidades");
                             return false;
                         }
                         // Compared with the entities already rebuilt in this pass, so the later of
                         // two duplicate rows is the one flagged.
-                        if(_entidades.Contains(entity.ClaveEntidad, entity.Ambito))
+                        if(entidades.Contains(entity.ClaveEntidad, entity.Ambito))
                         {
                             ShowPopup(element, "La combinación de valores de los campos \"Clave\" y \"Ámbito\" no debe repetirse");
                             return false;
@@ -649,7 +649,7 @@ namespace DorsaRia.XInvoice
                             // below shows that message beside the Save button.
                             entidad.AgregarContabilidad(Convert.ToInt32(valConta));
                         }
-                        _entidades.Add(entidad);
+                        entidades.Add(entidad);
                     }
                 }
             }
@@ -659,6 +659,7 @@ namespace DorsaRia.XInvoice
                 return false;
             }
 
+            _entidades = entidades;
             return true;
         }
         
