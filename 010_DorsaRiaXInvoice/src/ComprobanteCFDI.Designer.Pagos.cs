@@ -726,7 +726,7 @@ namespace DorsaRia.XInvoice
 			this.tbxTotalLetras.Style.BorderStyle.Top = Telerik.Reporting.Drawing.BorderType.Solid;
 			this.tbxTotalLetras.Style.Font.Bold = true;
 			this.tbxTotalLetras.Style.Padding.Top = Telerik.Reporting.Drawing.Unit.Point(10D);
-			this.tbxTotalLetras.Value = "SON: {DorsaRia.XInvoice.ReporteSAT.MonedaATexto(Fields.Total)}";
+			this.tbxTotalLetras.Value = "SON: {DorsaRia.XInvoice.ReporteSAT.MonedaATexto(Fields.Total, Fields.Moneda)}";
 			//
 			// pnlSubtotales
 			//

@@ -1331,7 +1331,7 @@ namespace DorsaRia.XInvoice
             this.tbxTotalLetras.Name = "tbxTotalLetras";
             this.tbxTotalLetras.Size = new Telerik.Reporting.Drawing.SizeU(Telerik.Reporting.Drawing.Unit.Cm(7.6D), Telerik.Reporting.Drawing.Unit.Cm(0.35D));
             this.tbxTotalLetras.Style.Font.Bold = true;
-            this.tbxTotalLetras.Value = "SON: {DorsaRia.XInvoice.ReporteSAT.MonedaATexto(Fields.Total)}";
+            this.tbxTotalLetras.Value = "SON: {DorsaRia.XInvoice.ReporteSAT.MonedaATexto(Fields.Total, Fields.Moneda)}";
             this.lblObservaciones.Location = new Telerik.Reporting.Drawing.PointU(Telerik.Reporting.Drawing.Unit.Cm(0.0D), Telerik.Reporting.Drawing.Unit.Cm(0.0D));
             this.lblObservaciones.Name = "lblObservaciones";
             this.lblObservaciones.Size = new Telerik.Reporting.Drawing.SizeU(Telerik.Reporting.Drawing.Unit.Cm(7.6D), Telerik.Reporting.Drawing.Unit.Cm(0.35D));

@@ -1,10 +1,9 @@
 /*
  * Base report for printing a stamped invoice. LeerObjetoXml is protected, so only derived reports
- * call it; it turns the XML text into a Comprobante, loads the embedded tax catalogue and stores
- * the currency code in static fields. The Get helpers, MonedaATexto and InformacionQR then format
- * values for the report. Because catCFDI and claveMoneda are static, every report instance in the
- * process shares them, and they hold whatever the most recent LeerObjetoXml or UriJsonCatalogos
- * call left there.
+ * call it; it turns the XML text into a Comprobante and loads the embedded tax catalogue into a
+ * static field. The Get helpers, MonedaATexto and InformacionQR then format values for the report.
+ * Because catCFDI is static, every report instance in the process shares it, and it holds whatever
+ * the most recent LeerObjetoXml or UriJsonCatalogos call left there.
  */
 using Telerik.Reporting;
 using System;
@@ -23,11 +22,6 @@ namespace DorsaRia.XInvoice
 		/// Shared by all instances. While it is null, every Get helper returns the bare code.
 		/// </summary>
 		protected static CatCFDI catCFDI;
-		/// <summary>
-		/// Currency code of the last invoice read, with MXN when the invoice has none. MonedaATexto
-		/// reads it, so an invoice must be read before amounts are converted.
-		/// </summary>
-		private static string claveMoneda;
 
 		/// <summary>
 		/// Write-only. It loads a JSON catalogue file into the shared catCFDI. A missing file or
@@ -157,12 +151,14 @@ namespace DorsaRia.XInvoice
 				return clave + " - " + catCFDI.Pais[clave];
 		}
 		/// <summary>
-		/// Writes an amount as uppercase Spanish words plus cents over 100 and the currency code.
-		/// With MXN, 1234.56 gives "UN MIL DOSCIENTOS TREINTA Y CUATRO PESOS, 56/100 MXN". If the
-		/// conversion to double fails, a fixed message is returned instead of an exception.
+		/// Writes an amount as uppercase Spanish words plus cents over 100 and the currency code of
+		/// the invoice (moneda), MXN when it has none. With MXN, 1234.56 gives "UN MIL DOSCIENTOS
+		/// TREINTA Y CUATRO PESOS, 56/100 MXN". If the conversion to double fails, a fixed message is
+		/// returned instead of an exception.
 		/// </summary>
-		internal static string MonedaATexto(decimal cantidad)
+		internal static string MonedaATexto(decimal cantidad, string moneda)
 		{
+			string claveMoneda = string.IsNullOrEmpty(moneda) ? "MXN" : moneda;
 			string parteEntera = string.Empty;
 			string parteDecimal = "";
 			Int64 entero;
@@ -281,7 +277,7 @@ namespace DorsaRia.XInvoice
 
 		/// <summary>
 		/// Normalizes the XML text, parses it and sets up the shared state the report uses. It must
-		/// run before MonedaATexto, and before Observaciones is set.
+		/// run before Observaciones is set.
 		/// </summary>
 		protected Comprobante LeerObjetoXml(string xmlString)
 		{
@@ -308,7 +304,6 @@ namespace DorsaRia.XInvoice
 					JavaScriptSerializer js = new JavaScriptSerializer();
 					catCFDI = js.Deserialize<CatCFDI>(reader.ReadToEnd());
 				}
-			claveMoneda = string.IsNullOrEmpty(cfdi1.Moneda) ? "MXN" : cfdi1.Moneda;
 
 			// A null original string of the stamp becomes empty.
 			ReportParameters["CadenaOriginalTFD"].Value = cfdi1.TFDCadenaOriginal == null ? string.Empty : cfdi1.TFDCadenaOriginal;

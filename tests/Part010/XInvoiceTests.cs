@@ -129,6 +129,17 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void Words_the_total_in_the_currency_of_its_own_invoice()
+        {
+            // A dollar invoice's report, then a peso invoice's, then the first is rendered.
+            string xml = File.ReadAllText(Xml);
+            var dolares = new DorsaRia.XInvoice.ComprobanteCFDI(xml.Replace("Moneda=\"MXN\"", "Moneda=\"USD\""));
+            new DorsaRia.XInvoice.ComprobanteCFDIMini(xml);
+            string text = PdfText(new PdfReader(DorsaRia.XInvoice.Render.GeneratePDF(dolares)));
+            Assert.Contains("SON: UN MIL CIENTO SESENTA D\u00d3LARES, 05/100 USD", text);
+        }
+
+        [Fact]
         public void Prints_on_the_chosen_printer_the_pages_as_laid_out()
         {
             // generica is the PDF queue of 006_WebServiceSRCM/printer.sh: cups-pdf writes each job into ~/PDF.
