@@ -11,6 +11,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Microsoft.SqlServer.Management.SqlParser;
 using Microsoft.SqlServer.Management.SqlParser.Parser;
 using DorsaRia.XData;
@@ -439,21 +440,22 @@ namespace DorsaRia.XData
                     // Trims and drops the last character, the end of the final appended separator.
                     // An empty list stays empty.
                     replateField = replateField.Trim().Substring(0, replateField.Trim().Length == 0 ? 0 : replateField.Trim().Length - 1);
-                    // Picks the first star if it lies after the first split separator, else the
-                    // last star if that does, else 0. A star at position zero, or with none after
-                    // the separator, is never replaced.
-                    indexOf = (newStrSql.IndexOf(c.ToString()) > newStrSql.IndexOf(StringResolver.ar(1298334452))) ? newStrSql.IndexOf(c.ToString()) : ((newStrSql.LastIndexOf(c.ToString()) > newStrSql.IndexOf(StringResolver.ar(1298334452))) ? newStrSql.LastIndexOf(c.ToString()) : 0);
+                    // Picks the first wildcard star if it lies after the first split separator,
+                    // else the last wildcard star if that does, else 0. A star at position zero,
+                    // or with none after the separator, is never replaced; a multiplying star
+                    // never is (WildcardIndex).
+                    indexOf = (WildcardIndex(newStrSql, false) > newStrSql.IndexOf(StringResolver.ar(1298334452))) ? WildcardIndex(newStrSql, false) : ((WildcardIndex(newStrSql, true) > newStrSql.IndexOf(StringResolver.ar(1298334452))) ? WildcardIndex(newStrSql, true) : 0);
                     if ((newStrSql.Contains(c.ToString()) && indexOf > 0))
                     {
                         lastInt = indexOf + c.ToString().Length;
                         newStrSql = ExtHelper.ReplaceAt(newStrSql, indexOf, lastInt, replateField);
-                        // For a multi-piece query, one more remaining star gets the same queued
-                        // field list.
+                        // For a multi-piece query, one more remaining wildcard star gets the same
+                        // queued field list.
                         if (lstFromTables.Length > 1)
                         {
-                            if (newStrSql.Contains(c.ToString()))
+                            if (WildcardIndex(newStrSql, false) >= 0)
                             {
-                                indexOf = newStrSql.IndexOf(c.ToString());
+                                indexOf = WildcardIndex(newStrSql, false);
                                 lastInt = indexOf + c.ToString().Length;
                                 newStrSql = ExtHelper.ReplaceAt(newStrSql, indexOf, lastInt, replateField);
                             }
@@ -463,6 +465,18 @@ namespace DorsaRia.XData
                 }
             }
             return newStrSql;
+        }
+
+        /// <summary>
+        /// Position of the first star (the last one with last) that stands for all columns, or -1
+        /// when there is none. A star with an operand on each side, as in "precio * cantidad" or
+        /// "2*(a+b)", multiplies and is skipped; "SELECT *", "c.*", ", *" and "TOP 5 * FROM" are
+        /// wildcards.
+        /// </summary>
+        private static int WildcardIndex(string strSql, bool last)
+        {
+            MatchCollection stars = Regex.Matches(strSql, @"(?<![\w)\]'""]\s*)\*|\*(?!\s*[\w(@\['""#.+-])|\*(?=\s*(FROM|INTO)\b)", RegexOptions.IgnoreCase);
+            return stars.Count == 0 ? -1 : stars[last ? stars.Count - 1 : 0].Index;
         }
 
         /// <summary>
