@@ -365,12 +365,13 @@ namespace ImagenesSoftRestaurant
                                 // Raw bytes that already form an image keep the extmenu extension
                                 // and are written as they are. Otherwise the bytes are read as
                                 // base64 text and the extension comes from that text.
-                                if (!ValidateImage(pic))
+                                bool esImagen = ValidateImage(pic);
+                                if (!esImagen)
                                 {
                                     extension = getExtension(imagenBD);
                                 }
 
-                                Generar(id, extension, ValidateImage(pic) ? pic : convertirImagen(pic, imagenBD, extension), path);
+                                Generar(id, extension, esImagen ? pic : convertirImagen(pic, imagenBD, extension), path);
                                 
                             }
                         }
