@@ -87,6 +87,8 @@ namespace Enterprise.Tests
             string abonos = site.GetDecoded("/Servicio/ObtenerDetallesAbonos/M9S");
             Assert.Contains("\"idformadepago\":\"FP9T\",\"importe\":100.5", abonos);
             Assert.Contains("\"referencia\":\"Referencia 9b\",\"brand\":\"MC\"", abonos);
+            Assert.Equal("ERROR", site.Get("/Servicio/Split/M9SX,FP9T,20,0,1," + B64("Sin cuenta") + ",VISA"));   // no open check on that table
+            Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM tempchequespagos WHERE folio = 0")));
         }
     }
 }

@@ -568,7 +568,7 @@ namespace WebServiceSRCM.Areas.ApiV.Models
             try
             {
                 // If the table has several unpaid checks, the last folio read is used. If it has
-                // none, `folio` stays 0 and the payment is still inserted with folio 0.
+                // none, `folio` stays 0 and nothing is inserted: "ERROR" is returned.
                 string Consulta = "SELECT folio FROM tempcheques WHERE mesa=@mesa and pagado=0";
                 sqlCmd.Parameters.Add("@mesa", SqlDbType.VarChar).Value = mesa ?? "";
                 sqlCmd.CommandText = Consulta;
@@ -579,6 +579,10 @@ namespace WebServiceSRCM.Areas.ApiV.Models
                     folio = reg1.GetInt64(0);
                 }
                 reg1.Close();
+                if (folio == 0)
+                {
+                    throw new Exception("La mesa no tiene cuenta abierta");
+                }
 
                 // `referencia` arrives as Base64 of UTF-8 text. Bad Base64 throws before the
                 // insert, so nothing is written and "ERROR" is returned.
