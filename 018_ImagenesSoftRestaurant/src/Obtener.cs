@@ -254,8 +254,8 @@ namespace ImagenesSoftRestaurant
 
         /// <summary>
         /// Runs the query and writes one or more files per row. The branch is chosen only by which
-        /// dir field path equals. The first failing row ends the loop, and the rest of that query
-        /// is skipped. The error message is printed and false is returned.
+        /// dir field path equals. A failing row is skipped with its error printed; a failing
+        /// query prints its error and returns false.
         /// </summary>
         private Boolean Consultar(string path, string query)
         {
@@ -274,116 +274,125 @@ namespace ImagenesSoftRestaurant
                 SqlDataReader Leer = Comando.ExecuteReader(CommandBehavior.SingleResult);
                 while (Leer.Read())
                 {                    
-                    byte[] pic;
-                    // Logo and cover are fixed names, so when empresas has several rows the last
-                    // row's images remain.
-                    if (path.Equals(dirempresa))
+                    // A row whose image cannot be read or decoded is skipped with its error printed,
+                    // and the rows after it are still written.
+                    try
                     {
-                        // This byte copy is kept only when convertirImagen does not decode the
-                        // text. getExtension always returns a listed extension, so that happens
-                        // only when the text starts with the marker checked there.
-                        pic = GetBytes(Leer.GetString(0));
-                        var extesion = getExtension(Leer.GetString(0));
-                        Generar("logo", extesion, convertirImagen(pic,Leer.GetString(0),extesion), path);
-
-                        pic = GetBytes(Leer.GetString(1));
-                        var extesion2 = getExtension(Leer.GetString(1));
-                        Generar("portada", extesion2, convertirImagen(pic, Leer.GetString(1), extesion2), path);
-                    }
-                    else if (path.Equals(dirconexion))
-                    {
-                        var id = Leer.GetGuid(0).ToString();
-                        pic = GetBytes(Leer.GetString(1));
-                        var extension = getExtension(Leer.GetString(1));
-                        Generar(Convert.ToString(id), extension, convertirImagen(pic, Leer.GetString(1), extension), path);
-                    }
-                    else if (path.Equals(dirbanderas))
-                    {
-                        pic = GetBytes(Leer.GetString(1));
-                        var extension = getExtension(Leer.GetString(1));
-                        int id = Leer.GetInt32(0);
-                        Generar(Convert.ToString(id), extension, convertirImagen(pic, Leer.GetString(1), extension), path);
-                    }
-                    else if (path.Equals(dirsalvapantallas) || path.Equals(dirpromocionales) || path.Equals(dirfondo))
-                    {
-                        // PriorityOrder is read as Int32, so the Inicio, Promocionales and Fondo
-                        // queries must return an int first column.
-                        var id = Leer.GetInt32(0).ToString();
-                        pic = GetBytes(Leer.GetString(1));
-                        var extension = getExtension(Leer.GetString(1));
-                        Generar(Convert.ToString(id), extension, convertirImagen(pic,Leer.GetString(1),extension), path);
-                    }
-                    else if (path.Equals(dirformapago))
-                    {
-                        var id = Leer.GetString(0);
-                        
-                        // The stored bytes are UTF-8 hex text. For example, the text "4A0F"
-                        // becomes the two bytes 0x4A and 0x0F.
-                        pic = Leer["imagen"] as byte[];
-                        var imagen = System.Text.Encoding.UTF8.GetString(pic);                        
-                        byte[] conv = HexStringToBytes(imagen);
-                        // getExtension only recognises base64 text, so the decoded bytes are
-                        // re-encoded just to detect the format; the bytes themselves go to Generar
-                        // unchanged.
-                        var val = Convert.ToBase64String(conv);
-                        var extesion = getExtension(val);                        
-                        Generar(id, extesion, conv, path);
-                    }
-                    else
-                    {
-                        var id = Leer.GetString(0);
-                        // Starts from extmenu, which may be 'no'. In non-menu mode Generar skips
-                        // rows whose extension is 'no'.
-                        var extension = Leer.GetString(1);
-
-                        string imagenBD;
-                        if (esMenuElectronico)
+                        byte[] pic;
+                        // Logo and cover are fixed names, so when empresas has several rows the last
+                        // row's images remain.
+                        if (path.Equals(dirempresa))
                         {
-                            // The text column wins over the binary column when both are filled.
-                            if (!String.IsNullOrEmpty(Leer.GetString(2)))
-                            {
-                                pic = GetBytes(Leer["imagen_menu"].ToString());
-                                imagenBD = Leer.GetString(2);
-                                extension = getExtension(imagenBD);
+                            // This byte copy is kept only when convertirImagen does not decode the
+                            // text. getExtension always returns a listed extension, so that happens
+                            // only when the text starts with the marker checked there.
+                            pic = GetBytes(Leer.GetString(0));
+                            var extesion = getExtension(Leer.GetString(0));
+                            Generar("logo", extesion, convertirImagen(pic,Leer.GetString(0),extesion), path);
 
-                                // If decoding the text once does not give a readable image, the
-                                // text is treated as base64 of another base64 text. It is decoded
-                                // once here, and the extension is taken from the inner text before
-                                // the final decode.
-                                if (!ValidateImage(convertirImagen(pic,imagenBD,extension)))
-                                {
-                                    imagenBD = System.Text.Encoding.Default.GetString(Convert.FromBase64String(imagenBD));
-                                    extension = getExtension(imagenBD);
-                                }
-                                Generar(id, extension, convertirImagen(pic, imagenBD, extension), path);
-                            }
-                            else if(Leer["imagenmenuelectronico"] != null)
-                            {
-                                pic = Leer["imagenmenuelectronico"] as byte[];
-                                imagenBD = System.Text.Encoding.Default.GetString(pic);
-
-                                // Raw bytes that already form an image keep the extmenu extension
-                                // and are written as they are. Otherwise the bytes are read as
-                                // base64 text and the extension comes from that text.
-                                bool esImagen = ValidateImage(pic);
-                                if (!esImagen)
-                                {
-                                    extension = getExtension(imagenBD);
-                                }
-
-                                Generar(id, extension, esImagen ? pic : convertirImagen(pic, imagenBD, extension), path);
-                                
-                            }
+                            pic = GetBytes(Leer.GetString(1));
+                            var extesion2 = getExtension(Leer.GetString(1));
+                            Generar("portada", extesion2, convertirImagen(pic, Leer.GetString(1), extesion2), path);
+                        }
+                        else if (path.Equals(dirconexion))
+                        {
+                            var id = Leer.GetGuid(0).ToString();
+                            pic = GetBytes(Leer.GetString(1));
+                            var extension = getExtension(Leer.GetString(1));
+                            Generar(Convert.ToString(id), extension, convertirImagen(pic, Leer.GetString(1), extension), path);
+                        }
+                        else if (path.Equals(dirbanderas))
+                        {
+                            pic = GetBytes(Leer.GetString(1));
+                            var extension = getExtension(Leer.GetString(1));
+                            int id = Leer.GetInt32(0);
+                            Generar(Convert.ToString(id), extension, convertirImagen(pic, Leer.GetString(1), extension), path);
+                        }
+                        else if (path.Equals(dirsalvapantallas) || path.Equals(dirpromocionales) || path.Equals(dirfondo))
+                        {
+                            // PriorityOrder is read as Int32, so the Inicio, Promocionales and Fondo
+                            // queries must return an int first column.
+                            var id = Leer.GetInt32(0).ToString();
+                            pic = GetBytes(Leer.GetString(1));
+                            var extension = getExtension(Leer.GetString(1));
+                            Generar(Convert.ToString(id), extension, convertirImagen(pic,Leer.GetString(1),extension), path);
+                        }
+                        else if (path.Equals(dirformapago))
+                        {
+                            var id = Leer.GetString(0);
+                        
+                            // The stored bytes are UTF-8 hex text. For example, the text "4A0F"
+                            // becomes the two bytes 0x4A and 0x0F.
+                            pic = Leer["imagen"] as byte[];
+                            var imagen = System.Text.Encoding.UTF8.GetString(pic);                        
+                            byte[] conv = HexStringToBytes(imagen);
+                            // getExtension only recognises base64 text, so the decoded bytes are
+                            // re-encoded just to detect the format; the bytes themselves go to Generar
+                            // unchanged.
+                            var val = Convert.ToBase64String(conv);
+                            var extesion = getExtension(val);                        
+                            Generar(id, extesion, conv, path);
                         }
                         else
                         {
-                            // Raw image bytes are written as they are; bytes of base64 text are
-                            // decoded, both with the extmenu extension.
-                            pic = Leer["imagenmenuelectronico"] as byte[];
-                            imagenBD = System.Text.Encoding.Default.GetString(pic);
-                            Generar(id, extension, ValidateImage(pic) ? pic : convertirImagen(pic,imagenBD,extension), path);
-                        }
+                            var id = Leer.GetString(0);
+                            // Starts from extmenu, which may be 'no'. In non-menu mode Generar skips
+                            // rows whose extension is 'no'.
+                            var extension = Leer.GetString(1);
 
+                            string imagenBD;
+                            if (esMenuElectronico)
+                            {
+                                // The text column wins over the binary column when both are filled.
+                                if (!String.IsNullOrEmpty(Leer.GetString(2)))
+                                {
+                                    pic = GetBytes(Leer["imagen_menu"].ToString());
+                                    imagenBD = Leer.GetString(2);
+                                    extension = getExtension(imagenBD);
+
+                                    // If decoding the text once does not give a readable image, the
+                                    // text is treated as base64 of another base64 text. It is decoded
+                                    // once here, and the extension is taken from the inner text before
+                                    // the final decode.
+                                    if (!ValidateImage(convertirImagen(pic,imagenBD,extension)))
+                                    {
+                                        imagenBD = System.Text.Encoding.Default.GetString(Convert.FromBase64String(imagenBD));
+                                        extension = getExtension(imagenBD);
+                                    }
+                                    Generar(id, extension, convertirImagen(pic, imagenBD, extension), path);
+                                }
+                                else if(Leer["imagenmenuelectronico"] != null)
+                                {
+                                    pic = Leer["imagenmenuelectronico"] as byte[];
+                                    imagenBD = System.Text.Encoding.Default.GetString(pic);
+
+                                    // Raw bytes that already form an image keep the extmenu extension
+                                    // and are written as they are. Otherwise the bytes are read as
+                                    // base64 text and the extension comes from that text.
+                                    bool esImagen = ValidateImage(pic);
+                                    if (!esImagen)
+                                    {
+                                        extension = getExtension(imagenBD);
+                                    }
+
+                                    Generar(id, extension, esImagen ? pic : convertirImagen(pic, imagenBD, extension), path);
+                                
+                                }
+                            }
+                            else
+                            {
+                                // Raw image bytes are written as they are; bytes of base64 text are
+                                // decoded, both with the extmenu extension.
+                                pic = Leer["imagenmenuelectronico"] as byte[];
+                                imagenBD = System.Text.Encoding.Default.GetString(pic);
+                                Generar(id, extension, ValidateImage(pic) ? pic : convertirImagen(pic,imagenBD,extension), path);
+                            }
+
+                        }
+                    }
+                    catch (Exception e)
+                    {
+                        Console.WriteLine(e.Message);
                     }
                 }
                 Leer.Close();
@@ -423,8 +432,8 @@ namespace ImagenesSoftRestaurant
 
         /// <summary>
         /// Turns two hex digits into one byte. An odd length makes the last Substring run past the
-        /// end and throw. A non-hex character throws a FormatException; either one ends Consultar's
-        /// loop.
+        /// end and throw. A non-hex character throws a FormatException; either one makes Consultar
+        /// skip that row.
         /// </summary>
         private byte[] HexStringToBytes(string hex)
         {

@@ -42,6 +42,7 @@ namespace Enterprise.Tests
         {
             byte[] png = Png();
             string base64 = Convert.ToBase64String(png);
+            site.Sql("INSERT INTO productos (idproducto, descripcion, idgrupo, extmenu, imagenmenuelectronico) VALUES ('PR9BAD', 'Imagen rota', 'G9IMG', 'png', @x)", "@x", new byte[] { 1, 2, 3 });
             site.Sql("INSERT INTO productos (idproducto, descripcion, idgrupo, extmenu, imagen_menu, imagenmenuelectronico) VALUES ('PR9IMG', 'Con imagen', 'G9IMG', 'png', @b, @png)", "@b", base64, "@png", png);
             site.Sql("INSERT INTO grupos (idgrupo, descripcion, clasificacion, extmenu, solicitaautorizacion, color, colorletra, prioridad, servicecode, imagen_menu) VALUES ('G9IMG', 'Grupo con imagen', 1, 'png', 0, 0, 0, 9, 'SC9', @b)", "@b", base64);
             site.Sql("INSERT INTO ImagenesKiosco (PriorityOrder, TipoImagen, Imagen) VALUES (-9, 1, @b), (-9, 4, @b)", "@b", base64);

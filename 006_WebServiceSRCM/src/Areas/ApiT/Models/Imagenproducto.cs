@@ -296,14 +296,22 @@ namespace WebServiceSRCM.Areas.ApiT.Models
                 // Write file.
                 using (MemoryStream x = new System.IO.MemoryStream(picData))
                 {
-                    Bitmap bm = new Bitmap(x);
-                    if (extension.Equals("jpg") || extension.Equals("jpeg"))
+                    // An unreadable image is skipped, so the other rows still get theirs.
+                    try
                     {
-                        bm.Save(Path.Combine(outputdirectory, id + ".jpeg"), System.Drawing.Imaging.ImageFormat.Jpeg);
+                        Bitmap bm = new Bitmap(x);
+                        if (extension.Equals("jpg") || extension.Equals("jpeg"))
+                        {
+                            bm.Save(Path.Combine(outputdirectory, id + ".jpeg"), System.Drawing.Imaging.ImageFormat.Jpeg);
+                        }
+                        else if (extension.Equals("png"))
+                        {
+                            bm.Save(Path.Combine(outputdirectory, id + ".png"), System.Drawing.Imaging.ImageFormat.Png);
+                        }
                     }
-                    else if (extension.Equals("png"))
+                    catch (Exception e)
                     {
-                        bm.Save(Path.Combine(outputdirectory, id + ".png"), System.Drawing.Imaging.ImageFormat.Png);
+                        l.GuardaLog("Imagen no valida " + id, e.Message);
                     }
                 }
 
