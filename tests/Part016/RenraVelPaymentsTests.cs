@@ -105,6 +105,15 @@ namespace Enterprise.Tests
             Assert.Equal(TransactionResult.approved, cancel.response);
             Assert.Equal(TransactionResult.denied, cp.sndCancelacion("mesero 7", 120.00m, sale.RspOperationNumber, sale.RspAuth).response);
             Assert.Equal(2, cp.Transactions.Count);
+
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("es-ES");   // decimal comma
+            try
+            {
+                sale = Sale(35.50m, "F-" + Guid.NewGuid().ToString("N"));
+                Assert.Equal(TransactionResult.approved, cp.sndCancelacion("mesero 7", 35.50m, sale.RspOperationNumber, sale.RspAuth).response);
+            }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
         }
 
         [Fact]

@@ -292,9 +292,9 @@ namespace RenraVel.Payments.MIT
         #region "sndCancelacion"
         public Transaction sndCancelacion(string CurrentAplicationUser, decimal Tx_Amount, string Tx_OperationNumber, string Tx_Auth)
         {
-            // The amount goes to the service as text, built from the current culture's formatting
-            // of the decimal with any comma removed.
-            string amount = Tx_Amount.ToString().Replace(",", "");
+            // The amount goes to the service as text with a period for the decimals, whatever the
+            // current culture, e.g. 120.50m as "120.50".
+            string amount = Tx_Amount.ToString(System.Globalization.CultureInfo.InvariantCulture).Replace(",", "");
             CPConfiguration.EnabledLog = this.EnabledLog;
             Transaction tr = new Transaction();
             tr.TransactionType = TransactionType.Cancel;
