@@ -429,8 +429,20 @@ namespace PelmeLia
                     for (int y = 0; y < emaiCc.Length; y++) { if (emaiCc[y].Trim().Length > 0) { mail.CC.Add(emaiCc[y]); } }
 
                     // CC and BCC are copied into every message, while To holds only this one
-                    // address.
-                    mail.To.Add(emai[i]);
+                    // address. A malformed address is logged like a failed send, and the next
+                    // address is still tried.
+                    try
+                    {
+                        mail.To.Add(emai[i]);
+                    }
+                    catch (FormatException e)
+                    {
+                        Err = e.Message;
+                        InnerErr = e.StackTrace;
+                        File.AppendAllText(@"C:\renravel\log_correos.txt", System.DateTime.Now.ToShortDateString() + " " + System.DateTime.Now.ToShortTimeString() + " " + emai[i] + "  " + e.Message + " INNER: " + e.InnerException + " STRCK:" + e.StackTrace + " TYPE:" + e.GetType().Name + "\\n");
+                        result = 1;
+                        continue;
+                    }
                     mail.Body = mensaje;
                     mail.Subject = asunto;
                     mail.From = new MailAddress(mailfrom, mostrarcomo);
