@@ -82,7 +82,7 @@ namespace PelmeLia
             // The company id has single quotes doubled before it is embedded, so an id such as A'B
             // becomes A''B inside the literal; totalsinimpuestos is derived per row as subtotal
             // minus descuentoimporte, with ISNULL turning a null difference into 0.
-            sql = @"SELECT tempcheques.*,totaldescuentoycortesia as totalimportedescuentos,isnull((subtotal-descuentoimporte),0) As totalsinimpuestos  FROM tempcheques WHERE idturno=0 AND CAST(pagado as int)=0 and idempresa='" + dsEmpresa[0]["idempresa"].ToString().Replace("'", "''") + "' order by numcheque";
+            sql = @"SELECT tempcheques.*,totaldescuentoycortesia as totalimportedescuentos,isnull((subtotal-descuentoimporte),0) As totalsinimpuestos  FROM tempcheques WHERE idturno=" + idturno.ToString() + " AND CAST(pagado as int)=0 and idempresa='" + dsEmpresa[0]["idempresa"].ToString().Replace("'", "''") + "' order by numcheque";
 
             // seleccionasqlds returns a DataSet whose first table holds the rows; every later
             // calculation reads Tables[0].
