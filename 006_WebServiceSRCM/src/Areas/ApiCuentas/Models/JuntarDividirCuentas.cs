@@ -54,8 +54,8 @@ namespace WebServiceSRCM.Areas.ApiCuentas.Models
         /// <summary>
         /// Moves every item of the open check on table origen onto the open check on table destino,
         /// adds up guests and included tips, then cancels or deletes the origin check and hands
-        /// over its table assignments. Returns 1 on success, 0 when any step inside the transaction
-        /// throws (all writes are rolled back), and 2, 3 or 4 before any write when the destination
+        /// over its table assignments. Returns 1 on success, 0 when the origin's items cannot be read
+        /// or any step inside the transaction throws (all writes are rolled back), and 2, 3 or 4 before any write when the destination
         /// station, destination account or origin account is not found. usuario and tablet only
         /// feed the audit entry.
         /// </summary>
@@ -94,8 +94,9 @@ namespace WebServiceSRCM.Areas.ApiCuentas.Models
             if (datosCuentaAnterior == null) { return 4; } //No se encontro la cuenta origen
 
             // An empty list still lets the merge go ahead: no items are moved, but guests and tips
-            // are still combined and the origin check is removed.
+            // are still combined and the origin check is removed. A failed read (null) stops it.
             List<Tempcheqdet> dets = consultaTempcheqdet(datosCuentaAnterior.folio);
+            if (dets == null) { return 0; }
 
             // Guests and tips are summed, e.g. 2 + 3 guests and tips of 10 + 15 give 5 and 25, and
             // both totals are written to the cuentas and tempcheques rows of the destination.
@@ -533,8 +534,8 @@ namespace WebServiceSRCM.Areas.ApiCuentas.Models
         /// <summary>
         /// Loads every item of one folio into Tempcheqdet objects, joined with productos for each
         /// item's description; used by the merge and by both split paths. Returns an empty list
-        /// when the folio has no items or a SqlException is caught, so callers treat a failed read
-        /// like an empty check.
+        /// when the folio has no items, and null when a SqlException is caught, so a failed read
+        /// stops the merge instead of passing for an empty check.
         /// </summary>
         private List<Tempcheqdet> consultaTempcheqdet(long folioorigen)
         {
@@ -609,6 +610,7 @@ namespace WebServiceSRCM.Areas.ApiCuentas.Models
                 {
                     Logs l = new Logs();
                     l.GuardaLog("Juntar Mesas 4", ex.Message);
+                    detalles = null;
                 }
                 finally
                 {
@@ -641,7 +643,7 @@ namespace WebServiceSRCM.Areas.ApiCuentas.Models
             if (cuentaOrigen.mesa == null || cuentaOrigen.mesa.Equals("")) { return 2; }
 
             List<Tempcheqdet> detalles = consultaTempcheqdet(cuentaOrigen.folio);
-            if (detalles.Count == 0) { return 3; }
+            if (detalles == null || detalles.Count == 0) { return 3; }
 
             // The coverage check runs for every request; one stored item may be sent more than
             // once to be shared between accounts.
@@ -723,7 +725,7 @@ namespace WebServiceSRCM.Areas.ApiCuentas.Models
             if (cuentaOrigen.mesa == null || cuentaOrigen.mesa.Equals("")) { return 2; }
 
             List<Tempcheqdet> detalles = consultaTempcheqdet(cuentaOrigen.folio);
-            if (detalles.Count == 0) { return 3; }
+            if (detalles == null || detalles.Count == 0) { return 3; }
 
             // true selects share mode: every stored item goes to every account, with its quantity
             // scaled by that account's percentage.
