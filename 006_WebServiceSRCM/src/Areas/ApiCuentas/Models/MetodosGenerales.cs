@@ -198,15 +198,15 @@ namespace WebServiceSRCM.Areas.ApiCuentas.Models
             // caller's query itself.
             try
             {
-                // A null versionSR makes Equals throw. The exception is caught below and logged,
-                // and CommandText keeps its earlier text.
+                // A null versionSR makes Equals throw. The exception is caught below, logged and
+                // passed on to the caller.
                 if (versionSR.Equals("SOFTRESTAURANT10") && string.Equals(ignorar10, "0"))
                 {
                     string mKeyEncryption = "YOUR_ENCRYPTION_KEY";
                     command.CommandText = "OPEN SYMMETRIC KEY SymKeySR10 DECRYPTION BY CERTIFICATE CertSR10";
                     command.ExecuteNonQuery();
                     // MapPath needs HttpContext.Current, so a call made outside a web request ends
-                    // in the catch below.
+                    // in the catch below and throws to the caller.
                     AppConfig.ConfigurationLocation = HttpContext.Current.Server.MapPath("~/bin/XDataParser.dll");
                     DataManager dataManager = new DataManager();
                     // Replaces the key-opening text, which has already run, with the query that
@@ -220,10 +220,11 @@ namespace WebServiceSRCM.Areas.ApiCuentas.Models
             }
             catch (Exception ex)
             {
-                // Exceptions are logged and not rethrown. CommandText then holds whatever was last
-                // assigned before the failure.
+                // Exceptions are logged and rethrown, so the caller does not run whatever
+                // CommandText was last assigned before the failure instead of its own query.
                 Logs logs = new Logs();
                 logs.GuardaLog("Error al Desencriptar SR10", ex.Message);
+                throw;
             }
         }
 
