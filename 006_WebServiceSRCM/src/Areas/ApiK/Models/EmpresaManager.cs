@@ -140,9 +140,12 @@ namespace WebServiceSRCM.Areas.ApiK.Models
 
                     if (generaImagen(picData, ruta + "logoEmpresa." +  read.GetString(1), formato))
                     {
-                        Bitmap bmp = new Bitmap(ruta + "logoEmpresa." +  read.GetString(1));
-                        bmp = resizeImage(bmp);
-                        imagen.Add(ImageToBase64(bmp, System.Drawing.Imaging.ImageFormat.Jpeg));
+                        // Disposed once read, so the file is not kept locked for the next request.
+                        using (Bitmap archivo = new Bitmap(ruta + "logoEmpresa." +  read.GetString(1)))
+                        {
+                            Bitmap bmp = resizeImage(archivo);
+                            imagen.Add(ImageToBase64(bmp, System.Drawing.Imaging.ImageFormat.Jpeg));
+                        }
                         imagen.Add(read.GetString(1));
                     }
                 }
