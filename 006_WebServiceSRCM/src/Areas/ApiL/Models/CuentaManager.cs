@@ -509,6 +509,7 @@ namespace WebServiceSRCM.Areas.ApiL.Models
                     int registros = (int)comando.ExecuteScalar();
                     if (registros == 0)
                     {
+                        con.Close();
                         return 5;
                     }
                 }
@@ -544,11 +545,13 @@ namespace WebServiceSRCM.Areas.ApiL.Models
                             Process[] processVFP = Process.GetProcessesByName("vfp9");
                             if (processVFP.Length == 0)
                             {
+                                con.Close();
                                 return 4;
                             }
                         }
                         if (processAdroid.Length == 0 && String.Equals(debug, "false"))
                         {
+                            con.Close();
                             return 4;
                         }
                     }
