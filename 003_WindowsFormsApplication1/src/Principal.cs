@@ -415,6 +415,7 @@ namespace WindowsFormsApplication1
             else
             {
                 actualizaTodo = true;
+                CopiaSeguridad("", directoriotemporal, 3); //copia de seguridad de las librerias delivery; si falla, la actualizacion sigue
                 lblMensajeDescargando.Text = ActualizadorSRM.Resources.StringResources.sDescargandoActu3;
                 DescargaActualizacion(urlUpdateDelivery, directorioDescargaLibrerias, 4);
             }
