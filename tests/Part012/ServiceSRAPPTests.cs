@@ -180,6 +180,7 @@ namespace Enterprise.Tests
             Assert.Equal("C1221", Scalar("SELECT idcliente FROM tempcheques WHERE folio = @p0", folio));
             Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM tempchequespagos WHERE folio = @p0", folio)));
             Assert.Equal("ANA LOPEZ", Scalar("SELECT nombre FROM clientes WHERE idcliente = 'C1221'"));
+            Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM clientes WHERE dinerid = 'D-1222'")));
             Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM tempchequespagos t INNER JOIN tempcheques c ON c.folio = t.folio WHERE c.salerestaurantid = 'S-1222'")));
         }
 

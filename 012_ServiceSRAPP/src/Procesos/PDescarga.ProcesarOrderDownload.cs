@@ -410,7 +410,8 @@ namespace ServiceSRAPP.Procesos
                                         // When the diner lookup returned true, the client fields
                                         // are refreshed and flagged IsNew = false only if
                                         // VerificaDatosClientes also returns true. Otherwise
-                                        // datoscliente keeps whatever it held before.
+                                        // datoscliente stays the empty object made for this
+                                        // order, which GuardarVentaSR leaves alone.
                                         bool verificardatos = VerificaDatosClientes(diner.Birthday, diner.Email, name, diner.Mobile, name, diner.DinerId, db);
 
                                         if (verificardatos)
