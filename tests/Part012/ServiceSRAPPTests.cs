@@ -199,6 +199,19 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void DownloadCycle_ReleasesTheTableCheckItMarkedInUse_WhenTheCycleFails()
+        {
+            Sql("INSERT INTO mesas (idmesa, estatus_ocupacion, idarearestaurant) VALUES ('M124', 1, 'AR1')");
+            Sql("INSERT INTO tempcheques (salerestaurantid, mesa, pagado, cancelado, descuento, cuentaenuso) VALUES ('S-1241', 'M124', 0, 0, 0, 0)");
+            // The loaded table order is marked in use; its empty payment list then ends the cycle in the catch.
+            platform.AddOrder(Account, Order("S-1241", 1, "D-1241", table: "M124", payment: new JArray()));
+
+            ServiceSRAPP.Start.Program.RunCycle(cadena);
+
+            Assert.Equal(false, Scalar("SELECT cuentaenuso FROM tempcheques WHERE salerestaurantid = 'S-1241'"));
+        }
+
+        [Fact]
         public void DownloadCycle_ResolvesTheOrdersMarketplaceAppAndItsArea()
         {
             var key = Guid.NewGuid();

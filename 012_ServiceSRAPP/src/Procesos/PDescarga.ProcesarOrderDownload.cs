@@ -41,6 +41,8 @@ namespace ServiceSRAPP.Procesos
             // Every exception raised from here on ends up in the catch below, which rebuilds the
             // context and logs it. That includes the configuration checks and an error in any
             // single order, and the remaining orders of the cycle are then skipped.
+            // usoCuenta is declared here so the catch can release the checks marked in use.
+            List<long> usoCuenta = null;
             try
             {
                 //verificar internet
@@ -254,8 +256,8 @@ namespace ServiceSRAPP.Procesos
                                 List<Productosenproduccion> productosEnProduccion = new List<Productosenproduccion>();
                                 // usoCuenta collects the folios of table checks marked in use
                                 // during the loop. All of them are released together after the
-                                // notifications are sent.
-                                List<long> usoCuenta = new List<long>();
+                                // notifications are sent, or in the catch when the cycle fails.
+                                usoCuenta = new List<long>();
                                 // These three id lists feed EnviarNotificaciones.
                                 // pedidosURLAceptados holds accepted or already-loaded orders,
                                 // pedidosComedorAceptados holds orders whose status is Canceled,
@@ -1800,6 +1802,20 @@ namespace ServiceSRAPP.Procesos
                     db = new ContextDB(cadenaSoftretaurant.getConnectionString());
                 }
                 logger.Log(LogLevel.Info, "Excepcion al procesar ProcesarPedidosDownload " + JsonConvert.SerializeObject(ex));
+
+                // The table checks marked in use before the failure are released as the normal
+                // path does; a failed release is logged, so no exception leaves the cycle.
+                if (usoCuenta != null && usoCuenta.Any())
+                {
+                    try
+                    {
+                        OperacionesSoftRestaurant.GetInstance(db, cadenaSoftretaurant, false).UsarCuenta(usoCuenta, false);
+                    }
+                    catch (Exception exUso)
+                    {
+                        logger.Log(LogLevel.Info, "Excepcion al liberar cuentas en uso " + JsonConvert.SerializeObject(exUso));
+                    }
+                }
             }
         }
 
