@@ -199,6 +199,29 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void DownloadCycle_StoresOrdersWithoutDiscountAddressKeyPaymentNameOrMatchingPaymentForm()
+        {
+            platform.PaymentMethods[Company] = JArray.Parse("[{\"id\":1,\"PaymentMethodId\":31,\"Name\":\"CREDITO APP\",\"IsSelected\":true}]");
+            var noDiscount = Order("S-1251", 1, "D-1251");
+            noDiscount["Disccount"] = null;
+            var noAddressKey = Order("S-1252", 1, "D-1252");
+            noAddressKey["Diner"]["Address"]["DinerAddressId"] = null;
+            noAddressKey["Diner"]["Address"]["Identifier"] = "CASA";
+            platform.AddOrder(Account, noDiscount);
+            platform.AddOrder(Account, noAddressKey);
+            platform.AddOrder(Account, Order("S-1253", 1, "D-1253", payment: JArray.Parse("[{\"PaymentReferenceID\":\"31\",\"Reference\":\"R-5\"}]")));
+            platform.AddOrder(Account, Order("S-1254", 1, "D-1254", payment: JArray.Parse("[{\"PaymentReferenceID\":\"99\",\"PaymentReference\":\"MONEDERO\",\"CardNumber\":\"4111\",\"PreviusBalance\":50}]")));
+
+            ServiceSRAPP.Start.Program.RunCycle(cadena);
+
+            // Each order is stored and the cycle goes on to the next one.
+            Assert.Equal(100m, Convert.ToDecimal(Scalar("SELECT subtotal FROM tempcheques WHERE salerestaurantid = 'S-1251'")));
+            Assert.Equal("", Scalar("SELECT iddireccion FROM tempcheques WHERE salerestaurantid = 'S-1252'"));
+            Assert.Equal("CXC", Scalar("SELECT p.idformadepago FROM tempchequespagos p INNER JOIN tempcheques c ON c.folio = p.folio WHERE c.salerestaurantid = 'S-1253'"));
+            Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM tempnumerostarjetas t INNER JOIN tempcheques c ON c.folio = t.foliocuenta WHERE c.salerestaurantid = 'S-1254' AND t.numerotarjeta = '4111'")));
+        }
+
+        [Fact]
         public void DownloadCycle_ReleasesTheTableCheckItMarkedInUse_WhenTheCycleFails()
         {
             Sql("INSERT INTO mesas (idmesa, estatus_ocupacion, idarearestaurant) VALUES ('M124', 1, 'AR1')");

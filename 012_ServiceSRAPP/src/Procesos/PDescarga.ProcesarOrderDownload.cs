@@ -755,15 +755,18 @@ namespace ServiceSRAPP.Procesos
 
                                             // iddireccion is taken from the address row built for
                                             // this order. That row exists only when the address
-                                            // carried a DinerAddressId.
-                                            if (sale.Diner.Address.Identifier != null)
+                                            // carried a DinerAddressId; without it iddireccion stays
+                                            // empty.
+                                            if (sale.Diner.Address.Identifier != null && datosdomicilio != null)
                                             {
                                                 iddireccion = datosdomicilio.iddireccion;
                                             }
 
                                             // A missing FoodOrder becomes 0, so the stock check
-                                            // below receives "0" for it.
+                                            // below receives "0" for it. A missing discount becomes
+                                            // 0 as well, as for a sale whose JSON leaves it out.
                                             if(sale.FoodOrder == null) sale.FoodOrder = 0;
+                                            if(sale.Disccount == null) sale.Disccount = 0;
 
                                             // With a discount, the type comes from
                                             // asignarTipodeDescuento and the criterion is set to
@@ -858,11 +861,11 @@ namespace ServiceSRAPP.Procesos
                                                 // prefixes.
                                                 if (sale.IsPaid)
                                                 {
-                                                    tempcheque.observaciones += "CUENTA PAGADA - FORMA DE PAGO: " + sale.PaymentMethod?.FirstOrDefault()?.PaymentReference.Replace("\r", string.Empty).Replace("\n", string.Empty);
+                                                    tempcheque.observaciones += "CUENTA PAGADA - FORMA DE PAGO: " + sale.PaymentMethod?.FirstOrDefault()?.PaymentReference?.Replace("\r", string.Empty).Replace("\n", string.Empty);
                                                 }
                                                 else
                                                 {
-                                                    tempcheque.observaciones += "FORMA DE PAGO ELEGIDA POR EL CLIENTE: " + sale.PaymentMethod?.FirstOrDefault()?.PaymentReference.Replace("\r", string.Empty).Replace("\n", string.Empty);
+                                                    tempcheque.observaciones += "FORMA DE PAGO ELEGIDA POR EL CLIENTE: " + sale.PaymentMethod?.FirstOrDefault()?.PaymentReference?.Replace("\r", string.Empty).Replace("\n", string.Empty);
                                                 }
                                             }
 
@@ -1338,13 +1341,14 @@ namespace ServiceSRAPP.Procesos
 
                                                 // Card or wallet data is recorded only when the
                                                 // first payment method has both a CardNumber and a
-                                                // PreviusBalance. formaDepago must have matched for
-                                                // this block to work.
+                                                // PreviusBalance. The card takes the matched payment
+                                                // form, or TipoPagoSrx like the payment row when none
+                                                // matched.
                                                 if (!string.IsNullOrEmpty(sale.PaymentMethod?.FirstOrDefault()?.CardNumber) && sale.PaymentMethod?.FirstOrDefault()?.PreviusBalance != null)
                                                 {
                                                     temp_tarjetas.IsNew = true;
                                                     temp_tarjetas.foliocuenta = cheque.folio;
-                                                    temp_tarjetas.idformadepago = formaDepago.idformadepago;
+                                                    temp_tarjetas.idformadepago = formaDepago != null ? formaDepago.idformadepago : TipoPagoSrx;
                                                     temp_tarjetas.importe = sale.Total.Value;
                                                     temp_tarjetas.numerotarjeta = sale.PaymentMethod?.FirstOrDefault()?.CardNumber;
                                                     temp_tarjetas.saldoanteriormonedero = sale.PaymentMethod?.FirstOrDefault()?.PreviusBalance;
