@@ -211,6 +211,7 @@ namespace Enterprise.Tests
             platform.AddOrder(Account, noAddressKey);
             platform.AddOrder(Account, Order("S-1253", 1, "D-1253", payment: JArray.Parse("[{\"PaymentReferenceID\":\"31\",\"Reference\":\"R-5\"}]")));
             platform.AddOrder(Account, Order("S-1254", 1, "D-1254", payment: JArray.Parse("[{\"PaymentReferenceID\":\"99\",\"PaymentReference\":\"MONEDERO\",\"CardNumber\":\"4111\",\"PreviusBalance\":50}]")));
+            platform.AddOrder(Account, Order("S-1255", 1, "D-1255", payment: new JArray()));
 
             ServiceSRAPP.Start.Program.RunCycle(cadena);
 
@@ -219,6 +220,7 @@ namespace Enterprise.Tests
             Assert.Equal("", Scalar("SELECT iddireccion FROM tempcheques WHERE salerestaurantid = 'S-1252'"));
             Assert.Equal("CXC", Scalar("SELECT p.idformadepago FROM tempchequespagos p INNER JOIN tempcheques c ON c.folio = p.folio WHERE c.salerestaurantid = 'S-1253'"));
             Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM tempnumerostarjetas t INNER JOIN tempcheques c ON c.folio = t.foliocuenta WHERE c.salerestaurantid = 'S-1254' AND t.numerotarjeta = '4111'")));
+            Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM tempcheques WHERE salerestaurantid = 'S-1255'")));
         }
 
         [Fact]
@@ -226,8 +228,8 @@ namespace Enterprise.Tests
         {
             Sql("INSERT INTO mesas (idmesa, estatus_ocupacion, idarearestaurant) VALUES ('M124', 1, 'AR1')");
             Sql("INSERT INTO tempcheques (salerestaurantid, mesa, pagado, cancelado, descuento, cuentaenuso) VALUES ('S-1241', 'M124', 0, 0, 0, 0)");
-            // The loaded table order is marked in use; its empty payment list then ends the cycle in the catch.
-            platform.AddOrder(Account, Order("S-1241", 1, "D-1241", table: "M124", payment: new JArray()));
+            // The loaded table order is marked in use; its payment id, not a number, then ends the cycle in the catch.
+            platform.AddOrder(Account, Order("S-1241", 1, "D-1241", table: "M124", payment: JArray.Parse("[{\"PaymentReferenceID\":\"X\"}]")));
 
             ServiceSRAPP.Start.Program.RunCycle(cadena);
 

@@ -842,7 +842,7 @@ namespace ServiceSRAPP.Procesos
                                                 // the form id and the FormasdePago used for the
                                                 // credit tests.
                                                 PaymentMethod datapaymenthod = sale.PaymentMethod.FirstOrDefault();
-                                                if (!String.IsNullOrEmpty(datapaymenthod.PaymentReferenceID) && string.IsNullOrEmpty(TipoPagoSrx))
+                                                if (!String.IsNullOrEmpty(datapaymenthod?.PaymentReferenceID) && string.IsNullOrEmpty(TipoPagoSrx))
                                                 {
                                                     PaymentMethodSRAPP formadepago = LstpaymentMethodSRAPPs.Where(x => x.APIid == Convert.ToInt32(datapaymenthod.PaymentReferenceID)).FirstOrDefault();
 
